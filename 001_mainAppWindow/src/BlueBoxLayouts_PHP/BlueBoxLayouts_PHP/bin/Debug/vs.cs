@@ -1,0 +1,179 @@
+using A;
+using helpers;
+using mainAppWindow;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Xml.Linq;
+namespace A
+{
+    internal class TableBox : M, N
+    {
+        public TableBox()
+        {
+        }
+        public TableBox(XElement element, dbTable table, I project) : base(element, table.GUID, project)
+        {
+            allowedToDrop = false;
+            List<CustomCode> customCodes = bg;
+            CustomCode code = new CustomCode();
+            code.CodeType = UJ.B(8862);
+            code.EventName = UJ.B(8875);
+            customCodes.Add(code);
+            foreach (XElement columnElement in element.Descendants(UJ.B(7055)).Descendants(UJ.B(578)))
+            {
+                AC item = new AC(columnElement, this);
+                item.dbColumn = table.genericDatasetList.Find(column => column.Name == item.Name);
+                if (item.dbColumn == null)
+                {
+                    project.reloadReset = true;
+                }
+                else
+                {
+                    this.K.Add(item);
+                }
+            }
+            KE();
+        }
+        public override void AE(string name, mainAppWindow.pageDivBox divBox)
+        {
+            theProject.B.getDeleteBox(this);
+        }
+        public override void BE(XElement element)
+        {
+        }
+    }
+    internal class ItemEventArgs : EventArgs
+    {
+        internal UF item;
+        internal Exception error;
+        internal DateTime startTime;
+        internal DateTime endTime;
+        public UF Item
+        {
+            get
+            {
+                return this.item;
+            }
+        }
+        public Exception Error
+        {
+            get
+            {
+                return this.error;
+            }
+        }
+        internal ItemEventArgs()
+        {
+        }
+    }
+}
+namespace mainAppWindow
+{
+    public partial class treeItemMenus : UserControl
+    {
+        private mainProject _mainP;
+        private I _theProject;
+        private TreeViewItem _treeNode;
+        private mainProject mainP
+        {
+            get
+            {
+                return this._mainP;
+            }
+            set
+            {
+                this._mainP = value;
+            }
+        }
+        private I theProject
+        {
+            get
+            {
+                return this._theProject;
+            }
+            set
+            {
+                this._theProject = value;
+            }
+        }
+        public TreeViewItem treeNode
+        {
+            get
+            {
+                return this._treeNode;
+            }
+            set
+            {
+                this._treeNode = value;
+            }
+        }
+        public treeItemMenus(I p, mainProject m)
+        {
+            this.theProject = p;
+            this.mainP = m;
+            this.InitializeComponent();
+        }
+        private void _cmnuNewMenu_Click(object sender, RoutedEventArgs e)
+        {
+            newMenu newMenu1 = new newMenu(this.theProject);
+            bool? nullable = newMenu1.ShowDialog();
+            if (nullable.GetValueOrDefault() & nullable.HasValue)
+            {
+                ND nD = new ND(createProject.createBoxOther("menuPage", newMenu1.A.Text), this.theProject);
+                this.theProject.C.Add(nD);
+                TreeViewItem menuNode = new TreeViewItem();
+                menuNode.Header = new treeItemBox(nD);
+                menuNode.Tag = nD.GUID;
+                menuNode.Selected += new RoutedEventHandler(this.mainP.trvBox_Selected);
+                this.treeNode.Items.Add(menuNode);
+            }
+        }
+    }
+}
+namespace A
+{
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    internal class LabelControl : System.Windows.Forms.Control
+    {
+        private TF settings = new TF();
+        [Browsable(false)]
+        public TF Settings
+        {
+            get
+            {
+                return this.settings;
+            }
+        }
+        protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            e.Graphics.DrawString(UJ.B(100619), base.Font, System.Drawing.SystemBrushes.WindowText, new System.Drawing.PointF(0f, 0f));
+        }
+    }
+}
+namespace mainAppWindow
+{
+    public partial class treeDivItem : UserControl
+    {
+        public treeDivItem(pageDivBoxItem pdbi)
+        {
+            this.InitializeComponent();
+            this.DataContext = pdbi;
+            AC item = pdbi.parent.box.K.First(boxItem => boxItem.GUID == pdbi.GUID);
+            if (item.dbColType && item.itemType == UJ.B(1174) || !item.dbColType && item.Name != UJ.B(2528))
+            {
+                this._cmDivItem.Visibility = Visibility.Collapsed;
+            }
+        }
+        private void _mnuEditDivItem_Click(object sender, RoutedEventArgs e)
+        {
+            pageDivBoxItem dataContext = this.DataContext as pageDivBoxItem;
+            divBoxItem_Editor divBoxItemEditor = new divBoxItem_Editor(dataContext);
+            divBoxItemEditor.ShowDialog();
+        }
+    }
+}

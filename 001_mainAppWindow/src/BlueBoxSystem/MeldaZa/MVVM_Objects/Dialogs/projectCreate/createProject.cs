@@ -1,0 +1,268 @@
+namespace mainAppWindow
+{
+    using helpers_extensions;
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Xml.Linq;
+
+    public class tableBoxes
+    {
+        public tableBoxes(string n)
+        {
+            this.name = n;
+            this.allBox = true;
+            this.dataBox = true;
+            this.addBox = true;
+            this.editBox = true;
+            this.detailBox = true;
+            this.searchBox = true;
+            this.deleteBox = true;
+        }
+
+        public string name { get; set; }
+        public bool allBox { get; set; }
+        public bool dataBox { get; set; }
+        public bool addBox { get; set; }
+        public bool editBox { get; set; }
+        public bool detailBox { get; set; }
+        public bool searchBox { get; set; }
+        public bool deleteBox { get; set; }
+    }
+
+    public class viewBoxes
+    {
+        public viewBoxes(string n)
+        {
+            this.name = n;
+            this.dataBox = true;
+        }
+
+        public string name { get; set; }
+        public bool dataBox { get; set; }
+    }
+
+    public static class createProject
+    {
+        
+        public static XElement createTable(XElement Holder, string tableName, DBClassLibrary.dataBaseTable genericTable)
+        {
+            //Create the QS element
+            string qsIDBase = "qs";
+
+            string QSElementID = qsIDBase + Guid.NewGuid().ToString();
+
+            XElement qsEl = new XElement("quickSelector");
+            qsEl.Add(new XElement("titleText", tableName));
+            qsEl.Add(new XElement("pageGUID", QSElementID));
+            //create the all items control ID as a GUID
+            string dbIDBase = "db";
+            string allItemsID = dbIDBase + Guid.NewGuid().ToString();
+            qsEl.Add(new XElement("controlGUID", allItemsID));
+
+
+            //Create XML for All Item Box
+            XElement allItemsTable = new XElement("menuControl");
+            allItemsTable.Add(new XAttribute("type", "allItems"));
+            allItemsTable.Add(new XElement("titleText", "All Items"));
+            allItemsTable.Add(new XElement("controlGUID", allItemsID));
+            allItemsTable.Add(new XElement("dateTimeGUID", QSElementID));
+            allItemsTable.Add(new XElement("imageURL", ""));
+            allItemsTable.Add(new XElement("hyperLink", "False"));
+            allItemsTable.Add(new XElement("sourceURL", ""));
+            allItemsTable.Add(new XElement("target", "False"));
+            allItemsTable.Add(new XElement("cssClass", tableName));
+            allItemsTable.Add(new XElement("boxContainer",
+                new XElement("dataBox", "True"),
+                new XElement("hasRelation", "False"),
+                new XElement("pageGUID", "DynamicPage_"),
+                new XElement("displayResults", false),
+                new XElement("addToResultLimit", false),
+                new XElement("displayBox", true),
+                new XElement("controlGUID", "9a28aa02-78bc-4d3f-8390-dc3c44897d9d"),
+                new XElement("displayFunction", "Standard")
+                ));
+
+            // items
+            XElement items = createItems(genericTable);
+
+            items.Add(new XElement(createItem("Display ID", false, false)));
+            items.Add(new XElement(createItem("Date", false, false)));
+            items.Add(new XElement(createItem("Title", false, false)));
+            items.Add(new XElement(createItem("Summary", false, false)));
+            items.Add(new XElement(createItem("View Button", false, false)));
+            items.Add(new XElement(createItem("Ajax Button", false, false)));
+
+            allItemsTable.Add(new XElement(items));
+
+            Holder.Element("menuContainer").Add(allItemsTable);
+
+
+            // added all boxes
+            //data box
+            Holder.Element("menuContainer").Add(createBoxtable(genericTable, qsEl, "dataBox", "Box Title Variable", QSElementID));
+            Holder.Element("menuContainer").Add(createBoxtable(genericTable, qsEl, "deleteBox", "Delete Item", QSElementID));
+            Holder.Element("menuContainer").Add(createBoxtable(genericTable, qsEl, "editBox", "Edit Item", QSElementID));
+            
+            
+            Holder.Element("qsContainer").Add(qsEl); // add the qs to the container
+
+            return Holder;
+        }
+
+        public static XElement createBoxtable(DBClassLibrary.dataBaseTable genericTable,XElement tab, string type, string name, string tID)
+        {
+            string dbIDBase = "db";
+            string dbItemID = dbIDBase + Guid.NewGuid().ToString(); // for data box
+
+            tab.Add(new XElement("controlGUID", dbItemID));
+                // create new box
+                XElement newIten = new XElement("menuControl");
+                newIten.Add(new XAttribute("type", type));
+                newIten.Add(new XElement("titleText", name));
+                newIten.Add(new XElement("controlGUID", dbItemID));
+                newIten.Add(new XElement("dateTimeGUID", tID));
+                newIten.Add(new XElement("imageURL", ""));
+                newIten.Add(new XElement("hyperLink", "False"));
+                newIten.Add(new XElement("sourceURL", ""));
+                newIten.Add(new XElement("target", "False"));
+                newIten.Add(new XElement("hasTable", "editAddTarget"));
+                newIten.Add(new XElement("cssClass", name + "_CSS"));
+                newIten.Add(new XElement(createItems(genericTable)));
+
+            return newIten;
+        }
+
+        public static XElement createBoxOther(List<string> itemsIn, string type, string name, string tID)
+        {
+            string dbIDBase = "db";
+            string dbItemID = dbIDBase + Guid.NewGuid().ToString(); // for data box
+
+            // create new box
+            XElement newIten = new XElement("menuControl");
+            newIten.Add(new XAttribute("type", type));
+            newIten.Add(new XElement("titleText", name));
+            newIten.Add(new XElement("controlGUID", dbItemID));
+            newIten.Add(new XElement("dateTimeGUID", tID));
+            newIten.Add(new XElement("imageURL", ""));
+            newIten.Add(new XElement("hyperLink", "False"));
+            newIten.Add(new XElement("sourceURL", ""));
+            newIten.Add(new XElement("target", "False"));
+            newIten.Add(new XElement("hasTable", "editAddTarget"));
+            newIten.Add(new XElement("cssClass", name));
+                        newIten.Add(new XElement("boxContainer",
+                new XElement("dataBox", "True"),
+                new XElement("hasRelation", "False"),
+                new XElement("pageGUID", "DynamicPage_"),
+                new XElement("displayResults", false),
+                new XElement("addToResultLimit", false),
+                new XElement("displayBox", true),
+                new XElement("controlGUID", "9a28aa02-78bc-4d3f-8390-dc3c44897d9d"),
+                new XElement("displayFunction", "Standard")
+                ));
+
+                newIten.Add(new XElement(createItems(itemsIn)));
+
+            return newIten;
+        }
+
+        public static XElement createBoxOther(string type, string name)
+        {
+            string dbIDBase = "db";
+            string dbItemID = dbIDBase + Guid.NewGuid().ToString(); // for data box
+
+            // create new box
+            XElement newIten = new XElement("menuControl");
+            newIten.Add(new XAttribute("type", type));
+            newIten.Add(new XElement("titleText", name));
+            newIten.Add(new XElement("controlGUID", dbItemID));
+            newIten.Add(new XElement("dateTimeGUID", type + "_"));
+            newIten.Add(new XElement("imageURL", ""));
+            newIten.Add(new XElement("hyperLink", "False"));
+            newIten.Add(new XElement("sourceURL", ""));
+            newIten.Add(new XElement("target", "False"));
+            newIten.Add(new XElement("cssClass", name));
+                        newIten.Add(new XElement("boxContainer",
+                new XElement("dataBox", "True"),
+                new XElement("hasRelation", "False"),
+                new XElement("pageGUID", "DynamicPage_"),
+                new XElement("displayResults", false),
+                new XElement("addToResultLimit", false),
+                new XElement("displayBox", true),
+                new XElement("controlGUID", "9a28aa02-78bc-4d3f-8390-dc3c44897d9d")
+                ));
+
+            return newIten;
+        }
+
+        public static XElement createItems(DBClassLibrary.dataBaseTable gTab)
+        {
+            XElement items = new XElement("itemList");
+
+            foreach (DBClassLibrary.dataBaseColumn itemIn in gTab.dataBaseColumns)
+            {
+                items.Add(createItem(itemIn.Name, true, false));
+            }
+            return items;
+        }
+
+        public static XElement createItems(List<string> itemsIn)
+        {
+            XElement items = new XElement("itemList");
+
+            foreach (string itemIn in itemsIn)
+            {
+                string item = itemIn;
+                if (itemIn.Contains("(/"))
+                {
+                    item = itemIn.Replace(itemIn.getStrBetweenTags("", "(/",true),"");
+                }
+                items.Add(createItem(item, true, false));
+            }
+            return items;
+        }
+
+        public static XElement createItem(string Name, bool dbColType, bool isUserItem)
+        {
+            Name = Name.Replace("(dis)", "");
+            string newName = Name;
+
+            if (Name.Contains(" "))
+            {
+                newName = "unknownItem";
+            }
+
+            string ItemID = Guid.NewGuid().ToString();
+            string newDbColType = "dbCol";
+            if (!dbColType)
+            {
+                newDbColType = "oCol";
+            }
+            XElement newIten = new XElement("item",
+                new XAttribute("type", newDbColType),
+                new XElement("titleText", Name),
+                new XElement("itemGUID", ItemID),
+                new XElement("itemid", newName),
+                new XElement("databasecolumn", Name),
+                new XElement("previewlimit", 0),
+                new XElement("displayitem", dbColType),
+                new XElement("useritem", isUserItem),
+                new XElement("skipitem", false),
+                new XElement("visable", true),
+                new XElement("selecteddata", new XCData("")),
+                new XElement("skipondetails", false),
+                new XElement("useByFilter", false),
+                new XElement("selectedvalue", ""),
+                new XElement("datasetProp",
+                new XElement("isDropDown", false),
+                new XElement("isAggragate", false),
+                new XElement("datasetmapper", ""),
+                new XElement("relkey", "")),
+                new XElement("resetStatus",
+                new XElement("canReset", 0),
+                new XElement("resetType", "none"),
+                new XElement("useColor", false)));
+            return newIten;
+        }
+    }
+}

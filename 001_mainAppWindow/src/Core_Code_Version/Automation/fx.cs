@@ -1,0 +1,1074 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using A;
+
+namespace A
+{
+    [ComVisible(false)]
+    class TrialLicense : License
+    {
+        TF owner;
+        public TrialLicense(TF owner)
+        {
+            this.owner = owner;
+        }
+
+        public override string LicenseKey
+        {
+            get { return this.owner.WC; }
+        }
+
+        public override void Dispose()
+        {
+            this.owner.CC();
+        }
+
+        public TF Owner
+        {
+            get { return this.owner; }
+        }
+    }
+}
+namespace mainAppWindow
+{
+    /*This class hold all the contents to be inserted in the html template*/
+    public static class sitePage
+    {
+        /*values inserted inside template file*/
+        public static string pagename;
+        public static string formName;
+
+        public static string core;
+        public static string HTML;
+        public static string CSS;
+        public static string customJS;
+        public static string additionalHTML;
+        public static string additionalHEAD;
+        public static string pluginPHPfunctions;
+        public static string pluginPHPActions;
+
+        public static string pluginCSS;
+        public static string functionsJS;
+        public static string onLoadCustomJS;
+        public static string overlayCustomJS;
+        public static string overlaySize;
+        public static string validatorJS;
+
+        /// <summary>
+        /// to strip pagination CSS out of holder
+        /// </summary>
+        public static string pagerCSS;
+
+        public static string ajaxPHPFileName;
+        public static string ajaxPHP;
+        public static string phpCoreVariables;
+        public static string remapped_phpCoreVariables;
+
+        public static string cascadeFilter;
+        public static string filterInputs;
+
+        public static string multipleOptions;
+
+        public static bool usingRTE;
+        public static string rteMaxlenght;
+        public static string rteRemove;
+
+        public static bool usingTextAreaMaxlength;
+        public static string textAreaMaxlength;
+
+        public static string boxAdditionalOptions;
+        public static string detailHTML;
+        
+        //detail page
+        public static string tempDetailHTML;
+        
+        public static List<A.M> childList = new List<A.M>();
+        public static bool gettingChildDetail = false;
+
+        //export page
+        public static string export_csv;
+        public static string export_xml;
+
+        //Is using Edit Box Template
+        public static bool editBoxTemplate;
+
+        //More details (inline)
+        public static string inlineDetails;
+
+        //Reset page template
+        /*To be used when building a new page*/
+        public static void resetSitePage()
+        {
+            pagename = "";
+            formName = "";
+            core = "";
+            HTML = "";
+
+            CSS = "";
+            customJS = "";
+            
+            additionalHTML = "";
+            additionalHEAD = "";
+
+            pluginPHPfunctions = "";
+            pluginPHPActions = "";
+
+            pluginCSS = "";
+            functionsJS = "";
+
+            onLoadCustomJS = "";
+            overlayCustomJS = "";
+            overlaySize = "";
+
+            validatorJS = "";
+            pagerCSS = "";
+
+            ajaxPHPFileName = "";
+            ajaxPHP = "";
+
+            phpCoreVariables = "";
+            remapped_phpCoreVariables = "";
+
+            cascadeFilter = "";
+            filterInputs = "";
+            multipleOptions = "";
+
+            usingRTE = false;
+            rteMaxlenght = "";
+            rteRemove = "";
+
+            usingTextAreaMaxlength = false;
+            textAreaMaxlength = "";
+
+            boxAdditionalOptions = "";
+
+            tempDetailHTML = "";
+            detailHTML = "";
+
+            export_csv = "";
+            export_xml = "";
+
+            inlineDetails = "";
+            gettingChildDetail = false;
+
+            childList.Clear();
+        }
+
+        /// <summary>
+        /// Parses expressions from core_filter_constraint of detail page and translates to php
+        /// </summary>
+        /// <param name="exp"></param>
+        /// <returns></returns>
+        public static string parseExpression(string exp, string phpVar)
+        {
+            string applicated = "";
+
+            char[] escortTest = exp.ToCharArray();
+            bool openParseVar = false;
+            bool openParseExp = false;
+
+            string temporaryFunction = "";
+            string temporaryTransformer = "";
+
+            foreach (char c in escortTest)
+            {
+                bool close = false;
+                bool closeTrans = false;
+
+                switch (c)
+                {
+                    case '[':
+                        {
+                            openParseVar = true;
+                            break;
+                        }
+                    case ']':
+                        {
+                            close = true;
+                            break;
+                        }
+                    case '{':
+                        {
+                            openParseExp = true;
+                            break;
+                        }
+                    case '}':
+                        {
+                            closeTrans = true;
+                            break;
+                        }
+                    case '\\':
+                        {
+                            break;
+                        }
+                    case '|':
+                        {
+                            break;
+                        }
+                    default:
+                        {
+                            
+                            break;
+                        }
+                }
+
+                if (openParseVar)
+                {
+                    temporaryFunction += c;
+                    
+                    if (close)
+                    {
+                        if (openParseExp)
+                        {
+                            temporaryTransformer = temporaryTransformer + phpVar + "['" + temporaryFunction.Substring(1, temporaryFunction.Length - 2);
+                        }
+                        else
+                        {
+                            applicated += UJ.B(19954) + phpVar + "['" + temporaryFunction.Substring(1, temporaryFunction.Length - 2) + UJ.B(19959);
+                        }
+                        
+                        
+                        openParseVar = false;
+                        temporaryFunction = "";
+                    }
+                }
+
+                if (openParseExp && !openParseVar)
+                {
+                    if (!close)
+                    {
+                        temporaryTransformer += c.ToString();
+                    }
+
+                    if (closeTrans)
+                    {
+                        applicated += UJ.B(19954) + temporaryTransformer.Substring(1, temporaryTransformer.Length - 2) + UJ.B(19959);
+
+                        openParseExp = false;
+                        temporaryTransformer = "";
+                    }
+                }
+
+                if (!openParseExp && !openParseVar && !close && !closeTrans)
+                {
+                    applicated += c.ToString();
+                }
+
+                close = false;
+                closeTrans = false;
+                
+            }
+
+            return applicated;
+
+        }
+
+        /// <summary>
+        /// CSS compressor
+        /// </summary>
+        /// <param name="css_in"></param>
+        /// <returns></returns>
+        public static string compressCSS(string css_in)
+        {
+            string code = System.Text.RegularExpressions.Regex.Replace(css_in, @"\r\n?|\n", "");
+            code = System.Text.RegularExpressions.Regex.Replace(code, @"/\*.+?\*/", string.Empty, System.Text.RegularExpressions.RegexOptions.Singleline);
+            return code;
+        }
+    }
+
+}
+namespace A
+{
+    [ComVisible(false)]
+    class TrialLicenseProvider : LicenseProvider
+    {
+        internal static Hashtable owners = new Hashtable();
+        internal static ArrayList assemblies = new ArrayList();
+
+        public TrialLicenseProvider()
+        {
+        }
+
+        public static void RegisterAssembly(Assembly assembly)
+        {
+            int index = TrialLicenseProvider.assemblies.Add(assembly);
+        }
+
+        public static void Register(Type type, TF owner)
+        {
+            TrialLicenseProvider.owners[type] = owner;
+        }
+
+        public static TF GetOwner(Type type)
+        {
+            return TrialLicenseProvider.owners[type] as TF;
+        }
+
+        public override License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions)
+        {
+            try
+            {
+                TF owner = null;
+                owner = TrialLicenseProvider.owners[type] as TF;
+
+                if (context.UsageMode == LicenseUsageMode.Designtime)
+                {
+                    string key3;
+                    if (owner == null)
+                    {
+                        return null;
+                    }
+
+                    if (MG.K(owner.WC))
+                    {
+                        owner.OC();
+                    }
+
+                    key3 = owner.VF ? owner.YF() : owner.WC;
+                    context.SetSavedLicenseKey(type, key3);
+                    return new TrialLicense(owner);
+                }
+
+                string savedLicenseKey = context.GetSavedLicenseKey(type, null);
+
+                if (!MG.K(savedLicenseKey))
+                {
+                    owner.WC = savedLicenseKey;
+                }
+                else
+                {
+                    foreach (Assembly assembly in TrialLicenseProvider.assemblies)
+                    {
+                        foreach (string str2 in assembly.GetManifestResourceNames())
+                        {
+                            if (!str2.ToLower().EndsWith(UJ.B(100834)))
+                            {
+                                continue;
+                            }
+
+                            Stream manifestResourceStream = assembly.GetManifestResourceStream(str2);
+
+                            if (manifestResourceStream != null)
+                            {
+                                IFormatter formatter = new BinaryFormatter();
+                                object[] array = formatter.Deserialize(manifestResourceStream) as object[];
+                                manifestResourceStream.Close();
+                                if (array != null)
+                                {
+                                    Hashtable hashtable = (Hashtable)array[1];
+                                    savedLicenseKey = hashtable[type.AssemblyQualifiedName] as string;
+                                    if (!MG.K(savedLicenseKey))
+                                    {
+                                        owner.WC = savedLicenseKey;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+
+                return new TrialLicense(owner);
+            }
+            catch
+            {
+            }
+
+            return null;
+        }
+    }
+
+    class TrialUsage
+    {
+        static DateTime resetDate;
+        internal TF owner;
+        DateTime firstUse = DateTime.Now;
+        DateTime lastUse = resetDate;
+        int usedDays = 0;
+        int usedTimes = 0;
+        int counter = 0;
+        bool loaded = false;
+        internal bool dayCounted = false;
+        internal bool useCounted = false;
+        internal int clockState = -1;
+
+        public TrialUsage(TF owner)
+        {
+            this.owner = owner;
+        }
+
+        void EnsureLoaded()
+        {
+            if (!loaded)
+            {
+                this.Load();
+                loaded = true;
+            }
+        }
+
+        internal DateTime FirstUse
+        {
+            get
+            {
+                this.EnsureLoaded();
+                return firstUse;
+            }
+        }
+
+        internal DateTime LastUse
+        {
+            get
+            {
+                this.EnsureLoaded();
+                return lastUse;
+            }
+        }
+
+        internal int UsedDays
+        {
+            get
+            {
+                this.EnsureLoaded();
+                return usedDays;
+            }
+            set
+            {
+                this.EnsureLoaded();
+                usedDays = value;
+                bool saved = this.Save();
+            }
+        }
+
+        internal int UsedTimes
+        {
+            get
+            {
+                this.EnsureLoaded();
+                return usedTimes;
+            }
+            set
+            {
+                this.EnsureLoaded();
+                usedTimes = value;
+                bool saved = this.Save();
+            }
+        }
+
+        internal int ElapsedDays
+        {
+            get
+            {
+                this.EnsureLoaded();
+
+                TimeSpan timeSpan = DateTime.Now.Date - this.FirstUse.Date;
+                int num = 0;
+                if (timeSpan.Days < 0)
+                {
+                    num = 32767;
+                }
+                else
+                {
+                    num = timeSpan.Days + 1;
+                }
+
+                return num;
+            }
+            set
+            {
+                this.EnsureLoaded();
+                this.firstUse = DateTime.Now.AddDays((double)(-value));
+                bool saved = this.Save();
+            }
+        }
+
+        internal int Counter
+        {
+            get
+            {
+                this.EnsureLoaded();
+                return this.counter;
+            }
+            set
+            {
+                this.EnsureLoaded();
+                this.counter = value;
+                this.Save();
+            }
+        }
+
+        public void Reset()
+        {
+            this.firstUse = DateTime.Now;
+            this.lastUse = TrialUsage.resetDate;
+            this.usedDays = 0;
+            this.usedTimes = 0;
+            this.counter = 0;
+            bool saved = this.Save();
+        }
+
+        internal virtual bool Save()
+        {
+            byte[] data = this.Serialize();
+            if (data != null)
+            {
+                this.owner.VC(data);
+            }
+            return false;
+        }
+
+        internal virtual void Load()
+        {
+            this.loaded = true;
+            byte[] data = this.owner.UC();
+            if (data != null)
+            {
+                this.Deserialize(data);
+            }
+            else
+            {
+                bool saved = this.Save();
+            }
+            if (this.ClockTampered)
+            {
+                this.usedTimes = 32767;
+                this.usedDays = 32767;
+                this.counter = 32767;
+                this.firstUse = TrialUsage.resetDate;
+            }
+        }
+
+        internal void Rollback()
+        {
+            if (this.dayCounted)
+            {
+                this.dayCounted = false;
+                this.usedDays--;
+                this.lastUse = this.firstUse.AddDays(-1.0);
+            }
+            if (this.useCounted)
+            {
+                this.useCounted = false;
+                this.usedTimes--;
+            }
+            bool saved = this.Save();
+        }
+
+        internal void Count()
+        {
+            if (!this.ClockTampered)
+            {
+                DateTime now = DateTime.Now;
+                if (this.usedTimes < 32767)
+                {
+                    this.usedTimes++;
+                    this.useCounted = true;
+                }
+                if (now.Date != this.lastUse.Date)
+                {
+                    if (this.usedDays < 32767)
+                    {
+                        this.dayCounted = true;
+                        this.usedDays++;
+                    }
+                    this.lastUse = now;
+                }
+                bool saved = this.Save();
+            }
+        }
+
+        internal bool ClockTampered
+        {
+            get
+            {
+                if (this.clockState == -1)
+                {
+                    this.clockState = this.CheckClock() ? 1 : 0;
+                }
+                return this.clockState == 1;
+            }
+        }
+
+        internal bool CheckClock()
+        {
+            this.EnsureLoaded();
+            if (!this.owner.DE)
+            {
+                return false;
+            }
+            DateTime now = DateTime.Now;
+            if (this.firstUse > now || this.lastUse > now)
+            {
+                return true;
+            }
+            return false;
+        }
+
+        byte[] Serialize()
+        {
+            byte[] array = new byte[28];
+            int num = 0;
+            byte[] bytes = BitConverter.GetBytes(this.firstUse.ToFileTime());
+            bytes.CopyTo(array, num);
+            num += 8;
+            bytes = BitConverter.GetBytes(this.lastUse.ToFileTime());
+            bytes.CopyTo(array, num);
+            num += 8;
+            bytes = BitConverter.GetBytes(this.usedDays);
+            bytes.CopyTo(array, num);
+            num += 4;
+            bytes = BitConverter.GetBytes(this.usedTimes);
+            bytes.CopyTo(array, num);
+            num += 4;
+            bytes = BitConverter.GetBytes(this.counter);
+            bytes.CopyTo(array, num);
+            num += 4;
+            return array;
+        }
+
+        void Deserialize(byte[] data)
+        {
+            int startIndex = 0;
+            long fileTime = BitConverter.ToInt64(data, startIndex);
+            this.firstUse = DateTime.FromFileTime(fileTime);
+            startIndex += 8;
+            fileTime = BitConverter.ToInt64(data, startIndex);
+            this.lastUse = DateTime.FromFileTime(fileTime);
+            startIndex += 8;
+            this.usedDays = BitConverter.ToInt32(data, startIndex);
+            startIndex += 4;
+            this.usedTimes = BitConverter.ToInt32(data, startIndex);
+            startIndex += 4;
+            this.counter = BitConverter.ToInt32(data, startIndex);
+            startIndex += 4;
+        }
+    }
+}
+namespace mainAppWindow
+{
+    public class guidIndex
+    {
+        private string _GUID;
+        public string GUID
+        {
+            get { return this._GUID; }
+            set { this._GUID = value; }
+        }
+        private int _index;
+
+        public int index
+        {
+            get { return _index; }
+            set { _index = value; }
+        }
+        public guidIndex(string g, int i)
+        {
+            GUID = g;
+            index = i;
+        }
+    }
+
+}
+
+namespace A
+{
+    class PersistentValues
+    {
+        internal TF owner;
+        internal Hashtable values = new Hashtable();
+        bool loaded = false;
+
+        public PersistentValues(TF owner)
+        {
+            this.owner = owner;
+        }
+        void EnsureLoaded()
+        {
+            if (!loaded)
+            {
+                ReadValues();
+                loaded = true;
+            }
+        }
+
+        public void Save()
+        {
+            WriteValues();
+        }
+
+        virtual internal bool WriteValues()
+        {
+            byte[] data = this.Serialize();
+            if (data == null)
+            {
+                data = new byte[0];
+            }
+            if (data != null)
+            {
+                this.owner.TC(data);
+            }
+            return false;
+        }
+        virtual internal void ReadValues()
+        {
+            this.loaded = true;
+            byte[] data = this.owner.SC();
+            if (data != null && data.Length > 0)
+            {
+                this.Deserialize(data);
+            }
+        }
+        internal void Flush()
+        {
+            bool flag = this.WriteValues();
+        }
+        internal void Load()
+        {
+            this.EnsureLoaded();
+        }
+        internal void Store()
+        {
+            this.WriteValues();
+        }
+        byte[] Serialize()
+        {
+            ValueWriter writer = new ValueWriter();
+            foreach (string text in this.values.Keys)
+            {
+                writer.Write(text.ToString());
+                object obj = this.values[text];
+                writer.Write((obj == null) ? null : obj.ToString());
+            }
+            return writer.ToArray();
+        }
+        void Deserialize(byte[] data)
+        {
+            this.values.Clear();
+            if (data != null)
+            {
+                string @string = System.Text.Encoding.UTF8.GetString(data, 0, data.Length);
+                ArrayList arrayList = PersistentValues.Split(@string);
+                int i = 0;
+                while (i < arrayList.Count)
+                {
+                    this.values[arrayList[i]] = arrayList[i + 1];
+                    i += 2;
+                }
+            }
+        }
+        internal static ArrayList Split(string text)
+        {
+            ArrayList arrayList = new ArrayList();
+            if (text == null || text.Length == 0)
+            {
+                return arrayList;
+            }
+            int num = 0;
+            int num2 = num;
+            while (num < text.Length)
+            {
+                int num3 = text.IndexOf('`', num);
+                if (num3 == -1)
+                {
+                    string rest = text.Substring(num, text.Length - num);
+                    rest = MG.NB(rest);
+                    int index = arrayList.Add(rest);
+                    break;
+                }
+
+                if (num3 > 0 && text[num3 - 1] == '~')
+                {
+                    num = num3 + 1;
+                }
+                else
+                {
+                    if (num3 == num2)
+                    {
+                        arrayList.Add(null);
+                    }
+                    else
+                    {
+                        string text2 = text.Substring(num2, num3 - num2);
+                        text2 = MG.NB(text2);
+                        if (text2 == UJ.B(100853))
+                        {
+                            text2 = string.Empty;
+                        }
+                        else
+                        {
+                            if (text2 == UJ.B(100856))
+                            {
+                                text2 = UJ.B(100853);
+                            }
+                        }
+                        int index2 = arrayList.Add(text2);
+                    }
+                    num = num3 + 1;
+                    num2 = num;
+                }
+            }
+            return arrayList;
+        }
+    }
+}
+
+namespace mainAppWindow
+{
+    public class extObject
+    {
+        private string _Name;
+        private string _GUID;
+        private string _ExtObjectType;
+
+        public extObject()
+        {
+        }
+
+        //from XML
+        public extObject(System.Xml.Linq.XElement XMLExtObject)
+        {
+            this.Name = (string)XMLExtObject.Element(UJ.B(596));
+            this.GUID = (string)XMLExtObject.Element(UJ.B(19990));
+            this.ExtObjectType = (string)XMLExtObject.Attribute(UJ.B(587));
+        }
+
+        public string Name
+        {
+            get
+            {
+                return this._Name;
+            }
+            set
+            {
+                this._Name = value;
+            }
+        }
+     
+        public string GUID
+        {
+            get
+            {
+                return this._GUID;
+            }
+            set
+            {
+                this._GUID = value;
+            }
+        }
+        public string ExtObjectType
+        {
+            get
+            {
+                return this._ExtObjectType;
+            }
+            set
+            {
+                this._ExtObjectType = value;
+            }
+        }
+    }
+}
+
+namespace mainAppWindow
+{
+    public class wpfMess
+    {
+        private string _image;
+        private string _message;
+        public wpfMess(wpfMessageBoxImage image, string message)
+        {
+            this.SetImage(image);
+            this.sMessage = message;
+        }
+
+        public string sImage
+        {
+            get
+            {
+                return this._image;
+            }
+            set
+            {
+                this._image = value;
+            }
+        }
+        public string sMessage
+        {
+            get
+            {
+                return this._message;
+            }
+            set
+            {
+                this._message = value;
+            }
+        }
+
+        private void SetImage(wpfMessageBoxImage image)
+        {
+            string imagePath;
+            switch (image)
+            {
+                case wpfMessageBoxImage.Alert:
+                    {
+                        imagePath = UJ.B(20044);
+                        break;
+                    }
+                case wpfMessageBoxImage.Error:
+                    {
+                        imagePath = UJ.B(20163);
+                        break;
+                    }
+                case wpfMessageBoxImage.Information:
+                    {
+                        imagePath = UJ.B(20282);
+                        break;
+                    }
+                case wpfMessageBoxImage.OK:
+                    {
+                        imagePath = UJ.B(20399);
+                        break;
+                    }
+                case wpfMessageBoxImage.Question:
+                    {
+                        imagePath = UJ.B(20512);
+                        break;
+                    }
+                default:
+                    {
+                        imagePath = UJ.B(20629);
+                        break;
+                    }
+            }
+            this.sImage = imagePath;
+        }
+    }
+}
+
+namespace A
+{
+    class ValueWriter
+    {
+        internal MemoryStream stream;
+        internal byte[] bytes;
+        internal byte[] buffer = new byte[200];
+
+        internal ValueWriter()
+        {
+            this.stream = new MemoryStream();
+        }
+        static byte[] separator = System.Text.Encoding.UTF8.GetBytes(MG.G);
+        static byte[] emptyMarker = System.Text.Encoding.UTF8.GetBytes(UJ.B(100853));
+        internal void Write(string value)
+        {
+            if (value == null)
+            {
+                this.stream.Write(separator, 0, separator.Length);
+                return;
+            }
+            if (value.Length == 0)
+            {
+                this.stream.Write(emptyMarker, 0, emptyMarker.Length);
+                this.stream.Write(separator, 0, separator.Length);
+                return;
+            }
+            if (value.Length == 1 && value == UJ.B(100853))
+            {
+                value = UJ.B(100856);
+            }
+            value = MG.MB(value);
+            int byteCount = System.Text.Encoding.UTF8.GetByteCount(value);
+            if (byteCount > this.buffer.Length)
+            {
+                this.buffer = new byte[Math.Max(byteCount, this.buffer.Length * 2)];
+            }
+            int count = System.Text.Encoding.UTF8.GetBytes(value, 0, value.Length, this.buffer, 0);
+            this.stream.Write(this.buffer, 0, count);
+            this.stream.Write(separator, 0, separator.Length);
+        }
+        internal byte[] ToArray()
+        {
+            if (this.bytes != null)
+            {
+                return this.bytes;
+            }
+            if (this.stream.Position == 0L)
+            {
+                return null;
+            }
+            this.bytes = this.stream.ToArray();
+            return this.bytes;
+        }
+        internal void SetBytes(byte[] data)
+        {
+            this.bytes = data;
+        }
+    }
+}
+namespace mainAppWindow
+{
+    public partial class wpfMessageBox : System.Windows.Window
+    {
+        public bool result;
+        public wpfMessageBox(string type, wpfMessageBoxImage img, string message)
+        {
+            InitializeComponent();
+            switch (type)
+            {
+                case "YESNO":
+                    {
+                        wpfbtnYes.Visibility = System.Windows.Visibility.Visible;
+                        wpfbtnNo.Visibility = System.Windows.Visibility.Visible;
+                        wpfbtnOK.Visibility = System.Windows.Visibility.Hidden;
+                        break;
+                    }
+                case "OK":
+                    {
+                        wpfbtnYes.Visibility = System.Windows.Visibility.Hidden;
+                        wpfbtnNo.Visibility = System.Windows.Visibility.Hidden;
+                        wpfbtnOK.Visibility = System.Windows.Visibility.Visible;
+                        break;
+                    }
+                default:
+                    {
+                        
+                        break;
+                    }
+            }
+
+            this.DataContext = new wpfMess(img, message);
+        }
+        #region Button Clicks
+
+        private void _OK_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            this.result = true;
+            this.Close();
+        }
+
+        private void _YES_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            this.result = true;
+            this.Close();
+        }
+
+        private void _NO_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            this.result = false;
+            this.Close();
+        }
+
+
+        #endregion
+
+
+    }
+
+}

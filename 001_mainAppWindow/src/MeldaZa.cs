@@ -1,0 +1,9 @@
+namespace mainAppWindow {
+    using System.Windows;
+
+    public partial class CustomCodeEditor : Window {
+        public CustomCodeEditor() {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,2923 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using helpers_extensions;
+using mainAppWindow;
+using System.Xml.Linq;
+using System.Windows.Markup;
+using System.Windows;
+using DBClassLibrary;
+
+namespace A
+{
+    public class AC
+    {
+        public ItemField itemForm;
+        private string _GUID;
+        private M _parent;
+        private string _itemType;
+        private bool _dbColType;
+        private bool _isUserItem;
+        private bool _castAsDecimal;
+        private dataBaseColumn _dbColumn;
+        private string _name;
+        private string _displayName;
+        private string _varName;
+        private int _index;
+        private string _userExpression;
+        private string _columnWidth;
+        private string _columnWidthScale;
+        private string _columnFontWeight;
+        private string _columnFontStyle;
+        private string _columnFontVariant;
+        private string _columnBackGColour;
+        private string _columnForeGColour;
+        private string _columnTextAlign;
+        private string _columnTextTransform;
+        private string _columnTextDecoration;
+        private string _columnAdditionalCSS;
+        private string _imagePath;
+        private string _imageAlt;
+        private string _imageTitle;
+        private string _imageTitleField;
+        private string _forceImageWidth;
+        private string _forceImageHeight;
+        private string _securityBoxGUID;
+        private int _securityLevel;
+        private bool _sortByColumn;
+        private bool _filterByColumn;
+        private bool _filterByText;
+        private bool _startsWithFilter;
+        private bool _useConditionalFormatting;
+        private string _conditionType;
+        private string _conditionTest;
+        private string _conditionClass;
+        private string _cardLayoutMapping;
+        private string _paypalCurrency;
+        private string _paypalName;
+        private string _paypalAmount;
+        private string _paypalUnits;
+        private string _googleName;
+        private string _googleAmount;
+        private string _googleImage;
+        private bool _optionsBelowCartButton;
+        private bool _isUsed;
+        private pageDivBoxItem _pdbi;
+        private string _detailJSDump;
+        private bool _autoComplete;
+        private bool _required;
+        private string _inputSize;
+        private string _maxInputLength;
+        private string _validationType;
+        private string _validationPattern;
+        private string _validationErrorMsg;
+        private string _defaultValue;
+        private string _checkboxDefaultValue;
+        private string _textBoxHeight;
+        private string _textBoxWidth;
+        private bool _useRTE;
+        private string _textareaMaxInputLength;
+        private bool _radioListType;
+        private string _radioSelectedTable;
+        private string _radioSelectedColumn;
+        private string _radioDisplayColumn;
+        private string _radioOrderbyColumn;
+        private bool _radioIsUnique;
+        private bool _radioDescending;
+        private string _radioWhereClause;
+        private string _radioList;
+        private bool _listListType;
+        private string _listSelectedTable;
+        private string _listSelectedColumn;
+        private string _listDisplayColumn;
+        private string _listOrderbyColumn;
+        private bool _listIsUnique;
+        private bool _listDescending;
+        private string _listWhereClause;
+        private string _cascadeItemName;
+        private string _listList;
+        private bool _passwordValidate;
+        private string _dateFormat;
+        private bool _dateSelectors;
+        private string _dateMin;
+        private string _dateMax;
+        private string _dateSelectedValue;
+        private string _dateOffsetItem;
+        private string _yearRangeStart;
+        private string _yearRangeEnd;
+        private string _uploadFolder;
+        private string _fileTypes;
+        private string _uploadImagePath;
+        private string _uploadImageThumbsPath;
+        private bool _fileUnique;
+        private bool _upLoadImageType;
+        private bool _resizeOnUpload;
+        private bool _reformatOnUpload;
+        private string _newFormat;
+        private string _jpgQuality;
+        private bool _createThumbs;
+        private string _imageWidth;
+        private string _imageHeight;
+        private string _thumbWidth;
+        private string _thumbHeight;
+        private bool _addWatermark;
+        private string _watermarkFile;
+        private string _watermarkXpos;
+        private string _watermarkYpos;
+        private string _watermarkTrans;
+        private bool _addCopyright;
+        private string _copyrightText;
+        private string _copyrightXpos;
+        private string _copyrightYpos;
+        private string _copyrightFontSize;
+        private string _copyrightFontColor;
+        private bool _frameImage;
+        private string _frameWidth;
+        private string _frameColor;
+        private bool _frameBinder;
+        
+        public List<CartOption> cartOptions = new List<CartOption>();
+
+        
+        public AC()
+        {
+     
+        }
+        public AC(XElement theXML, M theM)
+        {
+            this.userExpression = "";
+            this.Parent = theM;
+            loadItemFromXML(theXML);
+            if ((theM.BoxType == BBPUT.B(2503)) || (theM.BoxType == BBPUT.B(2649)) || (theM.BoxType == BBPUT.B(2660)) || (theM.BoxType == BBPUT.B(2528)) || (theM.BoxType == BBPUT.B(2541)))
+            {
+                loadProductOptionItemFromXML(theXML);
+            }
+            else
+            {
+
+                if (theXML.Element(BBPUT.B(35341)) != null)
+                {
+                    
+                    this.autoComplete = (theXML.Element(BBPUT.B(35936)) != null) && ((bool)theXML.Element(BBPUT.B(35936)));
+                    
+                    this.filterByText = ((bool)theXML.Element(BBPUT.B(34626)));
+                    this.startsWithFilter = (bool)theXML.Element(BBPUT.B(34651));
+
+                    this.columnWidth = (string)theXML.Element(BBPUT.B(34684));
+                    this.columnWidthScale = (string)theXML.Element(BBPUT.B(35738));
+                    this.columnFontWeight = (string)theXML.Element(BBPUT.B(34707));
+                    this.columnFontStyle = (string)theXML.Element(BBPUT.B(34740));
+                    this.columnFontVariant = (string)theXML.Element(BBPUT.B(34771));
+                    this.columnBackGColour = (string)theXML.Element(BBPUT.B(34806));
+                    this.columnForeGColour = (string)theXML.Element(BBPUT.B(34841));
+                    this.columnTextAlign = (string)theXML.Element(BBPUT.B(34876));
+                    this.columnTextTransform = (string)theXML.Element(BBPUT.B(34907));
+                    this.columnTextDecoration = (string)theXML.Element(BBPUT.B(34946));
+                    this.columnAdditionalCSS = (string)theXML.Element(BBPUT.B(34987));
+
+                    this.imagePath = (string)theXML.Element(BBPUT.B(27035));
+                    this.imageAlt = (string)theXML.Element(BBPUT.B(35026));
+                    this.imageTitle = (string)theXML.Element(BBPUT.B(35043));
+                    this.forceImageWidth = (string)theXML.Element(BBPUT.B(35095));
+                    this.forceImageHeight = (string)theXML.Element(BBPUT.B(35126));
+                    XElement jsEditors = (XElement)theXML.Element(BBPUT.B(35159));
+                    this.useConditionalFormatting = (bool)jsEditors.Element(BBPUT.B(35182));
+                    this.conditionType = (string)jsEditors.Element(BBPUT.B(35231));
+                    this.conditionTest = (string)jsEditors.Element(BBPUT.B(35258));
+                    this.conditionClass = (string)jsEditors.Element(BBPUT.B(35285));
+
+                    this.inputSize = (string)theXML.Element(BBPUT.B(35341));
+                    this.maxInputLength = (string)theXML.Element(BBPUT.B(35961));
+                    this.validationType = (string)theXML.Element(BBPUT.B(35990));
+                    this.validationPattern = (string)theXML.Element(BBPUT.B(36019));
+                    this.validationErrorMsg = (string)theXML.Element(BBPUT.B(36054));
+                    this.defaultValue = (string)theXML.Element(BBPUT.B(36091));
+                    this.checkboxDefaultValue = (theXML.Element(BBPUT.B(36116)) == null ? BBPUT.B(6198) : (string)theXML.Element(BBPUT.B(36116)));
+                    this.textBoxHeight = (string)theXML.Element(BBPUT.B(36174));
+                    this.textBoxWidth = (string)theXML.Element(BBPUT.B(36201));
+                    this.textareaMaxInputLength = (string)theXML.Element(BBPUT.B(36226));
+                    this.useRTE = (bool)theXML.Element(BBPUT.B(36271));
+                    this.radioListType = (bool)theXML.Element(BBPUT.B(36309));
+                    this.radioSelectedTable = (string)theXML.Element(BBPUT.B(36336));
+                    this.radioSelectedColumn = (string)theXML.Element(BBPUT.B(36373));
+                    this.radioDisplayColumn = (string)theXML.Element(BBPUT.B(36412));
+                    this.radioOrderbyColumn = (string)theXML.Element(BBPUT.B(36449));
+                    this.radioIsUnique = (bool)theXML.Element(BBPUT.B(36486));
+                    this.radioDescending = (bool)theXML.Element(BBPUT.B(36513));
+                    this.radioWhereClause = (string)theXML.Element(BBPUT.B(36544));
+                    this.radioList = (string)theXML.Element(BBPUT.B(36577));
+                    this.listListType = (bool)theXML.Element(BBPUT.B(35365));
+                    this.listSelectedTable = (string)theXML.Element(BBPUT.B(35390));
+                    this.listSelectedColumn = (string)theXML.Element(BBPUT.B(35425));
+                    this.listDisplayColumn = (string)theXML.Element(BBPUT.B(35462));
+                    this.listOrderbyColumn = (string)theXML.Element(BBPUT.B(35497));
+                    this.listIsUnique = (bool)theXML.Element(BBPUT.B(35532));
+                    this.listDescending = (bool)theXML.Element(BBPUT.B(35557));
+                    this.listWhereClause = (string)theXML.Element(BBPUT.B(35586));
+                    this.cascadeItemName = (string)theXML.Element(BBPUT.B(35617));
+                    this.listList = (string)theXML.Element(BBPUT.B(35648));
+                    this.passwordValidate = (bool)theXML.Element(BBPUT.B(36605));
+                    this.dateFormat = (string)theXML.Element(BBPUT.B(36638));
+                    this.dateSelectors = (bool)theXML.Element(BBPUT.B(36659));
+                    this.dateMin = (string)theXML.Element(BBPUT.B(36686));
+                    this.dateMax = (string)theXML.Element(BBPUT.B(36701));
+                    this.dateSelectedValue = (string)theXML.Element(BBPUT.B(36716));
+                    this.dateOffsetItem = (string)theXML.Element(BBPUT.B(36751));
+                    this.yearRangeStart = (string)theXML.Element(BBPUT.B(36780));
+                    this.yearRangeEnd = (string)theXML.Element(BBPUT.B(36809));
+                    this.uploadFolder = (string)theXML.Element(BBPUT.B(36857));
+                    this.uploadImageThumbsPath = (theXML.Element(BBPUT.B(36882)) == null ? BBPUT.B(43982) : (string)theXML.Element(BBPUT.B(36882)));
+                    this.fileTypes = (string)theXML.Element(BBPUT.B(36925));
+                    this.uploadImagePath = (string)theXML.Element(BBPUT.B(36944));
+                    this.upLoadImageType = (bool)theXML.Element(BBPUT.B(36975));
+                    this.fileUnique = (bool)theXML.Element(BBPUT.B(37006));
+                    this.resizeOnUpload = (bool)theXML.Element(BBPUT.B(37027));
+                    this.reformatOnUpload = (bool)theXML.Element(BBPUT.B(37056));
+                    this.newFormat = (string)theXML.Element(BBPUT.B(37089));
+                    this.jpgQuality = (string)theXML.Element(BBPUT.B(37108));
+                    this.createThumbs = (bool)theXML.Element(BBPUT.B(37129));
+                    this.imageWidth = (string)theXML.Element(BBPUT.B(37154));
+                    this.imageHeight = (string)theXML.Element(BBPUT.B(37175));
+                    this.thumbWidth = (string)theXML.Element(BBPUT.B(37198));
+                    this.thumbHeight = (string)theXML.Element(BBPUT.B(37219));
+                    this.addWatermark = (bool)theXML.Element(BBPUT.B(37242));
+                    this.watermarkXpos = (string)theXML.Element(BBPUT.B(37267));
+                    this.watermarkYpos = (string)theXML.Element(BBPUT.B(37294));
+                    this.watermarkTrans = (string)theXML.Element(BBPUT.B(37321));
+                    this.watermarkFile = (string)theXML.Element(BBPUT.B(37350));
+                    this.addCopyright = (bool)theXML.Element(BBPUT.B(37377));
+                    this.copyrightText = (string)theXML.Element(BBPUT.B(37402));
+                    this.copyrightXpos = (string)theXML.Element(BBPUT.B(37429));
+                    this.copyrightYpos = (string)theXML.Element(BBPUT.B(37456));
+                    this.copyrightFontSize = (string)theXML.Element(BBPUT.B(37483));
+                    this.copyrightFontColor = (string)theXML.Element(BBPUT.B(37518));
+                    this.frameImage = (bool)theXML.Element(BBPUT.B(37555));
+                    this.frameWidth = (string)theXML.Element(BBPUT.B(37576));
+                    this.frameColor = (string)theXML.Element(BBPUT.B(37597));
+                    this.frameBinder = (bool)theXML.Element(BBPUT.B(37618));
+
+                }
+                else
+                {
+                    //'default Col Jstools
+                    this.filterByText = true;
+                    this.startsWithFilter = false;
+                    this.autoComplete = false;
+                    //'displayColumnCSS
+                    this.columnWidth = "";
+                    this.columnWidthScale = BBPUT.B(12766);
+                    this.columnFontWeight = "";
+                    this.columnFontStyle = "";
+                    this.columnFontVariant = "";
+                    this.columnBackGColour = "";
+                    this.columnForeGColour = "";
+                    this.columnTextAlign = "";
+                    this.columnTextTransform = "";
+                    this.columnTextDecoration = "";
+                    this.columnAdditionalCSS = "";
+                    this.imagePath = BBPUT.B(11633);
+                    this.imageTitle = "";
+                    this.imageAlt = "";
+                    this.forceImageWidth = "";
+                    this.forceImageHeight = "";
+                    this.useConditionalFormatting = false;
+                    this.conditionType = BBPUT.B(12452);
+                    this.conditionTest = "";
+                    this.conditionClass = BBPUT.B(12674);
+                    this.inputSize = (theXML.Element(BBPUT.B(35341)) == null ? BBPUT.B(35360) : (string)theXML.Element(BBPUT.B(35341)));
+                    this.maxInputLength = BBPUT.B(43881);
+                    this.validationType = BBPUT.B(8320);
+                    this.validationPattern = "";
+                    this.validationErrorMsg = BBPUT.B(43886);
+                    this.defaultValue = "";
+                    this.checkboxDefaultValue = BBPUT.B(6198);
+                    this.textBoxHeight = BBPUT.B(27482);
+                    this.textBoxWidth = BBPUT.B(43917);
+                    this.textareaMaxInputLength = "";
+                    this.useRTE = false;
+                    //'default Radio Jstools
+                    this.radioListType = true;
+                    this.radioSelectedTable = BBPUT.B(9807);
+                    //' selected Table
+                    this.radioSelectedColumn = BBPUT.B(9836);
+                    //' selected Column
+                    this.radioDisplayColumn = BBPUT.B(9836);
+                    //' displayed Column
+                    this.radioOrderbyColumn = BBPUT.B(9836);
+                    //' orderby Column
+                    this.radioIsUnique = false;
+                    //' isuniqu
+                    this.radioDescending = false;
+                    //' descending
+                    this.radioWhereClause = "";
+                    //' where Clause
+                    this.radioList = "";
+                    //'default List Jstools
+                    this.listListType = true;
+                    this.listSelectedTable = BBPUT.B(9807);
+                    //' selected Table
+                    this.listSelectedColumn = BBPUT.B(9836);
+                    //' selected Column
+                    this.listDisplayColumn = BBPUT.B(9836);
+                    //' displayed Column
+                    this.listOrderbyColumn = BBPUT.B(9836);
+                    //' orderby Column
+                    this.listIsUnique = false;
+                    //' isuniqu
+                    this.listDescending = false;
+                    //' descending
+                    this.listWhereClause = "";
+                    //' where Clause
+                    this.cascadeItemName = BBPUT.B(12036);
+                    this.listList = "";
+                    //'default Password
+                    this.passwordValidate = false;
+                    //'default Date
+                    this.dateFormat = BBPUT.B(43922);
+                    this.dateSelectors = true;
+                    this.dateMin = "";
+                    DateTime theToday = DateTime.Now;
+                    DateTime theDateMax = theToday.AddYears(1);
+                    this.dateMax = theDateMax.ToString(BBPUT.B(43961));
+                    this.dateSelectedValue = "";
+                    this.dateOffsetItem = BBPUT.B(8320);
+                    this.yearRangeStart = BBPUT.B(6410);
+                    this.yearRangeEnd = BBPUT.B(27506);
+                    //'default File
+                    this.uploadFolder = BBPUT.B(43982);
+                    this.uploadImageThumbsPath =BBPUT.B(43982);
+                    this.fileTypes = "";
+                    this.uploadImagePath = BBPUT.B(11633);
+                    this.upLoadImageType = false;
+                    this.fileUnique = true;
+                    this.resizeOnUpload = false;
+                    this.reformatOnUpload = false;
+                    this.newFormat = BBPUT.B(11949);
+                    this.jpgQuality = BBPUT.B(43993);
+                    this.createThumbs = false;
+                    this.imageWidth = BBPUT.B(12877);
+                    this.imageHeight = "";
+                    this.thumbWidth = BBPUT.B(12856);
+                    this.thumbHeight = "";
+                    this.addWatermark = false;
+                    this.watermarkXpos = BBPUT.B(43998);
+                    this.watermarkYpos = BBPUT.B(43998);
+                    this.watermarkTrans = BBPUT.B(44003);
+                    this.watermarkFile = BBPUT.B(44008);
+                    this.addCopyright = false;
+                    this.copyrightText = BBPUT.B(44017);
+                    this.copyrightXpos = BBPUT.B(43998);
+                    this.copyrightYpos = BBPUT.B(44042);
+                    this.copyrightFontSize = BBPUT.B(35360);
+                    this.copyrightFontColor = BBPUT.B(44047);
+                    this.frameImage = false;
+                    this.frameWidth = BBPUT.B(27506);
+                    this.frameColor = BBPUT.B(44060);
+                    this.frameBinder = false;
+                }
+
+            }
+            this.ChangeItemType(this.itemType);
+
+        }
+        
+
+        public string GUID
+        {
+            get
+            {
+                return this._GUID;
+            }
+            set
+            {
+                this._GUID = value;
+            }
+        }
+
+        public M Parent
+        {
+            get
+            {
+                return this._parent;
+            }
+            set
+            {
+                this._parent = value;
+            }
+        }
+        public string itemType
+        {
+            get
+            {
+                return this._itemType;
+            }
+            set
+            {
+                this._itemType = value;
+            }
+        }
+        public bool dbColType
+        {
+            get
+            {
+                return this._dbColType;
+            }
+            set
+            {
+                this._dbColType = value;
+            }
+        }
+        public bool isUserItem
+        {
+            get
+            {
+                return this._isUserItem;
+            }
+            set
+            {
+                this._isUserItem = value;
+            }
+        }
+        public bool castAsDecimal
+        {
+            get
+            {
+                return this._castAsDecimal;
+            }
+            set
+            {
+                this._castAsDecimal = value;
+            }
+        }
+        public dataBaseColumn dbColumn
+        {
+            get
+            {
+                return this._dbColumn;
+            }
+            set
+            {
+                this._dbColumn = value;
+            }
+        }
+        public string Name
+        {
+            get
+            {
+                return this._name;
+            }
+            set
+            {
+                this._name = value;
+            }
+        }
+        public string displayName
+        {
+            get
+            {
+                return this._displayName;
+            }
+            set
+            {
+                this._displayName = value;
+            }
+        }
+        public string VarName
+        {
+            get
+            {
+                return this._varName;
+            }
+            set
+            {
+                this._varName = value;
+            }
+        }
+        public int Index
+        {
+            get
+            {
+                return _index;
+            }
+            set
+            {
+                this._index = value;
+            }
+        }
+        public string userExpression
+        {
+            get
+            {
+                return _userExpression;
+            }
+            set
+            {
+                this._userExpression = value;
+            }
+        }
+        public string columnWidth
+        {
+            get
+            {
+                return this._columnWidth;
+            }
+            set
+            {
+                this._columnWidth = value;
+            }
+        }
+        public string columnWidthScale
+        {
+            get
+            {
+                return this._columnWidthScale;
+            }
+            set
+            {
+                this._columnWidthScale = value;
+            }
+        }
+        public string columnFontWeight
+        {
+            get
+            {
+                return this._columnFontWeight;
+            }
+            set
+            {
+                this._columnFontWeight = value;
+            }
+        }
+        public string columnFontStyle
+        {
+            get
+            {
+                return this._columnFontStyle;
+            }
+            set
+            {
+                this._columnFontStyle = value;
+            }
+        }
+        public string columnFontVariant
+        {
+            get
+            {
+                return this._columnFontVariant;
+            }
+            set
+            {
+                this._columnFontVariant = value;
+            }
+        }
+        public string columnBackGColour
+        {
+            get
+            {
+                return this._columnBackGColour;
+            }
+            set
+            {
+                this._columnBackGColour = value;
+            }
+        }
+        public string columnForeGColour
+        {
+            get
+            {
+                return this._columnForeGColour;
+            }
+            set
+            {
+                this._columnForeGColour = value;
+            }
+        }
+        public string columnTextAlign
+        {
+            get
+            {
+                return this._columnTextAlign;
+            }
+            set
+            {
+                this._columnTextAlign = value;
+            }
+        }
+        public string columnTextTransform
+        {
+            get
+            {
+                return this._columnTextTransform;
+            }
+            set
+            {
+                this._columnTextTransform = value;
+            }
+        }
+        public string columnTextDecoration
+        {
+            get
+            {
+                return this._columnTextDecoration;
+            }
+            set
+            {
+                this._columnTextDecoration = value;
+            }
+        }
+        public string columnAdditionalCSS
+        {
+            get
+            {
+                return this._columnAdditionalCSS;
+            }
+            set
+            {
+                this._columnAdditionalCSS = value;
+            }
+
+        }
+        public string imagePath
+        {
+            get
+            {
+                return this._imagePath;
+            }
+            set
+            {
+                this._imagePath = value;
+            }
+        }
+        public string imageAlt
+        {
+            get
+            {
+                return this._imageAlt;
+            }
+            set
+            {
+                this._imageAlt = value;
+            }
+        }
+        public string imageTitle
+        {
+            get
+            {
+                return this._imageTitle;
+            }
+            set
+            {
+                this._imageTitle = value;
+            }
+        }
+        public string imageTitleField
+        {
+            get
+            {
+                return this._imageTitleField;
+            }
+            set
+            {
+                this._imageTitleField = value;
+            }
+        }
+        public string forceImageWidth
+        {
+            get
+            {
+                return this._forceImageWidth;
+            }
+            set
+            {
+                this._forceImageWidth = value;
+            }
+        }
+        public string forceImageHeight
+        {
+            get
+            {
+                return this._forceImageHeight;
+            }
+            set
+            {
+                this._forceImageHeight = value;
+            }
+        }
+
+        public string securityBoxGUID
+        {
+            get
+            {
+                return this._securityBoxGUID;
+            }
+            set
+            {
+                this._securityBoxGUID = value;
+            }
+        }
+        public int securityLevel
+        {
+            get
+            {
+                return this._securityLevel;
+            }
+            set
+            {
+                this._securityLevel = value;
+            }
+        }
+        public bool sortByColumn
+        {
+            get
+            {
+                return this._sortByColumn;
+            }
+            set
+            {
+                this._sortByColumn = value;
+            }
+        }
+        public bool filterByColumn
+        {
+            get
+            {
+                return this._filterByColumn;
+            }
+            set
+            {
+                this._filterByColumn = value;
+            }
+        }
+        public bool filterByText
+        {
+            get
+            {
+                return this._filterByText;
+            }
+            set
+            {
+                this._filterByText = value;
+            }
+        }
+        public bool startsWithFilter
+        {
+            get
+            {
+                return this._startsWithFilter;
+            }
+            set
+            {
+                this._startsWithFilter = value;
+            }
+        }
+        public bool useConditionalFormatting
+        {
+            get
+            {
+                return this._useConditionalFormatting;
+            }
+            set
+            {
+                this._useConditionalFormatting = value;
+            }
+        }
+        public string conditionType
+        {
+            get
+            {
+                return this._conditionType;
+            }
+            set
+            {
+                this._conditionType = value;
+            }
+        }
+        public string conditionTest
+        {
+            get
+            {
+                return this._conditionTest;
+            }
+            set
+            {
+                this._conditionTest = value;
+            }
+        }
+        public string conditionClass
+        {
+            get
+            {
+                return this._conditionClass;
+            }
+            set
+            {
+                this._conditionClass = value;
+            }
+        }
+
+        public string cardLayoutMapping
+        {
+            get
+            {
+                return this._cardLayoutMapping;
+            }
+            set
+            {
+                this._cardLayoutMapping = value;
+            }
+        }
+
+        public string paypalCurrency
+        {
+            get
+            {
+                return this._paypalCurrency;
+            }
+            set
+            {
+                this._paypalCurrency = value;
+            }
+        }
+        public string paypalName
+        {
+            get
+            {
+                return this._paypalName;
+            }
+            set
+            {
+                this._paypalName = value;
+            }
+        }
+        public string paypalAmount
+        {
+            get
+            {
+                return this._paypalAmount;
+            }
+            set
+            {
+                this._paypalAmount = value;
+            }
+        }
+        public string paypalUnits
+        {
+            get
+            {
+                return this._paypalUnits;
+            }
+            set
+            {
+                this._paypalUnits = value;
+            }
+        }
+
+
+        public string googleName
+        {
+            get
+            {
+                return this._googleName;
+            }
+            set
+            {
+                this._googleName = value;
+            }
+        }
+        public string googleAmount
+        {
+            get
+            {
+                return this._googleAmount;
+            }
+            set
+            {
+                this._googleAmount = value;
+            }
+        }
+        public string googleImage
+        {
+            get
+            {
+                return this._googleImage;
+            }
+            set
+            {
+                this._googleImage = value;
+            }
+        }
+        public bool optionsBelowCartButton
+        {
+            get
+            {
+                return this._optionsBelowCartButton;
+            }
+            set
+            {
+                this._optionsBelowCartButton = value;
+            }
+        }
+        public bool isUsed
+        {
+            get
+            {
+                return this._isUsed;
+            }
+            set
+            {
+                this._isUsed = value;
+            }
+        }
+        public pageDivBoxItem pdbi
+        {
+            get
+            {
+                return this._pdbi;
+            }
+            set
+            {
+                this._pdbi = value;
+            }
+        }
+        public string detailJSDump
+        {
+            get
+            {
+                return this._detailJSDump;
+            }
+            set
+            {
+                this._detailJSDump = value;
+            }
+        }
+
+        public bool autoComplete
+        {
+            get
+            {
+                return this._autoComplete;
+            }
+            set
+            {
+                this._autoComplete = value;
+            }
+        }
+        public bool required
+        {
+            get
+            {
+                return this._required;
+            }
+            set
+            {
+                this._required = value;
+            }
+        }
+        public string inputSize
+        {
+            get
+            {
+                return this._inputSize;
+            }
+            set
+            {
+                this._inputSize = value;
+            }
+        }
+        public string maxInputLength
+        {
+            get
+            {
+                return this._maxInputLength;
+            }
+            set
+            {
+                this._maxInputLength = value;
+            }
+        }
+        public string validationType
+        {
+            get
+            {
+                return this._validationType;
+            }
+            set
+            {
+                this._validationType = value;
+            }
+        }
+        public string validationPattern
+        {
+            get
+            {
+                return this._validationPattern;
+            }
+            set
+            {
+                this._validationPattern = value;
+            }
+        }
+        public string validationErrorMsg
+        {
+            get
+            {
+                return this._validationErrorMsg;
+            }
+            set
+            {
+                this._validationErrorMsg = value;
+            }
+        }
+        public string defaultValue
+        {
+            get
+            {
+                return this._defaultValue;
+            }
+            set
+            {
+                this._defaultValue = value;
+            }
+        }
+
+        public string checkboxDefaultValue
+        {
+            get
+            {
+                return this._checkboxDefaultValue;
+            }
+            set
+            {
+                this._checkboxDefaultValue = value;
+            }
+        }
+
+        public string textBoxHeight
+        {
+            get
+            {
+                return this._textBoxHeight;
+            }
+            set
+            {
+                this._textBoxHeight = value;
+            }
+        }
+        public string textBoxWidth
+        {
+            get
+            {
+                return this._textBoxWidth;
+            }
+            set
+            {
+                this._textBoxWidth = value;
+            }
+        }
+        public bool useRTE
+        {
+            get
+            {
+                return this._useRTE;
+            }
+            set
+            {
+                this._useRTE = value;
+            }
+        }
+        public string textareaMaxInputLength
+        {
+            get
+            {
+                return this._textareaMaxInputLength;
+            }
+            set
+            {
+                this._textareaMaxInputLength = value;
+            }
+        }
+        public bool radioListType
+        {
+            get
+            {
+                return this._radioListType;
+            }
+            set
+            {
+                this._radioListType = value;
+            }
+        }
+        public string radioSelectedTable
+        {
+            get
+            {
+                return this._radioSelectedTable;
+            }
+            set
+            {
+                this._radioSelectedTable = value;
+            }
+        }
+        public string radioSelectedColumn
+        {
+            get
+            {
+                return this._radioSelectedColumn;
+            }
+            set
+            {
+                this._radioSelectedColumn = value;
+            }
+        }
+        public string radioDisplayColumn
+        {
+            get
+            {
+                return this._radioDisplayColumn;
+            }
+            set
+            {
+                this._radioDisplayColumn = value;
+            }
+        }
+        public string radioOrderbyColumn
+        {
+            get
+            {
+                return this._radioOrderbyColumn;
+            }
+            set
+            {
+                this._radioOrderbyColumn = value;
+            }
+        }
+        public bool radioIsUnique
+        {
+            get
+            {
+                return this._radioIsUnique;
+            }
+            set
+            {
+                this._radioIsUnique = value;
+            }
+        }
+        public bool radioDescending
+        {
+            get
+            {
+                return this._radioDescending;
+            }
+            set
+            {
+                this._radioDescending = value;
+            }
+        }
+        public string radioWhereClause
+        {
+            get
+            {
+                return this._radioWhereClause;
+            }
+            set
+            {
+                this._radioWhereClause = value;
+            }
+        }
+        public string radioList
+        {
+            get
+            {
+                return this._radioList;
+            }
+            set
+            {
+                this._radioList = value;
+            }
+        }
+        public bool listListType
+        {
+            get
+            {
+                return this._listListType;
+            }
+            set
+            {
+                this._listListType = value;
+            }
+        }
+        public string listSelectedTable
+        {
+            get
+            {
+                return this._listSelectedTable;
+            }
+            set
+            {
+                this._listSelectedTable = value;
+            }
+        }
+        public string listSelectedColumn
+        {
+            get
+            {
+                return this._listSelectedColumn;
+            }
+            set
+            {
+                this._listSelectedColumn = value;
+            }
+        }
+        public string listDisplayColumn
+        {
+            get
+            {
+                return this._listDisplayColumn;
+            }
+            set
+            {
+                this._listDisplayColumn = value;
+            }
+        }
+        public string listOrderbyColumn
+        {
+            get
+            {
+                return this._listOrderbyColumn;
+            }
+            set
+            {
+                this._listOrderbyColumn = value;
+            }
+        }
+        public bool listIsUnique
+        {
+            get
+            {
+                return this._listIsUnique;
+            }
+            set
+            {
+                this._listIsUnique = value;
+            }
+        }
+        public bool listDescending
+        {
+            get
+            {
+                return this._listDescending;
+            }
+            set
+            {
+                this._listDescending = value;
+            }
+        }
+        public string listWhereClause
+        {
+            get
+            {
+                return this._listWhereClause;
+            }
+            set
+            {
+                this._listWhereClause = value;
+            }
+        }
+
+
+        public string cascadeItemName
+        {
+            get
+            {
+                return this._cascadeItemName;
+            }
+            set
+            {
+                this._cascadeItemName = value;
+            }
+        }
+        public string listList
+        {
+            get
+            {
+                return this._listList;
+            }
+            set
+            {
+                this._listList = value;
+            }
+        }
+        public bool passwordValidate
+        {
+            get
+            {
+                return this._passwordValidate;
+            }
+            set
+            {
+                this._passwordValidate = value;
+            }
+        }
+        public string dateFormat
+        {
+            get
+            {
+                return this._dateFormat;
+            }
+            set
+            {
+                this._dateFormat = value;
+            }
+        }
+        public bool dateSelectors
+        {
+            get
+            {
+                return this._dateSelectors;
+            }
+            set
+            {
+                this._dateSelectors = value;
+            }
+        }
+        public string dateMin
+        {
+            get
+            {
+                return this._dateMin;
+            }
+            set
+            {
+                this._dateMin = value;
+            }
+        }
+        public string dateMax
+        {
+            get
+            {
+                return this._dateMax;
+            }
+            set
+            {
+                this._dateMax = value;
+            }
+        }
+        public string dateSelectedValue
+        {
+            get
+            {
+                return this._dateSelectedValue;
+            }
+            set
+            {
+                this._dateSelectedValue = value;
+            }
+        }
+        public string dateOffsetItem
+        {
+            get
+            {
+                return this._dateOffsetItem;
+            }
+            set
+            {
+                this._dateOffsetItem = value;
+            }
+        }
+        public string yearRangeStart
+        {
+            get
+            {
+                return this._yearRangeStart;
+            }
+            set
+            {
+                this._yearRangeStart = value;
+            }
+        }
+        public string yearRangeEnd
+        {
+            get
+            {
+                return this._yearRangeEnd;
+            }
+            set
+            {
+                this._yearRangeEnd = value;
+            }
+        }
+
+        public string uploadFolder
+        {
+            get
+            {
+                return this._uploadFolder;
+            }
+            set
+            {
+                this._uploadFolder = value;
+            }
+        }
+        public string fileTypes
+        {
+            get
+            {
+                return this._fileTypes;
+            }
+            set
+            {
+                this._fileTypes = value;
+            }
+        }
+        public string uploadImagePath
+        {
+            get
+            {
+                return this._uploadImagePath;
+            }
+            set
+            {
+                this._uploadImagePath = value;
+            }
+        }
+        public string uploadImageThumbsPath
+        {
+            get
+            {
+                return this._uploadImageThumbsPath;
+            }
+            set
+            {
+                this._uploadImageThumbsPath = value;
+            }
+        }
+        public bool fileUnique
+        {
+            get
+            {
+                return this._fileUnique;
+            }
+            set
+            {
+                this._fileUnique = value;
+            }
+        }
+        public bool upLoadImageType
+        {
+            get
+            {
+                return this._upLoadImageType;
+            }
+            set
+            {
+                this._upLoadImageType = value;
+            }
+        }
+        public bool resizeOnUpload
+        {
+            get
+            {
+                return this._resizeOnUpload;
+            }
+            set
+            {
+                this._resizeOnUpload = value;
+            }
+        }
+        public bool reformatOnUpload
+        {
+            get
+            {
+                return this._reformatOnUpload;
+            }
+            set
+            {
+                this._reformatOnUpload = value;
+            }
+        }
+        public string newFormat
+        {
+            get
+            {
+                return this._newFormat;
+            }
+            set
+            {
+                this._newFormat = value;
+            }
+        }
+        public string jpgQuality
+        {
+            get
+            {
+                return this._jpgQuality;
+            }
+            set
+            {
+                this._jpgQuality = value;
+            }
+        }
+        public bool createThumbs
+        {
+            get
+            {
+                return this._createThumbs;
+            }
+            set
+            {
+                this._createThumbs = value;
+            }
+        }
+        public string imageWidth
+        {
+            get
+            {
+                return this._imageWidth;
+            }
+            set
+            {
+                this._imageWidth = value;
+            }
+        }
+        public string imageHeight
+        {
+            get
+            {
+                return this._imageHeight;
+            }
+            set
+            {
+                this._imageHeight = value;
+            }
+        }
+        public string thumbWidth
+        {
+            get
+            {
+                return this._thumbWidth;
+            }
+            set
+            {
+                this._thumbWidth = value;
+            }
+        }
+        public string thumbHeight
+        {
+            get
+            {
+                return this._thumbHeight;
+            }
+            set
+            {
+                this._thumbHeight = value;
+            }
+        }
+        public bool addWatermark
+        {
+            get
+            {
+                return this._addWatermark;
+            }
+            set
+            {
+                this._addWatermark = value;
+            }
+        }
+        public string watermarkFile
+        {
+            get
+            {
+                return this._watermarkFile;
+            }
+            set
+            {
+                this._watermarkFile = value;
+            }
+        }
+        public string watermarkXpos
+        {
+            get
+            {
+                return this._watermarkXpos;
+            }
+            set
+            {
+                this._watermarkXpos = value;
+            }
+        }
+        public string watermarkYpos
+        {
+            get
+            {
+                return this._watermarkYpos;
+            }
+            set
+            {
+                this._watermarkYpos = value;
+            }
+        }
+        public string watermarkTrans
+        {
+            get
+            {
+                return this._watermarkTrans;
+            }
+            set
+            {
+                this._watermarkTrans = value;
+            }
+        }
+        public bool addCopyright
+        {
+            get
+            {
+                return this._addCopyright;
+            }
+            set
+            {
+                this._addCopyright = value;
+            }
+        }
+        public string copyrightText
+        {
+            get
+            {
+                return this._copyrightText;
+            }
+            set
+            {
+                this._copyrightText = value;
+            }
+        }
+        public string copyrightXpos
+        {
+            get
+            {
+                return this._copyrightXpos;
+            }
+            set
+            {
+                this._copyrightXpos = value;
+            }
+        }
+        public string copyrightYpos
+        {
+            get
+            {
+                return this._copyrightYpos;
+            }
+            set
+            {
+                this._copyrightYpos = value;
+            }
+        }
+        public string copyrightFontSize
+        {
+            get
+            {
+                return this._copyrightFontSize;
+            }
+            set
+            {
+                this._copyrightFontSize = value;
+            }
+        }
+        public string copyrightFontColor
+        {
+            get
+            {
+                return this._copyrightFontColor;
+            }
+            set
+            {
+                this._copyrightFontColor = value;
+            }
+        }
+        public bool frameImage
+        {
+            get
+            {
+                return this._frameImage;
+            }
+            set
+            {
+                this._frameImage = value;
+            }
+        }
+        public string frameWidth
+        {
+            get
+            {
+                return this._frameWidth;
+            }
+            set
+            {
+                this._frameWidth = value;
+            }
+        }
+        public string frameColor
+        {
+            get
+            {
+                return this._frameColor;
+            }
+            set
+            {
+                this._frameColor = value;
+            }
+        }
+        public bool frameBinder
+        {
+            get
+            {
+                return this._frameBinder;
+            }
+            set
+            {
+                this._frameBinder = value;
+            }
+        }
+        
+        private void loadItemFromXML(XElement theItem)
+        {
+            this.GUID = (theItem.Element(BBPUT.B(605)) != null ? (string)theItem.Element(BBPUT.B(605)) : BBPUT.B(34615)
+                                                                                                        + Guid.NewGuid().ToString());
+            this.itemType = (string)theItem.Attribute(BBPUT.B(587));
+            this.Name = (string)theItem.Element(BBPUT.B(596));
+            this.displayName = (string)theItem.Element(BBPUT.B(614));
+            this.VarName = (string)theItem.Element(BBPUT.B(637));
+            this.handleNamesWithSquareBrackets();
+            this.Index = (int)theItem.Element(BBPUT.B(652));
+            this.dbColType = (bool)theItem.Element(BBPUT.B(663));
+            this.isUserItem = (bool)theItem.Element(BBPUT.B(682));
+            this.userExpression = theItem.Element(BBPUT.B(549)) == null ? "" : (string)theItem.Element(BBPUT.B(549));
+            XElement itemSecurity = theItem.Element(BBPUT.B(928));
+            this.securityBoxGUID = (string)itemSecurity.Element(BBPUT.B(6835));
+            this.securityLevel = (int)itemSecurity.Element(BBPUT.B(945));
+            this.sortByColumn = (bool)theItem.Element(BBPUT.B(750));
+            this.filterByColumn = (bool)theItem.Element(BBPUT.B(775));
+            this.cardLayoutMapping = (string)theItem.Element(BBPUT.B(804));
+            this.isUsed = (bool)theItem.Element(BBPUT.B(718));
+        }
+        private void loadProductOptionItemFromXML(XElement theItem)
+        {
+            this.filterByText = (theItem.Element(BBPUT.B(34626)) == null ? true : (bool)theItem.Element(BBPUT.B(34626)));
+            this.startsWithFilter = theItem.Element(BBPUT.B(34651)) != null && (bool)theItem.Element(BBPUT.B(34651));
+
+            this.columnWidth = theItem.Element(BBPUT.B(34684)) == null ? "" : (string)theItem.Element(BBPUT.B(34684));
+            this.columnFontWeight = (theItem.Element(BBPUT.B(34707)) == null ? "" : (string)theItem.Element(BBPUT.B(34707)));
+            this.columnFontStyle = (theItem.Element(BBPUT.B(34740)) == null ? "" : (string)theItem.Element(BBPUT.B(34740)));
+            this.columnFontVariant = (theItem.Element(BBPUT.B(34771)) == null ? "" : (string)theItem.Element(BBPUT.B(34771)));
+            this.columnBackGColour = (theItem.Element(BBPUT.B(34806)) == null ? "" : (string)theItem.Element(BBPUT.B(34806)));
+            this.columnForeGColour = (theItem.Element(BBPUT.B(34841)) == null ? "" : (string)theItem.Element(BBPUT.B(34841)));
+            this.columnTextAlign = (theItem.Element(BBPUT.B(34876)) == null ? "" : (string)theItem.Element(BBPUT.B(34876)));
+            this.columnTextTransform = (theItem.Element(BBPUT.B(34907)) == null ? "" : (string)theItem.Element(BBPUT.B(34907)));
+            this.columnTextDecoration = (theItem.Element(BBPUT.B(34946)) == null ? "" : (string)theItem.Element(BBPUT.B(34946)));
+            this.columnAdditionalCSS = (theItem.Element(BBPUT.B(34987)) == null ? "" : (string)theItem.Element(BBPUT.B(34987)));
+
+            this.imagePath = (theItem.Element(BBPUT.B(27035)) == null ? BBPUT.B(11633) : (string)theItem.Element(BBPUT.B(27035)));
+            this.imageAlt = (theItem.Element(BBPUT.B(35026)) == null ? "" : (string)theItem.Element(BBPUT.B(35026)));
+            this.imageTitle = (theItem.Element(BBPUT.B(35043)) == null ? "" : (string)theItem.Element(BBPUT.B(35043)));
+            this.imageTitleField = (theItem.Element(BBPUT.B(35064)) == null ? BBPUT.B(11963) : (string)theItem.Element(BBPUT.B(35064)));
+            this.forceImageWidth = (theItem.Element(BBPUT.B(35095)) == null ? "" : (string)theItem.Element(BBPUT.B(35095)));
+            this.forceImageHeight = (theItem.Element(BBPUT.B(35126)) == null ? "" : (string)theItem.Element(BBPUT.B(35126)));
+
+            if (theItem.Element(BBPUT.B(35159)) == null)
+            {
+                //Must be the old item with no javascripts so set defaults
+                this.useConditionalFormatting = false;
+                this.conditionType = BBPUT.B(12452);
+                this.conditionTest = "";
+                this.conditionClass = BBPUT.B(12674);
+            }
+            else
+            {
+                XElement jsEditors = (XElement)theItem.Element(BBPUT.B(35159));
+                this.useConditionalFormatting = (bool)jsEditors.Element(BBPUT.B(35182));
+                this.conditionType = (string)jsEditors.Element(BBPUT.B(35231));
+                this.conditionTest = (string)jsEditors.Element(BBPUT.B(35258));
+                this.conditionClass = (string)jsEditors.Element(BBPUT.B(35285));
+            }
+            this.castAsDecimal = (theItem.Element(BBPUT.B(35314)) != null) && (bool)theItem.Element(BBPUT.B(35314));
+            this.inputSize = (theItem.Element(BBPUT.B(35341)) == null ? BBPUT.B(35360) : (string)theItem.Element(BBPUT.B(35341)));
+
+            this.listListType = (theItem.Element(BBPUT.B(35365)) == null || (bool)theItem.Element(BBPUT.B(35365)));
+            this.listSelectedTable = (theItem.Element(BBPUT.B(35390)) == null ? BBPUT.B(9807) : (string)theItem.Element(BBPUT.B(35390)));
+            this.listSelectedColumn = (theItem.Element(BBPUT.B(35425)) == null ? BBPUT.B(9836) : (string)theItem.Element(BBPUT.B(35425)));
+            this.listDisplayColumn = (theItem.Element(BBPUT.B(35462)) == null ? BBPUT.B(9836) : (string)theItem.Element(BBPUT.B(35462)));
+            this.listOrderbyColumn = (theItem.Element(BBPUT.B(35497)) == null ? BBPUT.B(9836) : (string)theItem.Element(BBPUT.B(35497)));
+            this.listIsUnique = (theItem.Element(BBPUT.B(35532)) != null) && (bool)theItem.Element(BBPUT.B(35532));
+            this.listDescending = (theItem.Element(BBPUT.B(35557)) != null) && (bool)theItem.Element(BBPUT.B(35557));
+            this.listWhereClause = (theItem.Element(BBPUT.B(35586)) == null ? "" : (string)theItem.Element(BBPUT.B(35586)));
+            this.cascadeItemName = (theItem.Element(BBPUT.B(35617)) == null ? BBPUT.B(12036) : (string)theItem.Element(BBPUT.B(35617)));
+            this.listList = (theItem.Element(BBPUT.B(35648)) == null ? "" : (string)theItem.Element(BBPUT.B(35648)));
+            this.optionsBelowCartButton = (theItem.Element(BBPUT.B(35665)) != null) && (bool)theItem.Element(BBPUT.B(35665));
+
+            this.paypalCurrency = (theItem.Element(BBPUT.B(382)) == null ? BBPUT.B(35710) : (string)theItem.Element(BBPUT.B(382)));
+            this.paypalName = (theItem.Element(BBPUT.B(411)) == null ? "" : (string)theItem.Element(BBPUT.B(411)));
+            this.paypalAmount = (theItem.Element(BBPUT.B(432)) == null ? "" : (string)theItem.Element(BBPUT.B(432)));
+            this.paypalUnits = (theItem.Element(BBPUT.B(457)) == null ? BBPUT.B(6198) : (string)theItem.Element(BBPUT.B(457)));
+
+            //'googleNames
+            this.googleName = (theItem.Element(BBPUT.B(480)) == null ? "" : (string)theItem.Element(BBPUT.B(480)));
+            this.googleAmount = (theItem.Element(BBPUT.B(524)) == null ? "" : (string)theItem.Element(BBPUT.B(524)));
+            this.googleImage = (theItem.Element(BBPUT.B(501)) == null ? "" : (string)theItem.Element(BBPUT.B(501)));
+
+            foreach (XElement prdOpt in theItem.Descendants(BBPUT.B(35717)))
+            {
+                this.cartOptions.Add(new CartOption(prdOpt));
+            }
+
+        }
+
+        public XElement getItemXML()
+        {
+
+            XElement item = new XElement(BBPUT.B(578),
+
+                new XAttribute(BBPUT.B(587), this.itemType),
+                new XElement(BBPUT.B(596), this.Name),
+                new XElement(BBPUT.B(605), this.GUID),
+                new XElement(BBPUT.B(614), new XCData(this.displayName)),
+                new XElement(BBPUT.B(637), this.VarName),
+                new XElement(BBPUT.B(652), this.Index),
+                new XElement(BBPUT.B(663), this.dbColType),
+                new XElement(BBPUT.B(682), this.isUserItem),
+                new XElement(BBPUT.B(718), this.isUsed),
+                new XElement(BBPUT.B(549), this.userExpression),
+
+            //'newDivBox
+
+                new XElement(BBPUT.B(750), this.sortByColumn),
+                new XElement(BBPUT.B(775), this.filterByColumn),
+                new XElement(BBPUT.B(34626), this.filterByText),
+                new XElement(BBPUT.B(34651), this.startsWithFilter),
+                new XElement(BBPUT.B(804), this.cardLayoutMapping),
+
+                new XElement(BBPUT.B(34684), this.columnWidth),
+                new XElement(BBPUT.B(35738), this.columnWidthScale),
+                new XElement(BBPUT.B(34707), this.columnFontWeight),
+                new XElement(BBPUT.B(34740), this.columnFontStyle),
+                new XElement(BBPUT.B(34771), this.columnFontVariant),
+                new XElement(BBPUT.B(34806), this.columnBackGColour),
+                new XElement(BBPUT.B(34841), this.columnForeGColour),
+                new XElement(BBPUT.B(34876), this.columnTextAlign),
+                new XElement(BBPUT.B(34946), this.columnTextDecoration),
+                new XElement(BBPUT.B(34907), this.columnTextTransform),
+                new XElement(BBPUT.B(34987), new XCData(this.columnAdditionalCSS)),
+
+                new XElement(BBPUT.B(27035), this.imagePath),
+                new XElement(BBPUT.B(35026), this.imageAlt),
+                new XElement(BBPUT.B(35043), this.imageTitle),
+                new XElement(BBPUT.B(35095), this.forceImageWidth),
+                new XElement(BBPUT.B(35126), this.forceImageHeight),
+
+                new XComment(BBPUT.B(35771)),
+                new XElement(BBPUT.B(35159), //'New box
+                    new XElement(BBPUT.B(35182), this.useConditionalFormatting),
+                    new XElement(BBPUT.B(35231), this.conditionType),
+                    new XElement(BBPUT.B(35258), this.conditionTest),
+                    new XElement(BBPUT.B(35285), this.conditionClass)
+                    ),
+
+                new XComment(BBPUT.B(35822)),
+                new XElement(BBPUT.B(928),
+                    new XElement(BBPUT.B(945), this.securityLevel),
+                    new XElement(BBPUT.B(6835), this.securityBoxGUID)
+                    ),
+                  
+                new XComment(BBPUT.B(35887)),
+                new XElement(BBPUT.B(35341), this.inputSize),
+                new XElement(BBPUT.B(35936), this.autoComplete),
+                new XElement(BBPUT.B(35961), this.maxInputLength),
+                new XElement(BBPUT.B(35990), this.validationType),
+                new XElement(BBPUT.B(36019), this.validationPattern),
+                new XElement(BBPUT.B(36054), this.validationErrorMsg),
+                new XElement(BBPUT.B(36091), this.defaultValue),
+                new XElement(BBPUT.B(36116), this.checkboxDefaultValue),
+
+                new XComment(BBPUT.B(36157)),
+                new XElement(BBPUT.B(36174), this.textBoxHeight),
+                new XElement(BBPUT.B(36201), this.textBoxWidth),
+                new XElement(BBPUT.B(36226), this.textareaMaxInputLength),
+                new XElement(BBPUT.B(36271), this.useRTE),
+
+                new XComment(BBPUT.B(36284)),
+                new XElement(BBPUT.B(36309), this.radioListType),
+                new XElement(BBPUT.B(36336), this.radioSelectedTable),
+                new XElement(BBPUT.B(36373), this.radioSelectedColumn),
+                new XElement(BBPUT.B(36412), this.radioDisplayColumn),
+                new XElement(BBPUT.B(36449), this.radioOrderbyColumn),
+                new XElement(BBPUT.B(36486), this.radioIsUnique),
+                new XElement(BBPUT.B(36513), this.radioDescending),
+                new XElement(BBPUT.B(36544), this.radioWhereClause),
+                new XElement(BBPUT.B(36577), new XCData(this.radioList)),
+
+                new XComment(BBPUT.B(36596)),
+                new XElement(BBPUT.B(35365), this.listListType),
+                new XElement(BBPUT.B(35390), this.listSelectedTable),
+                new XElement(BBPUT.B(35425), this.listSelectedColumn),
+                new XElement(BBPUT.B(35462), this.listDisplayColumn),
+                new XElement(BBPUT.B(35497), this.listOrderbyColumn),
+                new XElement(BBPUT.B(35532), this.listIsUnique),
+                new XElement(BBPUT.B(35557), this.listDescending),
+                new XElement(BBPUT.B(35586), this.listWhereClause),
+                new XElement(BBPUT.B(35617), this.cascadeItemName),
+                new XElement(BBPUT.B(35648), new XCData(this.listList)),
+
+                new XComment(BBPUT.B(10047)),
+                new XElement(BBPUT.B(36605), this.passwordValidate),
+
+                new XComment(BBPUT.B(10000)),
+                new XElement(BBPUT.B(36638), this.dateFormat),
+                new XElement(BBPUT.B(36659), this.dateSelectors),
+                new XElement(BBPUT.B(36686), this.dateMin),
+                new XElement(BBPUT.B(36701), this.dateMax),
+                new XElement(BBPUT.B(36716), this.dateSelectedValue),
+                new XElement(BBPUT.B(36751), this.dateOffsetItem),
+                new XElement(BBPUT.B(36780), this.yearRangeStart),
+                new XElement(BBPUT.B(36809), this.yearRangeEnd),
+
+                new XComment(BBPUT.B(36834)),
+                new XElement(BBPUT.B(36857), this.uploadFolder),
+                new XElement(BBPUT.B(36882), this.uploadImageThumbsPath),
+                new XElement(BBPUT.B(36925), this.fileTypes),
+                new XElement(BBPUT.B(36944), this.uploadImagePath),
+                new XElement(BBPUT.B(36975), this.upLoadImageType),
+                new XElement(BBPUT.B(37006), this.fileUnique),
+                new XElement(BBPUT.B(37027), this.resizeOnUpload),
+                new XElement(BBPUT.B(37056), this.reformatOnUpload),
+                new XElement(BBPUT.B(37089), this.newFormat),
+                new XElement(BBPUT.B(37108), this.jpgQuality),
+                new XElement(BBPUT.B(37129), this.createThumbs),
+                new XElement(BBPUT.B(37154), this.imageWidth),
+                new XElement(BBPUT.B(37175), this.imageHeight),
+                new XElement(BBPUT.B(37198), this.thumbWidth),
+                new XElement(BBPUT.B(37219), this.thumbHeight),
+                new XElement(BBPUT.B(37242), this.addWatermark),
+                new XElement(BBPUT.B(37267), this.watermarkXpos),
+                new XElement(BBPUT.B(37294), this.watermarkYpos),
+                new XElement(BBPUT.B(37321), this.watermarkTrans),
+                new XElement(BBPUT.B(37350), this.watermarkFile),
+                new XElement(BBPUT.B(37377), this.addCopyright),
+                new XElement(BBPUT.B(37402), this.copyrightText),
+                new XElement(BBPUT.B(37429), this.copyrightXpos),
+                new XElement(BBPUT.B(37456), this.copyrightYpos),
+                new XElement(BBPUT.B(37483), this.copyrightFontSize),
+                new XElement(BBPUT.B(37518), this.copyrightFontColor),
+                new XElement(BBPUT.B(37555), this.frameImage),
+                new XElement(BBPUT.B(37576), this.frameWidth),
+                new XElement(BBPUT.B(37597), this.frameColor),
+                new XElement(BBPUT.B(37618), this.frameBinder)
+
+                );
+
+            return item;
+        }
+        public XElement getItemXMLForCSV()
+        {
+            XElement item = new XElement(BBPUT.B(578),
+
+                new XAttribute(BBPUT.B(587), this.itemType),
+                new XElement(BBPUT.B(605), this.GUID),
+                new XElement(BBPUT.B(596), this.Name),
+                new XElement(BBPUT.B(614), new XCData(this.displayName)),
+                new XElement(BBPUT.B(637), this.VarName),
+                new XElement(BBPUT.B(652), this.Index),
+                new XElement(BBPUT.B(663), this.dbColType),
+                new XElement(BBPUT.B(682), this.isUserItem),
+                new XElement(BBPUT.B(718), this.isUsed),
+                new XElement(BBPUT.B(549), this.userExpression),
+
+                //'newDivBox
+
+                new XElement(BBPUT.B(750), this.sortByColumn),
+                new XElement(BBPUT.B(775), this.filterByColumn),
+                new XElement(BBPUT.B(34626), this.filterByText),
+                new XElement(BBPUT.B(34651), this.startsWithFilter),
+                new XElement(BBPUT.B(804), this.cardLayoutMapping),
+
+                new XElement(BBPUT.B(34684), this.columnWidth),
+                new XElement(BBPUT.B(35738), this.columnWidthScale),
+                new XElement(BBPUT.B(34707), this.columnFontWeight),
+                new XElement(BBPUT.B(34740), this.columnFontStyle),
+                new XElement(BBPUT.B(34771), this.columnFontVariant),
+                new XElement(BBPUT.B(34806), this.columnBackGColour),
+                new XElement(BBPUT.B(34841), this.columnForeGColour),
+                new XElement(BBPUT.B(34876), this.columnTextAlign),
+                new XElement(BBPUT.B(34946), this.columnTextDecoration),
+                new XElement(BBPUT.B(34907), this.columnTextTransform),
+                new XElement(BBPUT.B(34987), new XCData(this.columnAdditionalCSS)),
+
+                new XElement(BBPUT.B(27035), this.imagePath),
+                new XElement(BBPUT.B(35026), this.imageAlt),
+                new XElement(BBPUT.B(35043), this.imageTitle),
+                new XElement(BBPUT.B(35064), this.imageTitleField),
+                new XElement(BBPUT.B(35095), this.forceImageWidth),
+                new XElement(BBPUT.B(35126), this.forceImageHeight),
+
+                new XComment(BBPUT.B(35771)),
+                new XElement(BBPUT.B(35159), //'New box
+                    new XElement(BBPUT.B(35182), this.useConditionalFormatting),
+                    new XElement(BBPUT.B(35231), this.conditionType),
+                    new XElement(BBPUT.B(35258), this.conditionTest),
+                    new XElement(BBPUT.B(35285), this.conditionClass)
+                    ),
+
+                new XComment(BBPUT.B(35822)),
+                new XElement(BBPUT.B(928),
+                    new XElement(BBPUT.B(945), this.securityLevel),
+                    new XElement(BBPUT.B(6835), this.securityBoxGUID)
+                    ),
+                    
+                new XElement(BBPUT.B(35314), this.castAsDecimal),
+                new XElement(BBPUT.B(35341), this.inputSize),
+
+                new XComment(BBPUT.B(36596)),
+                new XElement(BBPUT.B(35365), this.listListType),
+                new XElement(BBPUT.B(35390), this.listSelectedTable),
+                new XElement(BBPUT.B(35425), this.listSelectedColumn),
+                new XElement(BBPUT.B(35462), this.listDisplayColumn),
+                new XElement(BBPUT.B(35497), this.listOrderbyColumn),
+                new XElement(BBPUT.B(35532), this.listIsUnique),
+                new XElement(BBPUT.B(35557), this.listDescending),
+                new XElement(BBPUT.B(35586), this.listWhereClause),
+                new XElement(BBPUT.B(35617), this.cascadeItemName),
+                new XElement(BBPUT.B(35648), this.listList),
+
+                new XComment(BBPUT.B(37641)),
+                new XElement(BBPUT.B(35665), this.optionsBelowCartButton),
+                new XElement(BBPUT.B(382), this.paypalCurrency),
+                new XElement(BBPUT.B(411), this.paypalName),
+                new XElement(BBPUT.B(432), this.paypalAmount),
+                new XElement(BBPUT.B(457), this.paypalUnits),
+                new XElement(BBPUT.B(480), this.googleName),
+                new XElement(BBPUT.B(524), this.googleAmount),
+                new XElement(BBPUT.B(501), this.googleImage)
+
+                );
+
+            foreach (CartOption prdOpt in this.cartOptions)
+            {
+                item.Add(prdOpt.optionToXML());
+            }
+
+            return item;
+        }
+
+
+        public void ChangeItemType(string newType)
+        {
+            this.itemType = newType;
+            if (newType == BBPUT.B(126))  // 'fields that are all text and use the textarea properties
+            {
+                itemForm = new ItemFieldText();
+            }
+            else if (newType == BBPUT.B(9928))   // 'Password
+            {
+                itemForm = new A.Z();
+            }
+            else if (newType == BBPUT.B(9943))  // 'Date
+            {
+                itemForm = new A.AB();
+            }
+            else if (newType == BBPUT.B(9960))   // 'Checkbox
+            {
+                itemForm = new A.AE();
+            }
+            else if (newType == BBPUT.B(9983))  // 'RadioButton List
+            {
+                itemForm = new A.VD();
+            }
+            else if (newType == BBPUT.B(10000)) // 'Select box
+            {
+                itemForm = new A.TD();
+            }
+            else if (newType == BBPUT.B(10009)) // 'Non DB column image upload
+            {
+                itemForm = new A.K();
+            }
+            else if (newType == BBPUT.B(10026)) // 'Secure folder login
+            {
+                itemForm = new A.BC();
+            }
+            else if (newType == BBPUT.B(10047)) // 'User control for File upload
+            {
+                itemForm = new A.WD();
+            }
+            else if (newType == BBPUT.B(1174))  // 'displayed as an image
+            {
+                itemForm = new ItemFieldImage();
+            }
+            else if (newType == BBPUT.B(11924)) // 'Paypal button
+            {
+                itemForm = new A.DE();
+            }
+            else if (newType == BBPUT.B(997)) //'Google button
+            {
+                itemForm = new A.UD();
+            }
+            else if (newType == BBPUT.B(1020)) //'Product Option
+            {
+                itemForm = new A.EC();
+            }
+            else
+            {
+                MessageBoxResult r = MessageBox.Show(BBPUT.B(37666) + newType);
+            }
+            this.itemForm.theItem = this;
+        }
+
+        public void handleNamesWithSquareBrackets()
+        {
+            if (this.Name.IndexOf(BBPUT.B(10234)) != -1)
+            {
+                this.VarName = Name.Substring(Name.LastIndexOf(BBPUT.B(10234)) + 1);
+            }
+            if (this.Name.Contains(BBPUT.B(27669),System.StringComparison.OrdinalIgnoreCase))
+            {
+                Name = Name.Substring(Name.IndexOf(BBPUT.B(27669), System.StringComparison.OrdinalIgnoreCase) + 4);
+                Name = Name.Trim();
+                VarName = Name;
+            }
+            this.Name = Name.Replace(BBPUT.B(14331), "");
+            this.Name = Name.Replace(BBPUT.B(6195), "");
+            this.VarName = this.VarName.Replace(BBPUT.B(14331), "");
+            this.VarName = this.VarName.Replace(BBPUT.B(6195), "");
+
+        }
+        private string calculateMembershipSecurityString()
+        {
+            string result = "";
+            bool foundTheBox = false;
+            var membershipBox = Parent.theProject.C.FirstOrDefault(x => x.GUID == this.securityBoxGUID);
+            if (membershipBox != null)
+            {
+                string s = BBPUT.B(18738) + membershipBox.Name + BBPUT.B(29716) + membershipBox.Name + BBPUT.B(15926) + membershipBox.signinSecureCol
+                                + BBPUT.B(29763) + this.securityLevel;
+                result = s;
+                foundTheBox = true;
+            }
+            if (foundTheBox == false)
+            {
+                string s = BBPUT.B(37779) + this.Name + BBPUT.B(16089) + this.securityLevel + BBPUT.B(16136);
+                wpfMessageBox mb = new wpfMessageBox(BBPUT.B(218), wpfMessageBoxImage.Error, s);
+                logger.logError(s);
+                mb.ShowDialog();
+                result = BBPUT.B(29605);
+            }
+            return result;
+        }
+
+        public string validationCSHarp()
+        {
+            if (this.itemType == BBPUT.B(9928))                                     // 'passwords have no validation
+                return "";
+            else                                                                    // 'must be a text area or textbox or file with form name of fieldname
+                return BBPUT.B(37796) + this.displayName + BBPUT.B(37845);
+        }
+
+        public string CheckIfPublicOrProtectedItem()
+        {
+            string result = "";
+            if (this.securityLevel > 0)
+            {
+                string s = BBPUT.B(37856) + this.calculateMembershipSecurityString()
+                                            + BBPUT.B(37883) + this.Name
+                                            + BBPUT.B(37950);
+                result = s;
+            }
+            else
+            {
+                string s = BBPUT.B(38007) + this.Name
+                                        + BBPUT.B(38032);
+                result = s;
+            }
+            return result;
+        }
+
+        public string createItemFilter(dbTable theTable, string successPage, string detailFile)
+        {
+            string result = "";
+            string theNestSQ = BBPUT.B(38041);
+            if (this.securityLevel > 0) //' membership only
+            {
+                theNestSQ = BBPUT.B(38066)
+                                                    + this.calculateMembershipSecurityString()
+                                            + BBPUT.B(38085);
+            }//' end membership only
+            string selectItem = this.VarName;
+            if (this.castAsDecimal)
+            {
+                selectItem = BBPUT.B(38126) + this.VarName
+                        + BBPUT.B(38143);
+
+            }//' end format
+            if (this.sortByColumn)  //' sortByThisColumn
+            {
+                mainAppWindow.sitePage.customJS += BBPUT.B(38176)
+                                                               + this.Parent.tableWrapperDivID
+                                                               + BBPUT.B(38207)
+                                                               + this.Parent.tableWrapperDivID
+                                                               + BBPUT.B(38248);
+                string theString = BBPUT.B(38313)
+                                                        + this.VarName + BBPUT.B(38342) + this.VarName + BBPUT.B(38437)
+                                                        + selectItem
+                                                        + BBPUT.B(38506) + detailFile + BBPUT.B(1347) + this.Parent.tableWrapperDivID
+                                                        + BBPUT.B(38589) + successPage + BBPUT.B(38620)
+                                                        + this.Parent.tableWrapperDivID + BBPUT.B(38651) + this.displayName + BBPUT.B(38664)
+                                                        + this.VarName + BBPUT.B(38437)
+                                                        + selectItem
+                                                        + BBPUT.B(38789) + detailFile + BBPUT.B(1347) + this.Parent.tableWrapperDivID
+                                                        + BBPUT.B(38589) + successPage + BBPUT.B(38620)
+                                                        + this.Parent.tableWrapperDivID + BBPUT.B(38651) + this.displayName + BBPUT.B(38854);
+                result = theString;
+            }
+            else if (!this.dbColType)   //'nonDB column
+            {
+                result = BBPUT.B(38879) + this.VarName + BBPUT.B(38958);
+            }
+            else
+            {
+                string s = BBPUT.B(38879) + this.VarName + BBPUT.B(17110) + this.displayName + BBPUT.B(38981);
+                result = s;
+            }
+            theNestSQ = theNestSQ.Replace(BBPUT.B(38041), result);
+            return theNestSQ;
+        }
+
+        public string createItemFilter(fmTable theTable, string successPage, string detailFile)
+        {
+            string result = "";
+            string theNestSQ = BBPUT.B(38041);
+            if (this.securityLevel > 0) //' membership only
+            {
+                string s = this.calculateMembershipSecurityString();
+                theNestSQ = BBPUT.B(38066) + s
+                                            + BBPUT.B(38085);
+            }//' end membership only
+            
+            string s1 = BBPUT.B(38879) + this.VarName + BBPUT.B(17110) + this.displayName + BBPUT.B(38981);
+            result = s1;
+
+
+            theNestSQ = theNestSQ.Replace(BBPUT.B(38041), result);
+            return theNestSQ;
+        }
+
+        public string createItemFilter(dbTable theTable, string successPage, string detailFile, bool surpressWhereClause)
+        {
+            string result = "";
+            string theNestSQ = BBPUT.B(38041);
+            if (this.securityLevel > 0) //' membership only
+            {
+                string s = this.calculateMembershipSecurityString();
+                theNestSQ = BBPUT.B(39000) + s
+                                            + BBPUT.B(38085);
+            }//' end membership only
+            if (this.filterByColumn) //' must filterByColumn
+            {
+                if (Parent.theDivBox.displayFilters)
+                {
+                    mainAppWindow.sitePage.filterInputs += BBPUT.B(39021) + theTable.Name + BBPUT.B(1347) + this.VarName
+                                                        + BBPUT.B(13792) + theTable.Name + BBPUT.B(1347) + this.VarName
+                                                        + BBPUT.B(39044) + theTable.Name + BBPUT.B(1347) + this.VarName
+                                                        + BBPUT.B(39113);
+                    if (this.filterByText)   //' filter as text
+                    {
+                        result = BBPUT.B(39134)
+                                            + this.VarName + BBPUT.B(39211) + theTable.Name + BBPUT.B(1347) + this.VarName
+                                             + BBPUT.B(39238) + theTable.Name + BBPUT.B(1347) + this.VarName
+                                             + BBPUT.B(39259) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39308)
+                                             + detailFile + BBPUT.B(1347) + this.Parent.tableWrapperDivID + BBPUT.B(39321) + this.Parent.tableWrapperDivID
+                                             + BBPUT.B(39354) + successPage + BBPUT.B(39365) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39573);
+                    }
+                    else if (this.listListType)
+                    {
+                        result = createJSfilterFromListTableSingleQuote(theTable, detailFile, successPage);
+                    }
+                    else
+                    {
+                        result = createJSfilterFromListTable(theTable, detailFile, successPage);
+                    }
+                    if (this.securityLevel > 0)
+                    {
+                        string s = this.calculateMembershipSecurityString();
+                        string theInner = BBPUT.B(38066) + s + BBPUT.B(39604) + result + BBPUT.B(39611)
+                                                            + this.VarName + BBPUT.B(39716);
+                        result = theInner;
+                    }
+                }//'Add filter inputs
+                else if (surpressWhereClause)//' surpresWhereClause
+                {
+                    if (Parent.theDivBox.displayFilters)            //' displayFilters
+                    {
+                        result = BBPUT.B(39134) + this.VarName + BBPUT.B(39747);
+                    }//' end display
+                }
+            }//'must filterByColumn
+            else if (surpressWhereClause)//' surpresWhereClause
+            {
+                if (Parent.theDivBox.displayFilters)            //' displayFilters
+                {
+                    result = BBPUT.B(39134) + this.VarName + BBPUT.B(39747);
+                }//' end display
+            }
+            theNestSQ = theNestSQ.Replace(BBPUT.B(38041), result);
+            return theNestSQ;
+        }
+        public string createItemFilterForForm(dbTable theTable, string successPage, string detailFile)
+        {
+            string result = "";
+            string theNestSQ = BBPUT.B(38041);
+            if (this.filterByColumn) //' must filterByColumn
+            {
+                if (Parent.theDivBox.displayFilters)
+                {
+                    mainAppWindow.sitePage.filterInputs += BBPUT.B(39021) + theTable.Name + BBPUT.B(1347) + this.VarName
+                                                        + BBPUT.B(13792) + theTable.Name + BBPUT.B(1347) + this.VarName
+                                                        + BBPUT.B(39044) + theTable.Name + BBPUT.B(1347) + this.VarName
+                                                        + BBPUT.B(39113);
+                    if (this.filterByText)   //' filter as text
+                    {
+                        result = BBPUT.B(39766)
+                                            + this.VarName + BBPUT.B(39795) + theTable.Name + BBPUT.B(1347) + this.VarName
+                                             + BBPUT.B(39238) + theTable.Name + BBPUT.B(1347) + this.VarName
+                                             + BBPUT.B(39259) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39308)
+                                             + detailFile + BBPUT.B(1347) + this.Parent.tableWrapperDivID + BBPUT.B(39321) + this.Parent.tableWrapperDivID
+                                             + BBPUT.B(39354) + successPage + BBPUT.B(39365) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39830)
+                                             + inputSize + BBPUT.B(39855);
+                    }
+                    else if (this.listListType)
+                    {
+                        result = createJSFromListTableSingleQuoteRequried(theTable, detailFile, successPage);
+                    }
+                    else
+                    {
+                        result = createJSfilterFromListTableForForm(theTable, detailFile, successPage);
+                    }
+                }//' Add filter inputs
+            }//' must filterByColumn
+          
+            theNestSQ = theNestSQ.Replace(BBPUT.B(38041), result);
+            return theNestSQ;
+        }
+
+        public string createJSfromListTableGetSQL(dbTable theTable)
+        {
+            string theSQ2 = "";
+            if (this.filterByColumn)
+            {
+                string fBy = theTable.Name + BBPUT.B(1347) + this.VarName;
+                if (this.filterByText)   //' filter as text
+                {
+
+                    string theAlt = BBPUT.B(39878) + fBy + BBPUT.B(39901);
+                    if (!this.startsWithFilter)
+                    {
+                        theAlt = BBPUT.B(8768) + theAlt;
+                    }   //'startsWithFilter
+                    {
+                        string theInner = theSQ2 + BBPUT.B(39912) + fBy + BBPUT.B(39935) + this.VarName + BBPUT.B(39992) + theAlt + BBPUT.B(40007);
+                        theSQ2 = theInner;
+                    }
+                }
+                else//' Must be dropdown type
+                {
+                    if ((this.cascadeItemName != BBPUT.B(12036)))  //' cascades off depTable
+                    {
+                        var depTable = Parent.K.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
+                        if (depTable != null)
+                        {
+                            string theDepFilter = BBPUT.B(40024)
+                                                                            + theTable.Name + BBPUT.B(1347) + depTable.VarName
+                                                                            + BBPUT.B(40053) + theTable.Name + BBPUT.B(1347) + depTable.VarName
+                                                                            + BBPUT.B(40082) + fBy + BBPUT.B(40111)
+                                                                            + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(40154)
+                                                                            + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(40181);
+                            mainAppWindow.sitePage.cascadeFilter = mainAppWindow.sitePage.cascadeFilter + theDepFilter;
+                        }
+                    }// 'cascades off depTable
+                    if (this.listListType)   //' JS SQL
+                    {
+                        string theInner = theSQ2 + BBPUT.B(39912) + fBy + BBPUT.B(40188) + fBy
+                                                                   + BBPUT.B(40277) + this.VarName + BBPUT.B(40390);
+                        theSQ2 = theInner;
+                    }
+                    else//' Option type
+                    {
+                        string theInner = theSQ2 + BBPUT.B(39912) + fBy + BBPUT.B(39935) + this.VarName
+                            + BBPUT.B(40517) + fBy + BBPUT.B(40548);
+                        theSQ2 = theInner;
+                    }
+                }
+            }
+            return theSQ2;
+        }
+
+        public string createjsFromListTableGetSQLTheQuery(dbTable theTable)
+        {
+            string theSQ = "";
+            if (this.filterByColumn)
+            {
+                if (this.filterByText)  //' filter as text
+                {
+                    string fBy = BBPUT.B(40573) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39901);
+                    string theAlt = fBy;
+                    if (this.startsWithFilter)
+                    {
+                        theAlt = BBPUT.B(39878) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39901);
+
+                    }// 'startsWithFilter
+                    theSQ = BBPUT.B(39912) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39935) + this.VarName + BBPUT.B(39992) 
+                        + theAlt + BBPUT.B(40007);
+                }
+                else   //' Must be dropdown type
+                {
+                    theSQ = BBPUT.B(39912) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39935) 
+                        + this.VarName + BBPUT.B(40517) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(40548);
+                }
+            }
+            return theSQ;
+        }
+
+        public string createJSfilterFromListTable(dbTable theTable, string detailPage, string successPageFileName)
+        {
+            string result = BBPUT.B(39134) + this.Name + BBPUT.B(17110); //' initialize form objects
+            if (this.listDisplayColumn == BBPUT.B(9836))    // ' displayColumn not set use the selectedColumn
+            {
+                this.listDisplayColumn = this.listSelectedColumn;
+            }
+
+            string s = result + BBPUT.B(40598) + theTable.Name + BBPUT.B(1347) + this.Name
+                                                                      + BBPUT.B(40627) + theTable.Name + BBPUT.B(1347) + this.Name
+                                                                      + BBPUT.B(40644) + theTable.Name + BBPUT.B(1347) + this.Name
+                                                                      + BBPUT.B(39308) + detailPage + BBPUT.B(1347) + this.Parent.tableWrapperDivID
+                                                                      + BBPUT.B(39321) + this.Parent.tableWrapperDivID
+                                                                      + BBPUT.B(39354) + successPageFileName + BBPUT.B(40707);
+            result = s;
+            result += BBPUT.B(40826)
+                                    + this.listSelectedColumn + BBPUT.B(27678);                                     //' add to the select Column
+            if ((this.listSelectedColumn != this.listDisplayColumn))        //' not the same as selectedColumn
+            {
+                result = result + BBPUT.B(40863) + this.listDisplayColumn + BBPUT.B(27678);
+            }
+            result = result + BBPUT.B(40870) + this.listSelectedTable + BBPUT.B(27678);     //'select column
+            if (!string.IsNullOrEmpty(this.listWhereClause))
+            {
+                result = result + BBPUT.B(40885) + this.listWhereClause + BBPUT.B(27678);
+            }
+            if ((this.cascadeItemName != BBPUT.B(12036)))                          // ' cascades off depTable
+            {
+                var depTable = Parent.K.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
+                if (depTable != null)
+                {
+                    if (depTable.filterByColumn)
+                    {
+                        if (String.IsNullOrEmpty(this.listWhereClause))
+                        {
+                            result = result + BBPUT.B(40902)
+                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(40931) + depTable.dbColumn.Name + BBPUT.B(40994)
+                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41025);
+                        }
+                        else
+                        {
+                            result = result + BBPUT.B(40902)
+                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41070) + depTable.dbColumn.Name + BBPUT.B(40994)
+                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41025);
+                        }
+                    }
+                }
+            }
+            if (this.listIsUnique)
+            {
+                result = result + BBPUT.B(41129) + this.listSelectedColumn + BBPUT.B(27678);
+            }
+            if ((this.listOrderbyColumn != BBPUT.B(9836)))
+            {
+
+                result = result + BBPUT.B(41152) + this.listOrderbyColumn + BBPUT.B(27678);
+                string rejuice = BBPUT.B(41175);
+                if (this.listDescending == true)
+                {
+                    rejuice = BBPUT.B(41186);
+                }
+                result = result + rejuice;
+            }
+            result = result + BBPUT.B(41199);
+            string theSQ = result;
+            string s2 = theSQ + BBPUT.B(41393) + this.listSelectedColumn + BBPUT.B(41492)
+                + theTable.Name + BBPUT.B(1347) + this.Name + BBPUT.B(41517)
+                + this.listSelectedColumn + BBPUT.B(41673) + this.listDisplayColumn + BBPUT.B(41726);
+            result = s2;
+            result = result + BBPUT.B(41757);
+            return result;
+        }
+        public string createJSfilterFromListTable(fmTable theTable, string detailPage, string successPageFileName)
+        {
+            string result = BBPUT.B(39134) + this.Name + BBPUT.B(17110); //' initialize form objects
+            if (this.listDisplayColumn == BBPUT.B(9836))    // ' displayColumn not set use the selectedColumn
+            {
+                this.listDisplayColumn = this.listSelectedColumn;
+            }
+
+            string s = result + BBPUT.B(40598) + theTable.Name + BBPUT.B(1347) + this.Name
+                                                                      + BBPUT.B(40627) + theTable.Name + BBPUT.B(1347) + this.Name
+                                                                      + BBPUT.B(40644) + theTable.Name + BBPUT.B(1347) + this.Name
+                                                                      + BBPUT.B(39308) + detailPage + BBPUT.B(1347) + this.Parent.tableWrapperDivID
+                                                                      + BBPUT.B(39321) + this.Parent.tableWrapperDivID
+                                                                      + BBPUT.B(39354) + successPageFileName + BBPUT.B(40707);
+            result = s;
+            result += BBPUT.B(40826)
+                                    + this.listSelectedColumn + BBPUT.B(27678);                                     //' add to the select Column
+            if ((this.listSelectedColumn != this.listDisplayColumn))        //' not the same as selectedColumn
+            {
+                result = result + BBPUT.B(40863) + this.listDisplayColumn + BBPUT.B(27678);
+            }
+            result = result + BBPUT.B(40870) + this.listSelectedTable + BBPUT.B(27678);     //'select column
+            if (!string.IsNullOrEmpty(this.listWhereClause))
+            {
+                result = result + BBPUT.B(40885) + this.listWhereClause + BBPUT.B(27678);
+            }
+            if ((this.cascadeItemName != BBPUT.B(12036)))                          // ' cascades off depTable
+            {
+                var depTable = Parent.K.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
+                if (depTable != null)
+                {
+                    if (depTable.filterByColumn)
+                    {
+                        if (String.IsNullOrEmpty(this.listWhereClause))
+                        {
+                            result = result + BBPUT.B(40902)
+                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(40931) + depTable.dbColumn.Name + BBPUT.B(40994)
+                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41025);
+                        }
+                        else
+                        {
+                            result = result + BBPUT.B(40902)
+                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41070) + depTable.dbColumn.Name + BBPUT.B(40994)
+                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41025);
+                        }
+                    }
+                }
+            }
+            if (this.listIsUnique)
+            {
+                result = result + BBPUT.B(41129) + this.listSelectedColumn + BBPUT.B(27678);
+            }
+            if ((this.listOrderbyColumn != BBPUT.B(9836)))
+            {
+
+                result = result + BBPUT.B(41152) + this.listOrderbyColumn + BBPUT.B(27678);
+                string rejuice = BBPUT.B(41175);
+                if (this.listDescending == true)
+                {
+                    rejuice = BBPUT.B(41186);
+                }
+                result = result + rejuice;
+            }
+            result = result + BBPUT.B(41199);
+            string theSQ = result;
+            string s2 = theSQ + BBPUT.B(41393) + this.listSelectedColumn + BBPUT.B(41492)
+                + theTable.Name + BBPUT.B(1347) + this.Name + BBPUT.B(41517)
+                + this.listSelectedColumn + BBPUT.B(41673) + this.listDisplayColumn + BBPUT.B(41726);
+            result = s2;
+            result = result + BBPUT.B(41757);
+            return result;
+        }
+
+        public string createJSfilterFromListTableForForm(dbTable theTable, string detailPage, string successPageFileName)
+        {
+            string result = BBPUT.B(39766) + this.Name + BBPUT.B(41832); //' initialize form objects
+            if (this.listDisplayColumn == BBPUT.B(9836))    // displayColumn not set use the selectedColumn
+            {
+                this.listDisplayColumn = this.listSelectedColumn;
+            }
+
+            string s = result + BBPUT.B(41845) + theTable.Name + BBPUT.B(1347) + this.Name
+                                                                          + BBPUT.B(40627) + theTable.Name + BBPUT.B(1347) + this.Name
+                                                                          + BBPUT.B(40644) + theTable.Name + BBPUT.B(1347) + this.Name
+                                                                          + BBPUT.B(39308) + detailPage + BBPUT.B(1347) + this.Parent.tableWrapperDivID
+                                                                          + BBPUT.B(39321) + this.Parent.tableWrapperDivID
+                                                                          + BBPUT.B(39354) + successPageFileName + BBPUT.B(40707);
+            result = s;
+            result = result + BBPUT.B(40826)
+                                    + this.listSelectedColumn + BBPUT.B(27678);                                     //' add to the select Column
+            if ((this.listSelectedColumn != this.listDisplayColumn))        // not the same as selectedColumn
+            {
+                result = result + BBPUT.B(40863) + this.listDisplayColumn + BBPUT.B(27678);
+            }
+            result = result + BBPUT.B(40870) + this.listSelectedTable + BBPUT.B(27678);     //'select column
+            if (!string.IsNullOrEmpty(this.listWhereClause))
+            {
+                result = result + BBPUT.B(41876) + this.listWhereClause;
+            }
+            if ((this.cascadeItemName != BBPUT.B(12036)))                          // 'cascades off depTable
+            {
+                var depTable = Parent.K.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
+                if (depTable != null)
+                {
+                    if (depTable.filterByColumn)
+                    {
+                        if (String.IsNullOrEmpty(this.listWhereClause))
+                        {
+                            result = result + BBPUT.B(40902)
+                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(40931) + depTable.dbColumn.Name + BBPUT.B(40994)
+                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41025);
+                        }
+                        else
+                        {
+                            result = result + BBPUT.B(40902)
+                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41070) + depTable.dbColumn.Name + BBPUT.B(40994)
+                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41025);
+                        }
+                    }
+                }
+            }
+            if (this.listIsUnique)
+            {
+                result = result + BBPUT.B(41129) + this.listSelectedColumn + BBPUT.B(27678);
+            }
+            if ((this.listOrderbyColumn != BBPUT.B(9836)))
+            {
+
+                result = result + BBPUT.B(41152) + this.listOrderbyColumn + BBPUT.B(27678);
+                string rejuice = BBPUT.B(41175);
+                if (this.listDescending == true)
+                {
+                    rejuice = BBPUT.B(41186);
+                }
+                result = result + rejuice;
+            }
+            result = result + BBPUT.B(41891);
+            string theSQ = result;
+            string s2 = theSQ + BBPUT.B(41393) + this.listSelectedColumn + BBPUT.B(41492)
+                + theTable.Name + BBPUT.B(1347) + this.Name + BBPUT.B(42085)
+                + this.listSelectedColumn + BBPUT.B(41673) + this.listDisplayColumn + BBPUT.B(41726);
+            result = s2;
+            result = result + BBPUT.B(42229);
+            return result;
+        }
+        public string createJSfilterFromListTableSingleQuote(dbTable theTable, string detailPage, string successPageFileName)
+        {
+            string result = BBPUT.B(39134) + this.Name + BBPUT.B(17110); //' initialize form objects
+            if (!string.IsNullOrEmpty(this.listList))
+            {
+                string[] theOptions = this.listList.Split(new char[]{'\r','\n'},StringSplitOptions.RemoveEmptyEntries);
+
+                //' 'create Select List
+                string s = result + BBPUT.B(41845) + theTable.Name + BBPUT.B(1347) + this.Name
+                                                           + BBPUT.B(40627) + theTable.Name + BBPUT.B(1347) + this.Name
+                                                           + BBPUT.B(40644) + theTable.Name + BBPUT.B(1347) + this.Name
+                                                           + BBPUT.B(39308) + detailPage + BBPUT.B(1347) + this.Parent.tableWrapperDivID
+                                                           + BBPUT.B(39321) + this.Parent.tableWrapperDivID
+                                                           + BBPUT.B(39354) + successPageFileName + BBPUT.B(42292);
+                result = s;
+                foreach (string option in theOptions)
+                {
+                    string optionDisplay = option;
+                    string optionValue = optionDisplay;
+                    string optionPrefix = BBPUT.B(42367);
+
+                    if (optionDisplay.Contains(BBPUT.B(42372)))
+                    {
+                        string prefixTag = ExtesionMethods.getStrBetweenTags(optionDisplay, BBPUT.B(42372), BBPUT.B(1963), false);
+                        optionPrefix = prefixTag.Trim();
+                        if (optionPrefix.Length == 1)
+                        {
+                            optionPrefix += BBPUT.B(8317);
+                        }
+                        optionDisplay = optionDisplay.Replace(BBPUT.B(42372) + prefixTag + BBPUT.B(1963), "");
+                        optionValue = optionDisplay;
+                    }
+
+                    if (optionDisplay.Contains(BBPUT.B(42391)))
+                    {
+                        string lib = ExtesionMethods.getStrBetweenTags(optionDisplay, BBPUT.B(42391), BBPUT.B(1963), false);
+                        optionDisplay = optionDisplay.Replace(BBPUT.B(42391) + lib + BBPUT.B(1963), "");
+                        optionValue = BBPUT.B(42406) + ExtesionMethods.getStrBetweenTags(lib, BBPUT.B(42411), BBPUT.B(42418), false).Trim()
+                                    + BBPUT.B(42425) + ExtesionMethods.getStrBetweenTags(lib, BBPUT.B(42418), "", false).Trim();
+                        optionPrefix = "";
+                    }
+
+                    if (optionDisplay.Contains(BBPUT.B(42432)))
+                    {
+                        optionValue = ExtesionMethods.getStrBetweenTags(optionDisplay, BBPUT.B(42432), BBPUT.B(1963), false);
+                        optionDisplay = optionDisplay.Replace(BBPUT.B(42432) + optionValue + BBPUT.B(1963), "");
+                    }
+
+                    string s2 = result + BBPUT.B(42449) + optionPrefix + optionValue.Trim() + BBPUT.B(42502)
+                                        + theTable.Name + BBPUT.B(1347) + this.Name + BBPUT.B(42529)
+                                        + optionPrefix + optionValue.Trim() + BBPUT.B(42654) + optionDisplay + BBPUT.B(42683);
+                    result = s2;
+                }
+                result = result + BBPUT.B(42702);
+                //' close the select
+            }
+            else
+            {
+                string s2 = result + BBPUT.B(42735)
+                                                + theTable.Name
+                                                + BBPUT.B(42820)
+                                                + this.Name
+                                                + BBPUT.B(42861);
+                result = s2;
+            }
+            return result;
+        }
+
+        public string createJSFromListTableSingleQuoteRequried(dbTable theTable, string detailPage, string successPageFileName)
+        {
+            string result = BBPUT.B(39766) + this.Name + BBPUT.B(41832);//' initialize form objects
+            if (!String.IsNullOrEmpty(this.listList))
+            {
+
+                string[] theOptions = this.listList.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+
+                if (required)
+                {
+                    string s2 = result + BBPUT.B(41845) + theTable.Name + BBPUT.B(1347) + this.Name
+                                                                    + BBPUT.B(40627) + theTable.Name + BBPUT.B(1347) + this.Name
+                                                                    + BBPUT.B(40644) + theTable.Name + BBPUT.B(1347) + this.Name
+                                                                    + BBPUT.B(39308) + detailPage + BBPUT.B(1347) + this.Parent.tableWrapperDivID
+                                                                    + BBPUT.B(39321) + this.Parent.tableWrapperDivID
+                                                                    + BBPUT.B(39354) + successPageFileName + BBPUT.B(42292);
+                    result = s2;
+                }
+                foreach (string option in theOptions)
+                {
+                    string optionValue = option;
+                    string optionDisplay = optionValue;
+                    if (optionValue.Contains(BBPUT.B(42432)))
+                    {
+                        optionDisplay = ExtesionMethods.getStrBetweenTags(optionValue, BBPUT.B(42432), BBPUT.B(1963), false);
+                    }
+                    string s2 = result + BBPUT.B(42449) + optionDisplay.Trim() + BBPUT.B(42502)
+                                                    + theTable.Name + BBPUT.B(1347) + this.Name + BBPUT.B(42876)
+                                                    + optionDisplay.Trim() + BBPUT.B(42654) + optionDisplay.Trim() + BBPUT.B(42683);
+                    result = s2;
+                }
+                result = result + BBPUT.B(42989);
+                //'close the select
+            }
+            else
+            {
+                string s2 = result + BBPUT.B(42735)
+                                                + theTable.Name
+                                                + BBPUT.B(42820)
+                                                + this.Name
+                                                + BBPUT.B(42861);
+                result = s2;
+            }
+            return result;
+        }
+        public string makeDBColumnStyleString()
+        {
+            string result = "";
+            if (!(String.IsNullOrEmpty(this.columnWidth)))
+            {
+                if (String.IsNullOrEmpty(this.columnWidthScale))
+                {
+                    this.columnWidthScale = BBPUT.B(12766);
+                }
+                string s = result + BBPUT.B(43022) + this.columnWidth + this.columnWidthScale + BBPUT.B(43037);
+                result = s;
+            }
+            if (!String.IsNullOrEmpty(this.columnFontWeight))
+            {
+                if (this.columnFontWeight != BBPUT.B(12766))
+                {
+                    result = result + BBPUT.B(43042) + this.columnFontWeight + BBPUT.B(43037);
+                }
+            }
+            if (!(String.IsNullOrEmpty(this.columnFontStyle)))
+            {
+                result = result + BBPUT.B(43069) + this.columnFontStyle + BBPUT.B(43037);
+            }
+            if (!(String.IsNullOrEmpty(this.columnFontVariant)))
+            {
+                result = result + BBPUT.B(43094) + this.columnFontVariant + BBPUT.B(43037);
+            }
+            if (!(String.IsNullOrEmpty(this.columnBackGColour)))
+            {
+
+                result = result + BBPUT.B(43123) + this.columnBackGColour + BBPUT.B(43037);
+            }
+            if (!(String.IsNullOrEmpty(this.columnForeGColour)))
+            {
+                result = result + BBPUT.B(43162) + this.columnForeGColour + BBPUT.B(43037);
+            }
+            if (!(String.IsNullOrEmpty(this.columnTextAlign)))
+            {
+                result = result + BBPUT.B(43179) + this.columnTextAlign + BBPUT.B(43037);
+            }
+            if (!(String.IsNullOrEmpty(this.columnTextDecoration)))
+            {
+                result = result + BBPUT.B(43204) + this.columnTextDecoration + BBPUT.B(43037);
+            }
+            if (!(String.IsNullOrEmpty(this.columnTextTransform)))
+            {
+                result = result + BBPUT.B(43239) + this.columnTextTransform + BBPUT.B(43037);
+            }
+            if (!(String.IsNullOrEmpty(this.columnAdditionalCSS)))
+            {
+                result = result + this.columnAdditionalCSS;
+            }
+            return result;
+        }
+
+        public string PrepareForNumericColumn(string SortClause)
+        {
+            string result = BBPUT.B(6413) + VarName + BBPUT.B(43272) + SortClause + BBPUT.B(19949) + VarName + BBPUT.B(43281);
+            if ((!(this.dbColumn.dataType == null)) && (this.dbColType==true)) //'needs to be decimal type
+            {
+                dbTable sourceTable = Parent.theProject.ba.Find(t => t.GUID == Parent.sourceGUID);
+                dataSetClass theDataSet = sourceTable.tableDataSetList.Find(d => d.Name == this.Name);
+                string theDataType = this.dbColumn.dataType;
+
+                if (theDataType == BBPUT.B(43288) || theDataType == BBPUT.B(43311) || theDataType == BBPUT.B(43336)
+                    || theDataType == BBPUT.B(43361) || theDataType == BBPUT.B(43386))
+                {
+                    var theSettingsFile = logger.loadXML(helpers_extensions.fileDirIO.settingsDir
+                                                                + BBPUT.B(43496));
+                    var theNumberPlacesElements = theSettingsFile.Elements(BBPUT.B(43535));
+                    var theNumberPlaces = theNumberPlacesElements.Where(s => (string)s.Element(BBPUT.B(71993)) == theDataSet.digitGrouping).FirstOrDefault();
+                    if (theNumberPlaces != null)
+                    {
+                        {
+                            string theInnerSQ = BBPUT.B(6413) + VarName + BBPUT.B(43548) + SortClause
+                                                                   + BBPUT.B(19949) + VarName
+                                                                   + BBPUT.B(43585) + theDataSet.decimalPlaces
+                                                                   + BBPUT.B(43588) + (string)theNumberPlaces.Element(BBPUT.B(43593))
+                                                                   + BBPUT.B(43628) + (string)theNumberPlaces.Element(BBPUT.B(43635))
+                                                                   + BBPUT.B(43672);
+                            result = theInnerSQ;
+                        }
+                    }
+                    else
+                    {
+                        {
+                            string theInnerSQ = BBPUT.B(6413) + VarName + BBPUT.B(43548) + SortClause
+                                                                  + BBPUT.B(19949) + VarName + BBPUT.B(43585)
+                                                                  + theDataSet.decimalPlaces + BBPUT.B(43685);
+                            result = theInnerSQ;
+                        }
+                    }
+                    if (theDataSet.negativeNumberFormat == BBPUT.B(43696))
+                    {
+                        string theInnerSQ = result + BBPUT.B(43707)
+                                                               + VarName + BBPUT.B(43730) + VarName + BBPUT.B(43763) + VarName + BBPUT.B(43812);
+                        result = theInnerSQ;
+                    }
+                }
+                else if (theDataType == BBPUT.B(43411) || theDataType == BBPUT.B(43438))
+                {
+                    var theSettingsFile = logger.loadXML(helpers_extensions.fileDirIO.settingsDir
+                                                                + BBPUT.B(43496));
+                    var theNumberPlacesElements = theSettingsFile.Elements(BBPUT.B(43535));
+                    var theNumberPlaces = theNumberPlacesElements.Where(s => (string)s.Element(BBPUT.B(71993)) == theDataSet.digitGrouping).FirstOrDefault();
+                    if (theNumberPlaces != null)
+                    {
+                        {
+                            string theInnerSQ = BBPUT.B(6413) + VarName + BBPUT.B(43548) + SortClause
+                                                                   + BBPUT.B(19949) + VarName
+                                    + BBPUT.B(43585) + theDataSet.decimalPlaces + BBPUT.B(43588) 
+                                    + (string)theNumberPlaces.Element(BBPUT.B(43593))
+                                                                   + BBPUT.B(43628) 
+                                                                   + (string)theNumberPlaces.Element(BBPUT.B(43635))
+                                                                   + BBPUT.B(43672);
+                            result = theInnerSQ;
+                        }
+                    }
+                    else
+                    {
+                        {
+                            string theInnerSQ = BBPUT.B(6413) + VarName + BBPUT.B(43548) + SortClause
+                                                                   + BBPUT.B(19949) + VarName + BBPUT.B(43585)
+                                                                   + theDataSet.decimalPlaces + BBPUT.B(43685);
+                            result = theInnerSQ;
+                        }
+                    }
+                    if ((theDataSet.negativeNumberFormat == BBPUT.B(43696)))
+                    {
+                        string theInnerSQ = result + BBPUT.B(43707)
+                                                               + VarName + BBPUT.B(43730) + VarName
+                                                               + BBPUT.B(43763) + VarName + BBPUT.B(43812);
+                        result = theInnerSQ;
+                    }
+                }
+                else if (theDataType == BBPUT.B(43465))
+                {
+                    string theInnerSQ = BBPUT.B(6413) + VarName + BBPUT.B(43833)
+                                                           + theDataSet.dateTimeFormat
+                                                           + BBPUT.B(43852)
+                                                           + SortClause + BBPUT.B(19949)
+                                                           + VarName +
+                                                           BBPUT.B(30884);
+                    result = theInnerSQ;
+                }
+            }
+            return result;
+        }
+    }
+}

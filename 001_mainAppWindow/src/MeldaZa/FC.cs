@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using System.Text.RegularExpressions;
+using helpers_extensions;
+using System.Windows.Controls;
+using mainAppWindow;
+
+
+namespace A
+{
+    public class FC
+    {
+        public FC() {
+            GUID = UJ.B(54078) + Guid.NewGuid().ToString();
+        }
+
+        public FC(XElement element) {
+            Name = (string)element.Element(UJ.B(596));
+            GUID  = (string)element.Element(UJ.B(53995));
+            boxGUID = (string)element.Element(UJ.B(6571));
+            queryStr = (string)element.Element(UJ.B(54010));
+        }
+
+        private string _name;
+        public string Name {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        private string _GUID;
+        public string GUID {
+            get { return _GUID; }
+            set { _GUID = value; }
+        }
+
+        private string _boxGUID;
+        public string boxGUID {
+            get { return _boxGUID; }
+            set { _boxGUID = value; }
+        }
+
+        private string _queryStr;
+        public string queryStr {
+            get { return _queryStr; }
+            set { _queryStr = value; }
+        }
+
+        public XElement serialize() {
+            XElement element = new XElement(UJ.B(2492),
+                    new XElement(UJ.B(596), Name),
+                    new XElement(UJ.B(53995), GUID),
+                    new XElement(UJ.B(6571), boxGUID),
+                    new XElement(UJ.B(54010), queryStr)
+                    );
+            return element;
+        }
+
+        public TreeViewItem createNodeFromString(string type, string name, string queryStr, I project, mainProject actions) {
+            this.Name = name;
+            
+            this.queryStr = Regex.Replace(queryStr, UJ.B(19964), UJ.B(8317));
+
+            string whereStr = this.queryStr.getStrBetweenTagsNoCase(UJ.B(54027), UJ.B(54042), false);
+            char[] ca = whereStr.ToCharArray();
+
+            var tempList = new List<string>();
+            bool isOther = false;
+            string tempStr = "";
+            string selStr = "";
+            string returnStr = "";
+            int inten = 0;
+            int i = 0;
+
+
+
+            foreach (char c in ca) {
+                bool newStr = false;
+                switch (c) {
+                    case '(':
+                        inten++;
+                        isOther = true;
+                        break;
+                    case ')':
+                        inten--;
+                        break;
+                    case ',':
+                        newStr = true;
+                        break;
+                    case '.':
+                        isOther = true;
+                        break;
+                }
+
+                if (newStr && inten == 0) {
+                    tempStr = Regex.Replace(tempStr, UJ.B(19964), UJ.B(8317)).Trim();
+                    selStr = "";
+
+                    if (isOther) {
+                        if (!tempStr.Contains(UJ.B(27669),StringComparison.OrdinalIgnoreCase)) {
+                            selStr = UJ.B(54055) + i.ToString() + UJ.B(27678);
+                            i++;
+                        }
+                    }
+                    tempList.Add(tempStr + selStr);
+                    returnStr += tempList.Last() + UJ.B(5791);
+                    tempStr = "";
+                    isOther = false;
+                    continue;
+                }
+                tempStr = tempStr + c;
+            }
+
+            selStr = "";
+            if (isOther) {
+                if (!tempStr.Contains(UJ.B(27669), StringComparison.OrdinalIgnoreCase)) {
+                    selStr = UJ.B(54055) + i.ToString() + UJ.B(27678);
+                }
+            }
+            tempList.Add(Regex.Replace(tempStr, UJ.B(19964), UJ.B(8317)).Trim() + selStr);
+
+            this.queryStr = this.queryStr.Replace(whereStr, UJ.B(8317) + returnStr + tempList.Last() + UJ.B(8317));
+            this.queryStr = this.queryStr.Replace(UJ.B(6195), UJ.B(29150));
+
+            TreeViewItem retItem = new TreeViewItem();
+
+            if (type == UJ.B(2649)) {
+                var queryBoxElement = createProject.createBoxOther(tempList, UJ.B(2649), Name, GUID);
+                var itemDefaultElement = new XElement(createProject.createItem(UJ.B(2528), false, false));
+                itemDefaultElement.Element(UJ.B(718)).Value = UJ.B(23598);
+                queryBoxElement.Element(UJ.B(7055)).Add(itemDefaultElement);
+                var queryBox = new PD(queryBoxElement, project);
+                boxGUID = queryBox.GUID;
+
+                project.bc.Add(this);
+                project.C.Add(queryBox);
+
+                var queryBoxHeader = new mainAppWindow.treeItemQueryBox(project, actions);
+                queryBoxHeader.DataContext = queryBox;
+                retItem.Header = queryBoxHeader;
+
+                retItem.Tag = queryBox.GUID;
+                queryBox.boxNode = retItem;
+                
+                retItem.Selected += actions.trvBox_Selected;
+                
+                foreach (AC item in queryBox.K) {
+                    
+                    var itemHeaderS = new treeItemItem();
+                    itemHeaderS.DataContext = item;
+                    var newItemS = new TreeViewItem();
+                    newItemS.Header = itemHeaderS;
+                    TreeViewItem treeNodeS = newItemS;
+                    treeNodeS.Selected += actions.trvItem_Selected;
+                    int index = retItem.Items.Add(treeNodeS);
+                }
+            }
+
+            else {
+                var queryBoxElement = mainAppWindow.createProject.createBoxOther(tempList, UJ.B(2660), Name, GUID);
+                var queryBox = new V(queryBoxElement, project);
+                boxGUID = queryBox.GUID;
+
+                project.bc.Add(this);
+                project.C.Add(queryBox);
+
+                var dQueryBoxHeader = new mainAppWindow.treeItemQueryDetailBox(project, actions);
+                dQueryBoxHeader.DataContext = queryBox;
+                retItem.Header = dQueryBoxHeader;
+ 
+                retItem.Tag = queryBox.GUID;
+                queryBox.boxNode = retItem;
+
+                retItem.Selected += actions.trvBox_Selected;
+
+                foreach (AC item in queryBox.K) {
+                    var itemHeaderD = new treeItemItem();
+                    itemHeaderD.DataContext = item;
+                    var newItemD = new TreeViewItem();
+                    newItemD.Header = itemHeaderD;
+                    TreeViewItem treeNodeD = newItemD;
+                    treeNodeD.Selected += actions.trvItem_Selected;
+                    int index = retItem.Items.Add(treeNodeD);
+                }
+            }
+            return retItem;
+        }
+    }
+}

@@ -1,0 +1,358 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Xml.Linq;
+using helpers_extensions;
+
+namespace mainAppWindow
+{
+    public partial class newUserItem : Window
+    {
+        private string settingsKey = StringResources.Get(1185);
+        private List<string> itemTypes = new List<string>() { StringResources.Get(126), StringResources.Get(997), StringResources.Get(1020) };
+        private string selectedColumn = "";
+
+        public newUserItem()
+        {
+            InitializeComponent();
+            cmbItemTypeList.ItemsSource = itemTypes;
+            SettingsStore store = new SettingsStore();
+            store.keyName = settingsKey;
+            store.root = StoreRoot.CurrentUser;
+            store.open();
+            if (store.isRestricted())
+            {
+                itemTypes.Clear();
+                itemTypes.Add(StringResources.Get(126));
+            }
+            store.close();
+        }
+
+        private TabBox theBox { get; set; }
+
+        private BoxItem theItem { get; set; }
+
+        private bool isEditing { get; set; }
+
+        private bool itemLoaded { get; set; }
+
+        public void setUpNew(TabBox box)
+        {
+            itemLoaded = false;
+            theBox = box;
+            theItem = new BoxItem(createItemXml("", StringResources.Get(126)), theBox);
+            gridItem.DataContext = theItem;
+            lstItems.ItemsSource = box.Items
+                .Where(x => x.dbColType && !x.isUserItem)
+                .Select(x => StringResources.Get(1168) + x.VarName + StringResources.Get(1171))
+                .ToList();
+            txtPayPalBox.DataContext = theBox;
+            lstPayPalItems.ItemsSource = lstItems.ItemsSource;
+            cmbPayPalColumn.ItemsSource = lstItems.ItemsSource;
+            lstGoogleItems.ItemsSource = lstItems.ItemsSource;
+            cmbGoogleColumn.ItemsSource = lstItems.ItemsSource;
+            cmbGoogleImage.ItemsSource = box.Items
+                .Where(x => x.dbColType && !x.isUserItem && x.itemType == StringResources.Get(1174))
+                .Select(x => StringResources.Get(1168) + x.VarName + StringResources.Get(1171))
+                .ToList();
+            isEditing = false;
+            cmbItemTypeList.DataContext = theItem;
+            showItemTypeTab(StringResources.Get(126));
+            itemLoaded = true;
+        }
+
+        public void setUpEdit(BoxItem item)
+        {
+            itemLoaded = false;
+            theItem = item;
+            gridItem.DataContext = theItem;
+            theBox = item.Parent;
+            lstItems.ItemsSource = theBox.Items
+                .Where(x => x.dbColType && !x.isUserItem)
+                .Select(x => StringResources.Get(1168) + x.VarName + StringResources.Get(1171))
+                .ToList();
+            txtPayPalBox.DataContext = theBox;
+            lstPayPalItems.ItemsSource = lstItems.ItemsSource;
+            cmbPayPalColumn.ItemsSource = lstItems.ItemsSource;
+            cmbOptions.ItemsSource = theItem.cartOptions.Select(x => x.cartOptionName).ToList();
+            if (theItem.cartOptions.Count > 0)
+            {
+                cmbOptions.IsEnabled = true;
+                cmbOptions.SelectedIndex = 0;
+                btnEditOption.IsEnabled = true;
+                btnDeleteOption.IsEnabled = true;
+            }
+            lstGoogleItems.ItemsSource = lstItems.ItemsSource;
+            cmbGoogleColumn.ItemsSource = lstItems.ItemsSource;
+            cmbGoogleImage.ItemsSource = theBox.Items
+                .Where(x => x.dbColType && !x.isUserItem && x.itemType == StringResources.Get(1174))
+                .Select(x => StringResources.Get(1168) + x.VarName + StringResources.Get(1171))
+                .ToList();
+            cmbGOptions.ItemsSource = theItem.cartOptions.Select(x => x.cartOptionName).ToList();
+            if (theItem.cartOptions.Count > 0)
+            {
+                cmbGOptions.IsEnabled = true;
+                cmbGOptions.SelectedIndex = 0;
+                btnGEditOption.IsEnabled = true;
+                btnGDeleteOption.IsEnabled = true;
+            }
+            txtItemName.Text = theItem.Name;
+            txtUserExpression.Text = item.userExpression;
+            txtItemName.IsEnabled = false;
+            isEditing = true;
+            cmbItemTypeList.DataContext = theItem;
+            showItemTypeTab(item.itemType);
+            itemLoaded = true;
+        }
+
+        private void _textUserItemVHelp_Click(object sender, RoutedEventArgs e)
+        {
+            help.setShowVideo(StringResources.Get(135));
+        }
+
+        private void _paypalUserItemVHelp_Click(object sender, RoutedEventArgs e)
+        {
+            help.setShowVideo(StringResources.Get(160));
+        }
+
+        private void _googleUserItemVHelp_Click(object sender, RoutedEventArgs e)
+        {
+            help.setShowVideo(StringResources.Get(189));
+        }
+
+        private void _btnAddItem_Click(object sender, RoutedEventArgs e)
+        {
+            string itemName = txtItemName.Text;
+            if (!ExtesionMethods.compageRegex(itemName, theBox.theProject.validNewItemNameRegex) || string.IsNullOrEmpty(itemName))
+            {
+                wpfMessageBox invalidName = new wpfMessageBox(StringResources.Get(218), wpfMessageBoxImage.Error, StringResources.Get(223) + theBox.theProject.validNewItemNameRegex + StringResources.Get(288));
+                invalidName.ShowDialog();
+                return;
+            }
+            BoxItem existing = theBox.Items.Find(x => x.Name.ToLower() == itemName.ToLower());
+            if (existing != null && !isEditing)
+            {
+                wpfMessageBox duplicateName = new wpfMessageBox(StringResources.Get(218), wpfMessageBoxImage.Error, StringResources.Get(311));
+                duplicateName.ShowDialog();
+                return;
+            }
+            if (isEditing)
+            {
+                theItem.userExpression = txtUserExpression.Text;
+                theItem.paypalName = txtPayPalName.Text;
+                theItem.googleName = txtGoogleName.Text;
+            }
+            else
+            {
+                XElement itemXml = createItemXml(itemName, theItem.itemType);
+                itemXml.Add(
+                    new XElement(StringResources.Get(382), theItem.paypalCurrency),
+                    new XElement(StringResources.Get(411), txtPayPalName.Text),
+                    new XElement(StringResources.Get(432), theItem.paypalAmount),
+                    new XElement(StringResources.Get(457), theItem.paypalUnits),
+                    new XElement(StringResources.Get(480), txtGoogleName.Text),
+                    new XElement(StringResources.Get(501), theItem.googleImage),
+                    new XElement(StringResources.Get(524), theItem.googleAmount),
+                    new XElement(StringResources.Get(549), txtUserExpression.Text));
+                foreach (CartOption option in theItem.cartOptions)
+                {
+                    itemXml.Add(option.optionToXML());
+                }
+                theBox.addItem(itemXml);
+            }
+            this.DialogResult = true;
+        }
+
+        private XElement createItemXml(string name, string type)
+        {
+            return new XElement(StringResources.Get(578),
+                new XAttribute(StringResources.Get(587), type),
+                new XElement(StringResources.Get(596), name),
+                new XElement(StringResources.Get(605), Guid.NewGuid().ToString()),
+                new XElement(StringResources.Get(614), name),
+                new XElement(StringResources.Get(637), name),
+                new XElement(StringResources.Get(652), 0),
+                new XElement(StringResources.Get(663), true),
+                new XElement(StringResources.Get(682), true),
+                new XElement(StringResources.Get(703), false),
+                new XElement(StringResources.Get(718), true),
+                new XElement(StringResources.Get(731), new XCData("")),
+                new XElement(StringResources.Get(750), false),
+                new XElement(StringResources.Get(775), false),
+                new XElement(StringResources.Get(804), ""),
+                new XElement(StringResources.Get(839),
+                    new XElement(StringResources.Get(848), false),
+                    new XElement(StringResources.Get(861), false),
+                    new XElement(StringResources.Get(886), ""),
+                    new XElement(StringResources.Get(901), "")),
+                new XElement(StringResources.Get(928),
+                    new XElement(StringResources.Get(945), 0),
+                    new XElement(StringResources.Get(956), StringResources.Get(965)),
+                    new XElement(StringResources.Get(976), false)));
+        }
+
+        private void _btnAddItemColumn_Click(object sender, RoutedEventArgs e)
+        {
+            txtUserExpression.Text = txtUserExpression.Text + selectedColumn;
+        }
+
+        private void _lstItems_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ListBox list = sender as ListBox;
+            if (list.SelectedItem != null)
+            {
+                btnAddItemColumn.IsEnabled = true;
+                selectedColumn = (string)list.SelectedItem;
+            }
+        }
+
+        private void _lstpaypalItems_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ListBox list = sender as ListBox;
+            if (list.SelectedItem != null)
+            {
+                btnAddPayPalItem.IsEnabled = true;
+                selectedColumn = (string)list.SelectedItem;
+            }
+        }
+
+        private void _btnAddPayPalItem_Click(object sender, RoutedEventArgs e)
+        {
+            txtPayPalName.Text = txtPayPalName.Text + selectedColumn;
+        }
+
+        private void _btnAddOption_Click(object sender, RoutedEventArgs e)
+        {
+            CartOption option = new CartOption();
+            AdditionalOption dialog = new AdditionalOption();
+            dialog.setUp(theItem, theBox, option);
+            if (dialog.ShowDialog() == true)
+            {
+                cmbOptions.ItemsSource = theItem.cartOptions.Select(x => x.cartOptionName).ToList();
+                cmbOptions.IsEnabled = true;
+                cmbOptions.SelectedIndex = 0;
+                btnEditOption.IsEnabled = true;
+                btnDeleteOption.IsEnabled = true;
+            }
+        }
+
+        private void _btnEditOption_Click(object sender, RoutedEventArgs e)
+        {
+            AdditionalOption dialog = new AdditionalOption();
+            CartOption option = theItem.cartOptions.Find(x => x.cartOptionName == cmbOptions.SelectedItem);
+            if (option != null)
+            {
+                dialog.setUpEditing(theItem, theBox, option);
+                dialog.ShowDialog();
+            }
+        }
+
+        private void _btnDeleteOption_Click(object sender, RoutedEventArgs e)
+        {
+            CartOption option = theItem.cartOptions.Find(x => x.cartOptionName == cmbOptions.SelectedItem);
+            theItem.cartOptions.Remove(option);
+            cmbOptions.ItemsSource = theItem.cartOptions.Select(x => x.cartOptionName).ToList();
+            if (theItem.cartOptions.Count == 0)
+            {
+                cmbOptions.IsEnabled = false;
+                btnEditOption.IsEnabled = false;
+                btnDeleteOption.IsEnabled = false;
+                return;
+            }
+            cmbOptions.SelectedIndex = 0;
+        }
+
+        private void _lstGoogleItems_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ListBox list = sender as ListBox;
+            if (list.SelectedItem != null)
+            {
+                btnAddGoogleItem.IsEnabled = true;
+                selectedColumn = (string)list.SelectedItem;
+            }
+        }
+
+        private void _btnAddGoogleItem_Click(object sender, RoutedEventArgs e)
+        {
+            txtGoogleName.Text = txtGoogleName.Text + selectedColumn;
+        }
+
+        private void _btnGAddOption_Click(object sender, RoutedEventArgs e)
+        {
+            CartOption option = new CartOption();
+            AdditionalOption dialog = new AdditionalOption();
+            dialog.setUp(theItem, theBox, option);
+            if (dialog.ShowDialog() == true)
+            {
+                cmbGOptions.ItemsSource = theItem.cartOptions.Select(x => x.cartOptionName).ToList();
+                cmbGOptions.IsEnabled = true;
+                cmbGOptions.SelectedIndex = 0;
+                btnGEditOption.IsEnabled = true;
+                btnGDeleteOption.IsEnabled = true;
+            }
+        }
+
+        private void _btnGEditOption_Click(object sender, RoutedEventArgs e)
+        {
+            AdditionalOption dialog = new AdditionalOption();
+            CartOption option = theItem.cartOptions.Find(x => x.cartOptionName == cmbGOptions.SelectedItem);
+            if (option != null)
+            {
+                dialog.setUpEditing(theItem, theBox, option);
+                dialog.ShowDialog();
+            }
+        }
+
+        private void _btnGDeleteOption_Click(object sender, RoutedEventArgs e)
+        {
+            CartOption option = theItem.cartOptions.Find(x => x.cartOptionName == cmbGOptions.SelectedItem);
+            theItem.cartOptions.Remove(option);
+            cmbGOptions.ItemsSource = theItem.cartOptions.Select(x => x.cartOptionName).ToList();
+            if (theItem.cartOptions.Count == 0)
+            {
+                cmbGOptions.IsEnabled = false;
+                btnGEditOption.IsEnabled = false;
+                btnGDeleteOption.IsEnabled = false;
+                return;
+            }
+            cmbGOptions.SelectedIndex = 0;
+        }
+
+        private void _cmbItemTypeList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (itemLoaded)
+            {
+                theItem.applyItemType(theItem.itemType);
+                showItemTypeTab(theItem.itemType);
+            }
+        }
+
+        private void showItemTypeTab(string type)
+        {
+            tabText.IsEnabled = false;
+            tabPayPal.IsEnabled = false;
+            tabGoogle.IsEnabled = false;
+            if (type == null)
+            {
+                return;
+            }
+            if (type == StringResources.Get(126))
+            {
+                tabText.IsEnabled = true;
+                tabText.IsSelected = true;
+            }
+            else if (type == StringResources.Get(997))
+            {
+                tabPayPal.IsEnabled = true;
+                tabPayPal.IsSelected = true;
+            }
+            else if (type == StringResources.Get(1020))
+            {
+                tabGoogle.IsEnabled = true;
+                tabGoogle.IsSelected = true;
+            }
+        }
+    }
+}

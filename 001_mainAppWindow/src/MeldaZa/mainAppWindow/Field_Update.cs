@@ -1,0 +1,50 @@
+using System;
+
+namespace mainAppWindow
+{
+    class Field_Update : mainAppWindow.ItemField, IFieldControl
+    {
+        public Field_Update()
+        {
+        }
+
+        public override string Display(int index)
+        {
+            return "Last Updated";
+        }
+
+        public override string getAdditionalItem()
+        {
+            return "textBox";
+        }
+
+        public override string addInputCell(bool forEdit)
+        {
+            string theScript = "";
+            string theScript2 = "$('#" + theItem.Name + "')";
+            if (!forEdit)
+            {
+                if (theItem.defaultValue == "")
+                {
+                    theItem.defaultValue = "Input Default Value";
+                };
+                string defNull = theItem.defaultValue.Replace("'", "");
+                defNull = defNull.Replace("\\", "");
+                string html = "<input class='textInput' type='text' style='width:220px; height:30px; color:#999;' name='" + theItem.Name +
+                    "' onfocus=\"ClearField" + defNull + "(this,'" + theItem.defaultValue + "')\">";
+                theScript = html;
+            }
+            else
+            {
+                theScript = "<input class='textInput' type='text' style='width:220px; height:30px; color:#999;' name='" + theItem.Name +
+                    "' value='" + theScript2 + "' onfocus=\"ClearField(this,'" + theItem.Name + "')\">";
+            }
+            return theScript;
+        }
+
+        public override string getPostVar()
+        {
+            return "\n//htmlspecialchars used to stop html injection\n$" + theItem.Name + " = htmlspecialchars($_POST['" + theItem.Name + "'],ENT_QUOTES);\n";
+        }
+    }
+}

@@ -1,0 +1,310 @@
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using helpers_extensions;
+
+namespace mainAppWindow
+{
+    public class ItemFieldText : ItemField, txtProcessing
+    {
+        public ItemFieldText()
+        {
+        }
+
+        public override string Display(int index)
+        {
+
+            string itemDisplayName = "";
+
+            if (index == 0) { itemDisplayName = "&nbsp;"; }
+            string securityName = blankStrings.blankString;
+            if (!string.IsNullOrEmpty(theItem.securityBoxGUID)) {
+                mainProject.site_box secureBox = theItem.Parent.theProject.boxs.First(n => n.GUID == theItem.securityBoxGUID);
+
+                if (secureBox != null)
+                {
+
+                    securityName = "[" + secureBox.Name + "].[" + secureBox.Name + "]." + secureBox.signinSecureCol + " = " + theItem.securityLevel;
+                }
+                else {
+                    logger.logError("item [" + theItem.Name + "] has no security lockout, this may be an error");
+                }
+            }
+            string thePHPvariable = theItem.OF("userVariableName");
+
+            string itemName = thePHPvariable.getStrBetweenTags("?", "?", false);
+            if (theItem.isUserItem)
+            {
+                string hackedVariable = "$" + itemName + " = " + sitePage.parseExpression(theItem.userExpression,itemName) + ";\r\n";
+                thePHPvariable = hackedVariable;
+            }
+            string displayHTMLpart1 = "<div class='tdTxt' >" + itemDisplayName + itemName + "</div><div class='tdCell'>";
+
+            if (theItem.dbColType)
+            {
+
+              if (theItem.securityLevel > 0) {
+                 displayHTMLpart1 = "<div class='tdTxt' >" + securityName + "<br/>" + itemDisplayName + itemName + "</div><div class='tdCell'>";
+              }
+
+
+                string conditionalformatting = "";
+                if (theItem.useConditionalFormatting)
+                {
+                    if (theItem.securityLevel > 0)
+                    {
+                        conditionalformatting = " <?php if (" + theItem.conditionTest + ") { echo '" + itemName + "_" + theItem.conditionType.Substring(0, 2) + "=\"" + theItem.conditionClass + "\"'; } echo htmlspecialchars($" + itemName + ", ENT_QUOTES); ?> ";
+                    }
+                    else {
+                        conditionalformatting = "<?php if (" + theItem.conditionTest + ") { echo '" + itemName + "_" + theItem.conditionType.Substring(0, 2) + "=\"" + theItem.conditionClass + "\"'; } ?><?php echo htmlspecialchars($" + itemName + ", ENT_QUOTES); ?>";
+                    }
+                }
+                if (! string.IsNullOrEmpty(conditionalformatting)) {
+                    displayHTMLpart1 = displayHTMLpart1.Replace("#cf#", conditionalformatting);
+                }
+                string displayHTMLpart2 = "#cf#";
+                if (theItem.pdbi != null && !sitePage.gettingChildDetail)
+                {
+                    switch (theItem.pdbi.linkType)
+                    {
+                        case 1:// database linking
+                            dbTable td = theItem.Parent.theProject.tbls.Where(n => n.GUID == theItem.pdbi.masterTableGUID).First();
+                            mainProject.site_box mb = theItem.Parent.theProject.boxs.Where(n => n.sourceGUID == td.GUID && n.BoxType == mainProject.BoxTypes.Main).First();
+                            mainProject.site_item link = mb.site_colItems.Where(n => n.GUID == theItem.pdbi.masterItemGUID).First();
+                            if (string.IsNullOrEmpty(theItem.pdbi.masterDisplayItemGUID))
+                            {
+                                theItem.pdbi.masterDisplayItemGUID = theItem.pdbi.masterItemGUID;
+                            }
+                            mainProject.site_item dlink = mb.site_colItems.Where(n => n.GUID == theItem.pdbi.masterDisplayItemGUID).First();
+                            if (theItem.pdbi.masterDisplayItemGUID != theItem.pdbi.masterItemGUID)
+                            {
+                                sitePage.remapped_phpCoreVariables += "$" + itemName + " = " + dlink.Name + " FROM " + td.Name + " WHERE " + link.Name + " = $" + itemName + ";\r\n";
+                            }
+                            if (theItem.pdbi.masterOverlay == true)
+                            {
+                                string overlaypage = td.uniqueName + mb.localName;
+                                overlaypage = overlaypage.Replace("_", "$");
+                                overlaypage = overlaypage.ToLower();
+                                overlaypage = overlaypage.ReplaceLast("item$", "_item");
+                                displayHTMLpart2 = "<a href='" + overlaypage + ".php?p=1&" + itemName + "' id='idLink' target='_new'>" + link.Name + "</a>";
+                            }
+                            else
+                            {
+                                displayHTMLpart2 = "<?php echo htmlspecialchars($" + itemName + ", ENT_QUOTES);?></div><div class='tdCell'><a href='update_" + td.Name + "_" + link.Name + ".php'>" + td.Name + "</a></div>";
+                            }
+                            break;
+                        case 2:// mapping
+                            if (!string.IsNullOrEmpty(theItem.pdbi.mapDisplayTableGUID))
+                            {
+                                if (!string.IsNullOrEmpty(theItem.pdbi.mapDisplayItemGUID))
+                                {
+                                    if (!string.IsNullOrEmpty(theItem.pdbi.mapToDisplayItemGUID))
+                                    {
+                                        dbTable mtd = theItem.Parent.theProject.tbls.Where(n => n.GUID == theItem.pdbi.mapDisplayTableGUID).First();
+                                        mainProject.site_box mbb = theItem.Parent.theProject.boxs.Where(n => n.sourceGUID == mtd.GUID && n.BoxType == mainProject.BoxTypes.Main).First();
+                                        mainProject.site_item mlink = mbb.site_colItems.Where(n => n.GUID == theItem.pdbi.mapDisplayItemGUID).First();
+                                        mainProject.site_item mdlink = mbb.site_colItems.Where(n => n.GUID == theItem.pdbi.mapToDisplayItemGUID).First();
+                                        sitePage.remapped_phpCoreVariables += "$" + itemName + " = " + mdlink.Name + " FROM " + mtd.Name + " WHERE " + mlink.Name + " = $" + itemName + ";\r\n";
+                                    }
+                                }
+                            }
+                            break;
+                        case 3:// simple overlay
+                        case 6:
+                            displayHTMLpart2 = "<a href='<?php echo htmlspecialchars($" + itemName + ", ENT_QUOTES);?>' target='" + theItem.pdbi.linkTarget + "'>"; //direct link
+                            break;
+                        case 5: // nothing
+                            displayHTMLpart2 = "<?php echo htmlspecialchars($" + itemName + ", ENT_QUOTES);?>";
+                            break;
+                    }
+                    displayHTMLpart1 = displayHTMLpart1.Replace("#cf#", displayHTMLpart2);
+                }
+
+
+
+            }
+            else {
+                thePHPvariable = "";
+                string linkPagename = sitePage.pagename + "_" + theItem.Parent.tableWrapperDivID;
+                if (theItem.Parent.BoxType == mainProject.BoxTypes.Query) {
+                    linkPagename = sitePage.pagename + "_" + theItem.Parent.queryDetailsBoxName + "footer";
+                    linkPagename = linkPagename.ToLower(); 
+                }
+                
+                
+                switch (theItem.Name)
+                {
+                    case "linkpage":
+                        linkPagename = linkPagename.ReplaceLast("item$", "_item"); 
+                        displayHTMLpart1 = "<div class='tdTxt' >" + itemDisplayName + itemName + "</div><div class='tdCell'><a href='" + linkPagename + ".php' id='idLink' target='_new'>" + theItem.displayName + "</a></div>";
+                        break;
+                    case "linkentrypage":
+                        linkPagename = linkPagename.ReplaceLast("item$", "_item");
+                        displayHTMLpart1 = "<div class='tdTxt' >" + itemDisplayName + itemName + "</div><div class='tdCell'><a href='" + linkPagename + ".php?p=entry&update=" + theItem.Parent.keyItem.Name.URLencode() + "' id='idLink' target='_new'>" + theItem.displayName + "</a></div>";
+                        break;
+                    case "linkreplacepage":
+                        linkPagename = linkPagename.ReplaceLast("item$", "_replace");
+                        displayHTMLpart1 = "<div class='tdTxt' >" + itemDisplayName + itemName + "</div><div class='tdCell'><a href='" + linkPagename + ".php?p=entry&update=" + theItem.Parent.keyItem.Name.URLencode() + "' id='idLink' target='_new'>" + theItem.displayName + "</a></div>";
+                        sitePage.multipleOptions += " if ('" + linkPagename + "' == (isset($" + theItem.displayName + ") ? $" + theItem.displayName + " : '')) {\r\n echo 'selected';\r\n} ";
+                        break;
+                    case "linkdetailpage":
+                        if (string.IsNullOrEmpty(theItem.pdbi.linkKey))
+                        {
+                            string msg = "You need to set the link key for the [" + theItem.Parent.Name + "] Details Button";
+                            wpfMessageBox mb = new wpfMessageBox(ProductName.definition, wpfMessageBoxImage.Error, msg);
+                                                         logger.logError(msg);
+                                                         mb.ShowDialog();
+                            return "<br/>Cannot build - check error log";
+                        }
+                        linkPagename = linkPagename.ReplaceLast("item$", "_detail");
+                        switch (theItem.pdbi.linkType)
+                        {
+                            case 1:
+                                displayHTMLpart1 = "<div class='tdTxt'>" + itemDisplayName + itemName + "</div><div class='tdCell'><a href='" + linkPagename + ".php?detail=" + theItem.pdbi.linkKey.URLencode() + "&" + theItem.pdbi.linkKey.URLencode() + "'";
+                                displayHTMLpart1 += " target='_new' " + theItem.detailJSDump + ">" + theItem.displayName + "</a></div>";
+                                break;
+                            case 3:
+                                displayHTMLpart1 = "<div class='tdTxt' >" + itemDisplayName + itemName + "</div><div class='tdCell'><a href='" + linkPagename + ".php?detail=" + theItem.pdbi.linkKey.URLencode() + "'";
+                                displayHTMLpart1 += " target='_new' >" + theItem.displayName + "</a></div>";
+                                sitePage.inlineDetails = "<?php if (isset($" + theItem.pdbi.linkKey.URLencode() + ")) { ?>\r\n";
+                                sitePage.inlineDetails += "   <div class='closeInlineDetails'><a href='#' id='id_"+ theItem.pdbi.linkKey.URLencode()+"_close'>close X</a></div>\r\n";
+                                sitePage.inlineDetails +=  "   <div class='TableVLayout'><iframe class='iframeStyle' id='id_"+ theItem.pdbi.linkKey.URLencode() +"_iframe'></iframe></div>\r\n";
+                                sitePage.inlineDetails +=  "<?php } ?>\r\n\r\n";
+                                break;
+                            case 0:
+                                displayHTMLpart1 = "<div class='tdTxt' >" + itemDisplayName + itemName + "</div><div class='tdCell'><a href='" + linkPagename + ".php?detail=" + theItem.pdbi.linkKey.URLencode() + "&" + theItem.pdbi.linkKey.URLencode() + "'";
+                                displayHTMLpart1 += " target='_new' >" + theItem.displayName + "</a></div>";
+                                break;
+                            case 2:
+                                if (string.IsNullOrEmpty(theItem.pdbi.linkPage))
+                                {
+                                    string msg = "You need to set the link page for the [" + theItem.Parent.Name + "] Details Button";
+                                    wpfMessageBox mb = new wpfMessageBox(ProductName.definition, wpfMessageBoxImage.Error, msg);
+                                    logger.logError(msg);
+                                    mb.ShowDialog();
+                                    return "<br/>Cannot build - check error log";
+                                }
+                                displayHTMLpart1 = "<div class='tdTxt' >" + itemDisplayName + itemName + "</div><div class='tdCell'><a href='" + theItem.pdbi.linkPage + theItem.Parent.theProject.publishEXT + "?detail=" + theItem.pdbi.linkKey.URLencode() + "&" + theItem.pdbi.linkKey.URLencode() + "'";
+                                displayHTMLpart1 += " target='" + theItem.pdbi.linkTarget + "' >" + theItem.displayName + "</a></div>";
+                                break;
+                        }
+                        break;
+                }
+                if (theItem.securityLevel > 0)
+                {
+                   displayHTMLpart1 = "<!-- security wrapper item " + securityName + " -->" + displayHTMLpart1 + "<!-- end security wrapper -->";
+                }
+            }
+
+            sitePage.phpCoreVariables += thePHPvariable;
+            return displayHTMLpart1;
+        }
+
+        public override string getAdditionalItem()
+        {
+            string reply = "";
+            string linkPagename = sitePage.pagename + "_" + theItem.Parent.tableWrapperDivID;
+            switch (theItem.Name)
+            {
+                case "linkpage":
+                    linkPagename = linkPagename.ReplaceLast("item$", "_item");
+                    reply = "<div class='tdTxt' >&nbsp;</div><div class='tdCell'><a href='" + linkPagename + ".php?p=entry&update=" + theItem.Parent.keyItem.Name.URLencode() + "' id='idLink' target='_new'>" + theItem.displayName + "</a></div>";
+                    break;
+                case "linkreplacepage":
+                    linkPagename = sitePage.pagename + "_" + linkPagename.ReplaceLast("item$", "_replace");
+                    reply = "<div class='tdTxt' >&nbsp;</div><div class='tdCell'><a href='" + linkPagename + ".php?p=" + sitePage.formName  + "' id='idLink' target='_new'>" + theItem.displayName + "</a></div>";
+                    break;
+                case "linkdetailpage":
+                    linkPagename = sitePage.pagename + "_" + linkPagename.ReplaceLast("item$", "_detail");
+                    reply = "<div class='tdTxt' >&nbsp;</div><div class='tdCell'><a href='" + linkPagename + ".php?p=" + sitePage.formName + "' id='idLink' target='_new'>" + theItem.displayName + "</a></div>";
+                    break;
+            }
+            if (theItem.securityLevel > 0)
+            {
+                string securityName = blankStrings.blankString;
+                if (!string.IsNullOrEmpty(theItem.securityBoxGUID))
+                {
+                    mainProject.site_box secureBox = theItem.Parent.theProject.boxs.First(n => n.GUID == theItem.securityBoxGUID);
+                    securityName = "[" + secureBox.Name + "].[" + secureBox.Name + "]." + secureBox.signinSecureCol + " = " + theItem.securityLevel;
+                }
+                reply = "<!-- security wrapper item " + securityName + " -->" + reply + "<!-- end security wrapper -->";
+            }
+
+            return reply;
+        }
+
+        public override string addInputCell(bool forEdit)
+        {
+            string inputCell = "<input type='text' name='" + theItem.Name + "' id='" + theItem.Name + "' size='" + theItem.inputSize + "'";
+            if (theItem.autoComplete)
+            {
+                if (sitePage.editBoxTemplate == false)
+                {
+                    if (forEdit == false)
+                    {
+                        dbTable myTable = theItem.Parent.theProject.tbls.Find(n => n.GUID == theItem.Parent.sourceGUID);
+                        string javaScriptSnippet = fileDirIO.readFileStream(fileDirIO.javascriptSnippetDir + "\\AutoComplete.html");
+                        // replace variables....
+                        javaScriptSnippet = javaScriptSnippet.Replace("_TABLE_", myTable.Name);
+                        javaScriptSnippet = javaScriptSnippet.Replace("_COLNAME_", theItem.Name);
+                        javaScriptSnippet = javaScriptSnippet.Replace("_ZONENAME_", theItem.Parent.tableWrapperDivID + "_zone");
+                        sitePage.validatorJS += javaScriptSnippet;
+                    }
+                }
+
+            }
+            if (!string.IsNullOrEmpty(theItem.maxInputLength))
+            {
+                inputCell += "   maxLength='" + theItem.maxInputLength + "'";
+            }
+            switch (theItem.validationType)
+            {
+                case "none":
+                    break;                              
+                    case "email":
+                    inputCell += " class='"+ theItem.validationType + "'";
+                    if (!string.IsNullOrEmpty(theItem.validationPattern))
+                    {
+                        string javaSnippet = "";
+                        if (theItem.required)
+                        {
+                            javaSnippet = fileDirIO.readFileStream(fileDirIO.javascriptSnippetDir + "\\RegEx_Required_Testfield_template.js");
+                        }
+                        else
+                        {
+                            javaSnippet = fileDirIO.readFileStream(fileDirIO.javascriptSnippetDir + "\\RegEx_Testfield_template.js");
+                        }
+                        javaSnippet = javaSnippet.Replace("__CONTAINER__ID__NAME__", theItem.Parent.tableWrapperDivID + "_" + theItem.Name + ".value");
+                        javaSnippet = javaSnippet.Replace("_ALLOWEDMESSAGE_", theItem.validationErrorMsg);
+                        javaSnippet = javaSnippet.Replace("_PATTERN_", theItem.validationPattern);
+                        sitePage.functionsJS += javaSnippet;
+                    }
+                    break;
+                default:
+                    inputCell += " class='" + theItem.validationType.ToLower() + "'";
+                    break;
+            }
+            if (forEdit == false)
+            {
+                if (!string.IsNullOrEmpty(theItem.defaultValue))
+                {
+                    inputCell += " value='" + theItem.defaultValue + "'";
+                }
+            }
+            else { inputCell += " value='<?php echo htmlspecialchars($row['" + theItem.Name + "'], ENT_QUOTES);?>'"; }
+            if (theItem.required)
+            {
+                inputCell += " required";
+            }
+            inputCell = inputCell + ">";
+            return (inputCell);
+        }
+
+        public override string getPostVar()
+        {
+            return "$" + theItem.Name + " = mysql_real_escape_string($_POST['" + theItem.Name + "']);";
+        }
+
+    }
+}

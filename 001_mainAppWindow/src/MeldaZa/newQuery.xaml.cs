@@ -1,0 +1,115 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using helpers_extensions;
+using A;
+
+namespace mainAppWindow
+{
+    /// <summary>
+    /// Interaction logic for newQuery.xaml
+    /// </summary>
+    public partial class newQuery : Window
+    {
+        public newQuery(I p) {
+            theProject = p;
+            InitializeComponent();
+            _btnAddQuery.Content = UJ.B(55615);
+            editing = false;
+        }
+        private I _theProject;
+        private I theProject {
+            get { return _theProject; }
+            set { _theProject = value; }
+        }
+
+        private bool _editing;
+        private bool editing {
+            get { return _editing; }
+            set { _editing = value; }
+        }
+
+        public void setUp(FC query) {
+            DataContext = query;
+            _btnAddQuery.Content = UJ.B(54469);
+            this._txtBoxName.IsEnabled = false;
+            editing = true;
+        }
+
+        private void _QueryBoxEditorVHelp_Click(object sender, RoutedEventArgs e) {
+            help.setShowVideo(UJ.B(54494));
+        }
+
+        private void _btnAddQuery_Click(object sender, RoutedEventArgs e) {
+            var name = _txtBoxName.Text;
+
+            if (!name.compageRegex(theProject.validQueryNameRegex) || string.IsNullOrEmpty(name)) {
+                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(54523) + theProject.validQueryNameRegex + UJ.B(288));
+                testDb.ShowDialog();
+                return;
+            }
+            FC result = theProject.bc.Find(item => item.Name == name);
+            if (result != null) {
+                if (!editing) {
+                    wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(54590));
+                    testDb.ShowDialog();
+                    return;
+                }
+            }
+
+            var query = _QueryBoxMultiline.Text.Replace(UJ.B(5016), UJ.B(8317));
+
+            if (query.IndexOf(UJ.B(54027), StringComparison.OrdinalIgnoreCase) == -1) {
+                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(54661));
+                testDb.ShowDialog();
+                return;
+            }
+            if (query.IndexOf(UJ.B(54042), StringComparison.OrdinalIgnoreCase) == -1) {
+                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(54744));
+                bool? e2 = testDb.ShowDialog();
+                return;
+            }
+            if (query.IndexOf(UJ.B(22011)) != -1) {
+                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(54823));
+                testDb.ShowDialog();
+                return;
+            }
+            if (query.IndexOf(UJ.B(54963), StringComparison.OrdinalIgnoreCase) != -1) {
+                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(54978));
+                testDb.ShowDialog();
+                return;
+            }
+            if (query.IndexOf(UJ.B(55140), StringComparison.OrdinalIgnoreCase) != -1) {
+                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(55155));
+                bool? e2 = testDb.ShowDialog();
+                return;
+            }
+            if (editing) {
+                wpfMessageBox testDb = new wpfMessageBox(UJ.B(11654), wpfMessageBoxImage.Question, UJ.B(55256));
+                bool? e2 = testDb.ShowDialog();
+
+                if (testDb.result == false) {
+                    return;
+                }
+            }
+
+            if (!this.theProject.A.runQuery(this.theProject.dbName, query)) {
+                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, this.theProject.A.queryBackMsg);
+                bool? e2 = testDb.ShowDialog();
+                return;
+            }
+            this.DialogResult = true;
+        }
+
+        private void _btntestQuery_Click(object sender, RoutedEventArgs e) {
+            string query = _QueryBoxMultiline.Text;
+            if (theProject.A.runQuery(theProject.dbName, query)) {
+                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Information, this.theProject.A.queryBackMsg);
+                bool? e2 = testDb.ShowDialog();
+                return;
+            }
+            wpfMessageBox testDb1 = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, this.theProject.A.queryBackMsg);
+            bool? e1 = testDb1.ShowDialog();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace mainAppWindow
+{
+    /// <summary>
+    /// Interaction logic for blankUC.xaml
+    /// </summary>
+    public partial class blankUC
+    {
+        public blankUC()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,547 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using System.Windows.Controls;
+using mainAppWindow;
+
+namespace MeldaZa
+{
+    public abstract class myObject
+    {
+        public bool boxFlag;
+
+        // general properties
+        private string _boxType;        // type - formView/tableView etc
+        private string _Name;           // editorBox1 etc
+        private string _localName;      // Editor Box etc - the name that will be used for file names and such
+        private string _uniqueName;     // caption + Name - used to guarantee uniqueness across whole site for input identfiers etc.
+        private string _tableName;      // name of underlying table (for data boxes)
+        private string _GUID;           // GUID to identify this item
+        private string _sourceGUID;     // GUID of item this has been modified from
+        private projectPHP _theProject;  // reference to our project
+        private pageDivBox _theDivBox;   // reference to our corresponding Wpf div box;
+        private bool _tableHasKey;       // true if key item exists 
+        private AC _keyItem;         // the key item for this box
+        private string _keyItemGUID; // the key of the key item for this box
+        private bool _allowedToDrop;
+        private bool _boxHasBeenProcessed;
+
+        // session / security
+        private string _securityBoxGUID;             // GUID of box where cookies are stored that we use for securoty
+        private int _securityLevel;                  // required security level to gaon access to this box
+
+        // query details / moreDetails
+        private string _queryDetailsBoxName;     // name of link on queryView div to display details for each row
+
+        // other info
+        private string _tableWrapperDivID;       // name to identify div that holds the table with the update / remove links
+        private string _boxImageDirName;         // directory that contains icons for this box type
+        private string _existingTableLayout;
+        private string _newTableLayout;
+        private string _existingCardLayout;
+        private string _newCardLayout;
+
+        private string _menuOrientation;
+        private string _pagerPlacement;
+        private string _pagerAlignment;
+        private string _pagerStyleName;
+        private string _newPagerStyleName;
+        private bool _pagerAllowShowAll;
+        private string _pagerMidRange;
+        private bool _pagerDisplayJumpMenu;
+        private bool _pagerDisplayItemsPerPage;
+        private string _pagerItemsPerPageSet;
+        private string _pagerDefaultItemsPerPage;
+        private string _pagerNextTxt;
+        private string _pagerPreTxt;
+        private string _pagerPageTxt;
+        private string _pagerJumpTxt;
+
+        // login and reget password
+        private string _signinTable;
+        private string _signinUserCol;
+        private string _signinPasswordCol;
+        private string _signinSecureCol;
+        private string _signinEmailCol;
+        private bool _signinEncodedMD5;
+        private string _signinPage;
+        private string _signoutPage;
+        private bool _usingResetPassword;
+        private string _enterEmailTxt;
+        private string _emailNotFoundTxt;
+        private string _passwordEmailReplyTxt;
+        private bool _resetPasswordUseHTML;
+        private string _resetPasswordLength;
+        private string _emailSubjectTxt;
+        private string _emailSuccessTxt;
+        private string _emailFailedTxt;
+
+        private string _tableCaption;
+        private string _tableEditCaption;
+
+        private System.Windows.Controls.TreeViewItem _boxNode;    // the navigator tree node for this box
+        private string _childHeight;    // the max height to show child space when sv in repeating mode;
+        private bool _addBoxHorz;    // if child boxes of box should be displayed left 2 right
+        private bool _allowAddAsNew;      // allow this form to be used to add new items
+        private string _overlayWidth;   // should be [width, (prefix)percent, (suffix)%, empty(for auto)]
+        private string _overlayMinHeight;   // shoud be [height, (prefix)percent, (suffix)%, empty(for auto)]
+
+        public abstract void saveLayouts(string layPath, pageDivBox owner);
+        public abstract void returnLayoutXML(XElement im);
+
+        // fields that may appear on the views that relate to them
+        public List<XML_ItemProperty> formViewProps = new List<XML_ItemProperty>();
+        public Dictionary<string, string> formViewValues = new Dictionary<string, string>();
+
+        // query view
+        public List<XML_ItemProperty> queryViewProps = new List<XML_ItemProperty>();
+        public Dictionary<string, string> queryViewValues = new Dictionary<string, string>();
+
+        // navigation
+        public List<navItem> navItems = new List<navItem>();      // support for navView
+        public List<XML_ItemProperty> navViewProps = new List<XML_ItemProperty>();
+        public Dictionary<string, string> navViewValues = new Dictionary<string, string>();
+
+        // login and reget password
+        public List<XML_ItemProperty> loginProps = new List<XML_ItemProperty>();
+        public Dictionary<string, string> loginValues = new Dictionary<string, string>();
+
+        // fields that may appear on the item edit forms
+        public List<AC> FormItems = new List<AC>();    // item components for Form like box;
+        public List<CustomCode> customCode = new List<CustomCode>();    // list of user code items that can be executed at render time
+
+        public myObject() { }
+
+        public myObject(XElement im, dbTable blh)
+        {
+
+            // if we get here something's gone horribly wrong!
+            wpfMessageBox theMsg = new wpfMessageBox("Table instantiated as box", wpfMessageBoxImage.Error, "Error");
+            theMsg.ShowDialog();
+        }
+
+        public myObject(XElement im, projectPHP proj)
+        {
+            theProject = proj;
+
+            // general properties
+            BoxType = (string)im.Attribute(PHPConstants.z_typeAttribute);
+            Name = (string)im.Element(PHPConstants.z_itemNameTag);
+            localName = Name;      // table box local name pass through;
+            GUID = (string)im.Element(PHPConstants.z_itemGUIDTag);
+            sourceGUID = (string)im.Element(PHPConstants.z_itemSourceTag);
+
+            existingTableLayout = (string)im.Element(PHPConstants.z_itemExistingTableLayoutTag);
+            newTableLayout = (string)im.Element(PHPConstants.z_itemNewTableLayoutTag);
+            existingCardLayout = (string)im.Element(PHPConstants.z_itemExistingCardLayoutTag);
+            newCardLayout = (string)im.Element(PHPConstants.z_itemNewCardLayoutTag);
+            tableCaption = (string)im.Element(PHPConstants.z_tabCaptionTag);
+            tableName = tableCaption;
+
+            // session :   should default to blank and level 0
+            securityBoxGUID = (string)im.Element(PHPConstants.z_sessionGUIDTag);
+            securityLevel = im.Element(PHPConstants.z_sessionLevelTag) == null ? 0 : (int)im.Element(PHPConstants.z_sessionLevelTag);
+
+            // for form box
+            addBoxHorz = (im.Element(PHPConstants.z_itemAddBoxHorzTag) == null ? false : (bool)im.Element(PHPConstants.z_itemAddBoxHorzTag));
+            allowAddAsNew = im.Element(PHPConstants.z_allowAddAsNewTag) == null ? false : (bool)im.Element(PHPConstants.z_allowAddAsNewTag);
+
+            // for overlays
+            overlayWidth = (im.Element(PHPConstants.z_itemOverlayWidthTag) == null ? "" : (string)im.Element(PHPConstants.z_itemOverlayWidthTag));
+            overlayMinHeight = (im.Element(PHPConstants.z_itemOverlayMinHeightTag) == null ? "" : (string)im.Element(PHPConstants.z_itemOverlayMinHeightTag));
+
+            if (BoxType == PHPConstants.z_formViewBoxType)
+            {
+                pagerPlacement = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerPlacementTag);
+                pagerAlignment = ((string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerAlignmentTag) == null ? PHPConstants.z_defaultPagerAlignment : (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerAlignmentTag));
+                pagerStyleName = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerStyleTag);
+                if (string.IsNullOrEmpty(pagerStyleName))
+                {
+                    pagerStyleName = PHPConstants.z_defaultPagerStyle;
+                }
+                newPagerStyleName = pagerStyleName;
+                pagerMidRange = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerMidRangeTag);
+                pagerDisplayItemsPerPage = (bool)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerItemsPerPageTag);
+                pagerDisplayJumpMenu = (bool)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerJumpMenuTag);
+                pagerAllowShowAll = (bool)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerShowAllTag);
+                pagerItemsPerPageSet = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerValuesTag);
+                pagerDefaultItemsPerPage = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerDefaultTag);
+
+            }
+        }
+
+        public myObject(XElement im, string sGUID, projectPHP proj)
+        {
+            theProject = proj;
+            dbTable localTable;
+            string tmpString;
+
+            sourceGUID = sGUID;
+            // read the keyItemGUID from the table maker manifast - we will ignore it for our own manifiest as it needs to be re-calculated
+            keyItemGUID = (string)im.Element(PHPConstants.z_itemKeyGUIDTag);
+
+
+
+
+            // general properties
+            BoxType = (string)im.Attribute(PHPConstants.z_typeAttribute);
+            Name = (string)im.Element(PHPConstants.z_itemNameTag);
+            localName = Name;      // table box local name pass through;
+            GUID = (string)im.Element(PHPConstants.z_itemGUIDTag);
+            sourceGUID = (string)im.Element(PHPConstants.z_itemSourceTag);
+
+            existingTableLayout = (string)im.Element(PHPConstants.z_itemExistingTableLayoutTag);
+            newTableLayout = (string)im.Element(PHPConstants.z_itemNewTableLayoutTag);
+            existingCardLayout = (string)im.Element(PHPConstants.z_itemExistingCardLayoutTag);
+            newCardLayout = (string)im.Element(PHPConstants.z_itemNewCardLayoutTag);
+            tableCaption = (string)im.Element(PHPConstants.z_tabCaptionTag);
+
+
+            // session :   should default to blank and level 0
+            securityBoxGUID = (string)im.Element(PHPConstants.z_sessionGUIDTag);
+            securityLevel = im.Element(PHPConstants.z_sessionLevelTag) == null ? 0 : (int)im.Element(PHPConstants.z_sessionLevelTag);
+
+            // for form box
+            addBoxHorz = (im.Element(PHPConstants.z_itemAddBoxHorzTag) == null ? false : (bool)im.Element(PHPConstants.z_itemAddBoxHorzTag));
+            allowAddAsNew = im.Element(PHPConstants.z_allowAddAsNewTag) == null ? false : (bool)im.Element(PHPConstants.z_allowAddAsNewTag);
+            childHeight = (im.Element(PHPConstants.z_itemChildHeightTag) == null ? PHPConstants.z_defaultChildHeight : (string)im.Element(PHPConstants.z_itemChildHeightTag));
+            // for overlays
+            overlayWidth = (im.Element(PHPConstants.z_itemOverlayWidthTag) == null ? "" : (string)im.Element(PHPConstants.z_itemOverlayWidthTag));
+            overlayMinHeight = (im.Element(PHPConstants.z_itemOverlayMinHeightTag) == null ? "" : (string)im.Element(PHPConstants.z_itemOverlayMinHeightTag));
+
+            // OK, now some things set up with a dbTable in mind
+            localTable = theProject.dbDefinedTables.Find(delegate (dbTable T) { return T.GUID == sourceGUID; });
+            tableName = localTable.Name;
+
+            // names etc
+            tmpString = localTable.uniqueName + localName;
+            tableWrapperDivID = tmpString.Replace(" ", "_");        // name to identify div that holds the table with the update / remove links
+            tableWrapperDivID = tableWrapperDivID.ToLower();        // convert to lower case
+
+
+            // pager details for items view
+            if (BoxType == PHPConstants.z_itemsBoxType)
+            {
+                pagerPlacement = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerPlacementTag);
+                pagerAlignment = ((string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerAlignmentTag) == null ? PHPConstants.z_defaultPagerAlignment : (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerAlignmentTag));
+                pagerStyleName = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerStyleTag);
+                if (string.IsNullOrEmpty(pagerStyleName))
+                {
+                    pagerStyleName = PHPConstants.z_defaultPagerStyle;
+                }
+                newPagerStyleName = pagerStyleName;
+                pagerMidRange = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerMidRangeTag);
+                pagerDisplayItemsPerPage = (bool)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerItemsPerPageTag);
+                pagerDisplayJumpMenu = (bool)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerJumpMenuTag);
+                pagerAllowShowAll = (bool)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerShowAllTag);
+                pagerItemsPerPageSet = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerValuesTag);
+                pagerDefaultItemsPerPage = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerDefaultTag);
+
+
+            }
+        }
+
+        // general properties
+        public string BoxType { get { return _boxType; } set { _boxType = value; } }
+        public string Name { get { return _Name; } set { _Name = value; } }
+        public string localName { get { return _localName; } set { _localName = value; } }
+        public string uniqueName { get { return _uniqueName; } set { _uniqueName = value; } }
+        public string tableName { get { return _tableName; } set { _tableName = value; } }
+        public string GUID { get { return _GUID; } set { _GUID = value; } }
+        public string sourceGUID { get { return _sourceGUID; } set { _sourceGUID = value; } }
+        public projectPHP theProject { get { return _theProject; } set { _theProject = value; } }
+        public pageDivBox theDivBox { get { return _theDivBox; } set { _theDivBox = value; } }
+        public bool tableHasKey { get { return _tableHasKey; } set { _tableHasKey = value; } }
+        public AC keyItem { get { return _keyItem; } set { _keyItem = value; } }
+        public string keyItemGUID { get { return _keyItemGUID; } set { _keyItemGUID = value; } }
+        public bool allowedToDrop { get { return _allowedToDrop; } set { _allowedToDrop = value; } }
+        public bool boxHasBeenProcessed { get { return _boxHasBeenProcessed; } set { _boxHasBeenProcessed = value; } }
+
+        // session / security
+        public string securityBoxGUID { get { return _securityBoxGUID; } set { _securityBoxGUID = value; } }
+        public int securityLevel { get { return _securityLevel; } set { _securityLevel = value; } }
+
+        // query details / moreDetails
+        public string queryDetailsBoxName { get { return _queryDetailsBoxName; } set { _queryDetailsBoxName = value; } }
+
+        // other info
+        public string tableWrapperDivID { get { return _tableWrapperDivID; } set { _tableWrapperDivID = value; } }
+        public string boxImageDirName { get { return _boxImageDirName; } set { _boxImageDirName = value; } }
+        public string existingTableLayout { get { return _existingTableLayout; } set { _existingTableLayout = value; } }
+        public string newTableLayout { get { return _newTableLayout; } set { _newTableLayout = value; } }
+        public string existingCardLayout { get { return _existingCardLayout; } set { _existingCardLayout = value; } }
+        public string newCardLayout { get { return _newCardLayout; } set { _newCardLayout = value; } }
+
+        // navigation and pager
+        public string menuOrientation { get { return _menuOrientation; } set { _menuOrientation = value; } }
+        public string pagerPlacement { get { return _pagerPlacement; } set { _pagerPlacement = value; } }
+        public string pagerAlignment { get { return _pagerAlignment; } set { _pagerAlignment = value; } }
+        public string pagerStyleName { get { return _pagerStyleName; } set { _pagerStyleName = value; } }
+        public string newPagerStyleName { get { return _newPagerStyleName; } set { _newPagerStyleName = value; } }
+        public bool pagerAllowShowAll { get { return _pagerAllowShowAll; } set { _pagerAllowShowAll = value; } }
+        public string pagerMidRange { get { return _pagerMidRange; } set { _pagerMidRange = value; } }
+        public bool pagerDisplayJumpMenu { get { return _pagerDisplayJumpMenu; } set { _pagerDisplayJumpMenu = value; } }
+        public bool pagerDisplayItemsPerPage { get { return _pagerDisplayItemsPerPage; } set { _pagerDisplayItemsPerPage = value; } }
+        public string pagerItemsPerPageSet { get { return _pagerItemsPerPageSet; } set { _pagerItemsPerPageSet = value; } }
+        public string pagerDefaultItemsPerPage { get { return _pagerDefaultItemsPerPage; } set { _pagerDefaultItemsPerPage = value; } }
+        public string pagerNextTxt { get { return _pagerNextTxt; } set { _pagerNextTxt = value; } }
+        public string pagerPreTxt { get { return _pagerPreTxt; } set { _pagerPreTxt = value; } }
+        public string pagerPageTxt { get { return _pagerPageTxt; } set { _pagerPageTxt = value; } }
+        public string pagerJumpTxt { get { return _pagerJumpTxt; } set { _pagerJumpTxt = value; } }
+
+        // login and reget password
+        public string signinTable { get { return _signinTable; } set { _signinTable = value; } }
+        public string signinUserCol { get { return _signinUserCol; } set { _signinUserCol = value; } }
+        public string signinPasswordCol { get { return _signinPasswordCol; } set { _signinPasswordCol = value; } }
+        public string signinSecureCol { get { return _signinSecureCol; } set { _signinSecureCol = value; } }
+        public string signinEmailCol { get { return _signinEmailCol; } set { _signinEmailCol = value; } }
+        public bool signinEncodedMD5 { get { return _signinEncodedMD5; } set { _signinEncodedMD5 = value; } }
+        public string signinPage { get { return _signinPage; } set { _signinPage = value; } }
+        public string signoutPage { get { return _signoutPage; } set { _signoutPage = value; } }
+        public bool usingResetPassword { get { return _usingResetPassword; } set { _usingResetPassword = value; } }
+        public string enterEmailTxt { get { return _enterEmailTxt; } set { _enterEmailTxt = value; } }
+        public string emailNotFoundTxt { get { return _emailNotFoundTxt; } set { _emailNotFoundTxt = value; } }
+        public string passwordEmailReplyTxt { get { return _passwordEmailReplyTxt; } set { _passwordEmailReplyTxt = value; } }
+        public bool resetPasswordUseHTML { get { return _resetPasswordUseHTML; } set { _resetPasswordUseHTML = value; } }
+        public string resetPasswordLength { get { return _resetPasswordLength; } set { _resetPasswordLength = value; } }
+        public string emailSubjectTxt { get { return _emailSubjectTxt; } set { _emailSubjectTxt = value; } }
+        public string emailSuccessTxt { get { return _emailSuccessTxt; } set { _emailSuccessTxt = value; } }
+        public string emailFailedTxt { get { return _emailFailedTxt; } set { _emailFailedTxt = value; } }
+
+        // captions
+        public string tableCaption { get { return _tableCaption; } set { _tableCaption = value; } }
+        public string tableEditCaption { get { return _tableEditCaption; } set { _tableEditCaption = value; } }
+
+        // display
+        public System.Windows.Controls.TreeViewItem boxNode { get { return _boxNode; } set { _boxNode = value; } }
+        public string childHeight { get { return _childHeight; } set { _childHeight = value; } }
+        public bool addBoxHorz { get { return _addBoxHorz; } set { _addBoxHorz = value; } }
+        public bool allowAddAsNew { get { return _allowAddAsNew; } set { _allowAddAsNew = value; } }
+        public string overlayWidth { get { return _overlayWidth; } set { _overlayWidth = value; } }
+        public string overlayMinHeight { get { return _overlayMinHeight; } set { _overlayMinHeight = value; } }
+
+        public XElement genXML()
+        {
+            XElement htmlBox = new XElement(PHPConstants.z_itemsBoxRootTag);
+
+            htmlBox.Add(new XAttribute(PHPConstants.z_typeAttribute, BoxType));
+            // general properties
+            htmlBox.Add(new XElement(PHPConstants.z_itemGUIDTag, GUID));
+            htmlBox.Add(new XElement(PHPConstants.z_itemSourceTag, sourceGUID));
+            htmlBox.Add(new XElement(PHPConstants.z_itemKeyGUIDTag, keyItemGUID));
+            htmlBox.Add(new XElement(PHPConstants.z_itemNameTag, Name));
+            htmlBox.Add(new XElement(PHPConstants.z_itemLocalNameTag, sourceGUID));
+            htmlBox.Add(new XElement(PHPConstants.z_itemExistingTableLayoutTag, existingTableLayout));
+            htmlBox.Add(new XElement(PHPConstants.z_itemNewTableLayoutTag, newTableLayout));
+            htmlBox.Add(new XElement(PHPConstants.z_itemExistingCardLayoutTag, existingCardLayout));
+            htmlBox.Add(new XElement(PHPConstants.z_itemNewCardLayoutTag, newCardLayout));
+
+            htmlBox.Add(new XElement(PHPConstants.z_tabCaptionTag, new XCData(tableCaption)));
+            htmlBox.Add(new XElement(PHPConstants.z_queryDetailTag, queryDetailsBoxName));
+
+            // session stuff store defaults
+            htmlBox.Add(new XElement(PHPConstants.z_sessionGUIDTag, securityBoxGUID));
+            htmlBox.Add(new XElement(PHPConstants.z_sessionLevelTag, securityLevel));
+
+            // type specific stuff here
+            htmlBox.Add(new XElement(PHPConstants.z_itemAddBoxHorzTag, addBoxHorz));
+            htmlBox.Add(new XElement(PHPConstants.z_allowAddAsNewTag, allowAddAsNew));
+            htmlBox.Add(new XElement(PHPConstants.z_itemChildHeightTag, childHeight));
+            htmlBox.Add(new XElement(PHPConstants.z_itemOverlayWidthTag, overlayWidth));
+            htmlBox.Add(new XElement(PHPConstants.z_itemOverlayMinHeightTag, overlayMinHeight));
+
+            // nav items specific stuff
+            switch (BoxType)
+            {
+                case PHPConstants.z_itemsBoxType:
+                case PHPConstants.z_formViewBoxType:
+
+                    htmlBox.Add(fAviewGen());    // the Pager Part
+                    htmlBox.Add(formViewGen());    // the fields for display when in view mode
+
+                    break;
+                case PHPConstants.z_navViewBoxType:
+                    htmlBox.Add(navViewGen());
+                    break;
+                case PHPConstants.z_loginViewBoxType:
+                    htmlBox.Add(loginViewGen());
+                    break;
+                case PHPConstants.z_editViewBoxType:
+                case PHPConstants.z_signUpViewBoxType:
+                    htmlBox.Add(signUpViewGen());
+                    break;
+                case PHPConstants.z_queryViewBoxType:
+                    htmlBox.Add(new XElement(PHPConstants.z_tabEditCaptionTag, new XCData(tableEditCaption)));
+                    htmlBox.Add(fTquerygen());
+
+                    break;
+                default:
+                    break;
+            }
+
+            // for each item we use generated header and WriteXML 
+            XElement htmlItems = new XElement(PHPConstants.z_itemsTag);
+
+            var orderedAC = FormItems.OrderBy(A => A.Index);
+            foreach (AC tmpAC in orderedAC)
+            {
+
+                htmlItems.Add(new XComment("Start of Component " + tmpAC.Name + " Setup"));
+                switch (BoxType)
+                {
+                    case PHPConstants.z_itemsBoxType:
+                    case PHPConstants.z_formViewBoxType:
+                    case PHPConstants.z_signUpViewBoxType:
+                    case PHPConstants.z_editViewBoxType:
+                    case PHPConstants.z_detailViewBoxType:
+                        htmlItems.Add(tmpAC.genFormBoxWriteXML());
+                        break;
+                    default:
+                        htmlItems.Add(tmpAC.genTableBoxWriteXML());
+                        break;
+
+
+                }
+            }
+            htmlBox.Add(htmlItems);
+            // done 
+            return htmlBox;
+        }
+
+        private XElement fAviewGen()
+        {
+            XElement htmlPagerProps = new XElement(PHPConstants.z_viewPagerTag, new object[]{
+                    new XElement(PHPConstants.z_pagerPlacementTag, pagerPlacement),
+                    new XElement(PHPConstants.z_pagerAlignmentTag, pagerAlignment),
+                    new XElement(PHPConstants.z_pagerStyleTag, newPagerStyleName),
+                    new XElement(PHPConstants.z_pagerMidRangeTag, pagerMidRange),
+                    new XElement(PHPConstants.z_pagerItemsPerPageTag, pagerDisplayItemsPerPage),
+                    new XElement(PHPConstants.z_pagerJumpMenuTag, pagerDisplayJumpMenu),
+                    new XElement(PHPConstants.z_pagerShowAllTag, pagerAllowShowAll),
+                    new XElement(PHPConstants.z_pagerValuesTag, pagerItemsPerPageSet),
+                    new XElement(PHPConstants.z_pagerDefaultTag, pagerDefaultItemsPerPage)
+                        });
+            return htmlPagerProps;
+        }
+
+        private XElement navViewGen()
+        {
+            XElement htmlNavProps = new XElement(PHPConstants.z_itemsNavTag);
+            XElement htmlNavItem;
+
+
+            foreach (navItem tmpNavItem in navItems.Where(p => p.parent == PHPConstants.z_root).OrderBy(p => p.index))
+            {
+                htmlNavItem = new XElement(PHPConstants.z_navTag, new object[]{
+                    new XElement(PHPConstants.z_navItemPageTag, tmpNavItem.page),
+                    new XElement(PHPConstants.z_navItemCaptionTag, tmpNavItem.title),
+                    new XElement(PHPConstants.z_navItemHTMLTitleTag, tmpNavItem.HTMLtitle),
+                    new XElement(PHPConstants.z_navItemIndexTag, tmpNavItem.index),
+                    new XElement(PHPConstants.z_navItemUrlTag, tmpNavItem.URL),
+                    new XElement(PHPConstants.z_navItemTargetTag, tmpNavItem.target)
+                    });
+                // next level down
+                foreach (navItem tmpNavItem1 in navItems.Where(p => p.parent == tmpNavItem.GUID).OrderBy(p => p.index))
+                {
+                    htmlNavItem.Add(new XElement(PHPConstants.z_navItemChildTag, new object[]{
+                    new XElement(PHPConstants.z_navItemPageTag, tmpNavItem1.page),
+                    new XElement(PHPConstants.z_navItemCaptionTag, tmpNavItem1.title),
+                    new XElement(PHPConstants.z_navItemHTMLTitleTag, tmpNavItem1.HTMLtitle),
+                    new XElement(PHPConstants.z_navItemIndexTag, tmpNavItem1.index),
+                    new XElement(PHPConstants.z_navItemUrlTag, tmpNavItem1.URL),
+                    new XElement(PHPConstants.z_navItemTargetTag, tmpNavItem1.target)
+                    }));
+                }
+
+                htmlNavProps.Add(htmlNavItem);
+            }
+            htmlNavProps.Add(navViewProps.Where(p => p.newValue != p.defaultValue).Select(p => new XElement(PHPConstants.z_optTag, new object[]{
+                        new XElement(PHPConstants.z_optTagTag,p.tag),
+                        new XElement(PHPConstants.z_optParamTag,p.newValue)
+                        })));
+            return htmlNavProps;
+        }
+
+        private XElement loginViewGen()
+        {
+            // things to note - any data to be transferred MUST have defaults.
+            XElement htmlLoginViewOptTag = new XElement(PHPConstants.z_itemLoginTag, new object[]{
+                        new XElement(PHPConstants.z_loginUserFileTag, signinTable),               // stored as defaults
+                        new XElement(PHPConstants.z_loginUserNameTag, signinUserCol),             // stored as defaults
+                        new XElement(PHPConstants.z_loginPasswordTag, signinPasswordCol),         // stored as defaults
+                        new XElement(PHPConstants.z_loginSecureTag, signinSecureCol),             // stored as defaults
+                        new XElement(PHPConstants.z_loginEmailAddressTag, signinEmailCol),
+                        new XElement(PHPConstants.z_loginEncodedMD5Tag, signinEncodedMD5),        // stored as defaults
+                        new XElement(PHPConstants.z_loginOntoPage, signinPage),                   // stored as defaults
+                        new XElement(PHPConstants.z_loginOutPage, signoutPage) ,                  // stored as defaults
+                        new XElement(PHPConstants.z_loginUsePasswordReset, usingResetPassword),   //  stored as defaults
+                        new XElement(PHPConstants.z_loginNoEmailTxt, new XCData(enterEmailTxt)),              //   stored as defaults
+                        new XElement(PHPConstants.z_loginEmailNotFoundTxt, new XCData(emailNotFoundTxt)),     //   stored as defaults
+                        new XElement(PHPConstants.z_loginEmailReplyTxt, new XCData(passwordEmailReplyTxt)),   //   stored as defaults
+                        new XElement(PHPConstants.z_loginEmailReplySuccessTxt, new XCData(emailSuccessTxt)),  //   stored as defaults
+                        new XElement(PHPConstants.z_loginEmailReplyTxt, new XCData(passwordEmailReplyTxt)),  //   stored as defaults
+                        new XElement(PHPConstants.z_loginEmailReplyFailedTxt, new XCData(emailFailedTxt)),    //   stored as defaults
+                        new XElement(PHPConstants.z_loginEmailSubjectTxt, emailSubjectTxt),                 //   stored as defaults
+                        new XElement(PHPConstants.z_loginEmailLengthPasswordTxt, resetPasswordLength),      //   stored as defaults
+                        new XElement(PHPConstants.z_loginEmailHTMLTxt, resetPasswordUseHTML)        //   stored as defaults
+                        });
+
+            // now get and items for the login box
+            htmlLoginViewOptTag.Add(loginProps.Where(p => p.newValue != p.defaultValue).Select(p => new XElement(PHPConstants.z_optTag, new object[]{
+                        new XElement(PHPConstants.z_optTagTag,p.tag),
+                        new XElement(PHPConstants.z_optParamTag,p.newValue)
+                        })));
+
+            return htmlLoginViewOptTag;
+        }
+
+        private XElement fTquerygen()
+        {
+            XElement htmlQueryViewOptTag = new XElement(PHPConstants.z_queryViewOptTag);
+            htmlQueryViewOptTag.Add(queryViewProps.Where(p => p.newValue != p.defaultValue).Select(p => new XElement(PHPConstants.z_optTag, new object[]{
+                        new XElement(PHPConstants.z_optTagTag,p.tag),
+                        new XElement(PHPConstants.z_optParamTag,p.newValue)
+                        })));
+            return htmlQueryViewOptTag;
+        }
+
+        private XElement signUpViewGen()
+        {
+            XElement htmlSignUpViewOptTag = new XElement(PHPConstants.z_signUpOptTag);
+            htmlSignUpViewOptTag.Add(formViewProps.Where(p => p.newValue != p.defaultValue).Select(p => new XElement(PHPConstants.z_optTag, new object[]{
+                        new XElement(PHPConstants.z_optTagTag,p.tag),
+                        new XElement(PHPConstants.z_optParamTag,p.newValue)
+                        })));
+            return htmlSignUpViewOptTag;
+        }
+
+        private XElement formViewGen()
+        {
+            XElement htmlFormViewOptTag = new XElement(PHPConstants.z_itemOptTag);
+            htmlFormViewOptTag.Add(formViewProps.Where(p => p.newValue != p.defaultValue).Select(p => new XElement(PHPConstants.z_optTag, new object[]{
+                        new XElement(PHPConstants.z_optTagTag,p.tag),
+                        new XElement(PHPConstants.z_optParamTag,p.newValue)
+                        })));
+            return htmlFormViewOptTag;
+        }
+
+        public void searchkeyItem() { //- will find keyDB item if available or set no key
+            tableHasKey = true;
+            keyItem = FormItems.FirstOrDefault(p => p.GUID == keyItemGUID);
+            if ((keyItem == null) || (!keyItem.dbColumn.isKey))
+            {
+                keyItem = FormItems.FirstOrDefault(p => p.dbColType == true && p.dbColumn.isKey == true);
+                if (keyItem == null)
+                {
+                    keyItem = FormItems.FirstOrDefault(p => p.dbColType == true && p.dbColumn.isUnique == true);
+                    if (keyItem == null)
+                    {
+                        keyItem = FormItems.First();
+                        tableHasKey = false;
+                    }
+                }
+            }
+            keyItemGUID = keyItem.GUID;
+        }
+    }
+}

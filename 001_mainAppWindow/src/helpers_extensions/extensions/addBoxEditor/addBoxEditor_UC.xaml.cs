@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Navigation;
+using System.IO;
+using System.Xml.Linq;
+using System.Diagnostics;
+using helpers_extensions;
+
+namespace mainAppWindow
+{
+    /// <summary>
+    /// Interaction logic for addBoxEditor_UC.xaml
+    /// </summary>
+    public partial class addBoxEditor_UC : UserControl
+    {
+        private tableWrapperDiv boxData { get; set; }
+
+        bool loaded; // loaded window
+
+        bool genBrowserPage = true;
+
+        public addBoxEditor_UC()
+        {
+            loaded = false;
+            InitializeComponent();
+            _boxStyleSelectList.SelectionChanged += new SelectionChangedEventHandler(_boxStyleSelectList_SelectionChanged);
+        }
+
+        public void setUp(tableWrapperDiv b)
+        {
+            loaded = false;
+            boxData = b;
+            genBrowserPage = true;
+            layout.DataContext = boxData;
+            if (string.IsNullOrEmpty(boxData.newTableLayout))
+                boxData.newTableLayout = "lists/layout0";
+            _boxStyleSelectList.ItemsSource = fileDirIO.getDirectoriesList(fileDirIO.templateBoxesDir + @"\lists");
+            _boxStyleSelectList.SelectedItem = b.newTableLayout;
+            _optionalAdditionalWhereClause.DataContext = boxData;
+            if (boxData.theProject._genBrowser.Parent != null)
+            {
+                Grid parentGrid = generalHelpers.getParentOfType(boxData.theProject._genBrowser, "parentBrowser") as Grid; // need to remove the gen browser from its current parent before adding it to the addbox
+                parentGrid.Children.Remove(boxData.theProject._genBrowser);
+            }
+            _imagesGrid.Children.Add(boxData.theProject._genBrowser);
+            setData();
+            refresh_GenBrowser();
+
+            loaded = true;
+        }
+
+        private void _addBoxEditorVHelp_Click(object sender, RoutedEventArgs e)
+        {
+            help.setShowVideo("addStyleBox");
+        }
+
+        private void setData()
+        {
+            XElement xpropertiesList = logger.loadXML(fileDirIO.templateEditDir + boxData.newTableLayout + @"\properties.xml");
+            boxData.xmlEditorData = xpropertiesList.Descendants("property").Select(c => new XML_ItemProperty(c, boxData.AdditionalDivs)).ToList();
+            _xmlPropertiesEditor.ItemsSource = boxData.xmlEditorData; // list of properties from xml for user edit
+        }
+
+        private void _boxStyleSelectList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (loaded)
+            {
+                ListBox picker = sender as ListBox;
+                string selectedFolder = picker.SelectedItem as string;
+                boxData.newTableLayout = selectedFolder;
+                genBrowserPage = true;
+                boxData.AdditionalDivs.Clear();
+                setData();
+                refresh_GenBrowser();
+            }
+        }
+
+        private void _btnChangeImage_Click(object sender, RoutedEventArgs e)
+        {
+            Button picker = (Button)sender;
+            XML_ItemProperty xpp = (XML_ItemProperty)picker.DataContext;
+            string fileName = fileDirIO.openFileDialogImage();
+            if (!string.IsNullOrEmpty(fileName))
+            {
+                FileInfo fileInf = new FileInfo(fileName);
+                xpp.newValue = fileName; // just store the path of selected file, different for template case
+            }
+        }
+
+        private void _btnRefresh_Click(object sender, RoutedEventArgs e)
+        {
+            genBrowserPage = true;
+            refresh_GenBrowser();
+        }
+
+        private void refresh_GenBrowser()
+        {          
+            sitePage.resetSitePage();
+            boxData.AddDiv(@"genBrowser", new pageDivBox());
+            Uri u = new Uri("amazonStyle.html", UriKind.Absolute); // the tempalte page used to generate the styled box
+            boxData.theProject._genBrowser.Navigate(u);
+            
+            if (genBrowserPage)
+            {
+                boxData.theProject._genBrowser.LoadCompleted += new LoadCompletedEventHandler(genBrowser_LoadCompleted);
+                genBrowserPage = false;
+            }
+        }
+
+        private void genBrowser_LoadCompleted(object sender, NavigationEventArgs e)
+        {
+            boxData.theProject._genBrowser.LoadCompleted -= new LoadCompletedEventHandler(genBrowser_LoadCompleted); // will be called again when we change gen browser pages
+            boxData.theProject._genBrowser.Refresh(true);
+        }
+
+        private void _boxTableCSSedit_Click(object sender, RoutedEventArgs e)
+        {
+            XElement xmlWrapDivSettings = new XElement("designTableDetails",
+                    new XElement("templatePath", "amazonStyle"),
+                    new XElement("directoryPath", boxData.newTableLayout),
+                     new XElement("siteNode", "baseNode"),
+                    new XElement("editDivID", boxData.tableWrapperDivID),
+                    new XElement("htmlpath", ExtesionMethods.URLencode(boxData.newTableLayout) + @"/amazonStyle.css?taskID=currentFolder"));
+
+            string saveFileName = fileDirIO.templatesDir + "/lastBoxEditedDetails.xml";
+            xmlWrapDivSettings.Save(saveFileName); // save file name into xml for designer to use
+
+            // call designer app
+            Process extProcess = new Process();
+            string s = System.IO.Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
+            extProcess.StartInfo.FileName = s + @"\designViewer.exe";
+            extProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            bool flag = extProcess.Start();
+            extProcess.WaitForExit();
+            int result = extProcess.ExitCode;
+            extProcess.Close();
+            List<string> dirs = fileDirIO.getDirectoriesList(fileDirIO.templateBoxesDir + @"\lists");
+            _boxStyleSelectList.ItemsSource = dirs;
+            _boxStyleSelectList.SelectedItem = boxData.newTableLayout;
+        }
+    }
+}

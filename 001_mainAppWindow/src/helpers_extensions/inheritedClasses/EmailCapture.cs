@@ -1,0 +1,233 @@
+using System;
+using System.Linq;
+using helpers_extensions;
+
+namespace mainAppWindow
+{
+    class EmailCapture : ItemField, IDisplay
+    {
+        public EmailCapture()
+            : base()
+        {
+            
+        }
+
+        public override string Display(int index) // the emailCapture field
+        {
+            string label = ""; // what the field is called
+
+            if (index == 0)
+            {
+                label = "Email";
+            }
+
+            string defValue = "label";
+
+            if (!string.IsNullOrEmpty(this.theItem.securityBoxGUID))
+            {
+                tableWrapperDiv m = this.theItem.Parent.theProject.tableWrapperDivList.First(c => c.GUID == this.theItem.securityBoxGUID);
+                defValue = "Select a value from your " + m.Name + " / " + m.Name + "." + m.signinSecureCol + " column, you can usually use email address, should match the column Default field. Was " + theItem.securityLevel;
+            }
+
+            string item = "<div>" + label + "<div  > <input  type = 'email'   name='" + "$VAR" + "'/>" + "$pattern" + "</div></div>";
+            if (theItem.securityLevel > 0)
+            {
+                item = "<div><legend><div  >" + "<input  type = 'hidden'    name='" + "$VAR" + "' value='" + defValue + "'/></div></legend></div>"
+                + "<div><legend>" + label + "<div  > <input id = 'fcapsetSecurity_email'   type = 'hidden'   name='" + "$VAR" + "'/>" + "$pattern" + "</div></legend></div><div id = 'fcapsetSecurityinpu_email'>";
+            }
+
+            item = item.Replace("$pattern", getAdditionalItem());
+
+            return item;
+        }
+
+        public override string getAdditionalItem() // adds a cart with buttons at the options display location
+        {
+            const string options = "options";
+            string dataManagementFolder = fileDirIO.htmlSnippetDir;
+            string htmlTemplateCartText = fileDirIO.readFileStream(dataManagementFolder + @"\CartButPro.html");
+            htmlTemplateCartText = htmlTemplateCartText.Replace("$tableName", mainAppWindow.sitePage.parseExpression(theItem.googleAmount, options));
+            htmlTemplateCartText = htmlTemplateCartText.Replace("$itemName", mainAppWindow.sitePage.parseExpression(theItem.googleName, options));
+
+            string imageName = ExtesionMethods.getStrBetweenTags(theItem.googleImage, "[", "]", false);
+            if (imageName == "")
+            {
+                logger.logError("No image name found for the cart item");
+            }
+            imageItem image = theItem.Parent.imagesList.FirstOrDefault(c => c.Name == imageName);
+            if (image != null)
+            {
+                imageName = image.imagePath + "/";
+            }
+            htmlTemplateCartText = htmlTemplateCartText.Replace("$imagePath", imageName + mainAppWindow.sitePage.parseExpression(theItem.googleImage, options));
+
+            string cartButtons = "";
+            int i = 0;
+            foreach (CartOption c in theItem.cartOptions)
+            {
+                if (c.cartOptionradioType)
+                {
+                    if (c.cartOptionListType)
+                        cartButtons += addRadioBoxlistItem(c, i) + "<br/>";
+                    else
+                        cartButtons += addRadioBoxItem(c, i) + "<br/>";
+                }
+                else
+                {
+                    if (c.cartOptionListType)
+                        cartButtons += addListItem(c, i) + "<br/>";
+                    else
+                        cartButtons += addCartOptionItem(c, i) + "<br/>";
+                }
+                i++;
+            }
+
+            cartButtons = cartButtons.ReplaceLast("<br/>", "");
+            if (!string.IsNullOrEmpty(cartButtons))
+            {
+                if (theItem.optionsBelowCartButton)
+                    htmlTemplateCartText = htmlTemplateCartText.ReplaceFirst("$additionalOptionsBelow", @"<div><table><tbody id = 'cartOptionsWrapper_$GUID'><tr>" + cartButtons + "</tr></tbody></table></div>");
+                else
+                    htmlTemplateCartText = htmlTemplateCartText.ReplaceFirst("$additionalOptions", @"<div><table><tbody id = 'cartOptionsWrapper_$GUID'><tr>" + cartButtons + "</tr></tbody></table></div>");
+            }
+
+            return htmlTemplateCartText;
+        }
+
+        public string addRadioBoxlistItem(CartOption c, int i) // serves radio limited list and radio combo
+        {
+            // add to extra item to cart
+            string optionsOut = "";
+
+            if (!string.IsNullOrEmpty(c.cartOptionList)) // radioColumnComboLimitedOptions
+            {
+                string[] lines = c.cartOptionList.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                string myFirst = @" checked ";
+                optionsOut = c.cartOptionName + "<br/>";
+
+                foreach (string option in lines)
+                {
+                    optionsOut += @"<input type='radio' name='" + c.cartOptionName + "'  $classes id='" + c.cartOptionName + "' value='" + option + "'" + myFirst + " />" + option;
+                    myFirst = "";
+                }
+            }
+            else // radio from a column only
+            {
+                optionsOut = @"<span id='cartOptionsWrapper_" + c.cartOptionName + "' class='$classes'>Call cart loop for " + theItem.Name + "</span>";
+            }
+
+            return optionsOut + "<br/>";
+        }
+
+        public string addRadioBoxItem(CartOption c, int i) // radio buttons filled from a column
+        {
+            string optionsOut = c.cartOptionName + @"<cartLoopStart>";
+
+            if (c.cartOptionDisplayColumn == "Select a column")
+                c.cartOptionDisplayColumn = c.cartOptionSelectedColumn;
+
+            optionsOut += " SELECT ";
+            optionsOut = optionsOut + c.cartOptionSelectedColumn + " ";
+            if (c.cartOptionSelectedColumn != c.cartOptionDisplayColumn)
+                optionsOut = optionsOut + ", " + c.cartOptionDisplayColumn + " ";
+            optionsOut = optionsOut + " FROM " + c.cartOptionSelectedTable + " ";
+            if (!string.IsNullOrEmpty(c.cartOptionWhereClause))
+                optionsOut = optionsOut + " WHERE " + c.cartOptionWhereClause + " ";
+            if (c.cartOptionIsUnique)
+                optionsOut = optionsOut + " GROUP BY " + c.cartOptionSelectedColumn + " ";
+
+            if (c.cartOptionOrderbyColumn != "Select a column")
+            {
+                optionsOut = optionsOut + " ORDER BY " + c.cartOptionOrderbyColumn + " ";
+                string descending = " ASC ";
+                if (c.cartOptionDescending)
+                    descending = " DESC ";
+                optionsOut += descending;
+            }
+
+            optionsOut += "<cartLoopEnd>";
+            optionsOut = optionsOut + @"<input type='radio' name='col" + c.cartOptionName + @"' class='cartText' id='" + c.cartOptionName + @"'  value='$" + c.cartOptionSelectedColumn + @"' /><label class='cartBut ownecommcartBut1otColors1'>$" + c.cartOptionDisplayColumn + "</label>";
+            optionsOut += " End of cart";
+
+            return optionsOut;
+        }
+
+        public string addListItem(CartOption c, int i)
+        {
+            // add to extra item to cart
+            string optionsOut = "";
+
+            if (!string.IsNullOrEmpty(c.cartOptionList))
+            {
+                string[] lines = c.cartOptionList.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                string myFirst = @"<option value='' >Select from list</option>  ";
+                optionsOut = c.cartOptionName + "<br/>" + @"<select name='" + c.cartOptionName + @"' $classes > ";
+
+                foreach (string option in lines)
+                {
+                    optionsOut += @"  " + myFirst + @"<option>" + option + @"</option>";
+                    myFirst = "";
+                }
+
+                optionsOut += @"</select><br/>";
+            }
+            else
+                optionsOut = @"<span id='cartOptionsWrapper_" + c.cartOptionName + "' class='$classes'>Call cart loop for " + theItem.Name + "</span>";
+
+            return optionsOut;
+        }
+
+        public string addCartOptionItem(CartOption c, int i)
+        {
+            string displayCartOperationItem = c.cartOptionName + @"<cartLoopStart> call cart loop for  " + c.cartOptionName + " ";
+
+            if (c.cartOptionDisplayColumn == "Select a column")
+                c.cartOptionDisplayColumn = c.cartOptionSelectedColumn;
+
+            displayCartOperationItem += " SELECT ";
+            displayCartOperationItem = displayCartOperationItem + c.cartOptionSelectedColumn + " ";
+            if (c.cartOptionSelectedColumn != c.cartOptionDisplayColumn)
+                displayCartOperationItem = displayCartOperationItem + ", " + c.cartOptionDisplayColumn + " ";
+            displayCartOperationItem = displayCartOperationItem + " FROM " + c.cartOptionSelectedTable + " ";
+            if (!string.IsNullOrEmpty(c.cartOptionWhereClause))          
+                displayCartOperationItem = displayCartOperationItem + " WHERE " + c.cartOptionWhereClause + " ";          
+            if (c.cartOptionIsUnique)
+                displayCartOperationItem = displayCartOperationItem + " GROUP BY " + c.cartOptionSelectedColumn + " ";
+
+            if (c.cartOptionOrderbyColumn != "Select a column")
+            {
+                displayCartOperationItem = displayCartOperationItem + " ORDER BY " + c.cartOptionOrderbyColumn + " ";
+                string descending = " ASC ";
+                if (c.cartOptionDescending)
+                    descending = " DESC ";
+                displayCartOperationItem += descending;
+            }          
+
+            displayCartOperationItem += "<cartLoopEnd>";
+            displayCartOperationItem = displayCartOperationItem + @"<span class='cartBut ownecommcartBut1otColors1'><input type='checkbox' class='cartText' value='$Val' />$" + c.cartOptionDisplayColumn + "</span>";
+            displayCartOperationItem += " End of cart";
+
+            return displayCartOperationItem;
+        }
+
+        public override string addInputCell(bool forEdit)
+        {
+            string defVal = @" value =':=col" + theItem.Name + @":' ";
+
+            if (!forEdit)
+            {
+                defVal = @" value ='" + theItem.defaultValue + @"' ";
+                if (theItem.defaultValue == "")
+                    defVal = "";
+            }
+
+            string item = "<td class='colEmail'> <input class='colEmail' type='email' name='col" + theItem.Name + "' " + defVal + " title='" + theItem.defaultValue + "'/></td>";
+            return item;
+        }
+
+        public override string getPostVar()
+        {
+            return "<input type='hidden' id = 'col" + theItem.Name + "'  name='col" + theItem.Name + "' value='noValue' />";
+        }
+    }
+}

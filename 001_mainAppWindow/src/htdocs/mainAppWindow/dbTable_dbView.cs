@@ -1,0 +1,153 @@
+using System.Collections.Generic;
+using System.Xml.Linq;
+
+using DBClassLibrary;
+
+namespace mainAppWindow
+{
+    public class dbTable
+    {
+		public List<dataSetClass> tableDataSetList = new List<dataSetClass>();
+		public List<dataBaseColumn> genericDatasetList = new List<dataBaseColumn>();
+
+        public dbTable()
+        { }
+
+        public dbTable(XElement XMLTable)
+        {
+            Name = (string)XMLTable.Element("name");
+			uniqueName = Name + "_DBTable_";
+            GUID = (string)XMLTable.Element("theItemGUID");
+            var dTableGUID = XMLTable.Descendants("boxGUID");
+            foreach (XElement el in dTableGUID)
+            {
+                dbTableBoxGUIDs.Add(el.Value);
+            }
+        }
+
+        private string _boxName;
+        public string Name
+        {
+            get { return this._boxName; }
+            set { this._boxName = value; }
+        }
+		
+		private string _uniqueName;
+        public string uniqueName
+        {
+            get { return _uniqueName; }
+            set { _uniqueName = value; }
+        }
+		
+        private string _boxGUID;
+        public string GUID
+        {
+            get { return _boxGUID; }
+            set { _boxGUID = value; }
+        }
+		
+		public List<string> dbTableBoxGUIDs = new List<string>();
+        
+		public XElement saveTable()
+        {
+            XElement sDS = new XElement("tableDataSetList");
+            foreach (var ds in tableDataSetList)
+            {
+                sDS.Add(ds.saveDataSet());
+            }
+            XElement boxEl = new XElement("dbTable",
+                new XElement("name", Name),
+                new XElement("theItemGUID", GUID));
+				boxEl.Add(sDS);
+            foreach (string el in dbTableBoxGUIDs)
+            {
+                boxEl.Add(new XElement("boxGUID", el));
+            }
+            return boxEl;
+        }
+
+        public XElement getTableDataSetXML()
+        {
+            XElement xDS = new XElement("tableDataSet", Name);
+            foreach (var ds in genericDatasetList)
+            {
+                xDS.Add(ds.getColumnXML());
+            }
+            return xDS;
+        }
+    }
+    public class dbView
+    {
+        public dbView()
+        { }
+
+        public dbView(XElement XMLTable)
+        {
+            Name = (string)XMLTable.Element("name");
+            GUID = (string)XMLTable.Element("viewGUID");
+            var dTableGUID = XMLTable.Descendants("boxGUID");
+            foreach (XElement el in dTableGUID)
+            {
+                dbTableBoxGUIDs.Add(el.Value);
+            }
+        }
+
+        private string _boxName;
+        public string Name
+        {
+            get { return this._boxName; }
+            set { this._boxName = value; }
+        }
+        private string _boxGUID;
+        public string GUID
+        {
+            get { return _boxGUID; }
+            set { _boxGUID = value; }
+        }
+
+		public List<string> dbTableBoxGUIDs = new List<string>();
+		public List<dataBaseColumn> genericDatasetList = new List<dataBaseColumn>();
+
+        public XElement saveView()
+        {
+            XElement boxEl = new XElement("dbView",
+                new XElement("name", Name),
+                new XElement("viewGUID", GUID));
+            foreach (string el in dbTableBoxGUIDs)
+            {
+                boxEl.Add(new XElement("boxGUID", el));
+            }
+            return boxEl;
+        }
+    }
+	
+	public abstract class LanguageBase
+    {
+        public abstract void getdbTableDataBox(mBox box, string pageName, pageDivBox divBox);
+        public abstract void getdbTableChildDataBox(mBox box, string pageName);
+
+        private string _prwf;
+        public string previewProjectFolder
+        {
+            get { return _prwf; }
+            set { _prwf = value; }
+        }
+
+        private string _ced;
+        public string previewEditorPath
+        {
+            get { return _ced; }
+            set { _ced = value; }
+        }
+
+        public abstract void getdbQueryDataBox(mBox box, string pageName, pageDivBox divBox);
+        public abstract void getdbCardDataBox(mBox box, string pageName, pageDivBox divBox);
+        public abstract void getdbQueryCardDataBox(mBox box, string pageName, pageDivBox divBox);
+        public abstract void getAddEditBox(mBox box);
+        public abstract void generateEditorConfigBox(mBox box);
+        public abstract void getDeleteBox(mBox box);
+        public abstract void getDetailBox(mBox box, string pageName, pageDivBox divBox);
+        public abstract void getQueryDetailBox(mBox box, string pageName, pageDivBox divBox);
+        public abstract void generateConfigFile(XElement conn, string outPHPfile, bool withEditor);
+    }
+}

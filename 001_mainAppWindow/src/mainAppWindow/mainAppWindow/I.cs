@@ -1,0 +1,778 @@
+using DBClassLibrary;
+using helpers_extensions;
+using mainAppWindow;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Xml.Linq;
+
+namespace A
+{
+    public class I
+    {
+        public List<M> C = new List<M>();
+        public DataBaseBase A;
+        public LanguageBase B;
+        public List<dbTable> ba = new List<dbTable>();
+        public List<dbView> bb = new List<dbView>();
+        public List<FC> bc = new List<FC>();
+        public List<extObject> bd = new List<extObject>();
+        public List<qsPlugIn> be = new List<qsPlugIn>();
+        public List<qsGroup> bf;
+        private ObservableCollection<string> _itemList = new ObservableCollection<string>();
+        public WebBrowser K = new WebBrowser();
+        public I()
+        {
+            this.reloadReset = false;
+        }
+
+        private string _secureLevel;
+        private bool _publishingSite = false;
+        private bool _compressCSSonPublish = false;
+        private string _fileName;
+        private string _name;
+        private string _dbName;
+        private string _dbType;
+        private XElement _localConnectionXML;
+        private XElement _publishConnectionXML;
+        private bool _useCSSeditor;
+        private bool _jqueryPreviewRemote;
+        private bool _jqueryPublishRemote;
+        private bool _jqueryToolsPreviewRemote;
+        private bool _jqueryToolsPublishRemote;
+        private bool _jqueryUIPreviewRemote;
+        private bool _jqueryUIPublishRemote;
+        private bool _useRelativeLinks;
+        private string _previewDirPath;
+        private string _validFolderRegex;
+        private string _validFileRegex;
+        private string _validPageNameRegex;
+        private string _validQueryNameRegex;
+        private string _validNewItemNameRegex;
+        private string _validMenuNameRegex;
+        private string _validDatabaseNameRegex;
+        private string _jQueryLocal;
+        private string _jQuerySiteLocal;
+        private string _jQueryRemote;
+        private string _jQueryToolsLocal;
+        private string _jQueryToolsSiteLocal;
+        private string _jQueryToolsRemote;
+        private string _jQueryUILocal;
+        private string _jQueryUISiteLocal;
+        private string _jQueryUIRemote;
+        private string _projectDirectory;
+        private string _projectDomain;
+        private string _defaultEmailFrom;
+        private string _defaultEmailTo;
+        private string _smtp;
+        private string _smtpPort;
+        private string _paypalEmail;
+        private mainProject _appWindow;
+        private string _previewImagePath;
+        private string _previewEditorPath;
+        private bool _reloadReset;
+        private Uri _pageUri = null;
+        private string _ftpStr;
+        private bool _isOpen;
+        private string _publishEXT;
+        public string secureLevel
+        {
+            get { return this._secureLevel; }
+            set { this._secureLevel = value; }
+        }
+
+        public bool publishingSite
+        {
+            get { return _publishingSite; }
+            set { _publishingSite = value; }
+        }
+
+        public bool compressCSSonPublish
+        {
+            get { return _compressCSSonPublish; }
+            set { _compressCSSonPublish = value; }
+        }
+
+        public string fileName
+        {
+            get { return this._fileName; }
+            set { this._fileName = value; }
+        }
+
+        public string Name
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        public string dbName
+        {
+            get { return this._dbName; }
+            set { this._dbName = value; }
+        }
+
+        public string dbType
+        {
+            get { return _dbType; }
+            set { _dbType = value; }
+        }
+
+        public XElement localConnectionXML
+        {
+            get { return _localConnectionXML; }
+            set { _localConnectionXML = value; }
+        }
+
+        public XElement publishConnectionXML
+        {
+            get { return this._publishConnectionXML; }
+            set { this._publishConnectionXML = value; }
+        }
+
+        public bool useCSSeditor
+        {
+            get { return _useCSSeditor; }
+            set { _useCSSeditor = value; }
+        }
+
+        public bool jqueryPreviewRemote
+        {
+            get { return _jqueryPreviewRemote; }
+            set { _jqueryPreviewRemote = value; }
+        }
+
+        public bool jqueryPublishRemote
+        {
+            get { return _jqueryPublishRemote; }
+            set { _jqueryPublishRemote = value; }
+        }
+
+        public bool jqueryToolsPreviewRemote
+        {
+            get { return _jqueryToolsPreviewRemote; }
+            set { _jqueryToolsPreviewRemote = value; }
+        }
+
+        public bool jqueryToolsPublishRemote
+        {
+            get { return _jqueryToolsPublishRemote; }
+            set { _jqueryToolsPublishRemote = value; }
+        }
+
+        public bool jqueryUIPreviewRemote
+        {
+            get { return _jqueryUIPreviewRemote; }
+            set { _jqueryUIPreviewRemote = value; }
+        }
+
+        public bool jqueryUIPublishRemote
+        {
+            get { return _jqueryUIPublishRemote; }
+            set { _jqueryUIPublishRemote = value; }
+        }
+
+        public bool useRelativeLinks
+        {
+            get { return _useRelativeLinks; }
+            set { _useRelativeLinks = value; }
+        }
+
+        public string PreviewDirPath
+        {
+            get { return _previewDirPath; }
+            set { _previewDirPath = value; }
+        }
+
+        public string validFolderRegex
+        {
+            get { return _validFolderRegex; }
+            set { _validFolderRegex = value; }
+        }
+
+        public string validFileRegex
+        {
+            get { return _validFileRegex; }
+            set { _validFileRegex = value; }
+        }
+
+        public string validPageNameRegex
+        {
+            get { return _validPageNameRegex; }
+            set { _validPageNameRegex = value; }
+        }
+
+        public string validQueryNameRegex
+        {
+            get { return _validQueryNameRegex; }
+            set { _validQueryNameRegex = value; }
+        }
+
+        public string validNewItemNameRegex
+        {
+            get { return _validNewItemNameRegex; }
+            set { _validNewItemNameRegex = value; }
+        }
+
+        public string validMenuNameRegex
+        {
+            get { return _validMenuNameRegex; }
+            set { _validMenuNameRegex = value; }
+        }
+
+        public string validDatabaseNameRegex
+        {
+            get { return _validDatabaseNameRegex; }
+            set { _validDatabaseNameRegex = value; }
+        }
+
+        public string jQueryLocal
+        {
+            get { return _jQueryLocal; }
+            set { _jQueryLocal = value; }
+        }
+
+        public string jQuerySiteLocal
+        {
+            get { return _jQuerySiteLocal; }
+            set { _jQuerySiteLocal = value; }
+        }
+
+        public string jQueryRemote
+        {
+            get { return _jQueryRemote; }
+            set { _jQueryRemote = value; }
+        }
+
+        public string jQueryToolsLocal
+        {
+            get { return _jQueryToolsLocal; }
+            set { _jQueryToolsLocal = value; }
+        }
+
+        public string jQueryToolsSiteLocal
+        {
+            get { return _jQueryToolsSiteLocal; }
+            set { _jQueryToolsSiteLocal = value; }
+        }
+
+        public string jQueryToolsRemote
+        {
+            get { return _jQueryToolsRemote; }
+            set { _jQueryToolsRemote = value; }
+        }
+
+        public string jQueryUILocal
+        {
+            get { return _jQueryUILocal; }
+            set { _jQueryUILocal = value; }
+        }
+
+        public string jQueryUISiteLocal
+        {
+            get { return _jQueryUISiteLocal; }
+            set { _jQueryUISiteLocal = value; }
+        }
+
+        public string jQueryUIRemote
+        {
+            get { return _jQueryUIRemote; }
+            set { _jQueryUIRemote = value; }
+        }
+
+        public string projectDirectory
+        {
+            get { return _projectDirectory; }
+            set { _projectDirectory = value; }
+        }
+
+        public string projectDomain
+        {
+            get { return _projectDomain; }
+            set { _projectDomain = value; }
+        }
+
+        public string defaultEmailFrom
+        {
+            get { return _defaultEmailFrom; }
+            set { _defaultEmailFrom = value; }
+        }
+
+        public string defaultEmailTo
+        {
+            get { return _defaultEmailTo; }
+            set { _defaultEmailTo = value; }
+        }
+
+        public string smtp
+        {
+            get { return _smtp; }
+            set { _smtp = value; }
+        }
+
+        public string smtpPort
+        {
+            get { return _smtpPort; }
+            set { _smtpPort = value; }
+        }
+
+        public string paypalEmail
+        {
+            get { return _paypalEmail; }
+            set { _paypalEmail = value; }
+        }
+
+        public mainProject appWindow
+        {
+            get { return _appWindow; }
+            set { _appWindow = value; }
+        }
+
+        public ObservableCollection<string> LC
+        {
+            get { return this._itemList; }
+        }
+
+        public ObservableCollection<string> MC
+        {
+            get
+            {
+                ObservableCollection<string> result = new ObservableCollection<string>();
+                foreach (string LIST_STRING in this._itemList)
+                {
+                    if (LIST_STRING.IndexOf(UJ.B(2314)) == -1)
+                    {
+                        result.Add(LIST_STRING);
+                    }
+                }
+
+                return result;
+            }
+        }
+
+        public string previewImagePath
+        {
+            get { return _previewImagePath; }
+            set { _previewImagePath = value; }
+        }
+
+        public string previewEditorPath
+        {
+            get { return _previewEditorPath; }
+            set { _previewEditorPath = value; }
+        }
+
+        public bool reloadReset
+        {
+            get { return this._reloadReset; }
+            set { this._reloadReset = value; }
+        }
+
+        public Uri pageUri
+        {
+            get { return _pageUri; }
+            set { _pageUri = value; }
+        }
+
+        public string ftpStr
+        {
+            get { return _ftpStr; }
+            set { _ftpStr = value; }
+        }
+
+        public bool isOpen
+        {
+            get { return _isOpen; }
+            set { _isOpen = value; }
+        }
+
+        public string publishEXT
+        {
+            get { return _publishEXT; }
+            set { _publishEXT = value; }
+        }
+
+        public bool NC
+        {
+            get { return correctVersion; }
+        }
+        private bool correctVersion
+        {
+            get { return _correctVersion; }
+            set { _correctVersion = value; }
+        }
+
+        private string versionErrorMessage = UJ.B(4800);
+
+        private string versionCheckKey = UJ.B(1185);
+
+        private bool _correctVersion;
+        public void OC()
+        {
+            saveProject();
+        }
+
+        public bool PC(XElement projectXml)
+        {
+            return loadProject(projectXml);
+        }
+
+        private void loadGroups(XElement projectXml)
+        {
+            foreach (XElement LIST_XELEMENT in projectXml.Descendants(UJ.B(2343)).Descendants(UJ.B(2356)))
+            {
+                bf.Add(new qsGroup(LIST_XELEMENT, this));
+            }
+        }
+
+        private void loadTables(XElement projectXml)
+        {
+            logger.logInfo(UJ.B(2367));
+            foreach (XElement LIST_XELEMENT in projectXml.Descendants(UJ.B(2396)))
+            {
+                dbTable table = new dbTable(LIST_XELEMENT);
+                dataBaseTable databaseTable = this.A.dataBaseList[0].dataBaseTables.Find(dbt => dbt.Name == table.Name);
+                if (databaseTable != null)
+                {
+                    table.genericDatasetList = databaseTable.dataBaseColumns;
+                    foreach (dataBaseColumn LIST_DATABASECOLUMN in table.genericDatasetList)
+                    {
+                        dataBaseColumn column = LIST_DATABASECOLUMN;
+                        XElement dataSetXml = LIST_XELEMENT.Elements(UJ.B(2407)).Elements(UJ.B(2424)).Where(dataSetElement => (string)dataSetElement.Element(UJ.B(24669)) == column.Name).FirstOrDefault();
+                        if (dataSetXml != null)
+                        {
+                            table.tableDataSetList.Add(new dataSetClass(column, table, dataSetXml));
+                        }
+                        else
+                        {
+                            table.tableDataSetList.Add(new dataSetClass(column, table));
+                        }
+                    }
+
+                    ba.Add(table);
+                }
+                else
+                {
+                    this.reloadReset = true;
+                }
+            }
+
+            foreach (dataBaseTable dataBaseTables in this.A.dataBaseList[0].dataBaseTables)
+            {
+                dbTable existingTable = ba.Find(t => t.Name == dataBaseTables.Name);
+                if (existingTable == null)
+                {
+                    XElement newProjectXml = new XElement(UJ.B(2439));
+                    newProjectXml.Add(new XElement(UJ.B(2452)), new XElement(UJ.B(2465)));
+                    newProjectXml = createProject.createTable(newProjectXml, dataBaseTables.Name, dataBaseTables);
+                    foreach (XElement LIST_XELEMENT in newProjectXml.Descendants(UJ.B(2396)))
+                    {
+                        dbTable newTable = new dbTable(LIST_XELEMENT);
+                        newTable.genericDatasetList = dataBaseTables.dataBaseColumns;
+                        foreach (dataBaseColumn LIST_DATABASECOLUMN in newTable.genericDatasetList)
+                        {
+                            dataBaseColumn column = LIST_DATABASECOLUMN;
+                            newTable.tableDataSetList.Add(new dataSetClass(column, newTable));
+                        }
+
+                        ba.Add(newTable);
+                    }
+
+                    projectXml.Element(UJ.B(2465)).Add(newProjectXml.Descendants(UJ.B(2476)));
+                    this.reloadReset = true;
+                }
+            }
+        }
+
+        private void loadViews(XElement projectXml)
+        {
+            foreach (XElement LIST_XELEMENT in projectXml.Descendants(UJ.B(2483)))
+            {
+                dbView view = new dbView(LIST_XELEMENT);
+                dataBaseTable databaseView = this.A.dataBaseList[0].dataBaseViews.Find(dbv => dbv.Name == view.Name);
+                view.genericDatasetList = databaseView.dataBaseColumns;
+                bb.Add(view);
+            }
+        }
+
+        private void loadFCItems(XElement projectXml)
+        {
+            foreach (XElement LIST_XELEMENT in projectXml.Descendants(UJ.B(2492)))
+            {
+                bc.Add(new FC(LIST_XELEMENT));
+            }
+        }
+
+        private void loadInterfaces(XElement projectXml)
+        {
+            foreach (XElement LIST_XELEMENT in projectXml.Descendants(UJ.B(2465)).Descendants(UJ.B(2476)))
+            {
+                dbTable table = this.ba.Find(t => t.GUID == (string)LIST_XELEMENT.Element(UJ.B(6582)));
+                if (table != null)
+                {
+                    string interfaceType = (string)LIST_XELEMENT.Attribute(UJ.B(587));
+                    if (interfaceType == UJ.B(2503))
+                    {
+                        this.C.Add(new Q(LIST_XELEMENT, table, this));
+                    }
+                    else if (interfaceType == UJ.B(2512))
+                    {
+                        this.C.Add(new RB(LIST_XELEMENT, table, this));
+                    }
+                    else if (interfaceType == UJ.B(2519))
+                    {
+                        this.C.Add(new HD(LIST_XELEMENT, table, this));
+                    }
+                    else if (interfaceType == UJ.B(2528))
+                    {
+                        this.C.Add(new FD(LIST_XELEMENT, table, this));
+                    }
+                    else if (interfaceType == UJ.B(2541))
+                    {
+                        this.C.Add(new S(LIST_XELEMENT, table, this));
+                    }
+                    else
+                    {
+                        MessageBoxResult result = MessageBox.Show(UJ.B(2554) + interfaceType);
+                    }
+                }
+                else
+                {
+                    string interfaceType = (string)LIST_XELEMENT.Attribute(UJ.B(587));
+                    if (interfaceType == UJ.B(2649))
+                    {
+                        this.C.Add(new PD(LIST_XELEMENT, this));
+                    }
+                    else if (interfaceType == UJ.B(2660))
+                    {
+                        this.C.Add(new V(LIST_XELEMENT, this));
+                    }
+                    else if (interfaceType == UJ.B(2683))
+                    {
+                        this.C.Add(new ND(LIST_XELEMENT, this));
+                    }
+                    else if (interfaceType == UJ.B(2692))
+                    {
+                        this.C.Add(new OB(LIST_XELEMENT, this));
+                    }
+                    else
+                    {
+                        MessageBox.Show(UJ.B(2705) + interfaceType);
+                    }
+                }
+
+                dbView view = this.bb.Find(v => v.GUID == (string)LIST_XELEMENT.Element(UJ.B(6582)));
+                if (view != null)
+                {
+                    string viewInterfaceType = (string)LIST_XELEMENT.Attribute(UJ.B(587));
+                    if (viewInterfaceType == UJ.B(2810))
+                    {
+                        this.C.Add(new c(LIST_XELEMENT, view, this));
+                    }
+                }
+            }
+        }
+
+        private void loadPlugIns(XElement projectXml)
+        {
+            List<string> pluginDirectories = fileDirIO.getDirectoriesList(fileDirIO.pluginDir);
+            foreach (string LIST_STRING in pluginDirectories)
+            {
+                this.be.Add(new qsPlugIn(LIST_STRING, this));
+            }
+        }
+
+        private void loadExtObjects(XElement projectXml)
+        {
+            foreach (XElement LIST_XELEMENT in projectXml.Descendants(UJ.B(2827)))
+            {
+                this.bd.Add(new extObject(LIST_XELEMENT));
+            }
+        }
+
+        private bool loadProject(XElement projectXml)
+        {
+            publishingSite = false;
+            XElement settings = logger.loadXML(fileDirIO.settingsDir + UJ.B(2846));
+            this.useCSSeditor = settings.Element(UJ.B(2867)) == null ? false : true;
+            this.validFolderRegex = (string)settings.Element(UJ.B(2892));
+            this.validFileRegex = (string)settings.Element(UJ.B(2925));
+            this.validPageNameRegex = (string)settings.Element(UJ.B(2954));
+            this.validQueryNameRegex = (string)settings.Element(UJ.B(2991));
+            this.validNewItemNameRegex = (string)settings.Element(UJ.B(3030));
+            this.validMenuNameRegex = (string)settings.Element(UJ.B(3073));
+            this.validDatabaseNameRegex = (string)settings.Element(UJ.B(3110));
+            XElement librarySettings = settings.Element(UJ.B(3155));
+            this.jQueryLocal = (string)librarySettings.Element(UJ.B(3176));
+            this.jQuerySiteLocal = (string)librarySettings.Element(UJ.B(3199));
+            this.jQueryRemote = (string)librarySettings.Element(UJ.B(3230));
+            this.jQueryToolsLocal = (string)librarySettings.Element(UJ.B(3255));
+            this.jQueryToolsSiteLocal = (string)librarySettings.Element(UJ.B(3288));
+            this.jQueryToolsRemote = (string)librarySettings.Element(UJ.B(3329));
+            this.jQueryUILocal = (string)librarySettings.Element(UJ.B(3364));
+            this.jQueryUISiteLocal = (string)librarySettings.Element(UJ.B(3391));
+            this.jQueryUIRemote = (string)librarySettings.Element(UJ.B(3426));
+            PreviewDirPath = (string)settings.Element(UJ.B(3455));
+            this.previewImagePath = PreviewDirPath + UJ.B(3482);
+            this.previewEditorPath = PreviewDirPath + UJ.B(3539);
+            paypalEmail = projectXml.Element(UJ.B(3598)) != null ? (string)projectXml.Element(UJ.B(3598)) : "";
+            this.B = new PHP();
+            foreach (M LIST_BASEINTERFACE in this.C)
+            {
+                LIST_BASEINTERFACE.K.Clear();
+                LIST_BASEINTERFACE.bg.Clear();
+            }
+
+            this.C.Clear();
+            ba.Clear();
+            bb.Clear();
+            bc.Clear();
+            bd.Clear();
+            be.Clear();
+            bf = new List<qsGroup>();
+            this.Name = (string)projectXml.Element(UJ.B(596));
+            projectDirectory = fileDirIO.projectsDir + UJ.B(3621) + this.Name;
+            secureLevel = (string)projectXml.Element(UJ.B(3624));
+            PreviewDirPath = PreviewDirPath + this.Name;
+            this.B.previewProjectFolder = PreviewDirPath;
+            this.B.previewEditorPath = previewEditorPath;
+            this.fileName = this.Name + UJ.B(3647);
+            this.publishEXT = projectXml.Element(UJ.B(3656)) == null ? UJ.B(3677) : (string)projectXml.Element(UJ.B(3656));
+            this.compressCSSonPublish = projectXml.Element(UJ.B(3686)) != null && (bool)projectXml.Element(UJ.B(3686)) == false ? false : true;
+            this.useRelativeLinks = projectXml.Element(UJ.B(3727)) != null && (bool)projectXml.Element(UJ.B(3727)) == false ? false : true;
+            this.jqueryPreviewRemote = projectXml.Element(UJ.B(3760)) != null && (bool)projectXml.Element(UJ.B(3760));
+            this.jqueryPublishRemote = projectXml.Element(UJ.B(3799)) != null && (bool)projectXml.Element(UJ.B(3799));
+            this.jqueryToolsPreviewRemote = projectXml.Element(UJ.B(3838)) != null && (bool)projectXml.Element(UJ.B(3838));
+            this.jqueryToolsPublishRemote = projectXml.Element(UJ.B(3887)) != null && (bool)projectXml.Element(UJ.B(3887));
+            publishConnectionXML = projectXml.Element(UJ.B(3936));
+            this.B.generateConfigFile(publishConnectionXML, UJ.B(3971), false);
+            localConnectionXML = projectXml.Element(UJ.B(4016));
+            this.dbName = (string)localConnectionXML.Element(UJ.B(4047));
+            this.A = DBClassLibrary.dbTypes.getDBType(localConnectionXML);
+            if (!this.A.haveConnection)
+            {
+                wpfMessageBox connectionMessage = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(4064));
+                bool? connectionResult = connectionMessage.ShowDialog();
+                return false;
+            }
+
+            if (this.A.buildGenericDatabase(this.dbName) == false)
+            {
+                string message = dbName + UJ.B(4238);
+                if (this.dbName == UJ.B(4335))
+                {
+                    message += UJ.B(4360);
+                }
+
+                wpfMessageBox databaseMessage = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, message);
+                bool? databaseResult = databaseMessage.ShowDialog();
+                return false;
+            }
+
+            this.B.generateConfigFile(localConnectionXML, UJ.B(4588), true);
+            this.projectDomain = (string)projectXml.Element(UJ.B(4623));
+            this.defaultEmailFrom = (string)projectXml.Element(UJ.B(4650));
+            this.defaultEmailTo = (string)projectXml.Element(UJ.B(4669));
+            this.smtp = projectXml.Element(UJ.B(4684)) == null ? UJ.B(4693) : (string)projectXml.Element(UJ.B(4684));
+            this.smtpPort = projectXml.Element(UJ.B(4726)) == null ? UJ.B(4743) : (string)projectXml.Element(UJ.B(4726));
+            loadTables(projectXml);
+            loadViews(projectXml);
+            loadFCItems(projectXml);
+            loadExtObjects(projectXml);
+            loadPlugIns(projectXml);
+            loadInterfaces(projectXml);
+            loadGroups(projectXml);
+            fileDirIO.currentProjectDir = this.projectDirectory;
+            correctVersion = true;
+            TF versionCheck = new TF();
+            versionCheck.OG = this.versionCheckKey;
+            versionCheck.GG = PF.C;
+            versionCheck.OC();
+            if (versionCheck.QG() == false)
+            {
+                string versionInfo = versionCheck.RE;
+                if (string.IsNullOrEmpty(versionInfo))
+                {
+                    versionInfo = UJ.B(4748);
+                }
+
+                string[] versionParts = versionInfo.Split(new char[] { '#' });
+                string versionPart = versionParts[4];
+                if (int.Parse(versionPart) < 1)
+                {
+                    correctVersion = false;
+                }
+            }
+
+            return true;
+        }
+
+        private void saveProject()
+        {
+            if (correctVersion == false)
+            {
+                wpfMessageBox versionMessage = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, this.versionErrorMessage);
+                versionMessage.ShowDialog();
+                return;
+            }
+
+            XElement projectElement = new XElement(UJ.B(4759));
+            projectElement.Add(new XElement(UJ.B(596), this.Name));
+            projectElement.Add(localConnectionXML);
+            projectElement.Add(publishConnectionXML);
+            projectElement.Add(new XElement(UJ.B(4623), projectDomain));
+            projectElement.Add(new XElement(UJ.B(4650), defaultEmailFrom));
+            projectElement.Add(new XElement(UJ.B(4669), defaultEmailTo));
+            projectElement.Add(new XElement(UJ.B(4684), smtp));
+            projectElement.Add(new XElement(UJ.B(4726), smtpPort));
+            projectElement.Add(new XElement(UJ.B(3624), secureLevel));
+            projectElement.Add(new XElement(UJ.B(3760), jqueryPreviewRemote));
+            projectElement.Add(new XElement(UJ.B(3799), jqueryPublishRemote));
+            projectElement.Add(new XElement(UJ.B(3838), jqueryToolsPreviewRemote));
+            projectElement.Add(new XElement(UJ.B(3887), jqueryToolsPublishRemote));
+            projectElement.Add(new XElement(UJ.B(3727), useRelativeLinks));
+            projectElement.Add(new XElement(UJ.B(3656), publishEXT));
+            projectElement.Add(new XElement(UJ.B(3686), compressCSSonPublish));
+            projectElement.Add(new XElement(UJ.B(3598), paypalEmail));
+            XElement groupsElement = new XElement(UJ.B(2343));
+            foreach (qsGroup LIST_QSGROUP in this.bf)
+            {
+                groupsElement.Add(LIST_QSGROUP.saveGroup());
+            }
+
+            projectElement.Add(groupsElement);
+            XElement tablesElement = new XElement(UJ.B(2452));
+            foreach (dbTable LIST_DBTABLE in this.ba)
+            {
+                tablesElement.Add(LIST_DBTABLE.saveTable());
+            }
+
+            projectElement.Add(tablesElement);
+            XElement viewsElement = new XElement(UJ.B(4774));
+            foreach (dbView LIST_DBVIEW in this.bb)
+            {
+                viewsElement.Add(LIST_DBVIEW.saveView());
+            }
+
+            projectElement.Add(viewsElement);
+            XElement fcElement = new XElement(UJ.B(4785));
+            foreach (FC LIST_FC in this.bc)
+            {
+                fcElement.Add(LIST_FC.E());
+            }
+
+            projectElement.Add(fcElement);
+            XElement interfacesElement = new XElement(UJ.B(2465));
+            foreach (var LIST_BASEINTERFACE in this.C)
+            {
+                interfacesElement.Add(LIST_BASEINTERFACE.CE());
+            }
+
+            projectElement.Add(interfacesElement);
+            string filePath = projectDirectory + UJ.B(3621) + this.fileName;
+            projectElement.Save(filePath);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+namespace mainAppWindow
+{
+    using System.Windows;
+    using System.Windows.Controls;
+	using dbClassLibrary;
+	using helpers_extensions;
+
+    /// <summary>
+    /// Interaction logic for menuEditor.xaml
+    /// </summary>
+    public partial class menuEditor : UserControl
+    {
+        public menuEditor()
+        {
+            this.InitializeComponent();
+        }
+
+        private void _cmnuNewMenu_Click(object sender, RoutedEventArgs e)
+        {
+			
+        }
+    }
+
+}

@@ -1,0 +1,23 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace mainAppWindow
+{
+	public partial class treeItemImage : UserControl
+	{
+		private imageManagerUC manager;
+
+		public treeItemImage(imageManagerUC m)
+		{
+			this.manager = m;
+			InitializeComponent();
+		}
+
+		private void _cmnuDeleteImage_Click(object sender, RoutedEventArgs e)
+		{
+			TreeViewItem parentOfType = global::helpers_extensions.generalHelpers.getParentOfType(this, global::A.UJ.B(2115)) as TreeViewItem;
+			parentOfType.IsSelected = true;
+			this.manager.deleteImage();
+		}
+	}
+}

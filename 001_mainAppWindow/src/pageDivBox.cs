@@ -1,0 +1,497 @@
+namespace mainAppWindow
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Windows.Controls;
+    using System.Xml.Linq;
+    using A;
+
+    public class pageDivBox
+    {
+        #region Public Fields
+
+        public List<pageDivBoxItem> pageDivBoxItemList;
+
+        #endregion
+
+        #region Private Fields
+
+        private M _box;
+
+        private int _index;
+
+        private string _additionalWhereClause;
+
+        private string _captionOverride;
+
+        private bool _displayAsTable;
+
+        private string _cardsPerRow;
+
+        private bool _displayFilters;
+
+        private bool _displaySorting;
+
+        private bool _isDataType;
+
+        private bool _isSigninType;
+
+        private bool _useSignOut;
+
+        private TreeViewItem _thisNode;
+
+        private bool _useInpageDetails;
+
+        private bool _useMultiSelect;
+
+        #endregion Private Fields
+
+        #region Public Constructors
+
+        public pageDivBox()
+        {
+        }
+
+        public pageDivBox(M b, bool disAsTab)
+        {
+            box = b;
+            isDataType = true;
+            if (box.BoxType != UJ.B(2503))
+            {
+                if (box.BoxType != UJ.B(2649))
+                {
+                    isDataType = false;
+                }
+            }
+
+            isSigninType = true;
+            if (box.BoxType != UJ.B(2692))
+            {
+                isSigninType = false;
+            }
+
+            useSignOut = false;
+            displayAsTable = disAsTab;
+            cardsPerRow = UJ.B(27608);
+            displayFilters = true;
+            displaySorting = true;
+            useInpageDetails = false;
+            useMultiSelect = false;
+            captionOverride = "";
+            additionalWhereClause = "";
+
+            pageDivBoxItemList = new List<pageDivBoxItem>();
+
+            foreach (AC f in b.K.OrderBy(field => field.Index))
+            {
+                pageDivBoxItemList.Add(new pageDivBoxItem(f, this));
+            }
+        }
+
+        public pageDivBox(M b, XElement bXML)
+        {
+            box = b;
+            isDataType = true;
+            if (box.BoxType != UJ.B(2503))
+            {
+                if (box.BoxType != UJ.B(2649))
+                {
+                    isDataType = false;
+                }
+            }
+
+            displayAsTable = (bool)bXML.Element(UJ.B(68240));
+            cardsPerRow = bXML.Element(UJ.B(27585)) == null ? UJ.B(27608) : (string)bXML.Element(UJ.B(27585));
+            displayFilters = bXML.Element(UJ.B(68269)) == null || (bool)bXML.Element(UJ.B(68269));
+            displaySorting = bXML.Element(UJ.B(68298)) == null || (bool)bXML.Element(UJ.B(68298));
+            isSigninType = (bool)bXML.Element(UJ.B(68194));
+            useSignOut = (bool)bXML.Element(UJ.B(68219));
+            useMultiSelect = (bool)bXML.Element(UJ.B(68360));
+            captionOverride = (string)bXML.Element(UJ.B(68389));
+            additionalWhereClause = (string)bXML.Element(UJ.B(68420));
+            index = (int)bXML.Element(UJ.B(652));
+            pageDivBoxItemList = new List<pageDivBoxItem>();
+            foreach (XElement item in bXML.Descendants(UJ.B(68463)).OrderBy(element => (int)element.Element(UJ.B(652))))
+            {
+                string itemGUID = (string)item.Element(UJ.B(605));
+                AC aC = b.K.Find(
+                    delegate (AC field) { return field.GUID == itemGUID; });
+                if (aC != null)
+                {
+                    pageDivBoxItemList.Add(new pageDivBoxItem(item, this));
+                }
+                else
+                {
+                    box.theProject.reloadReset = true;
+                }
+            }
+        }
+
+        #endregion Public Constructors
+
+        #region Public Properties
+
+        public M box
+        {
+            get { return _box; }
+            set
+            {
+                _box = value;
+            }
+        }
+
+        public int index
+        {
+            get { return _index; }
+            set { _index = value; }
+        }
+
+        public string additionalWhereClause
+        {
+            get { return _additionalWhereClause; }
+            set { _additionalWhereClause = value; }
+        }
+
+        public string captionOverride
+        {
+            get { return _captionOverride; }
+            set { _captionOverride = value; }
+        }
+
+        public bool displayAsTable
+        {
+            get { return _displayAsTable; }
+            set { _displayAsTable = value; }
+        }
+
+        public string cardsPerRow
+        {
+            get { return _cardsPerRow; }
+            set { _cardsPerRow = value; }
+        }
+
+        public bool displayFilters
+        {
+            get { return _displayFilters; }
+            set { _displayFilters = value; }
+        }
+
+        public bool displaySorting
+        {
+            get { return _displaySorting; }
+            set { _displaySorting = value; }
+        }
+
+        public bool isDataType
+        {
+            get { return _isDataType; }
+            set { _isDataType = value; }
+        }
+
+        public bool isSigninType
+        {
+            get { return _isSigninType; }
+            set { _isSigninType = value; }
+        }
+
+        public bool useSignOut
+        {
+            get { return _useSignOut; }
+            set { _useSignOut = value; }
+        }
+
+        public TreeViewItem thisNode
+        {
+            get { return _thisNode; }
+            set { _thisNode = value; }
+        }
+
+        public bool useInpageDetails
+        {
+            get { return _useInpageDetails; }
+            set { _useInpageDetails = value; }
+        }
+
+        public bool useMultiSelect
+        {
+            get { return _useMultiSelect; }
+            set { _useMultiSelect = value; }
+        }
+
+        #endregion Public Properties
+
+        #region Public Methods
+
+        public XElement saveDivBox()
+        {
+            XElement XEl = new XElement(
+                UJ.B(19917),
+                new XAttribute(UJ.B(15437), box.GUID),
+                new XElement(UJ.B(68194), isSigninType),
+                new XElement(UJ.B(68219), useSignOut),
+                new XElement(UJ.B(68240), displayAsTable),
+                new XElement(UJ.B(27585), cardsPerRow),
+                new XElement(UJ.B(68269), displayFilters),
+                new XElement(UJ.B(68298), displaySorting),
+                new XElement(UJ.B(68327), useInpageDetails),
+                new XElement(UJ.B(68360), useMultiSelect),
+                new XElement(UJ.B(68389), captionOverride),
+                new XElement(UJ.B(68420), additionalWhereClause),
+                new XElement(UJ.B(652), index));
+
+            pageDivBoxItemList = pageDivBoxItemList.OrderBy(divBoxItem => divBoxItem.index).ToList();
+
+            foreach (pageDivBoxItem item in pageDivBoxItemList)
+            {
+                XEl.Add(new XElement(item.saveDivBoxItem()));
+            }
+
+            return XEl;
+        }
+        #endregion Public Methods
+    }
+
+    public class pageDivBoxItem
+    {
+        #region Private Fields
+
+        private pageDivBox _parent;
+
+        private string _Name;
+
+        private bool _isUsed;
+
+        private int _index;
+
+        private TreeViewItem _thisNode;
+
+        private TreeViewItem _parentNode;
+
+        private string _GUID;
+
+        private bool _isLink;
+
+        private int _linkType;
+
+        private string _linkKey;
+
+        private string _linkPage;
+
+        private string _linkTarget;
+
+        private string _mapDisplayTableGUID;
+
+        private string _mapDisplayItemGUID;
+
+        private string _mapToDisplayItemGUID;
+
+        private string _masterTableGUID;
+
+        private string _masterItemGUID;
+
+        private string _masterDisplayItemGUID;
+
+        private bool _masterOverlay;
+
+        #endregion Private Fields
+
+        #region Public Constructors
+
+        public pageDivBoxItem(XElement i, pageDivBox p)
+        {
+            parent = p;
+            Name = (string)i.Element(UJ.B(24669));
+            GUID = (string)i.Element(UJ.B(605));
+            isUsed = (bool)i.Element(UJ.B(718));
+            index = (int)i.Element(UJ.B(652));
+            isLink = (bool)i.Element(UJ.B(848));
+            linkType = (int)i.Element(UJ.B(68472));
+            linkKey = (string)i.Element(UJ.B(68489));
+            linkPage = (string)i.Element(UJ.B(68504));
+            linkTarget = (string)i.Element(UJ.B(68521));
+            mapDisplayTableGUID = i.Element(UJ.B(68542)) == null ? "" : (string)i.Element(UJ.B(68542));
+            mapDisplayItemGUID = i.Element(UJ.B(68581)) == null ? "" : (string)i.Element(UJ.B(68581));
+            mapToDisplayItemGUID = i.Element(UJ.B(68618)) == null ? "" : (string)i.Element(UJ.B(68618));
+            masterTableGUID = (string)i.Element(UJ.B(68659));
+            masterItemGUID = (string)i.Element(UJ.B(68690));
+            masterDisplayItemGUID = i.Element(UJ.B(68719)) == null ? "" : (string)i.Element(UJ.B(68719));
+            masterOverlay = i.Element(UJ.B(68762)) != null && (bool)i.Element(UJ.B(68762));
+        }
+
+        public pageDivBoxItem(AC i, pageDivBox p)
+        {
+            parent = p;
+            Name = i.Name;
+            isUsed = i.isUsed;
+            index = i.Index;
+            GUID = i.GUID;
+            isLink = true;
+            linkType = 0;
+            if (i.dbColType)
+            {
+                linkType = 0;
+            }
+
+            linkPage = "";
+            linkKey = p.box.keyItem == null ? "" : p.box.keyItem.VarName;
+            linkTarget = UJ.B(26317);
+            masterOverlay = false;
+        }
+
+        #endregion Public Constructors
+
+        #region Public Properties
+
+        public pageDivBox parent
+        {
+            get { return _parent; }
+            set
+            {
+                _parent = value;
+            }
+        }
+
+        public string Name
+        {
+            get { return _Name; }
+            set { _Name = value; }
+        }
+
+        public bool isUsed
+        {
+            get { return _isUsed; }
+            set { _isUsed = value; }
+        }
+
+        public int index
+        {
+            get { return _index; }
+            set { _index = value; }
+        }
+
+        public TreeViewItem thisNode
+        {
+            get { return _thisNode; }
+            set
+            {
+                _thisNode = value;
+            }
+        }
+
+        public TreeViewItem parentNode
+        {
+            get { return _parentNode; }
+            set
+            {
+                _parentNode = value;
+            }
+        }
+
+        public string GUID
+        {
+            get { return _GUID; }
+            set { _GUID = value; }
+        }
+
+        public bool isLink
+        {
+            get { return _isLink; }
+            set { _isLink = value; }
+        }
+
+        public int linkType
+        {
+            get { return _linkType; }
+            set { _linkType = value; }
+        }
+
+        public string linkKey
+        {
+            get { return _linkKey; }
+            set { _linkKey = value; }
+        }
+
+        public string linkPage
+        {
+            get { return _linkPage; }
+            set { _linkPage = value; }
+        }
+
+        public string linkTarget
+        {
+            get { return _linkTarget; }
+            set { _linkTarget = value; }
+        }
+
+        public string mapDisplayTableGUID
+        {
+            get { return _mapDisplayTableGUID; }
+            set { _mapDisplayTableGUID = value; }
+        }
+
+        public string mapDisplayItemGUID
+        {
+            get { return _mapDisplayItemGUID; }
+            set { _mapDisplayItemGUID = value; }
+        }
+
+        public string mapToDisplayItemGUID
+        {
+            get { return _mapToDisplayItemGUID; }
+            set { _mapToDisplayItemGUID = value; }
+        }
+
+        public string masterTableGUID
+        {
+            get { return _masterTableGUID; }
+            set { _masterTableGUID = value; }
+        }
+
+        public string masterItemGUID
+        {
+            get { return _masterItemGUID; }
+            set { _masterItemGUID = value; }
+        }
+
+        public string masterDisplayItemGUID
+        {
+            get { return _masterDisplayItemGUID; }
+            set { _masterDisplayItemGUID = value; }
+        }
+
+        public bool masterOverlay
+        {
+            get { return _masterOverlay; }
+            set { _masterOverlay = value; }
+        }
+
+        #endregion Public Properties
+
+        #region Public Methods
+
+        public XElement saveDivBoxItem()
+        {
+            XElement XEl = new XElement(
+                UJ.B(68463),
+                new XElement(UJ.B(605), GUID),
+                new XElement(UJ.B(24669), Name),
+                new XElement(UJ.B(718), isUsed),
+                new XElement(UJ.B(652), index),
+                new XElement(UJ.B(848), isLink),
+                new XElement(UJ.B(68472), linkType),
+                new XElement(UJ.B(68489), linkKey),
+                new XElement(UJ.B(68504), linkPage),
+                new XElement(UJ.B(68521), linkTarget),
+                new XElement(UJ.B(68542), mapDisplayTableGUID),
+                new XElement(UJ.B(68581), mapDisplayItemGUID),
+                new XElement(UJ.B(68618), mapToDisplayItemGUID),
+                new XElement(UJ.B(68659), masterTableGUID),
+                new XElement(UJ.B(68690), masterItemGUID),
+                new XElement(UJ.B(68719), masterDisplayItemGUID),
+                new XElement(UJ.B(68762), masterOverlay));
+            return XEl;
+        }
+
+        #endregion Public Methods
+    }
+}

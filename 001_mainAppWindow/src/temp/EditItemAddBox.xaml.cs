@@ -1,0 +1,582 @@
+using DBClassLibrary;
+using helpers_extensions;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using Utils;
+
+namespace mainAppWindow
+{
+    /// <summary>
+    /// Interaction logic for EditItemAddBox.xaml
+    /// </summary>
+    public partial class EditItemAddBox : System.Windows.Controls.UserControl
+    {
+        private bool inProgress = false;
+        public List<string> itemTypeList = new List<string> { "SECTION", "TEXT", "TEXTBOX", "UPLOAD", "RADIO", "CHECKBOX", "PASSWORD", "LIST", "DATE" };
+        public List<string> validationList = new List<string> { "NONE", "NUMBER", "TEXT", "EMAIL", "REGEXP" };
+        public List<string> textItemValueList = new List<string>();
+        public List<string> checkboxItemValueList = new List<string>();
+        public List<string> fileFormatTypes = new List<string> { "PNG", "JPG", "GIF" };
+
+        private RelayCommand _cmdCloseCommand;
+        private string dbFileName = "";
+        public string testFileName { get; set; }
+        public clsAddBoxItem theItem { get; set; }
+        public string temp { get; set; }
+        private string watermarkPreview { get; set; }
+        private bool refreshB {get; set;}
+        public EditItemAddBox()
+        {
+            InitializeComponent();
+            _itemTypeList.ItemsSource = itemTypeList;
+            
+            clsAddBoxHelper ect = new clsAddBoxHelper();
+            ect.dbFile = dbFileName;
+            ect.WRDF_Context = WRDF_enumWRDFContextType.E;
+            bool res = ect.loadTextItem();
+            if (ect.checkPhotoOnly())
+            {
+                _uploadTypePanel.IsEnabled = false;
+                _watermarkTypePanel.IsEnabled = false;
+            }
+            ect.CloseCIWDF();
+        }
+
+        public void setUpEditorBox(clsAddBoxItem I)
+        {
+            inProgress = false;
+            refreshB = false;
+            theItem = I;
+            this.DataContext = theItem;
+
+            _itemTypeList.SelectedItem = theItem.itemType;
+            showTypePanel(I.itemType);
+
+
+            _cmbValidation.ItemsSource = validationList;
+            _cmbValidation.SelectedItem = theItem.validationType;
+
+
+            ObservableCollection<string> availTables = I.Parent.theProject.theDbTables;
+            List<string> listAvailItems = availTables.Where(m => !m.Contains("#")).ToList();
+            listAvailItems.Insert(0, "");
+
+            _cmbRadioTableList.ItemsSource = listAvailItems;
+            _cmbListTableList.ItemsSource = listAvailItems;
+            loadRadioPanel();
+            loadListPanel();
+            List<string> validSelEls = new List<string>();
+            validSelEls.Add("NONE");
+            validSelEls.AddRange(theItem.Parent.theListOfElements.Where(m => m.itemType == "SECTION" && m.Name != theItem.Name).Select(m => m.Name));
+            _cmbValidationElements.ItemsSource = validSelEls;
+            _cmbFileType.ItemsSource = fileFormatTypes;
+            _watermarkFile.Text = theItem.watermarkFile;
+            inProgress = true;
+        }
+
+
+
+
+        private void _addBoxItemEditorVHelp_Click(object sender, RoutedEventArgs e)
+        {
+            help.setShowVideo(@"http://www.youtube.com/watch?v=ZwrcskMtKfI");
+        }
+
+        private void _textTypeVHelp_Click(object sender, RoutedEventArgs e)
+        {
+            help.setShowVideo(@"http://www.youtube.com/watch?v=8F66vxb-UG4");
+        }
+
+        private void _textBoxTypeVHelp_Click(object sender, RoutedEventArgs e)
+        {
+            help.setShowVideo(@"http://www.youtube.com/watch?v=8F66vxb-UG4");
+        }
+
+
+
+        private void _readOnlyTypeVHelp_Click(object sender, RoutedEventArgs e)
+        {
+            help.setShowVideo(@"http://www.youtube.com/watch?v=HLF2dN3GxlU");
+        }
+
+        private void _radioTypeVHelp_Click(object sender, RoutedEventArgs e)
+        {
+            help.setShowVideo(@"http://www.youtube.com/watch?v=1FvYqjh4z-c");
+        }
+
+        private void _listTypeVHelp_Click(object sender, RoutedEventArgs e)
+        {
+            help.setShowVideo(@"http://www.youtube.com/watch?v=H_OHs-gH-Pw");
+        }
+
+        private void _dateTypeVHelp_Click(object sender, RoutedEventArgs e)
+        {
+            help.setShowVideo(@"http://www.youtube.com/watch?v=9EJQRMytxsw");
+        }
+
+        private void _checkboxTypeVHelp_Click(object sender, RoutedEventArgs e)
+        {
+            help.setShowVideo(@"http://www.youtube.com/watch?v=yu_zZUWHPZg");
+        }
+
+        private void _UploadTypeVHelp_Click(object sender, RoutedEventArgs e)
+        {
+            help.setShowVideo(@"http://www.youtube.com/watch?v=aec_C3EQqwo");
+        }
+
+        private void _passwordTypeVHelp_Click(object sender, RoutedEventArgs e)
+        {
+            help.setShowVideo(@"http://www.youtube.com/watch?v=skz3X0aA5lA");
+        }
+        #region Selection Changed
+        private void _itemTypeList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (inProgress)
+            {
+                string temp = (string)e.AddedItems[0];
+                if (temp != theItem.itemType)
+                {
+                    theItem.changeItemType(temp);
+                    showTypePanel(theItem.itemType);
+                }
+            }
+        }
+        #region radio settings
+        private void loadRadioPanel()
+        {
+            _radioPanel.DataContext = theItem;
+            List<string> listOfTableColumns = new List<string>();
+                if (theItem.radioSelectedTable == "NONE")
+                {
+                    listOfTableColumns.Add("NONE");
+                }
+            List<string> availTables = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Select(m => m.Name).ToList();
+            listOfTableColumns.AddRange(availTables);
+            _lstRadioTableList.ItemsSource = listOfTableColumns;
+
+            dataBaseTable dis = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == theItem.radioSelectedTable);
+            
+                List<string> loadList = new List<string>();
+                loadList.Add("NONE");
+                if (dis != null)
+                {
+                    IEnumerable<string> availColumns = dis.dataBaseColumns.Select(m => m.Name);
+                    loadList.AddRange(availColumns);
+                    _radioSelectedColumn.ItemsSource = availColumns.ToList<string>();
+                    
+                    _radioDisplayColumnList.ItemsSource = loadList;
+                    _radioOrderbyColumn.ItemsSource = loadList;
+                   
+
+                }
+                else
+                {
+              
+                    _radioSelectedColumn.ItemsSource = loadList;
+                    _radioDisplayColumnList.ItemsSource = loadList;
+                    _radioOrderbyColumn.ItemsSource = loadList;
+                }
+        }
+
+        private void _radioListType_Checked(object sender, RoutedEventArgs e)
+        {
+            if (inProgress)
+            {
+                
+                theItem.radioListType = true;
+            }
+
+        }
+
+        private void _radioTableType_Checked(object sender, RoutedEventArgs e)
+        {
+            if (inProgress)
+            {
+                theItem.radioListType = false;
+            }
+
+        }
+
+        private void _cmbRadioTableList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (inProgress)
+            {
+                dataBaseTable tabe = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
+                List<string> userList = new List<string>();
+                userList.Add("NONE");
+                if (tabe != null)
+                {
+                    IEnumerable<string> availColumns = tabe.dataBaseColumns.Select(m => m.Name);
+                    userList.AddRange(availColumns);
+                    _radioSelectedColumn.ItemsSource = availColumns.ToList<string>();
+                    theItem.radioSelectedColumn = _radioSelectedColumn.Items[0].ToString();
+                    _radioSelectedColumn.SelectedItem = theItem.radioSelectedColumn;
+                    _radioDisplayColumnList.ItemsSource = userList;
+                    theItem.radioDisplayColumn = "NONE";
+                    _radioDisplayColumnList.SelectedItem = theItem.radioDisplayColumn;
+                    _radioOrderbyColumn.ItemsSource = userList;
+                    theItem.radioOrderbyColumn = "NONE";
+                    _radioOrderbyColumn.SelectedItem = theItem.radioOrderbyColumn;
+                }
+                else
+                {
+                    theItem.radioSelectedColumn = "NONE";
+                    theItem.radioDisplayColumn = "NONE";
+                    theItem.radioOrderbyColumn = "NONE";
+                }
+            }
+        }
+        #endregion radio settings
+        #region list settings
+        private void loadListPanel()
+        {
+            _listPanel.DataContext = theItem;
+            List<string> listOfTableColumns = new List<string>();
+            if (theItem.listSelectedTable == "NONE")
+            {
+                listOfTableColumns.Add("NONE");
+            }
+            List<string> availTables = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Select(m => m.Name).ToList();
+            listOfTableColumns.AddRange(availTables);
+            _listTableList.ItemsSource = listOfTableColumns;
+
+            dataBaseTable dis = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == theItem.listSelectedTable);
+
+            List<string> loadList = new List<string>();
+            loadList.Add("NONE");
+            if (dis != null)
+            {
+                IEnumerable<string> availColumns = dis.dataBaseColumns.Select(m => m.Name);
+                loadList.AddRange(availColumns);
+                _listSelectedColumn.ItemsSource = availColumns.ToList<string>();
+                
+                _listDisplayColumnList.ItemsSource = loadList;
+                _listOrderbyColumn.ItemsSource = loadList;
+                
+            }
+            else
+            {
+                
+                _listSelectedColumn.ItemsSource = loadList;
+                _listDisplayColumnList.ItemsSource = loadList;
+                _listOrderbyColumn.ItemsSource = loadList;
+            }
+        }
+
+        private void _listListType_Checked(object sender, RoutedEventArgs e)
+        {
+            if (inProgress)
+            {
+
+                theItem.listListType = true;
+            }
+        }
+
+        private void _listTableType_Checked(object sender, RoutedEventArgs e)
+        {
+            if (inProgress)
+            {
+                theItem.listListType = false;
+            }
+        }
+
+        private void _cmbListTableList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (inProgress)
+            {
+                dataBaseTable tabe = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
+                List<string> userList = new List<string>();
+                userList.Add("NONE");
+                if (tabe != null)
+                {
+                    IEnumerable<string> availColumns = tabe.dataBaseColumns.Select(m => m.Name);
+                    userList.AddRange(availColumns);
+                    _listSelectedColumn.ItemsSource = availColumns.ToList<string>();
+                    theItem.listSelectedColumn = _listSelectedColumn.Items[0].ToString();
+                    _listSelectedColumn.SelectedItem = theItem.listSelectedColumn;
+                    _listDisplayColumnList.ItemsSource = userList;
+                    theItem.listDisplayColumn = "NONE";
+                    _listDisplayColumnList.SelectedItem = theItem.listDisplayColumn;
+                    _listOrderbyColumn.ItemsSource = userList;
+                    theItem.listOrderbyColumn = "NONE";
+                    _listOrderbyColumn.SelectedItem = theItem.listOrderbyColumn;
+                }
+                else
+                {
+                    theItem.listSelectedColumn = "NONE";
+                    theItem.listDisplayColumn = "NONE";
+                    theItem.listOrderbyColumn = "NONE";
+                }
+            }
+        }
+        #endregion list settings
+        private void _cmbValidation_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            theItem.validationType = (string)e.AddedItems[0];
+            switch(theItem.validationType)
+            {
+                case "REGEXP":
+                    _regExpBorder.IsEnabled = true;
+                    break;
+                default:
+                    _regExpBorder.IsEnabled = false;
+                    break;
+            }
+        }
+
+        private void TestRegexp_Click(object sender, RoutedEventArgs e)
+        {
+            if (ExtesionMethods.compageRegex(_txtRegExp.Text, _txtSample.Text))
+            {
+                _txtTestResult.Text = _txtRegExp.Text + " matches for ";
+            }
+            else
+            {
+                _txtTestResult.Text = _txtRegExp.Text + " do not matches for ";
+            }
+        }
+
+        private void showTypePanel(string itemType)
+        {
+            _sectionTypePanel.IsEnabled = false;
+            _textTypePanel.IsEnabled = false;
+            _textBoxPanel.IsEnabled = false;
+            _uploadTypeTab.IsEnabled = false;
+            _radioTab.IsEnabled = false;
+            _checkBoxPanel.IsEnabled = false;
+            _passwordPanel.IsEnabled = false;
+            _listTab.IsEnabled = false;
+            _datePanel.IsEnabled = false;
+            switch (itemType)
+            {
+                case "SECTION":
+                    _sectionTypePanel.IsEnabled = true;
+                    _sectionTypePanel.IsSelected = true;
+                    break;
+                case "TEXT":
+                    _textTypePanel.IsEnabled = true;
+                    _textTypePanel.IsSelected = true;
+                    break;
+                case "TEXTBOX":
+                    _textBoxPanel.IsEnabled = true;
+                    _textBoxPanel.IsSelected = true;
+                    break;
+                case "UPLOAD":
+                    _uploadTypeTab.IsEnabled = true;
+                    _uploadTypeTab.IsSelected = true;
+                    break;
+                case "RADIO":
+                    _radioTab.IsEnabled = true;
+                    _radioTab.IsSelected = true;
+                    break;
+                case "CHECKBOX":
+                    _checkBoxPanel.IsEnabled = true;
+                    _checkBoxPanel.IsSelected = true;
+                    break;
+                case "PASSWORD":
+                    _passwordPanel.IsEnabled = true;
+                    _passwordPanel.IsSelected = true;
+                    break;
+                case "LIST":
+                    _listTab.IsEnabled = true;
+                    _listTab.IsSelected = true;
+                    break;
+                case "DATE":
+                    _datePanel.IsEnabled = true;
+                    _datePanel.IsSelected = true;
+                    break;
+
+
+            }
+
+
+        }
+        #endregion Selection Chnaged
+        #region Close window
+        public ICommand CloseCommand
+        {
+            get
+            {
+                if (_cmdCloseCommand == null)
+                {
+                    _cmdCloseCommand = new Utils.RelayCommand((param) => Closewindow(param), (param) => CanClosewindow(param));
+                }
+                return _cmdCloseCommand;
+            }
+        }
+
+        private void Closewindow(object param)
+        {
+            TabItem e = param as TabItem;
+            if (e != null)
+            {
+                TabControl p = generalHelpers.getParentOfType(e, "TabControl") as TabControl;
+                p.Items.Remove(param);
+            }
+        }
+
+        private bool CanClosewindow(object param)
+        {
+
+            return false;
+        }
+
+
+     
+        #endregion Close window
+
+        private void _btnRadioWhereHelp_Click(object sender, RoutedEventArgs e)
+        {
+            wpfMessageBox mb = new wpfMessageBox("note", wpfMessageBoxImage.Information, "The item column is an internal Draralin name, while the table column is an existing database column. Only items with matching items and tables will be displayed correctly in the radio list.");
+            mb.ShowDialog();
+        }
+
+        #region imageEditor
+        private void _testImage_Click(object sender, RoutedEventArgs e)
+        {
+            if (String.IsNullOrEmpty(testFileName))
+            {
+                return;
+            }
+            string jsonString = fileDirIO.readFileStream(theItem.Parent.theProject.previewImagePath + @"\ImageEditor\imageEditor.html");
+            jsonString = jsonString.Replace("<!--THEIMAGEPATH-->", testFileName);
+
+            string JSONSettings = "";
+            string es = "";
+            if (theItem.reformatOnUpload)
+            {
+                JSONSettings += "\"format\":\"" + theItem.newFormat + "\",";
+                es = theItem.newFormat;
+            }
+            else
+            {
+                FileInfo fi = new FileInfo(testFileName);
+                JSONSettings += "\"format\":\"" + fi.Extension.Replace(".", "") + "\",";
+                es = fi.Extension.Replace(".", "");
+            }
+
+            if (!string.IsNullOrEmpty(theItem.jpgQuality))
+            {
+                JSONSettings += "\"quality\":\"" + theItem.jpgQuality + "\",";
+            }
+
+            if (theItem.createThumbs)
+            {
+                if (!string.IsNullOrEmpty(theItem.thumbHeight))
+                {
+                    JSONSettings += "\"thumbWidth\":\"" + theItem.thumbWidth + "\",";
+                    JSONSettings += "\"thumbHeight\":\"" + theItem.thumbHeight + "\",";
+                }
+                else
+                {
+                    JSONSettings += "\"thumbWidth\":\"" + theItem.thumbWidth + "\",";
+                }
+                JSONSettings += "\"generateThumbnail\": 1,";
+            }
+            jsonString = jsonString.Replace("<!--ADDBOXSETTINGS-->", JSONSettings);
+
+            JSONSettings = "";
+            if (theItem.resizeOnUpload && !string.IsNullOrEmpty(theItem.imageWidth))
+            {
+                if (!string.IsNullOrEmpty(theItem.imageHeight))
+                {
+                    JSONSettings += "\"resizeWidth\":\"" + theItem.imageWidth + "\",";
+                    JSONSettings += "\"resizeHeight\":\"" + theItem.imageHeight + "\",";
+                }
+                else
+                {
+                    JSONSettings += "\"resizeWidth\":\"" + theItem.imageWidth + "\",";
+                }
+            }
+            else
+            {
+                JSONSettings += "\"resizeWidth\":false,";
+            }
+
+            if (theItem.addCopyright)
+            {
+                JSONSettings += "\"copyright\": true,\"copyrightString\":\"" + theItem.copyrightText + "\",\"copyrightMarginRight\":" + theItem.copyrightXpos + ",\"copyrightMarginBottom\":" + theItem.copyrightYpos + ",\"copyrightFontContext\":\"Arial Black\",\"copyrightFontSize\":" + theItem.copyrightFontSize + ",\"copyrightColor\":\"" + theItem.copyrightFontColor + "\",";
+
+            }
+
+            if (theItem.addWatermark)
+            {
+                string thisDir = Path.Combine(theItem.Parent.theProject.PreviewDirPath, theItem.watermarkFile.Replace(@"/", @"\"));
+                JSONSettings += "\"watermark\":\"" + thisDir + "\",\"watermarkMarginRight\":" + theItem.watermarkXpos + ",\"watermarkMarginBottom\":" + theItem.watermarkYpos + ",\"transparency\":" + theItem.watermarkTrans + ",";
+                
+            }
+
+            if (theItem.frameImage)
+            {
+                JSONSettings += "\"frame\": 1,\"borderWidth\":" + theItem.frameWidth + ",\"borderColour\":\"" + theItem.frameColor + "\",";
+                if (theItem.frameBinder)
+                {
+                    JSONSettings += "\"binderCircles\": 1,";
+                }
+            }
+
+            if (!string.IsNullOrEmpty(JSONSettings))
+            {
+                JSONSettings += "\"HelpfulAfterLoading\":1}";
+            }
+
+
+            jsonString = jsonString.Replace("<!--OTHERSETTINGS-->", JSONSettings);
+            jsonString = jsonString.Replace("<!--IMAGEFORMAT-->", es);
+
+            fileDirIO.writeFileStream(theItem.Parent.theProject.previewImagePath + @"\ImageEditor\imageEditor.html", jsonString);
+            if (!refreshB || (string)theItem.Parent.theProject.appWindow._theEditor.Tag != "image")
+            {
+                Uri baseUri = new Uri(@"Preview\ImageEditor\imageEditor.html", UriKind.Absolute);
+                theItem.Parent.theProject.appWindow._theEditor.Navigate(baseUri);
+                refreshB = true;
+            }
+            else
+            {
+                theItem.Parent.theProject.appWindow._theEditor.Refresh(true);
+            }
+            theItem.Parent.theProject.appWindow._theEditor.Tag = "image";
+        }
+
+        private void _selectTest_Click(object sender, RoutedEventArgs e)
+        {
+            testFileName = fileDirIO.openFileDialogImage();
+                
+        }
+
+        private void _selectWatermark_Click(object sender, RoutedEventArgs e)
+        {
+            string filename = fileDirIO.openFileDialogImage("Select watermark image");
+            if (!String.IsNullOrEmpty(filename))
+            {
+                bool cont = true;
+                FileInfo fi = new FileInfo(filename);
+                string Destination = Path.Combine(theItem.Parent.theProject.PreviewDirPath, "ImageEditor", "images", fi.Name);
+                if (File.Exists(Destination))
+                {
+                    wpfMessageBox dwpfMessageBox = new wpfMessageBox("Warning",wpfMessageBoxImage.Question,fi.Name +" already exist, do you want to override the file?");
+                    dwpfMessageBox.ShowDialog();
+                    if (!dwpfMessageBox.result)
+                    {
+                        cont = false;
+                    }
+                    
+                }
+                if (cont)
+                {
+                    fileDirIO.copyFileTo(filename, Destination);
+                    theItem.watermarkFile = @"ImageEditor\images\" + fi.Name;
+                    _watermarkFile.Text = theItem.watermarkFile;
+                }
+            }
+        }
+
+        #endregion editor
+    }
+}

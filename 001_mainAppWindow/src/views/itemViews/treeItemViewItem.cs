@@ -1,0 +1,34 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Xml.Linq;
+
+namespace mainAppWindow
+{
+    /// <summary>
+    /// Interaction logic for treeItemViewItem.xaml
+    /// </summary>
+    public partial class treeItemViewItem : UserControl
+    {
+        public treeItemViewItem()
+        {
+            InitializeComponent();
+        }
+        private XElement _savedItem;
+        private XElement savedItem { get { return _savedItem; } set { _savedItem = value; } }
+        private void editMenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            // make sure that the right info is being edited
+            MenuItem _sender = sender as MenuItem;
+            TIVI_Item_ItemDetails _item = (TIVI_Item_ItemDetails)_sender.DataContext;
+            // instantiate edit box
+            EditItemDataBox _eib = new EditItemDataBox();
+            // set data context for edit box
+            _eib.DataContext = _item;
+            // set content based on item
+            _eib.setUpEditorBox(_item);
+            
+            // set saved item
+            savedItem = _item.computeArchetype();
+        }
+    }
+}

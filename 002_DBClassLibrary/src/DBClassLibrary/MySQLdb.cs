@@ -1,0 +1,540 @@
+using DBClassLibrary;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+
+namespace DBClassLibrary
+{
+	public class MySQLdb : DataBaseBase, global::A.XJ
+	{
+		private MySql.Data.MySqlClient.MySqlConnection connection;
+
+		private MySql.Data.MySqlClient.MySqlCommand command;
+
+		private MySql.Data.MySqlClient.MySqlDataReader dataReader;
+
+		private string mServer;
+
+		private string mUID;
+
+		private string mPassword;
+
+		public List<mySqlDatabaseSchema> MySqlDataBaseList = new List<mySqlDatabaseSchema>();
+
+		private Dictionary<string, string> tableList = new Dictionary<string, string>();
+
+		private Dictionary<string, string> viewList = new Dictionary<string, string>();
+
+		public Dictionary<string, bool> activeTabs = new Dictionary<string, bool>()
+		{
+			{
+				"html",
+				true
+			},
+			{
+				"code",
+				true
+			},
+			{
+				"css",
+				true
+			},
+			{
+				"js",
+				true
+			},
+			{
+				"component",
+				true
+			}
+		};
+
+		public string dbDateFormat = "%m/%d/%Y";
+
+		public string server
+		{
+			get
+			{
+				return this.mServer;
+			}
+			set
+			{
+				this.mServer = value;
+			}
+		}
+
+		public string UID
+		{
+			get
+			{
+				return this.mUID;
+			}
+			set
+			{
+				this.mUID = value;
+			}
+		}
+
+		public string password
+		{
+			get
+			{
+				return this.mPassword;
+			}
+			set
+			{
+				this.mPassword = value;
+			}
+		}
+
+		public MySQLdb()
+		{
+		}
+
+		public MySQLdb(XElement theConnection)
+		{
+			base.haveConnection = false;
+			this.server = theConnection.Element("server").Value;
+			this.UID = theConnection.Element("UID").Value;
+			this.password = theConnection.Element("password").Value;
+			if (this.runConnectionTest(string.Concat(new string[]
+			{
+				"SERVER=",
+				this.server,
+				";UID=",
+				this.UID,
+				";PASSWORD=",
+				this.password
+			})))
+			{
+				this.closeConnection();
+				this.getDataBaseList();
+				base.haveConnection = true;
+			}
+		}
+
+		public override void configureConnection()
+		{
+			MySQLConfigure mySQLConfigure = new MySQLConfigure(this);
+			DialogResult dialogResult = mySQLConfigure.ShowDialog();
+			mySQLConfigure.Dispose();
+		}
+
+		public override bool createDatabaseUser(string server, string user, string pass)
+		{
+			MySQLdb mySQLdb = this;
+			bool result = false;
+			mySQLdb.queryBackMsg = "";
+			string cmdText = "CREATE USER '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(user ?? "") + "'@'" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(server ?? "") + "' IDENTIFIED BY '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(pass ?? "") + "';";
+			if (string.IsNullOrEmpty(pass))
+			{
+				cmdText = "CREATE USER '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(user ?? "") + "'@'" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(server ?? "") + "';";
+			}
+			bool result2;
+			try
+			{
+				if (this.runConnectionTest("SERVER=" + server + StringTable.Get(115)))
+				{
+					this.command = new MySql.Data.MySqlClient.MySqlCommand(cmdText, this.connection);
+					this.command.ExecuteNonQuery();
+					result = true;
+				}
+				else if (this.runConnectionTest("SERVER=" + server + StringTable.Get(168)))
+				{
+					this.command = new MySql.Data.MySqlClient.MySqlCommand(cmdText, this.connection);
+					this.command.ExecuteNonQuery();
+					result = true;
+				}
+				result2 = result;
+			}
+			catch (Exception ex)
+			{
+				mySQLdb.queryBackMsg = "An error occurred creating new user.\nError: " + ex.Message + "\nSource: " + ex.Source;
+				result2 = result;
+			}
+			return result2;
+		}
+
+		public override bool runQuery(string db, string Query)
+		{
+			MySQLdb mySQLdb = this;
+			bool result = false;
+			mySQLdb.queryBackMsg = "";
+			bool result2;
+			try
+			{
+				if (this.runConnectionTest(string.Concat(new string[]
+				{
+					"SERVER=",
+					this.server,
+					";Database=",
+					db,
+					";UID=",
+					this.UID,
+					";PASSWORD=",
+					this.password
+				})))
+				{
+					this.command = new MySql.Data.MySqlClient.MySqlCommand(Query, this.connection);
+					this.dataReader = this.command.ExecuteReader();
+					mySQLdb.queryBackMsg = "RecordsAffected: " + this.dataReader.RecordsAffected.ToString() + "\nFieldCount: " + this.dataReader.FieldCount.ToString() + "\n VisibleFieldCount: " + this.dataReader.VisibleFieldCount.ToString();
+					if (this.dataReader.HasRows)
+					{
+						mySQLdb.queryBackMsg += "\nQuery has returned records.  See dataset for outputs.";
+					}
+					else
+					{
+						mySQLdb.queryBackMsg += "\nNo records outputted from this query.";
+					}
+					result = true;
+				}
+				result2 = result;
+			}
+			catch (Exception ex)
+			{
+				mySQLdb.queryBackMsg = "\nError has occurred.\nException: " + ex.Message + "\nSource: " + ex.Source + "\nQuery: " + Query;
+				result2 = result;
+			}
+			return result2;
+		}
+
+		public override bool createDatabase(string dbName)
+		{
+			MySQLdb mySQLdb = this;
+			bool result = false;
+			mySQLdb.queryBackMsg = "";
+			bool result2;
+			try
+			{
+				if (this.runConnectionTest("SERVER=" + this.server + ";UID=" + this.UID + ";PASSWORD=" + this.password))
+				{
+					this.command = new MySql.Data.MySqlClient.MySqlCommand("CREATE DATABASE " + "`" + (dbName ?? "").Replace("`", "``") + "`", this.connection);
+					this.command.ExecuteNonQuery();
+					result = true;
+				}
+				result2 = result;
+			}
+			catch (Exception ex)
+			{
+				mySQLdb.queryBackMsg = "\nError has occurred.\nException: " + ex.Message + "\nSource: " + ex.Source;
+				result2 = result;
+			}
+			return result2;
+		}
+
+		public override DataSet getDataSetFromQuery(string db, string query)
+		{
+			DataSet dataSet = new DataSet();
+			MySql.Data.MySqlClient.MySqlDataAdapter mySqlDataAdapter = new MySql.Data.MySqlClient.MySqlDataAdapter();
+			try
+			{
+				if (this.runConnectionTest(string.Concat(new string[]
+				{
+					"SERVER=",
+					this.server,
+					";Database=",
+					db,
+					";UID=",
+					this.UID,
+					";PASSWORD=",
+					this.password,
+					";Allow Zero Datetime=True;"
+				})))
+				{
+					mySqlDataAdapter.SelectCommand = new MySql.Data.MySqlClient.MySqlCommand(query, this.connection);
+					mySqlDataAdapter.Fill(dataSet);
+					this.closeConnection();
+				}
+			}
+			catch (Exception ex)
+			{
+				DialogResult dialogResult = MessageBox.Show("DB returned error on Query: " + ex.Message + "\r\n Source: " + ex.Source);
+			}
+			return dataSet;
+		}
+
+		public override bool buildGenericDatabase(string databaseIN)
+		{
+			this.genericDb.Name = databaseIN;
+			mySqlDatabaseSchema mySqlDatabaseSchema = new mySqlDatabaseSchema
+			{
+				Name = databaseIN
+			};
+			Dictionary<string, string> dictionary = new Dictionary<string, string>();
+			this.buildTableNamesFromDB(databaseIN, dictionary);
+            foreach (KeyValuePair<string, string> current in dictionary)
+            {
+                XElement xMLTable = this.TableSchemaToXML(current.Key, databaseIN);
+                if (current.Value == "BASE TABLE")
+                {
+                    mySqlDatabaseSchema.mySqlTableSchemaList.Add(new mySqlTableSchema(xMLTable));
+                }
+                else if (current.Value == "VIEW")
+                {
+                    mySqlDatabaseSchema.mySqlViewSchemaList.Add(new mySqlTableSchema(xMLTable));
+                }
+            }
+            if (mySqlDatabaseSchema.mySqlTableSchemaList.Count == 0)
+            {
+                return false;
+            }
+            foreach (mySqlTableSchema current2 in mySqlDatabaseSchema.mySqlTableSchemaList)
+            {
+                dataBaseTable dataBaseTable = new dataBaseTable();
+                dataBaseTable.Name = current2.Name;
+                foreach (mySqlColumnSchema current3 in current2.mySqlColumnsSchemaList)
+                {
+                    dataBaseTable.dataBaseColumns.Add(new dataBaseColumn
+                    {
+                        Name = current3.BaseColumnName,
+                        dataType = current3.DataType,
+                        Size = current3.ColumnSize,
+                        numScale = current3.NumericScale,
+                        isKey = current3.IsKey,
+                        isUnique = current3.IsUnique,
+                        AllowDBNull = current3.AllowDBNull,
+                        isAutoIncrement = current3.IsAutoIncrement
+                    });
+                }
+                this.genericDb.dataBaseTables.Add(dataBaseTable);
+            }
+            this.dataBaseList.Add(this.genericDb);
+            foreach (mySqlTableSchema current4 in mySqlDatabaseSchema.mySqlViewSchemaList)
+            {
+                dataBaseTable dataBaseTable2 = new dataBaseTable();
+                dataBaseTable2.Name = current4.Name;
+                foreach (mySqlColumnSchema current5 in current4.mySqlColumnsSchemaList)
+                {
+                    dataBaseTable2.dataBaseColumns.Add(new dataBaseColumn
+                    {
+                        Name = current5.BaseColumnName,
+                        dataType = current5.DataType,
+                        Size = current5.ColumnSize,
+                        numScale = current5.NumericScale,
+                        isKey = current5.IsKey,
+                        isUnique = current5.IsUnique,
+                        AllowDBNull = current5.AllowDBNull,
+                        isAutoIncrement = current5.IsAutoIncrement
+                    });
+                }
+                this.genericDb.dataBaseViews.Add(dataBaseTable2);
+            }
+            this.dataBaseList.Add(this.genericDb);
+            return true;
+        }
+
+        public override void buildTableNamesFromDB(string db, Dictionary<string, string> tableNames)
+        {
+            try
+            {
+                if (this.runConnectionTest("SERVER=" + this.server + ";Database=" + db + ";UID=" + this.UID + ";PASSWORD=" + this.password))
+                {
+                    this.queryDB("SHOW FULL TABLES");
+                    while (this.dataReader.Read())
+                    {
+                        tableNames.Add((string)this.dataReader.GetValue(0), (string)this.dataReader.GetValue(1));
+                    }
+                    this.dataReader.Close();
+                    this.closeConnection();
+                }
+            }
+            catch (Exception ex)
+            {
+                DialogResult dialogResult = MessageBox.Show("DB returned error on TablesNamesQuery: " + ex);
+            }
+        }
+
+        public override dataBaseTable buildGenericTableFromDB(string dataBaseIN, string tableIN)
+        {
+            dataBaseTable dataBaseTable = new dataBaseTable
+            {
+                Name = tableIN
+            };
+            XElement tableSchema = this.TableSchemaToXML(tableIN, dataBaseIN);
+            mySqlTableSchema mySqlTableSchema = new mySqlTableSchema(tableSchema);
+            using (List<mySqlColumnSchema>.Enumerator enumerator = mySqlTableSchema.mySqlColumnsSchemaList.GetEnumerator())
+            {
+                while (enumerator.MoveNext())
+                {
+                    mySqlColumnSchema current = enumerator.Current;
+                    dataBaseTable.dataBaseColumns.Add(new dataBaseColumn
+                    {
+                        Name = current.BaseColumnName,
+                        dataType = current.DataType,
+                        Size = current.ColumnSize,
+                        numScale = current.NumericScale,
+                        isKey = current.IsKey,
+                        isUnique = current.IsUnique,
+                        AllowDBNull = current.AllowDBNull,
+                        isAutoIncrement = current.IsAutoIncrement
+                    });
+                }
+            }
+            return dataBaseTable;
+        }
+
+        public override XElement TableSchemaToXML(string tableName, string db)
+        {
+            XElement xElement = new XElement("mySqlTableSchema");
+            if (this.runConnectionTest("SERVER=" + this.server + ";Database=" + db + ";UID=" + this.UID + ";PASSWORD=" + this.password))
+            {
+                this.queryDB("show full columns from " + "`" + (tableName ?? "").Replace("`", "``") + "`" + ";");
+                xElement.Add(new XElement("Name", tableName));
+                foreach (DataRow dataRow in this.dataReader.GetSchemaTable().Rows)
+                {
+                    int num = 0;
+                    XElement xElement2 = new XElement("mySqlColumnSchema");
+                    foreach (DataColumn dataColumn in this.dataReader.GetSchemaTable().Columns)
+                    {
+                        xElement2.Add( new XElement(dataColumn.ColumnName, string.Format("{0}", dataRow[num])));
+                        num++;
+                    }
+                    xElement.Add(xElement2);
+                }
+                this.dataReader.Close();
+                this.closeConnection();
+            }
+            return xElement;
+        }
+
+        public override bool testDBConnection(string conStr)
+        {
+            return this.runConnectionTest(conStr);
+        }
+
+        public override void dataBaseBackup(string projectDir, string dbName)
+        {
+            try
+            {
+                DateTime now = System.DateTime.Now;
+                int year = now.Year;
+                int month = now.Month;
+                int day = now.Day;
+                int hour = now.Hour;
+                int minute = now.Minute;
+                int second = now.Second;
+                int millisecond = now.Millisecond;
+                string path = now.ToString();
+                path = projectDir + "\\" + dbName + "_" + year + "_" + month + "_" + day + "_" + hour + "_" + minute + "_" + second + ".cdbb";
+                StreamWriter streamWriter = new StreamWriter(path);
+                ProcessStartInfo startInfo = new ProcessStartInfo();
+                string arguments = string.Format(StringTable.Get(1166), StringTable.Get(1201), StringTable.Get(1210), dbName);
+                startInfo.FileName = this.mysqldumpPath + StringTable.Get(1229);
+                startInfo.RedirectStandardInput = false;
+                startInfo.RedirectStandardOutput = true;
+                startInfo.Arguments = arguments;
+                startInfo.UseShellExecute = false;
+                Process process = Process.Start(startInfo);
+                string value = process.StandardOutput.ReadToEnd();
+                streamWriter.WriteLine(value);
+                process.WaitForExit();
+                int exitCode = process.ExitCode;
+                process.Close();
+                streamWriter.Close();
+            }
+            catch (IOException)
+            {
+                DialogResult dialogResult = MessageBox.Show("Error , unable to backup!");
+            }
+        }
+
+        private bool runConnectionTest(string stringConnection)
+		{
+			bool result;
+			try
+			{
+				this.connection = new MySql.Data.MySqlClient.MySqlConnection(stringConnection);
+				this.connection.Open();
+				result = true;
+			}
+			catch (Exception ex)
+			{
+				this.queryBackMsg = "Server Connection could not be Established.\nServer Connection String: " + stringConnection + "\nSource: " + ex;
+				result = false;
+			}
+			return result;
+		}
+
+		private void closeConnection()
+		{
+			this.connection.Close();
+		}
+
+		private void queryDB(string queryString)
+		{
+			try
+			{
+				this.command = new MySql.Data.MySqlClient.MySqlCommand(queryString, this.connection);
+				this.dataReader = this.command.ExecuteReader();
+				this.queryBackMsg = "RecordsAffected: " + this.dataReader.RecordsAffected.ToString() + "\nFieldCount: " + this.dataReader.FieldCount.ToString() + "\n VisibleFieldCount: " + this.dataReader.VisibleFieldCount.ToString();
+				if (this.dataReader.HasRows)
+				{
+					this.queryBackMsg += "\nQuery has returned records.  See dataset for outputs.";
+				}
+				else
+				{
+					this.queryBackMsg += "\nNo records outputted from this query.";
+				}
+			}
+			catch (Exception ex)
+			{
+				this.queryBackMsg = "querydb error: " + ex.Message + "\r\n Source: " + ex.Source;
+			}
+		}
+
+		public bool dbTestCanOpen(string conStr)
+		{
+			bool result;
+			try
+			{
+				this.connection = new MySql.Data.MySqlClient.MySqlConnection(conStr);
+				this.connection.Open();
+				result = true;
+			}
+			catch (Exception ex)
+			{
+				this.queryBackMsg = "Server Connection could not be Established.\nServer Connection String: " + conStr + "\nSource: " + ex;
+				result = false;
+			}
+			return result;
+		}
+
+		private void getDataBaseList()
+		{
+			try
+			{
+				if (this.runConnectionTest("SERVER=" + this.server + ";UID=" + this.UID + ";PASSWORD=" + this.password))
+				{
+					this.MySqlDataBaseList.Clear();
+					this.dataBaseNamesList.Clear();
+					this.queryDB("show databases");
+					while (this.dataReader.Read())
+					{
+                        if ((string)this.dataReader.GetValue(0) != "information_schema")
+                        {
+                            if ((string)this.dataReader.GetValue(0) != "mysql")
+                            {
+                                this.dataBaseNamesList.Add((string)this.dataReader.GetValue(0));
+                                this.MySqlDataBaseList.Add(new mySqlDatabaseSchema
+                                {
+                                    Name = (string)this.dataReader.GetValue(0)
+                                });
+                            }
+                        }
+                    }
+					this.dataReader.Close();
+					this.closeConnection();
+				}
+			}
+			catch (Exception ex)
+			{
+				DialogResult dialogResult = MessageBox.Show("DB returned error on database test: " + ex);
+			}
+		}
+    }
+}
