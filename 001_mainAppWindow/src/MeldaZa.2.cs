@@ -1,3 +1,4 @@
+using DBClassLibrary;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

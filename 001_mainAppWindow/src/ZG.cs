@@ -1,3 +1,4 @@
+using DBClassLibrary;
 using System;
 using System.Windows.Forms;
 
@@ -40,7 +41,7 @@ namespace A
 		private System.ComponentModel.IContainer components = null;
 		private AH startPanel = AH.A;
 		private bool showYourCode = false;
-		private string copyrightFile = UJ.B(105517);
+		private string copyrightFile = StringTable.Get(105517);
 		internal bool IB = false;
 		private bool optionalLicenseRequested = false;
 
@@ -203,7 +204,7 @@ namespace A
 			this.lblExpiration.Name = "_lblExpiration";
 			this.lblExpiration.Size = new System.Drawing.Size(414, 41);
 			this.lblExpiration.TabIndex = 4;
-			this.lblExpiration.Text = UJ.B(102015);
+			this.lblExpiration.Text = StringTable.Get(102015);
 			this.lblExpiration.TextAlign = System.Drawing.ContentAlignment.BottomLeft;
 			this.aboutPanel.Controls.Add(this.lblAppAndVersion);
 			this.aboutPanel.Controls.Add(this.lblExpiration);
@@ -255,7 +256,7 @@ namespace A
 			this.lblMessages.Name = "_lblMessages";
 			this.lblMessages.Size = new System.Drawing.Size(423, 90);
 			this.lblMessages.TabIndex = 10;
-			this.lblMessages.Text = UJ.B(102354);
+			this.lblMessages.Text = StringTable.Get(102354);
 			this.cmdCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
 			this.cmdCancel.Location = new System.Drawing.Point(287, 350);
 			this.cmdCancel.Name = "_cmdCancel";
@@ -421,10 +422,10 @@ namespace A
 
 		private void FillAboutPanel()
 		{
-			lblAppAndVersion.Text = UJ.B(103427) + appName + UJ.B(10234);
-			lblEntryCodeExplanation.Text = UJ.B(103478) + appName + UJ.B(103531);
-			lblCopyrightExplanation.Text = UJ.B(103693) + appName + UJ.B(103718);
-			lblOptionExplanation.Text = UJ.B(103795) + appName + UJ.B(103812);
+			lblAppAndVersion.Text = StringTable.Get(103427) + appName + StringTable.Get(10234);
+			lblEntryCodeExplanation.Text = StringTable.Get(103478) + appName + StringTable.Get(103531);
+			lblCopyrightExplanation.Text = StringTable.Get(103693) + appName + StringTable.Get(103718);
+			lblOptionExplanation.Text = StringTable.Get(103795) + appName + StringTable.Get(103812);
 			if (JB.RG() || (DateTime.Now > JB.ME))
 			{
 				this.lblExpiration.Text = "  This program is only partially functional because the code has expired.";
@@ -433,26 +434,26 @@ namespace A
 			}
 			else
 			{
-				this.lblExpiration.Text = UJ.B(104247) + appName + UJ.B(104310);
+				this.lblExpiration.Text = StringTable.Get(104247) + appName + StringTable.Get(104310);
 			}
 		}
 
 		private void FillLicensePanel()
 		{
-			lblInstructions.Text = UJ.B(104411) + appName + UJ.B(104458);
+			lblInstructions.Text = StringTable.Get(104411) + appName + StringTable.Get(104458);
 			lblMessages.Visible = false;
 			cmdShowYourCode.Visible = showYourCode;
 		}
 
 		private void FillCopyrightPanel()
 		{
-			lblAppAndVersion2.Text = UJ.B(104473) + appName + UJ.B(10234);
+			lblAppAndVersion2.Text = StringTable.Get(104473) + appName + StringTable.Get(10234);
 			if (MC(JB.RE))
 			{
 				lblCopyrightStatement.Visible = false;
 				return;
 			}
-			lblCopyrightStatement.Text = UJ.B(104524) + JB.RE;
+			lblCopyrightStatement.Text = StringTable.Get(104524) + JB.RE;
 			lblCopyrightStatement.Visible = true;
 		}
 
@@ -475,7 +476,7 @@ namespace A
 				{
 					daysLeft = 0;
 				}
-				string text = string.Format(UJ.B(104593), JB.ME.ToString("ddd MMM d, yyyy"), daysLeft);
+				string text = string.Format(StringTable.Get(104593), JB.ME.ToString("ddd MMM d, yyyy"), daysLeft);
 				string key = text;
 				int value = daysLeft;
 				expires = JB.ME;
@@ -744,7 +745,7 @@ namespace A
 		}
 		static ZG()
 		{
-			MB = UJ.B(100964);
+			MB = StringTable.Get(100964);
 		}
 	}
 }

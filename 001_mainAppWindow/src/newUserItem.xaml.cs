@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using helpers_extensions;
 
-using dbClassLibrary;
+using DBClassLibrary;
 
 namespace mainAppWindow
 {

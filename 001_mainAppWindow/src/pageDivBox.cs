@@ -1,5 +1,6 @@
 namespace mainAppWindow
 {
+    using DBClassLibrary;
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Controls;
@@ -56,23 +57,23 @@ namespace mainAppWindow
         {
             box = b;
             isDataType = true;
-            if (box.BoxType != UJ.B(2503))
+            if (box.BoxType != StringTable.Get(2503))
             {
-                if (box.BoxType != UJ.B(2649))
+                if (box.BoxType != StringTable.Get(2649))
                 {
                     isDataType = false;
                 }
             }
 
             isSigninType = true;
-            if (box.BoxType != UJ.B(2692))
+            if (box.BoxType != StringTable.Get(2692))
             {
                 isSigninType = false;
             }
 
             useSignOut = false;
             displayAsTable = disAsTab;
-            cardsPerRow = UJ.B(27608);
+            cardsPerRow = StringTable.Get(27608);
             displayFilters = true;
             displaySorting = true;
             useInpageDetails = false;
@@ -92,28 +93,28 @@ namespace mainAppWindow
         {
             box = b;
             isDataType = true;
-            if (box.BoxType != UJ.B(2503))
+            if (box.BoxType != StringTable.Get(2503))
             {
-                if (box.BoxType != UJ.B(2649))
+                if (box.BoxType != StringTable.Get(2649))
                 {
                     isDataType = false;
                 }
             }
 
-            displayAsTable = (bool)bXML.Element(UJ.B(68240));
-            cardsPerRow = bXML.Element(UJ.B(27585)) == null ? UJ.B(27608) : (string)bXML.Element(UJ.B(27585));
-            displayFilters = bXML.Element(UJ.B(68269)) == null || (bool)bXML.Element(UJ.B(68269));
-            displaySorting = bXML.Element(UJ.B(68298)) == null || (bool)bXML.Element(UJ.B(68298));
-            isSigninType = (bool)bXML.Element(UJ.B(68194));
-            useSignOut = (bool)bXML.Element(UJ.B(68219));
-            useMultiSelect = (bool)bXML.Element(UJ.B(68360));
-            captionOverride = (string)bXML.Element(UJ.B(68389));
-            additionalWhereClause = (string)bXML.Element(UJ.B(68420));
-            index = (int)bXML.Element(UJ.B(652));
+            displayAsTable = (bool)bXML.Element(StringTable.Get(68240));
+            cardsPerRow = bXML.Element(StringTable.Get(27585)) == null ? StringTable.Get(27608) : (string)bXML.Element(StringTable.Get(27585));
+            displayFilters = bXML.Element(StringTable.Get(68269)) == null || (bool)bXML.Element(StringTable.Get(68269));
+            displaySorting = bXML.Element(StringTable.Get(68298)) == null || (bool)bXML.Element(StringTable.Get(68298));
+            isSigninType = (bool)bXML.Element(StringTable.Get(68194));
+            useSignOut = (bool)bXML.Element(StringTable.Get(68219));
+            useMultiSelect = (bool)bXML.Element(StringTable.Get(68360));
+            captionOverride = (string)bXML.Element(StringTable.Get(68389));
+            additionalWhereClause = (string)bXML.Element(StringTable.Get(68420));
+            index = (int)bXML.Element(StringTable.Get(652));
             pageDivBoxItemList = new List<pageDivBoxItem>();
-            foreach (XElement item in bXML.Descendants(UJ.B(68463)).OrderBy(element => (int)element.Element(UJ.B(652))))
+            foreach (XElement item in bXML.Descendants(StringTable.Get(68463)).OrderBy(element => (int)element.Element(StringTable.Get(652))))
             {
-                string itemGUID = (string)item.Element(UJ.B(605));
+                string itemGUID = (string)item.Element(StringTable.Get(605));
                 AC aC = b.K.Find(
                     delegate (AC field) { return field.GUID == itemGUID; });
                 if (aC != null)
@@ -225,19 +226,19 @@ namespace mainAppWindow
         public XElement saveDivBox()
         {
             XElement XEl = new XElement(
-                UJ.B(19917),
-                new XAttribute(UJ.B(15437), box.GUID),
-                new XElement(UJ.B(68194), isSigninType),
-                new XElement(UJ.B(68219), useSignOut),
-                new XElement(UJ.B(68240), displayAsTable),
-                new XElement(UJ.B(27585), cardsPerRow),
-                new XElement(UJ.B(68269), displayFilters),
-                new XElement(UJ.B(68298), displaySorting),
-                new XElement(UJ.B(68327), useInpageDetails),
-                new XElement(UJ.B(68360), useMultiSelect),
-                new XElement(UJ.B(68389), captionOverride),
-                new XElement(UJ.B(68420), additionalWhereClause),
-                new XElement(UJ.B(652), index));
+                StringTable.Get(19917),
+                new XAttribute(StringTable.Get(15437), box.GUID),
+                new XElement(StringTable.Get(68194), isSigninType),
+                new XElement(StringTable.Get(68219), useSignOut),
+                new XElement(StringTable.Get(68240), displayAsTable),
+                new XElement(StringTable.Get(27585), cardsPerRow),
+                new XElement(StringTable.Get(68269), displayFilters),
+                new XElement(StringTable.Get(68298), displaySorting),
+                new XElement(StringTable.Get(68327), useInpageDetails),
+                new XElement(StringTable.Get(68360), useMultiSelect),
+                new XElement(StringTable.Get(68389), captionOverride),
+                new XElement(StringTable.Get(68420), additionalWhereClause),
+                new XElement(StringTable.Get(652), index));
 
             pageDivBoxItemList = pageDivBoxItemList.OrderBy(divBoxItem => divBoxItem.index).ToList();
 
@@ -300,22 +301,22 @@ namespace mainAppWindow
         public pageDivBoxItem(XElement i, pageDivBox p)
         {
             parent = p;
-            Name = (string)i.Element(UJ.B(24669));
-            GUID = (string)i.Element(UJ.B(605));
-            isUsed = (bool)i.Element(UJ.B(718));
-            index = (int)i.Element(UJ.B(652));
-            isLink = (bool)i.Element(UJ.B(848));
-            linkType = (int)i.Element(UJ.B(68472));
-            linkKey = (string)i.Element(UJ.B(68489));
-            linkPage = (string)i.Element(UJ.B(68504));
-            linkTarget = (string)i.Element(UJ.B(68521));
-            mapDisplayTableGUID = i.Element(UJ.B(68542)) == null ? "" : (string)i.Element(UJ.B(68542));
-            mapDisplayItemGUID = i.Element(UJ.B(68581)) == null ? "" : (string)i.Element(UJ.B(68581));
-            mapToDisplayItemGUID = i.Element(UJ.B(68618)) == null ? "" : (string)i.Element(UJ.B(68618));
-            masterTableGUID = (string)i.Element(UJ.B(68659));
-            masterItemGUID = (string)i.Element(UJ.B(68690));
-            masterDisplayItemGUID = i.Element(UJ.B(68719)) == null ? "" : (string)i.Element(UJ.B(68719));
-            masterOverlay = i.Element(UJ.B(68762)) != null && (bool)i.Element(UJ.B(68762));
+            Name = (string)i.Element(StringTable.Get(24669));
+            GUID = (string)i.Element(StringTable.Get(605));
+            isUsed = (bool)i.Element(StringTable.Get(718));
+            index = (int)i.Element(StringTable.Get(652));
+            isLink = (bool)i.Element(StringTable.Get(848));
+            linkType = (int)i.Element(StringTable.Get(68472));
+            linkKey = (string)i.Element(StringTable.Get(68489));
+            linkPage = (string)i.Element(StringTable.Get(68504));
+            linkTarget = (string)i.Element(StringTable.Get(68521));
+            mapDisplayTableGUID = i.Element(StringTable.Get(68542)) == null ? "" : (string)i.Element(StringTable.Get(68542));
+            mapDisplayItemGUID = i.Element(StringTable.Get(68581)) == null ? "" : (string)i.Element(StringTable.Get(68581));
+            mapToDisplayItemGUID = i.Element(StringTable.Get(68618)) == null ? "" : (string)i.Element(StringTable.Get(68618));
+            masterTableGUID = (string)i.Element(StringTable.Get(68659));
+            masterItemGUID = (string)i.Element(StringTable.Get(68690));
+            masterDisplayItemGUID = i.Element(StringTable.Get(68719)) == null ? "" : (string)i.Element(StringTable.Get(68719));
+            masterOverlay = i.Element(StringTable.Get(68762)) != null && (bool)i.Element(StringTable.Get(68762));
         }
 
         public pageDivBoxItem(AC i, pageDivBox p)
@@ -334,7 +335,7 @@ namespace mainAppWindow
 
             linkPage = "";
             linkKey = p.box.keyItem == null ? "" : p.box.keyItem.VarName;
-            linkTarget = UJ.B(26317);
+            linkTarget = StringTable.Get(26317);
             masterOverlay = false;
         }
 
@@ -472,23 +473,23 @@ namespace mainAppWindow
         public XElement saveDivBoxItem()
         {
             XElement XEl = new XElement(
-                UJ.B(68463),
-                new XElement(UJ.B(605), GUID),
-                new XElement(UJ.B(24669), Name),
-                new XElement(UJ.B(718), isUsed),
-                new XElement(UJ.B(652), index),
-                new XElement(UJ.B(848), isLink),
-                new XElement(UJ.B(68472), linkType),
-                new XElement(UJ.B(68489), linkKey),
-                new XElement(UJ.B(68504), linkPage),
-                new XElement(UJ.B(68521), linkTarget),
-                new XElement(UJ.B(68542), mapDisplayTableGUID),
-                new XElement(UJ.B(68581), mapDisplayItemGUID),
-                new XElement(UJ.B(68618), mapToDisplayItemGUID),
-                new XElement(UJ.B(68659), masterTableGUID),
-                new XElement(UJ.B(68690), masterItemGUID),
-                new XElement(UJ.B(68719), masterDisplayItemGUID),
-                new XElement(UJ.B(68762), masterOverlay));
+                StringTable.Get(68463),
+                new XElement(StringTable.Get(605), GUID),
+                new XElement(StringTable.Get(24669), Name),
+                new XElement(StringTable.Get(718), isUsed),
+                new XElement(StringTable.Get(652), index),
+                new XElement(StringTable.Get(848), isLink),
+                new XElement(StringTable.Get(68472), linkType),
+                new XElement(StringTable.Get(68489), linkKey),
+                new XElement(StringTable.Get(68504), linkPage),
+                new XElement(StringTable.Get(68521), linkTarget),
+                new XElement(StringTable.Get(68542), mapDisplayTableGUID),
+                new XElement(StringTable.Get(68581), mapDisplayItemGUID),
+                new XElement(StringTable.Get(68618), mapToDisplayItemGUID),
+                new XElement(StringTable.Get(68659), masterTableGUID),
+                new XElement(StringTable.Get(68690), masterItemGUID),
+                new XElement(StringTable.Get(68719), masterDisplayItemGUID),
+                new XElement(StringTable.Get(68762), masterOverlay));
             return XEl;
         }
 

@@ -1,10 +1,5 @@
 using System.Windows;
-using helpers;
-using BBDLL;
 using System.Windows.Controls;
-using zapD_UI;
-using CF_UI;
-using orbDatabase;
 using System.Linq.Expressions;
 using System.Dynamic;
 

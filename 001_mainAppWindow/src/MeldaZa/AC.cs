@@ -148,113 +148,113 @@ namespace A
             this.userExpression = "";
             this.Parent = theM;
             loadItemFromXML(theXML);
-            if ((theM.BoxType == BBPUT.B(2503)) || (theM.BoxType == BBPUT.B(2649)) || (theM.BoxType == BBPUT.B(2660)) || (theM.BoxType == BBPUT.B(2528)) || (theM.BoxType == BBPUT.B(2541)))
+            if ((theM.BoxType == StringTable.Get(2503)) || (theM.BoxType == StringTable.Get(2649)) || (theM.BoxType == StringTable.Get(2660)) || (theM.BoxType == StringTable.Get(2528)) || (theM.BoxType == StringTable.Get(2541)))
             {
                 loadProductOptionItemFromXML(theXML);
             }
             else
             {
 
-                if (theXML.Element(BBPUT.B(35341)) != null)
+                if (theXML.Element(StringTable.Get(35341)) != null)
                 {
                     
-                    this.autoComplete = (theXML.Element(BBPUT.B(35936)) != null) && ((bool)theXML.Element(BBPUT.B(35936)));
+                    this.autoComplete = (theXML.Element(StringTable.Get(35936)) != null) && ((bool)theXML.Element(StringTable.Get(35936)));
                     
-                    this.filterByText = ((bool)theXML.Element(BBPUT.B(34626)));
-                    this.startsWithFilter = (bool)theXML.Element(BBPUT.B(34651));
+                    this.filterByText = ((bool)theXML.Element(StringTable.Get(34626)));
+                    this.startsWithFilter = (bool)theXML.Element(StringTable.Get(34651));
 
-                    this.columnWidth = (string)theXML.Element(BBPUT.B(34684));
-                    this.columnWidthScale = (string)theXML.Element(BBPUT.B(35738));
-                    this.columnFontWeight = (string)theXML.Element(BBPUT.B(34707));
-                    this.columnFontStyle = (string)theXML.Element(BBPUT.B(34740));
-                    this.columnFontVariant = (string)theXML.Element(BBPUT.B(34771));
-                    this.columnBackGColour = (string)theXML.Element(BBPUT.B(34806));
-                    this.columnForeGColour = (string)theXML.Element(BBPUT.B(34841));
-                    this.columnTextAlign = (string)theXML.Element(BBPUT.B(34876));
-                    this.columnTextTransform = (string)theXML.Element(BBPUT.B(34907));
-                    this.columnTextDecoration = (string)theXML.Element(BBPUT.B(34946));
-                    this.columnAdditionalCSS = (string)theXML.Element(BBPUT.B(34987));
+                    this.columnWidth = (string)theXML.Element(StringTable.Get(34684));
+                    this.columnWidthScale = (string)theXML.Element(StringTable.Get(35738));
+                    this.columnFontWeight = (string)theXML.Element(StringTable.Get(34707));
+                    this.columnFontStyle = (string)theXML.Element(StringTable.Get(34740));
+                    this.columnFontVariant = (string)theXML.Element(StringTable.Get(34771));
+                    this.columnBackGColour = (string)theXML.Element(StringTable.Get(34806));
+                    this.columnForeGColour = (string)theXML.Element(StringTable.Get(34841));
+                    this.columnTextAlign = (string)theXML.Element(StringTable.Get(34876));
+                    this.columnTextTransform = (string)theXML.Element(StringTable.Get(34907));
+                    this.columnTextDecoration = (string)theXML.Element(StringTable.Get(34946));
+                    this.columnAdditionalCSS = (string)theXML.Element(StringTable.Get(34987));
 
-                    this.imagePath = (string)theXML.Element(BBPUT.B(27035));
-                    this.imageAlt = (string)theXML.Element(BBPUT.B(35026));
-                    this.imageTitle = (string)theXML.Element(BBPUT.B(35043));
-                    this.forceImageWidth = (string)theXML.Element(BBPUT.B(35095));
-                    this.forceImageHeight = (string)theXML.Element(BBPUT.B(35126));
-                    XElement jsEditors = (XElement)theXML.Element(BBPUT.B(35159));
-                    this.useConditionalFormatting = (bool)jsEditors.Element(BBPUT.B(35182));
-                    this.conditionType = (string)jsEditors.Element(BBPUT.B(35231));
-                    this.conditionTest = (string)jsEditors.Element(BBPUT.B(35258));
-                    this.conditionClass = (string)jsEditors.Element(BBPUT.B(35285));
+                    this.imagePath = (string)theXML.Element(StringTable.Get(27035));
+                    this.imageAlt = (string)theXML.Element(StringTable.Get(35026));
+                    this.imageTitle = (string)theXML.Element(StringTable.Get(35043));
+                    this.forceImageWidth = (string)theXML.Element(StringTable.Get(35095));
+                    this.forceImageHeight = (string)theXML.Element(StringTable.Get(35126));
+                    XElement jsEditors = (XElement)theXML.Element(StringTable.Get(35159));
+                    this.useConditionalFormatting = (bool)jsEditors.Element(StringTable.Get(35182));
+                    this.conditionType = (string)jsEditors.Element(StringTable.Get(35231));
+                    this.conditionTest = (string)jsEditors.Element(StringTable.Get(35258));
+                    this.conditionClass = (string)jsEditors.Element(StringTable.Get(35285));
 
-                    this.inputSize = (string)theXML.Element(BBPUT.B(35341));
-                    this.maxInputLength = (string)theXML.Element(BBPUT.B(35961));
-                    this.validationType = (string)theXML.Element(BBPUT.B(35990));
-                    this.validationPattern = (string)theXML.Element(BBPUT.B(36019));
-                    this.validationErrorMsg = (string)theXML.Element(BBPUT.B(36054));
-                    this.defaultValue = (string)theXML.Element(BBPUT.B(36091));
-                    this.checkboxDefaultValue = (theXML.Element(BBPUT.B(36116)) == null ? BBPUT.B(6198) : (string)theXML.Element(BBPUT.B(36116)));
-                    this.textBoxHeight = (string)theXML.Element(BBPUT.B(36174));
-                    this.textBoxWidth = (string)theXML.Element(BBPUT.B(36201));
-                    this.textareaMaxInputLength = (string)theXML.Element(BBPUT.B(36226));
-                    this.useRTE = (bool)theXML.Element(BBPUT.B(36271));
-                    this.radioListType = (bool)theXML.Element(BBPUT.B(36309));
-                    this.radioSelectedTable = (string)theXML.Element(BBPUT.B(36336));
-                    this.radioSelectedColumn = (string)theXML.Element(BBPUT.B(36373));
-                    this.radioDisplayColumn = (string)theXML.Element(BBPUT.B(36412));
-                    this.radioOrderbyColumn = (string)theXML.Element(BBPUT.B(36449));
-                    this.radioIsUnique = (bool)theXML.Element(BBPUT.B(36486));
-                    this.radioDescending = (bool)theXML.Element(BBPUT.B(36513));
-                    this.radioWhereClause = (string)theXML.Element(BBPUT.B(36544));
-                    this.radioList = (string)theXML.Element(BBPUT.B(36577));
-                    this.listListType = (bool)theXML.Element(BBPUT.B(35365));
-                    this.listSelectedTable = (string)theXML.Element(BBPUT.B(35390));
-                    this.listSelectedColumn = (string)theXML.Element(BBPUT.B(35425));
-                    this.listDisplayColumn = (string)theXML.Element(BBPUT.B(35462));
-                    this.listOrderbyColumn = (string)theXML.Element(BBPUT.B(35497));
-                    this.listIsUnique = (bool)theXML.Element(BBPUT.B(35532));
-                    this.listDescending = (bool)theXML.Element(BBPUT.B(35557));
-                    this.listWhereClause = (string)theXML.Element(BBPUT.B(35586));
-                    this.cascadeItemName = (string)theXML.Element(BBPUT.B(35617));
-                    this.listList = (string)theXML.Element(BBPUT.B(35648));
-                    this.passwordValidate = (bool)theXML.Element(BBPUT.B(36605));
-                    this.dateFormat = (string)theXML.Element(BBPUT.B(36638));
-                    this.dateSelectors = (bool)theXML.Element(BBPUT.B(36659));
-                    this.dateMin = (string)theXML.Element(BBPUT.B(36686));
-                    this.dateMax = (string)theXML.Element(BBPUT.B(36701));
-                    this.dateSelectedValue = (string)theXML.Element(BBPUT.B(36716));
-                    this.dateOffsetItem = (string)theXML.Element(BBPUT.B(36751));
-                    this.yearRangeStart = (string)theXML.Element(BBPUT.B(36780));
-                    this.yearRangeEnd = (string)theXML.Element(BBPUT.B(36809));
-                    this.uploadFolder = (string)theXML.Element(BBPUT.B(36857));
-                    this.uploadImageThumbsPath = (theXML.Element(BBPUT.B(36882)) == null ? BBPUT.B(43982) : (string)theXML.Element(BBPUT.B(36882)));
-                    this.fileTypes = (string)theXML.Element(BBPUT.B(36925));
-                    this.uploadImagePath = (string)theXML.Element(BBPUT.B(36944));
-                    this.upLoadImageType = (bool)theXML.Element(BBPUT.B(36975));
-                    this.fileUnique = (bool)theXML.Element(BBPUT.B(37006));
-                    this.resizeOnUpload = (bool)theXML.Element(BBPUT.B(37027));
-                    this.reformatOnUpload = (bool)theXML.Element(BBPUT.B(37056));
-                    this.newFormat = (string)theXML.Element(BBPUT.B(37089));
-                    this.jpgQuality = (string)theXML.Element(BBPUT.B(37108));
-                    this.createThumbs = (bool)theXML.Element(BBPUT.B(37129));
-                    this.imageWidth = (string)theXML.Element(BBPUT.B(37154));
-                    this.imageHeight = (string)theXML.Element(BBPUT.B(37175));
-                    this.thumbWidth = (string)theXML.Element(BBPUT.B(37198));
-                    this.thumbHeight = (string)theXML.Element(BBPUT.B(37219));
-                    this.addWatermark = (bool)theXML.Element(BBPUT.B(37242));
-                    this.watermarkXpos = (string)theXML.Element(BBPUT.B(37267));
-                    this.watermarkYpos = (string)theXML.Element(BBPUT.B(37294));
-                    this.watermarkTrans = (string)theXML.Element(BBPUT.B(37321));
-                    this.watermarkFile = (string)theXML.Element(BBPUT.B(37350));
-                    this.addCopyright = (bool)theXML.Element(BBPUT.B(37377));
-                    this.copyrightText = (string)theXML.Element(BBPUT.B(37402));
-                    this.copyrightXpos = (string)theXML.Element(BBPUT.B(37429));
-                    this.copyrightYpos = (string)theXML.Element(BBPUT.B(37456));
-                    this.copyrightFontSize = (string)theXML.Element(BBPUT.B(37483));
-                    this.copyrightFontColor = (string)theXML.Element(BBPUT.B(37518));
-                    this.frameImage = (bool)theXML.Element(BBPUT.B(37555));
-                    this.frameWidth = (string)theXML.Element(BBPUT.B(37576));
-                    this.frameColor = (string)theXML.Element(BBPUT.B(37597));
-                    this.frameBinder = (bool)theXML.Element(BBPUT.B(37618));
+                    this.inputSize = (string)theXML.Element(StringTable.Get(35341));
+                    this.maxInputLength = (string)theXML.Element(StringTable.Get(35961));
+                    this.validationType = (string)theXML.Element(StringTable.Get(35990));
+                    this.validationPattern = (string)theXML.Element(StringTable.Get(36019));
+                    this.validationErrorMsg = (string)theXML.Element(StringTable.Get(36054));
+                    this.defaultValue = (string)theXML.Element(StringTable.Get(36091));
+                    this.checkboxDefaultValue = (theXML.Element(StringTable.Get(36116)) == null ? StringTable.Get(6198) : (string)theXML.Element(StringTable.Get(36116)));
+                    this.textBoxHeight = (string)theXML.Element(StringTable.Get(36174));
+                    this.textBoxWidth = (string)theXML.Element(StringTable.Get(36201));
+                    this.textareaMaxInputLength = (string)theXML.Element(StringTable.Get(36226));
+                    this.useRTE = (bool)theXML.Element(StringTable.Get(36271));
+                    this.radioListType = (bool)theXML.Element(StringTable.Get(36309));
+                    this.radioSelectedTable = (string)theXML.Element(StringTable.Get(36336));
+                    this.radioSelectedColumn = (string)theXML.Element(StringTable.Get(36373));
+                    this.radioDisplayColumn = (string)theXML.Element(StringTable.Get(36412));
+                    this.radioOrderbyColumn = (string)theXML.Element(StringTable.Get(36449));
+                    this.radioIsUnique = (bool)theXML.Element(StringTable.Get(36486));
+                    this.radioDescending = (bool)theXML.Element(StringTable.Get(36513));
+                    this.radioWhereClause = (string)theXML.Element(StringTable.Get(36544));
+                    this.radioList = (string)theXML.Element(StringTable.Get(36577));
+                    this.listListType = (bool)theXML.Element(StringTable.Get(35365));
+                    this.listSelectedTable = (string)theXML.Element(StringTable.Get(35390));
+                    this.listSelectedColumn = (string)theXML.Element(StringTable.Get(35425));
+                    this.listDisplayColumn = (string)theXML.Element(StringTable.Get(35462));
+                    this.listOrderbyColumn = (string)theXML.Element(StringTable.Get(35497));
+                    this.listIsUnique = (bool)theXML.Element(StringTable.Get(35532));
+                    this.listDescending = (bool)theXML.Element(StringTable.Get(35557));
+                    this.listWhereClause = (string)theXML.Element(StringTable.Get(35586));
+                    this.cascadeItemName = (string)theXML.Element(StringTable.Get(35617));
+                    this.listList = (string)theXML.Element(StringTable.Get(35648));
+                    this.passwordValidate = (bool)theXML.Element(StringTable.Get(36605));
+                    this.dateFormat = (string)theXML.Element(StringTable.Get(36638));
+                    this.dateSelectors = (bool)theXML.Element(StringTable.Get(36659));
+                    this.dateMin = (string)theXML.Element(StringTable.Get(36686));
+                    this.dateMax = (string)theXML.Element(StringTable.Get(36701));
+                    this.dateSelectedValue = (string)theXML.Element(StringTable.Get(36716));
+                    this.dateOffsetItem = (string)theXML.Element(StringTable.Get(36751));
+                    this.yearRangeStart = (string)theXML.Element(StringTable.Get(36780));
+                    this.yearRangeEnd = (string)theXML.Element(StringTable.Get(36809));
+                    this.uploadFolder = (string)theXML.Element(StringTable.Get(36857));
+                    this.uploadImageThumbsPath = (theXML.Element(StringTable.Get(36882)) == null ? StringTable.Get(43982) : (string)theXML.Element(StringTable.Get(36882)));
+                    this.fileTypes = (string)theXML.Element(StringTable.Get(36925));
+                    this.uploadImagePath = (string)theXML.Element(StringTable.Get(36944));
+                    this.upLoadImageType = (bool)theXML.Element(StringTable.Get(36975));
+                    this.fileUnique = (bool)theXML.Element(StringTable.Get(37006));
+                    this.resizeOnUpload = (bool)theXML.Element(StringTable.Get(37027));
+                    this.reformatOnUpload = (bool)theXML.Element(StringTable.Get(37056));
+                    this.newFormat = (string)theXML.Element(StringTable.Get(37089));
+                    this.jpgQuality = (string)theXML.Element(StringTable.Get(37108));
+                    this.createThumbs = (bool)theXML.Element(StringTable.Get(37129));
+                    this.imageWidth = (string)theXML.Element(StringTable.Get(37154));
+                    this.imageHeight = (string)theXML.Element(StringTable.Get(37175));
+                    this.thumbWidth = (string)theXML.Element(StringTable.Get(37198));
+                    this.thumbHeight = (string)theXML.Element(StringTable.Get(37219));
+                    this.addWatermark = (bool)theXML.Element(StringTable.Get(37242));
+                    this.watermarkXpos = (string)theXML.Element(StringTable.Get(37267));
+                    this.watermarkYpos = (string)theXML.Element(StringTable.Get(37294));
+                    this.watermarkTrans = (string)theXML.Element(StringTable.Get(37321));
+                    this.watermarkFile = (string)theXML.Element(StringTable.Get(37350));
+                    this.addCopyright = (bool)theXML.Element(StringTable.Get(37377));
+                    this.copyrightText = (string)theXML.Element(StringTable.Get(37402));
+                    this.copyrightXpos = (string)theXML.Element(StringTable.Get(37429));
+                    this.copyrightYpos = (string)theXML.Element(StringTable.Get(37456));
+                    this.copyrightFontSize = (string)theXML.Element(StringTable.Get(37483));
+                    this.copyrightFontColor = (string)theXML.Element(StringTable.Get(37518));
+                    this.frameImage = (bool)theXML.Element(StringTable.Get(37555));
+                    this.frameWidth = (string)theXML.Element(StringTable.Get(37576));
+                    this.frameColor = (string)theXML.Element(StringTable.Get(37597));
+                    this.frameBinder = (bool)theXML.Element(StringTable.Get(37618));
 
                 }
                 else
@@ -265,7 +265,7 @@ namespace A
                     this.autoComplete = false;
                     //'displayColumnCSS
                     this.columnWidth = "";
-                    this.columnWidthScale = BBPUT.B(12766);
+                    this.columnWidthScale = StringTable.Get(12766);
                     this.columnFontWeight = "";
                     this.columnFontStyle = "";
                     this.columnFontVariant = "";
@@ -275,35 +275,35 @@ namespace A
                     this.columnTextTransform = "";
                     this.columnTextDecoration = "";
                     this.columnAdditionalCSS = "";
-                    this.imagePath = BBPUT.B(11633);
+                    this.imagePath = StringTable.Get(11633);
                     this.imageTitle = "";
                     this.imageAlt = "";
                     this.forceImageWidth = "";
                     this.forceImageHeight = "";
                     this.useConditionalFormatting = false;
-                    this.conditionType = BBPUT.B(12452);
+                    this.conditionType = StringTable.Get(12452);
                     this.conditionTest = "";
-                    this.conditionClass = BBPUT.B(12674);
-                    this.inputSize = (theXML.Element(BBPUT.B(35341)) == null ? BBPUT.B(35360) : (string)theXML.Element(BBPUT.B(35341)));
-                    this.maxInputLength = BBPUT.B(43881);
-                    this.validationType = BBPUT.B(8320);
+                    this.conditionClass = StringTable.Get(12674);
+                    this.inputSize = (theXML.Element(StringTable.Get(35341)) == null ? StringTable.Get(35360) : (string)theXML.Element(StringTable.Get(35341)));
+                    this.maxInputLength = StringTable.Get(43881);
+                    this.validationType = StringTable.Get(8320);
                     this.validationPattern = "";
-                    this.validationErrorMsg = BBPUT.B(43886);
+                    this.validationErrorMsg = StringTable.Get(43886);
                     this.defaultValue = "";
-                    this.checkboxDefaultValue = BBPUT.B(6198);
-                    this.textBoxHeight = BBPUT.B(27482);
-                    this.textBoxWidth = BBPUT.B(43917);
+                    this.checkboxDefaultValue = StringTable.Get(6198);
+                    this.textBoxHeight = StringTable.Get(27482);
+                    this.textBoxWidth = StringTable.Get(43917);
                     this.textareaMaxInputLength = "";
                     this.useRTE = false;
                     //'default Radio Jstools
                     this.radioListType = true;
-                    this.radioSelectedTable = BBPUT.B(9807);
+                    this.radioSelectedTable = StringTable.Get(9807);
                     //' selected Table
-                    this.radioSelectedColumn = BBPUT.B(9836);
+                    this.radioSelectedColumn = StringTable.Get(9836);
                     //' selected Column
-                    this.radioDisplayColumn = BBPUT.B(9836);
+                    this.radioDisplayColumn = StringTable.Get(9836);
                     //' displayed Column
-                    this.radioOrderbyColumn = BBPUT.B(9836);
+                    this.radioOrderbyColumn = StringTable.Get(9836);
                     //' orderby Column
                     this.radioIsUnique = false;
                     //' isuniqu
@@ -314,13 +314,13 @@ namespace A
                     this.radioList = "";
                     //'default List Jstools
                     this.listListType = true;
-                    this.listSelectedTable = BBPUT.B(9807);
+                    this.listSelectedTable = StringTable.Get(9807);
                     //' selected Table
-                    this.listSelectedColumn = BBPUT.B(9836);
+                    this.listSelectedColumn = StringTable.Get(9836);
                     //' selected Column
-                    this.listDisplayColumn = BBPUT.B(9836);
+                    this.listDisplayColumn = StringTable.Get(9836);
                     //' displayed Column
-                    this.listOrderbyColumn = BBPUT.B(9836);
+                    this.listOrderbyColumn = StringTable.Get(9836);
                     //' orderby Column
                     this.listIsUnique = false;
                     //' isuniqu
@@ -328,51 +328,51 @@ namespace A
                     //' descending
                     this.listWhereClause = "";
                     //' where Clause
-                    this.cascadeItemName = BBPUT.B(12036);
+                    this.cascadeItemName = StringTable.Get(12036);
                     this.listList = "";
                     //'default Password
                     this.passwordValidate = false;
                     //'default Date
-                    this.dateFormat = BBPUT.B(43922);
+                    this.dateFormat = StringTable.Get(43922);
                     this.dateSelectors = true;
                     this.dateMin = "";
                     DateTime theToday = DateTime.Now;
                     DateTime theDateMax = theToday.AddYears(1);
-                    this.dateMax = theDateMax.ToString(BBPUT.B(43961));
+                    this.dateMax = theDateMax.ToString(StringTable.Get(43961));
                     this.dateSelectedValue = "";
-                    this.dateOffsetItem = BBPUT.B(8320);
-                    this.yearRangeStart = BBPUT.B(6410);
-                    this.yearRangeEnd = BBPUT.B(27506);
+                    this.dateOffsetItem = StringTable.Get(8320);
+                    this.yearRangeStart = StringTable.Get(6410);
+                    this.yearRangeEnd = StringTable.Get(27506);
                     //'default File
-                    this.uploadFolder = BBPUT.B(43982);
-                    this.uploadImageThumbsPath =BBPUT.B(43982);
+                    this.uploadFolder = StringTable.Get(43982);
+                    this.uploadImageThumbsPath =StringTable.Get(43982);
                     this.fileTypes = "";
-                    this.uploadImagePath = BBPUT.B(11633);
+                    this.uploadImagePath = StringTable.Get(11633);
                     this.upLoadImageType = false;
                     this.fileUnique = true;
                     this.resizeOnUpload = false;
                     this.reformatOnUpload = false;
-                    this.newFormat = BBPUT.B(11949);
-                    this.jpgQuality = BBPUT.B(43993);
+                    this.newFormat = StringTable.Get(11949);
+                    this.jpgQuality = StringTable.Get(43993);
                     this.createThumbs = false;
-                    this.imageWidth = BBPUT.B(12877);
+                    this.imageWidth = StringTable.Get(12877);
                     this.imageHeight = "";
-                    this.thumbWidth = BBPUT.B(12856);
+                    this.thumbWidth = StringTable.Get(12856);
                     this.thumbHeight = "";
                     this.addWatermark = false;
-                    this.watermarkXpos = BBPUT.B(43998);
-                    this.watermarkYpos = BBPUT.B(43998);
-                    this.watermarkTrans = BBPUT.B(44003);
-                    this.watermarkFile = BBPUT.B(44008);
+                    this.watermarkXpos = StringTable.Get(43998);
+                    this.watermarkYpos = StringTable.Get(43998);
+                    this.watermarkTrans = StringTable.Get(44003);
+                    this.watermarkFile = StringTable.Get(44008);
                     this.addCopyright = false;
-                    this.copyrightText = BBPUT.B(44017);
-                    this.copyrightXpos = BBPUT.B(43998);
-                    this.copyrightYpos = BBPUT.B(44042);
-                    this.copyrightFontSize = BBPUT.B(35360);
-                    this.copyrightFontColor = BBPUT.B(44047);
+                    this.copyrightText = StringTable.Get(44017);
+                    this.copyrightXpos = StringTable.Get(43998);
+                    this.copyrightYpos = StringTable.Get(44042);
+                    this.copyrightFontSize = StringTable.Get(35360);
+                    this.copyrightFontColor = StringTable.Get(44047);
                     this.frameImage = false;
-                    this.frameWidth = BBPUT.B(27506);
-                    this.frameColor = BBPUT.B(44060);
+                    this.frameWidth = StringTable.Get(27506);
+                    this.frameColor = StringTable.Get(44060);
                     this.frameBinder = false;
                 }
 
@@ -1740,90 +1740,90 @@ namespace A
         
         private void loadItemFromXML(XElement theItem)
         {
-            this.GUID = (theItem.Element(BBPUT.B(605)) != null ? (string)theItem.Element(BBPUT.B(605)) : BBPUT.B(34615)
+            this.GUID = (theItem.Element(StringTable.Get(605)) != null ? (string)theItem.Element(StringTable.Get(605)) : StringTable.Get(34615)
                                                                                                         + Guid.NewGuid().ToString());
-            this.itemType = (string)theItem.Attribute(BBPUT.B(587));
-            this.Name = (string)theItem.Element(BBPUT.B(596));
-            this.displayName = (string)theItem.Element(BBPUT.B(614));
-            this.VarName = (string)theItem.Element(BBPUT.B(637));
+            this.itemType = (string)theItem.Attribute(StringTable.Get(587));
+            this.Name = (string)theItem.Element(StringTable.Get(596));
+            this.displayName = (string)theItem.Element(StringTable.Get(614));
+            this.VarName = (string)theItem.Element(StringTable.Get(637));
             this.handleNamesWithSquareBrackets();
-            this.Index = (int)theItem.Element(BBPUT.B(652));
-            this.dbColType = (bool)theItem.Element(BBPUT.B(663));
-            this.isUserItem = (bool)theItem.Element(BBPUT.B(682));
-            this.userExpression = theItem.Element(BBPUT.B(549)) == null ? "" : (string)theItem.Element(BBPUT.B(549));
-            XElement itemSecurity = theItem.Element(BBPUT.B(928));
-            this.securityBoxGUID = (string)itemSecurity.Element(BBPUT.B(6835));
-            this.securityLevel = (int)itemSecurity.Element(BBPUT.B(945));
-            this.sortByColumn = (bool)theItem.Element(BBPUT.B(750));
-            this.filterByColumn = (bool)theItem.Element(BBPUT.B(775));
-            this.cardLayoutMapping = (string)theItem.Element(BBPUT.B(804));
-            this.isUsed = (bool)theItem.Element(BBPUT.B(718));
+            this.Index = (int)theItem.Element(StringTable.Get(652));
+            this.dbColType = (bool)theItem.Element(StringTable.Get(663));
+            this.isUserItem = (bool)theItem.Element(StringTable.Get(682));
+            this.userExpression = theItem.Element(StringTable.Get(549)) == null ? "" : (string)theItem.Element(StringTable.Get(549));
+            XElement itemSecurity = theItem.Element(StringTable.Get(928));
+            this.securityBoxGUID = (string)itemSecurity.Element(StringTable.Get(6835));
+            this.securityLevel = (int)itemSecurity.Element(StringTable.Get(945));
+            this.sortByColumn = (bool)theItem.Element(StringTable.Get(750));
+            this.filterByColumn = (bool)theItem.Element(StringTable.Get(775));
+            this.cardLayoutMapping = (string)theItem.Element(StringTable.Get(804));
+            this.isUsed = (bool)theItem.Element(StringTable.Get(718));
         }
         private void loadProductOptionItemFromXML(XElement theItem)
         {
-            this.filterByText = (theItem.Element(BBPUT.B(34626)) == null ? true : (bool)theItem.Element(BBPUT.B(34626)));
-            this.startsWithFilter = theItem.Element(BBPUT.B(34651)) != null && (bool)theItem.Element(BBPUT.B(34651));
+            this.filterByText = (theItem.Element(StringTable.Get(34626)) == null ? true : (bool)theItem.Element(StringTable.Get(34626)));
+            this.startsWithFilter = theItem.Element(StringTable.Get(34651)) != null && (bool)theItem.Element(StringTable.Get(34651));
 
-            this.columnWidth = theItem.Element(BBPUT.B(34684)) == null ? "" : (string)theItem.Element(BBPUT.B(34684));
-            this.columnFontWeight = (theItem.Element(BBPUT.B(34707)) == null ? "" : (string)theItem.Element(BBPUT.B(34707)));
-            this.columnFontStyle = (theItem.Element(BBPUT.B(34740)) == null ? "" : (string)theItem.Element(BBPUT.B(34740)));
-            this.columnFontVariant = (theItem.Element(BBPUT.B(34771)) == null ? "" : (string)theItem.Element(BBPUT.B(34771)));
-            this.columnBackGColour = (theItem.Element(BBPUT.B(34806)) == null ? "" : (string)theItem.Element(BBPUT.B(34806)));
-            this.columnForeGColour = (theItem.Element(BBPUT.B(34841)) == null ? "" : (string)theItem.Element(BBPUT.B(34841)));
-            this.columnTextAlign = (theItem.Element(BBPUT.B(34876)) == null ? "" : (string)theItem.Element(BBPUT.B(34876)));
-            this.columnTextTransform = (theItem.Element(BBPUT.B(34907)) == null ? "" : (string)theItem.Element(BBPUT.B(34907)));
-            this.columnTextDecoration = (theItem.Element(BBPUT.B(34946)) == null ? "" : (string)theItem.Element(BBPUT.B(34946)));
-            this.columnAdditionalCSS = (theItem.Element(BBPUT.B(34987)) == null ? "" : (string)theItem.Element(BBPUT.B(34987)));
+            this.columnWidth = theItem.Element(StringTable.Get(34684)) == null ? "" : (string)theItem.Element(StringTable.Get(34684));
+            this.columnFontWeight = (theItem.Element(StringTable.Get(34707)) == null ? "" : (string)theItem.Element(StringTable.Get(34707)));
+            this.columnFontStyle = (theItem.Element(StringTable.Get(34740)) == null ? "" : (string)theItem.Element(StringTable.Get(34740)));
+            this.columnFontVariant = (theItem.Element(StringTable.Get(34771)) == null ? "" : (string)theItem.Element(StringTable.Get(34771)));
+            this.columnBackGColour = (theItem.Element(StringTable.Get(34806)) == null ? "" : (string)theItem.Element(StringTable.Get(34806)));
+            this.columnForeGColour = (theItem.Element(StringTable.Get(34841)) == null ? "" : (string)theItem.Element(StringTable.Get(34841)));
+            this.columnTextAlign = (theItem.Element(StringTable.Get(34876)) == null ? "" : (string)theItem.Element(StringTable.Get(34876)));
+            this.columnTextTransform = (theItem.Element(StringTable.Get(34907)) == null ? "" : (string)theItem.Element(StringTable.Get(34907)));
+            this.columnTextDecoration = (theItem.Element(StringTable.Get(34946)) == null ? "" : (string)theItem.Element(StringTable.Get(34946)));
+            this.columnAdditionalCSS = (theItem.Element(StringTable.Get(34987)) == null ? "" : (string)theItem.Element(StringTable.Get(34987)));
 
-            this.imagePath = (theItem.Element(BBPUT.B(27035)) == null ? BBPUT.B(11633) : (string)theItem.Element(BBPUT.B(27035)));
-            this.imageAlt = (theItem.Element(BBPUT.B(35026)) == null ? "" : (string)theItem.Element(BBPUT.B(35026)));
-            this.imageTitle = (theItem.Element(BBPUT.B(35043)) == null ? "" : (string)theItem.Element(BBPUT.B(35043)));
-            this.imageTitleField = (theItem.Element(BBPUT.B(35064)) == null ? BBPUT.B(11963) : (string)theItem.Element(BBPUT.B(35064)));
-            this.forceImageWidth = (theItem.Element(BBPUT.B(35095)) == null ? "" : (string)theItem.Element(BBPUT.B(35095)));
-            this.forceImageHeight = (theItem.Element(BBPUT.B(35126)) == null ? "" : (string)theItem.Element(BBPUT.B(35126)));
+            this.imagePath = (theItem.Element(StringTable.Get(27035)) == null ? StringTable.Get(11633) : (string)theItem.Element(StringTable.Get(27035)));
+            this.imageAlt = (theItem.Element(StringTable.Get(35026)) == null ? "" : (string)theItem.Element(StringTable.Get(35026)));
+            this.imageTitle = (theItem.Element(StringTable.Get(35043)) == null ? "" : (string)theItem.Element(StringTable.Get(35043)));
+            this.imageTitleField = (theItem.Element(StringTable.Get(35064)) == null ? StringTable.Get(11963) : (string)theItem.Element(StringTable.Get(35064)));
+            this.forceImageWidth = (theItem.Element(StringTable.Get(35095)) == null ? "" : (string)theItem.Element(StringTable.Get(35095)));
+            this.forceImageHeight = (theItem.Element(StringTable.Get(35126)) == null ? "" : (string)theItem.Element(StringTable.Get(35126)));
 
-            if (theItem.Element(BBPUT.B(35159)) == null)
+            if (theItem.Element(StringTable.Get(35159)) == null)
             {
                 //Must be the old item with no javascripts so set defaults
                 this.useConditionalFormatting = false;
-                this.conditionType = BBPUT.B(12452);
+                this.conditionType = StringTable.Get(12452);
                 this.conditionTest = "";
-                this.conditionClass = BBPUT.B(12674);
+                this.conditionClass = StringTable.Get(12674);
             }
             else
             {
-                XElement jsEditors = (XElement)theItem.Element(BBPUT.B(35159));
-                this.useConditionalFormatting = (bool)jsEditors.Element(BBPUT.B(35182));
-                this.conditionType = (string)jsEditors.Element(BBPUT.B(35231));
-                this.conditionTest = (string)jsEditors.Element(BBPUT.B(35258));
-                this.conditionClass = (string)jsEditors.Element(BBPUT.B(35285));
+                XElement jsEditors = (XElement)theItem.Element(StringTable.Get(35159));
+                this.useConditionalFormatting = (bool)jsEditors.Element(StringTable.Get(35182));
+                this.conditionType = (string)jsEditors.Element(StringTable.Get(35231));
+                this.conditionTest = (string)jsEditors.Element(StringTable.Get(35258));
+                this.conditionClass = (string)jsEditors.Element(StringTable.Get(35285));
             }
-            this.castAsDecimal = (theItem.Element(BBPUT.B(35314)) != null) && (bool)theItem.Element(BBPUT.B(35314));
-            this.inputSize = (theItem.Element(BBPUT.B(35341)) == null ? BBPUT.B(35360) : (string)theItem.Element(BBPUT.B(35341)));
+            this.castAsDecimal = (theItem.Element(StringTable.Get(35314)) != null) && (bool)theItem.Element(StringTable.Get(35314));
+            this.inputSize = (theItem.Element(StringTable.Get(35341)) == null ? StringTable.Get(35360) : (string)theItem.Element(StringTable.Get(35341)));
 
-            this.listListType = (theItem.Element(BBPUT.B(35365)) == null || (bool)theItem.Element(BBPUT.B(35365)));
-            this.listSelectedTable = (theItem.Element(BBPUT.B(35390)) == null ? BBPUT.B(9807) : (string)theItem.Element(BBPUT.B(35390)));
-            this.listSelectedColumn = (theItem.Element(BBPUT.B(35425)) == null ? BBPUT.B(9836) : (string)theItem.Element(BBPUT.B(35425)));
-            this.listDisplayColumn = (theItem.Element(BBPUT.B(35462)) == null ? BBPUT.B(9836) : (string)theItem.Element(BBPUT.B(35462)));
-            this.listOrderbyColumn = (theItem.Element(BBPUT.B(35497)) == null ? BBPUT.B(9836) : (string)theItem.Element(BBPUT.B(35497)));
-            this.listIsUnique = (theItem.Element(BBPUT.B(35532)) != null) && (bool)theItem.Element(BBPUT.B(35532));
-            this.listDescending = (theItem.Element(BBPUT.B(35557)) != null) && (bool)theItem.Element(BBPUT.B(35557));
-            this.listWhereClause = (theItem.Element(BBPUT.B(35586)) == null ? "" : (string)theItem.Element(BBPUT.B(35586)));
-            this.cascadeItemName = (theItem.Element(BBPUT.B(35617)) == null ? BBPUT.B(12036) : (string)theItem.Element(BBPUT.B(35617)));
-            this.listList = (theItem.Element(BBPUT.B(35648)) == null ? "" : (string)theItem.Element(BBPUT.B(35648)));
-            this.optionsBelowCartButton = (theItem.Element(BBPUT.B(35665)) != null) && (bool)theItem.Element(BBPUT.B(35665));
+            this.listListType = (theItem.Element(StringTable.Get(35365)) == null || (bool)theItem.Element(StringTable.Get(35365)));
+            this.listSelectedTable = (theItem.Element(StringTable.Get(35390)) == null ? StringTable.Get(9807) : (string)theItem.Element(StringTable.Get(35390)));
+            this.listSelectedColumn = (theItem.Element(StringTable.Get(35425)) == null ? StringTable.Get(9836) : (string)theItem.Element(StringTable.Get(35425)));
+            this.listDisplayColumn = (theItem.Element(StringTable.Get(35462)) == null ? StringTable.Get(9836) : (string)theItem.Element(StringTable.Get(35462)));
+            this.listOrderbyColumn = (theItem.Element(StringTable.Get(35497)) == null ? StringTable.Get(9836) : (string)theItem.Element(StringTable.Get(35497)));
+            this.listIsUnique = (theItem.Element(StringTable.Get(35532)) != null) && (bool)theItem.Element(StringTable.Get(35532));
+            this.listDescending = (theItem.Element(StringTable.Get(35557)) != null) && (bool)theItem.Element(StringTable.Get(35557));
+            this.listWhereClause = (theItem.Element(StringTable.Get(35586)) == null ? "" : (string)theItem.Element(StringTable.Get(35586)));
+            this.cascadeItemName = (theItem.Element(StringTable.Get(35617)) == null ? StringTable.Get(12036) : (string)theItem.Element(StringTable.Get(35617)));
+            this.listList = (theItem.Element(StringTable.Get(35648)) == null ? "" : (string)theItem.Element(StringTable.Get(35648)));
+            this.optionsBelowCartButton = (theItem.Element(StringTable.Get(35665)) != null) && (bool)theItem.Element(StringTable.Get(35665));
 
-            this.paypalCurrency = (theItem.Element(BBPUT.B(382)) == null ? BBPUT.B(35710) : (string)theItem.Element(BBPUT.B(382)));
-            this.paypalName = (theItem.Element(BBPUT.B(411)) == null ? "" : (string)theItem.Element(BBPUT.B(411)));
-            this.paypalAmount = (theItem.Element(BBPUT.B(432)) == null ? "" : (string)theItem.Element(BBPUT.B(432)));
-            this.paypalUnits = (theItem.Element(BBPUT.B(457)) == null ? BBPUT.B(6198) : (string)theItem.Element(BBPUT.B(457)));
+            this.paypalCurrency = (theItem.Element(StringTable.Get(382)) == null ? StringTable.Get(35710) : (string)theItem.Element(StringTable.Get(382)));
+            this.paypalName = (theItem.Element(StringTable.Get(411)) == null ? "" : (string)theItem.Element(StringTable.Get(411)));
+            this.paypalAmount = (theItem.Element(StringTable.Get(432)) == null ? "" : (string)theItem.Element(StringTable.Get(432)));
+            this.paypalUnits = (theItem.Element(StringTable.Get(457)) == null ? StringTable.Get(6198) : (string)theItem.Element(StringTable.Get(457)));
 
             //'googleNames
-            this.googleName = (theItem.Element(BBPUT.B(480)) == null ? "" : (string)theItem.Element(BBPUT.B(480)));
-            this.googleAmount = (theItem.Element(BBPUT.B(524)) == null ? "" : (string)theItem.Element(BBPUT.B(524)));
-            this.googleImage = (theItem.Element(BBPUT.B(501)) == null ? "" : (string)theItem.Element(BBPUT.B(501)));
+            this.googleName = (theItem.Element(StringTable.Get(480)) == null ? "" : (string)theItem.Element(StringTable.Get(480)));
+            this.googleAmount = (theItem.Element(StringTable.Get(524)) == null ? "" : (string)theItem.Element(StringTable.Get(524)));
+            this.googleImage = (theItem.Element(StringTable.Get(501)) == null ? "" : (string)theItem.Element(StringTable.Get(501)));
 
-            foreach (XElement prdOpt in theItem.Descendants(BBPUT.B(35717)))
+            foreach (XElement prdOpt in theItem.Descendants(StringTable.Get(35717)))
             {
                 this.cartOptions.Add(new CartOption(prdOpt));
             }
@@ -1833,142 +1833,142 @@ namespace A
         public XElement getItemXML()
         {
 
-            XElement item = new XElement(BBPUT.B(578),
+            XElement item = new XElement(StringTable.Get(578),
 
-                new XAttribute(BBPUT.B(587), this.itemType),
-                new XElement(BBPUT.B(596), this.Name),
-                new XElement(BBPUT.B(605), this.GUID),
-                new XElement(BBPUT.B(614), new XCData(this.displayName)),
-                new XElement(BBPUT.B(637), this.VarName),
-                new XElement(BBPUT.B(652), this.Index),
-                new XElement(BBPUT.B(663), this.dbColType),
-                new XElement(BBPUT.B(682), this.isUserItem),
-                new XElement(BBPUT.B(718), this.isUsed),
-                new XElement(BBPUT.B(549), this.userExpression),
+                new XAttribute(StringTable.Get(587), this.itemType),
+                new XElement(StringTable.Get(596), this.Name),
+                new XElement(StringTable.Get(605), this.GUID),
+                new XElement(StringTable.Get(614), new XCData(this.displayName)),
+                new XElement(StringTable.Get(637), this.VarName),
+                new XElement(StringTable.Get(652), this.Index),
+                new XElement(StringTable.Get(663), this.dbColType),
+                new XElement(StringTable.Get(682), this.isUserItem),
+                new XElement(StringTable.Get(718), this.isUsed),
+                new XElement(StringTable.Get(549), this.userExpression),
 
             //'newDivBox
 
-                new XElement(BBPUT.B(750), this.sortByColumn),
-                new XElement(BBPUT.B(775), this.filterByColumn),
-                new XElement(BBPUT.B(34626), this.filterByText),
-                new XElement(BBPUT.B(34651), this.startsWithFilter),
-                new XElement(BBPUT.B(804), this.cardLayoutMapping),
+                new XElement(StringTable.Get(750), this.sortByColumn),
+                new XElement(StringTable.Get(775), this.filterByColumn),
+                new XElement(StringTable.Get(34626), this.filterByText),
+                new XElement(StringTable.Get(34651), this.startsWithFilter),
+                new XElement(StringTable.Get(804), this.cardLayoutMapping),
 
-                new XElement(BBPUT.B(34684), this.columnWidth),
-                new XElement(BBPUT.B(35738), this.columnWidthScale),
-                new XElement(BBPUT.B(34707), this.columnFontWeight),
-                new XElement(BBPUT.B(34740), this.columnFontStyle),
-                new XElement(BBPUT.B(34771), this.columnFontVariant),
-                new XElement(BBPUT.B(34806), this.columnBackGColour),
-                new XElement(BBPUT.B(34841), this.columnForeGColour),
-                new XElement(BBPUT.B(34876), this.columnTextAlign),
-                new XElement(BBPUT.B(34946), this.columnTextDecoration),
-                new XElement(BBPUT.B(34907), this.columnTextTransform),
-                new XElement(BBPUT.B(34987), new XCData(this.columnAdditionalCSS)),
+                new XElement(StringTable.Get(34684), this.columnWidth),
+                new XElement(StringTable.Get(35738), this.columnWidthScale),
+                new XElement(StringTable.Get(34707), this.columnFontWeight),
+                new XElement(StringTable.Get(34740), this.columnFontStyle),
+                new XElement(StringTable.Get(34771), this.columnFontVariant),
+                new XElement(StringTable.Get(34806), this.columnBackGColour),
+                new XElement(StringTable.Get(34841), this.columnForeGColour),
+                new XElement(StringTable.Get(34876), this.columnTextAlign),
+                new XElement(StringTable.Get(34946), this.columnTextDecoration),
+                new XElement(StringTable.Get(34907), this.columnTextTransform),
+                new XElement(StringTable.Get(34987), new XCData(this.columnAdditionalCSS)),
 
-                new XElement(BBPUT.B(27035), this.imagePath),
-                new XElement(BBPUT.B(35026), this.imageAlt),
-                new XElement(BBPUT.B(35043), this.imageTitle),
-                new XElement(BBPUT.B(35095), this.forceImageWidth),
-                new XElement(BBPUT.B(35126), this.forceImageHeight),
+                new XElement(StringTable.Get(27035), this.imagePath),
+                new XElement(StringTable.Get(35026), this.imageAlt),
+                new XElement(StringTable.Get(35043), this.imageTitle),
+                new XElement(StringTable.Get(35095), this.forceImageWidth),
+                new XElement(StringTable.Get(35126), this.forceImageHeight),
 
-                new XComment(BBPUT.B(35771)),
-                new XElement(BBPUT.B(35159), //'New box
-                    new XElement(BBPUT.B(35182), this.useConditionalFormatting),
-                    new XElement(BBPUT.B(35231), this.conditionType),
-                    new XElement(BBPUT.B(35258), this.conditionTest),
-                    new XElement(BBPUT.B(35285), this.conditionClass)
+                new XComment(StringTable.Get(35771)),
+                new XElement(StringTable.Get(35159), //'New box
+                    new XElement(StringTable.Get(35182), this.useConditionalFormatting),
+                    new XElement(StringTable.Get(35231), this.conditionType),
+                    new XElement(StringTable.Get(35258), this.conditionTest),
+                    new XElement(StringTable.Get(35285), this.conditionClass)
                     ),
 
-                new XComment(BBPUT.B(35822)),
-                new XElement(BBPUT.B(928),
-                    new XElement(BBPUT.B(945), this.securityLevel),
-                    new XElement(BBPUT.B(6835), this.securityBoxGUID)
+                new XComment(StringTable.Get(35822)),
+                new XElement(StringTable.Get(928),
+                    new XElement(StringTable.Get(945), this.securityLevel),
+                    new XElement(StringTable.Get(6835), this.securityBoxGUID)
                     ),
                   
-                new XComment(BBPUT.B(35887)),
-                new XElement(BBPUT.B(35341), this.inputSize),
-                new XElement(BBPUT.B(35936), this.autoComplete),
-                new XElement(BBPUT.B(35961), this.maxInputLength),
-                new XElement(BBPUT.B(35990), this.validationType),
-                new XElement(BBPUT.B(36019), this.validationPattern),
-                new XElement(BBPUT.B(36054), this.validationErrorMsg),
-                new XElement(BBPUT.B(36091), this.defaultValue),
-                new XElement(BBPUT.B(36116), this.checkboxDefaultValue),
+                new XComment(StringTable.Get(35887)),
+                new XElement(StringTable.Get(35341), this.inputSize),
+                new XElement(StringTable.Get(35936), this.autoComplete),
+                new XElement(StringTable.Get(35961), this.maxInputLength),
+                new XElement(StringTable.Get(35990), this.validationType),
+                new XElement(StringTable.Get(36019), this.validationPattern),
+                new XElement(StringTable.Get(36054), this.validationErrorMsg),
+                new XElement(StringTable.Get(36091), this.defaultValue),
+                new XElement(StringTable.Get(36116), this.checkboxDefaultValue),
 
-                new XComment(BBPUT.B(36157)),
-                new XElement(BBPUT.B(36174), this.textBoxHeight),
-                new XElement(BBPUT.B(36201), this.textBoxWidth),
-                new XElement(BBPUT.B(36226), this.textareaMaxInputLength),
-                new XElement(BBPUT.B(36271), this.useRTE),
+                new XComment(StringTable.Get(36157)),
+                new XElement(StringTable.Get(36174), this.textBoxHeight),
+                new XElement(StringTable.Get(36201), this.textBoxWidth),
+                new XElement(StringTable.Get(36226), this.textareaMaxInputLength),
+                new XElement(StringTable.Get(36271), this.useRTE),
 
-                new XComment(BBPUT.B(36284)),
-                new XElement(BBPUT.B(36309), this.radioListType),
-                new XElement(BBPUT.B(36336), this.radioSelectedTable),
-                new XElement(BBPUT.B(36373), this.radioSelectedColumn),
-                new XElement(BBPUT.B(36412), this.radioDisplayColumn),
-                new XElement(BBPUT.B(36449), this.radioOrderbyColumn),
-                new XElement(BBPUT.B(36486), this.radioIsUnique),
-                new XElement(BBPUT.B(36513), this.radioDescending),
-                new XElement(BBPUT.B(36544), this.radioWhereClause),
-                new XElement(BBPUT.B(36577), new XCData(this.radioList)),
+                new XComment(StringTable.Get(36284)),
+                new XElement(StringTable.Get(36309), this.radioListType),
+                new XElement(StringTable.Get(36336), this.radioSelectedTable),
+                new XElement(StringTable.Get(36373), this.radioSelectedColumn),
+                new XElement(StringTable.Get(36412), this.radioDisplayColumn),
+                new XElement(StringTable.Get(36449), this.radioOrderbyColumn),
+                new XElement(StringTable.Get(36486), this.radioIsUnique),
+                new XElement(StringTable.Get(36513), this.radioDescending),
+                new XElement(StringTable.Get(36544), this.radioWhereClause),
+                new XElement(StringTable.Get(36577), new XCData(this.radioList)),
 
-                new XComment(BBPUT.B(36596)),
-                new XElement(BBPUT.B(35365), this.listListType),
-                new XElement(BBPUT.B(35390), this.listSelectedTable),
-                new XElement(BBPUT.B(35425), this.listSelectedColumn),
-                new XElement(BBPUT.B(35462), this.listDisplayColumn),
-                new XElement(BBPUT.B(35497), this.listOrderbyColumn),
-                new XElement(BBPUT.B(35532), this.listIsUnique),
-                new XElement(BBPUT.B(35557), this.listDescending),
-                new XElement(BBPUT.B(35586), this.listWhereClause),
-                new XElement(BBPUT.B(35617), this.cascadeItemName),
-                new XElement(BBPUT.B(35648), new XCData(this.listList)),
+                new XComment(StringTable.Get(36596)),
+                new XElement(StringTable.Get(35365), this.listListType),
+                new XElement(StringTable.Get(35390), this.listSelectedTable),
+                new XElement(StringTable.Get(35425), this.listSelectedColumn),
+                new XElement(StringTable.Get(35462), this.listDisplayColumn),
+                new XElement(StringTable.Get(35497), this.listOrderbyColumn),
+                new XElement(StringTable.Get(35532), this.listIsUnique),
+                new XElement(StringTable.Get(35557), this.listDescending),
+                new XElement(StringTable.Get(35586), this.listWhereClause),
+                new XElement(StringTable.Get(35617), this.cascadeItemName),
+                new XElement(StringTable.Get(35648), new XCData(this.listList)),
 
-                new XComment(BBPUT.B(10047)),
-                new XElement(BBPUT.B(36605), this.passwordValidate),
+                new XComment(StringTable.Get(10047)),
+                new XElement(StringTable.Get(36605), this.passwordValidate),
 
-                new XComment(BBPUT.B(10000)),
-                new XElement(BBPUT.B(36638), this.dateFormat),
-                new XElement(BBPUT.B(36659), this.dateSelectors),
-                new XElement(BBPUT.B(36686), this.dateMin),
-                new XElement(BBPUT.B(36701), this.dateMax),
-                new XElement(BBPUT.B(36716), this.dateSelectedValue),
-                new XElement(BBPUT.B(36751), this.dateOffsetItem),
-                new XElement(BBPUT.B(36780), this.yearRangeStart),
-                new XElement(BBPUT.B(36809), this.yearRangeEnd),
+                new XComment(StringTable.Get(10000)),
+                new XElement(StringTable.Get(36638), this.dateFormat),
+                new XElement(StringTable.Get(36659), this.dateSelectors),
+                new XElement(StringTable.Get(36686), this.dateMin),
+                new XElement(StringTable.Get(36701), this.dateMax),
+                new XElement(StringTable.Get(36716), this.dateSelectedValue),
+                new XElement(StringTable.Get(36751), this.dateOffsetItem),
+                new XElement(StringTable.Get(36780), this.yearRangeStart),
+                new XElement(StringTable.Get(36809), this.yearRangeEnd),
 
-                new XComment(BBPUT.B(36834)),
-                new XElement(BBPUT.B(36857), this.uploadFolder),
-                new XElement(BBPUT.B(36882), this.uploadImageThumbsPath),
-                new XElement(BBPUT.B(36925), this.fileTypes),
-                new XElement(BBPUT.B(36944), this.uploadImagePath),
-                new XElement(BBPUT.B(36975), this.upLoadImageType),
-                new XElement(BBPUT.B(37006), this.fileUnique),
-                new XElement(BBPUT.B(37027), this.resizeOnUpload),
-                new XElement(BBPUT.B(37056), this.reformatOnUpload),
-                new XElement(BBPUT.B(37089), this.newFormat),
-                new XElement(BBPUT.B(37108), this.jpgQuality),
-                new XElement(BBPUT.B(37129), this.createThumbs),
-                new XElement(BBPUT.B(37154), this.imageWidth),
-                new XElement(BBPUT.B(37175), this.imageHeight),
-                new XElement(BBPUT.B(37198), this.thumbWidth),
-                new XElement(BBPUT.B(37219), this.thumbHeight),
-                new XElement(BBPUT.B(37242), this.addWatermark),
-                new XElement(BBPUT.B(37267), this.watermarkXpos),
-                new XElement(BBPUT.B(37294), this.watermarkYpos),
-                new XElement(BBPUT.B(37321), this.watermarkTrans),
-                new XElement(BBPUT.B(37350), this.watermarkFile),
-                new XElement(BBPUT.B(37377), this.addCopyright),
-                new XElement(BBPUT.B(37402), this.copyrightText),
-                new XElement(BBPUT.B(37429), this.copyrightXpos),
-                new XElement(BBPUT.B(37456), this.copyrightYpos),
-                new XElement(BBPUT.B(37483), this.copyrightFontSize),
-                new XElement(BBPUT.B(37518), this.copyrightFontColor),
-                new XElement(BBPUT.B(37555), this.frameImage),
-                new XElement(BBPUT.B(37576), this.frameWidth),
-                new XElement(BBPUT.B(37597), this.frameColor),
-                new XElement(BBPUT.B(37618), this.frameBinder)
+                new XComment(StringTable.Get(36834)),
+                new XElement(StringTable.Get(36857), this.uploadFolder),
+                new XElement(StringTable.Get(36882), this.uploadImageThumbsPath),
+                new XElement(StringTable.Get(36925), this.fileTypes),
+                new XElement(StringTable.Get(36944), this.uploadImagePath),
+                new XElement(StringTable.Get(36975), this.upLoadImageType),
+                new XElement(StringTable.Get(37006), this.fileUnique),
+                new XElement(StringTable.Get(37027), this.resizeOnUpload),
+                new XElement(StringTable.Get(37056), this.reformatOnUpload),
+                new XElement(StringTable.Get(37089), this.newFormat),
+                new XElement(StringTable.Get(37108), this.jpgQuality),
+                new XElement(StringTable.Get(37129), this.createThumbs),
+                new XElement(StringTable.Get(37154), this.imageWidth),
+                new XElement(StringTable.Get(37175), this.imageHeight),
+                new XElement(StringTable.Get(37198), this.thumbWidth),
+                new XElement(StringTable.Get(37219), this.thumbHeight),
+                new XElement(StringTable.Get(37242), this.addWatermark),
+                new XElement(StringTable.Get(37267), this.watermarkXpos),
+                new XElement(StringTable.Get(37294), this.watermarkYpos),
+                new XElement(StringTable.Get(37321), this.watermarkTrans),
+                new XElement(StringTable.Get(37350), this.watermarkFile),
+                new XElement(StringTable.Get(37377), this.addCopyright),
+                new XElement(StringTable.Get(37402), this.copyrightText),
+                new XElement(StringTable.Get(37429), this.copyrightXpos),
+                new XElement(StringTable.Get(37456), this.copyrightYpos),
+                new XElement(StringTable.Get(37483), this.copyrightFontSize),
+                new XElement(StringTable.Get(37518), this.copyrightFontColor),
+                new XElement(StringTable.Get(37555), this.frameImage),
+                new XElement(StringTable.Get(37576), this.frameWidth),
+                new XElement(StringTable.Get(37597), this.frameColor),
+                new XElement(StringTable.Get(37618), this.frameBinder)
 
                 );
 
@@ -1976,84 +1976,84 @@ namespace A
         }
         public XElement getItemXMLForCSV()
         {
-            XElement item = new XElement(BBPUT.B(578),
+            XElement item = new XElement(StringTable.Get(578),
 
-                new XAttribute(BBPUT.B(587), this.itemType),
-                new XElement(BBPUT.B(605), this.GUID),
-                new XElement(BBPUT.B(596), this.Name),
-                new XElement(BBPUT.B(614), new XCData(this.displayName)),
-                new XElement(BBPUT.B(637), this.VarName),
-                new XElement(BBPUT.B(652), this.Index),
-                new XElement(BBPUT.B(663), this.dbColType),
-                new XElement(BBPUT.B(682), this.isUserItem),
-                new XElement(BBPUT.B(718), this.isUsed),
-                new XElement(BBPUT.B(549), this.userExpression),
+                new XAttribute(StringTable.Get(587), this.itemType),
+                new XElement(StringTable.Get(605), this.GUID),
+                new XElement(StringTable.Get(596), this.Name),
+                new XElement(StringTable.Get(614), new XCData(this.displayName)),
+                new XElement(StringTable.Get(637), this.VarName),
+                new XElement(StringTable.Get(652), this.Index),
+                new XElement(StringTable.Get(663), this.dbColType),
+                new XElement(StringTable.Get(682), this.isUserItem),
+                new XElement(StringTable.Get(718), this.isUsed),
+                new XElement(StringTable.Get(549), this.userExpression),
 
                 //'newDivBox
 
-                new XElement(BBPUT.B(750), this.sortByColumn),
-                new XElement(BBPUT.B(775), this.filterByColumn),
-                new XElement(BBPUT.B(34626), this.filterByText),
-                new XElement(BBPUT.B(34651), this.startsWithFilter),
-                new XElement(BBPUT.B(804), this.cardLayoutMapping),
+                new XElement(StringTable.Get(750), this.sortByColumn),
+                new XElement(StringTable.Get(775), this.filterByColumn),
+                new XElement(StringTable.Get(34626), this.filterByText),
+                new XElement(StringTable.Get(34651), this.startsWithFilter),
+                new XElement(StringTable.Get(804), this.cardLayoutMapping),
 
-                new XElement(BBPUT.B(34684), this.columnWidth),
-                new XElement(BBPUT.B(35738), this.columnWidthScale),
-                new XElement(BBPUT.B(34707), this.columnFontWeight),
-                new XElement(BBPUT.B(34740), this.columnFontStyle),
-                new XElement(BBPUT.B(34771), this.columnFontVariant),
-                new XElement(BBPUT.B(34806), this.columnBackGColour),
-                new XElement(BBPUT.B(34841), this.columnForeGColour),
-                new XElement(BBPUT.B(34876), this.columnTextAlign),
-                new XElement(BBPUT.B(34946), this.columnTextDecoration),
-                new XElement(BBPUT.B(34907), this.columnTextTransform),
-                new XElement(BBPUT.B(34987), new XCData(this.columnAdditionalCSS)),
+                new XElement(StringTable.Get(34684), this.columnWidth),
+                new XElement(StringTable.Get(35738), this.columnWidthScale),
+                new XElement(StringTable.Get(34707), this.columnFontWeight),
+                new XElement(StringTable.Get(34740), this.columnFontStyle),
+                new XElement(StringTable.Get(34771), this.columnFontVariant),
+                new XElement(StringTable.Get(34806), this.columnBackGColour),
+                new XElement(StringTable.Get(34841), this.columnForeGColour),
+                new XElement(StringTable.Get(34876), this.columnTextAlign),
+                new XElement(StringTable.Get(34946), this.columnTextDecoration),
+                new XElement(StringTable.Get(34907), this.columnTextTransform),
+                new XElement(StringTable.Get(34987), new XCData(this.columnAdditionalCSS)),
 
-                new XElement(BBPUT.B(27035), this.imagePath),
-                new XElement(BBPUT.B(35026), this.imageAlt),
-                new XElement(BBPUT.B(35043), this.imageTitle),
-                new XElement(BBPUT.B(35064), this.imageTitleField),
-                new XElement(BBPUT.B(35095), this.forceImageWidth),
-                new XElement(BBPUT.B(35126), this.forceImageHeight),
+                new XElement(StringTable.Get(27035), this.imagePath),
+                new XElement(StringTable.Get(35026), this.imageAlt),
+                new XElement(StringTable.Get(35043), this.imageTitle),
+                new XElement(StringTable.Get(35064), this.imageTitleField),
+                new XElement(StringTable.Get(35095), this.forceImageWidth),
+                new XElement(StringTable.Get(35126), this.forceImageHeight),
 
-                new XComment(BBPUT.B(35771)),
-                new XElement(BBPUT.B(35159), //'New box
-                    new XElement(BBPUT.B(35182), this.useConditionalFormatting),
-                    new XElement(BBPUT.B(35231), this.conditionType),
-                    new XElement(BBPUT.B(35258), this.conditionTest),
-                    new XElement(BBPUT.B(35285), this.conditionClass)
+                new XComment(StringTable.Get(35771)),
+                new XElement(StringTable.Get(35159), //'New box
+                    new XElement(StringTable.Get(35182), this.useConditionalFormatting),
+                    new XElement(StringTable.Get(35231), this.conditionType),
+                    new XElement(StringTable.Get(35258), this.conditionTest),
+                    new XElement(StringTable.Get(35285), this.conditionClass)
                     ),
 
-                new XComment(BBPUT.B(35822)),
-                new XElement(BBPUT.B(928),
-                    new XElement(BBPUT.B(945), this.securityLevel),
-                    new XElement(BBPUT.B(6835), this.securityBoxGUID)
+                new XComment(StringTable.Get(35822)),
+                new XElement(StringTable.Get(928),
+                    new XElement(StringTable.Get(945), this.securityLevel),
+                    new XElement(StringTable.Get(6835), this.securityBoxGUID)
                     ),
                     
-                new XElement(BBPUT.B(35314), this.castAsDecimal),
-                new XElement(BBPUT.B(35341), this.inputSize),
+                new XElement(StringTable.Get(35314), this.castAsDecimal),
+                new XElement(StringTable.Get(35341), this.inputSize),
 
-                new XComment(BBPUT.B(36596)),
-                new XElement(BBPUT.B(35365), this.listListType),
-                new XElement(BBPUT.B(35390), this.listSelectedTable),
-                new XElement(BBPUT.B(35425), this.listSelectedColumn),
-                new XElement(BBPUT.B(35462), this.listDisplayColumn),
-                new XElement(BBPUT.B(35497), this.listOrderbyColumn),
-                new XElement(BBPUT.B(35532), this.listIsUnique),
-                new XElement(BBPUT.B(35557), this.listDescending),
-                new XElement(BBPUT.B(35586), this.listWhereClause),
-                new XElement(BBPUT.B(35617), this.cascadeItemName),
-                new XElement(BBPUT.B(35648), this.listList),
+                new XComment(StringTable.Get(36596)),
+                new XElement(StringTable.Get(35365), this.listListType),
+                new XElement(StringTable.Get(35390), this.listSelectedTable),
+                new XElement(StringTable.Get(35425), this.listSelectedColumn),
+                new XElement(StringTable.Get(35462), this.listDisplayColumn),
+                new XElement(StringTable.Get(35497), this.listOrderbyColumn),
+                new XElement(StringTable.Get(35532), this.listIsUnique),
+                new XElement(StringTable.Get(35557), this.listDescending),
+                new XElement(StringTable.Get(35586), this.listWhereClause),
+                new XElement(StringTable.Get(35617), this.cascadeItemName),
+                new XElement(StringTable.Get(35648), this.listList),
 
-                new XComment(BBPUT.B(37641)),
-                new XElement(BBPUT.B(35665), this.optionsBelowCartButton),
-                new XElement(BBPUT.B(382), this.paypalCurrency),
-                new XElement(BBPUT.B(411), this.paypalName),
-                new XElement(BBPUT.B(432), this.paypalAmount),
-                new XElement(BBPUT.B(457), this.paypalUnits),
-                new XElement(BBPUT.B(480), this.googleName),
-                new XElement(BBPUT.B(524), this.googleAmount),
-                new XElement(BBPUT.B(501), this.googleImage)
+                new XComment(StringTable.Get(37641)),
+                new XElement(StringTable.Get(35665), this.optionsBelowCartButton),
+                new XElement(StringTable.Get(382), this.paypalCurrency),
+                new XElement(StringTable.Get(411), this.paypalName),
+                new XElement(StringTable.Get(432), this.paypalAmount),
+                new XElement(StringTable.Get(457), this.paypalUnits),
+                new XElement(StringTable.Get(480), this.googleName),
+                new XElement(StringTable.Get(524), this.googleAmount),
+                new XElement(StringTable.Get(501), this.googleImage)
 
                 );
 
@@ -2069,81 +2069,81 @@ namespace A
         public void ChangeItemType(string newType)
         {
             this.itemType = newType;
-            if (newType == BBPUT.B(126))  // 'fields that are all text and use the textarea properties
+            if (newType == StringTable.Get(126))  // 'fields that are all text and use the textarea properties
             {
                 itemForm = new ItemFieldText();
             }
-            else if (newType == BBPUT.B(9928))   // 'Password
+            else if (newType == StringTable.Get(9928))   // 'Password
             {
                 itemForm = new A.Z();
             }
-            else if (newType == BBPUT.B(9943))  // 'Date
+            else if (newType == StringTable.Get(9943))  // 'Date
             {
                 itemForm = new A.AB();
             }
-            else if (newType == BBPUT.B(9960))   // 'Checkbox
+            else if (newType == StringTable.Get(9960))   // 'Checkbox
             {
                 itemForm = new A.AE();
             }
-            else if (newType == BBPUT.B(9983))  // 'RadioButton List
+            else if (newType == StringTable.Get(9983))  // 'RadioButton List
             {
                 itemForm = new A.VD();
             }
-            else if (newType == BBPUT.B(10000)) // 'Select box
+            else if (newType == StringTable.Get(10000)) // 'Select box
             {
                 itemForm = new A.TD();
             }
-            else if (newType == BBPUT.B(10009)) // 'Non DB column image upload
+            else if (newType == StringTable.Get(10009)) // 'Non DB column image upload
             {
                 itemForm = new A.K();
             }
-            else if (newType == BBPUT.B(10026)) // 'Secure folder login
+            else if (newType == StringTable.Get(10026)) // 'Secure folder login
             {
                 itemForm = new A.BC();
             }
-            else if (newType == BBPUT.B(10047)) // 'User control for File upload
+            else if (newType == StringTable.Get(10047)) // 'User control for File upload
             {
                 itemForm = new A.WD();
             }
-            else if (newType == BBPUT.B(1174))  // 'displayed as an image
+            else if (newType == StringTable.Get(1174))  // 'displayed as an image
             {
                 itemForm = new ItemFieldImage();
             }
-            else if (newType == BBPUT.B(11924)) // 'Paypal button
+            else if (newType == StringTable.Get(11924)) // 'Paypal button
             {
                 itemForm = new A.DE();
             }
-            else if (newType == BBPUT.B(997)) //'Google button
+            else if (newType == StringTable.Get(997)) //'Google button
             {
                 itemForm = new A.UD();
             }
-            else if (newType == BBPUT.B(1020)) //'Product Option
+            else if (newType == StringTable.Get(1020)) //'Product Option
             {
                 itemForm = new A.EC();
             }
             else
             {
-                MessageBoxResult r = MessageBox.Show(BBPUT.B(37666) + newType);
+                MessageBoxResult r = MessageBox.Show(StringTable.Get(37666) + newType);
             }
             this.itemForm.theItem = this;
         }
 
         public void handleNamesWithSquareBrackets()
         {
-            if (this.Name.IndexOf(BBPUT.B(10234)) != -1)
+            if (this.Name.IndexOf(StringTable.Get(10234)) != -1)
             {
-                this.VarName = Name.Substring(Name.LastIndexOf(BBPUT.B(10234)) + 1);
+                this.VarName = Name.Substring(Name.LastIndexOf(StringTable.Get(10234)) + 1);
             }
-            if (this.Name.Contains(BBPUT.B(27669),System.StringComparison.OrdinalIgnoreCase))
+            if (this.Name.Contains(StringTable.Get(27669),System.StringComparison.OrdinalIgnoreCase))
             {
-                Name = Name.Substring(Name.IndexOf(BBPUT.B(27669), System.StringComparison.OrdinalIgnoreCase) + 4);
+                Name = Name.Substring(Name.IndexOf(StringTable.Get(27669), System.StringComparison.OrdinalIgnoreCase) + 4);
                 Name = Name.Trim();
                 VarName = Name;
             }
-            this.Name = Name.Replace(BBPUT.B(14331), "");
-            this.Name = Name.Replace(BBPUT.B(6195), "");
-            this.VarName = this.VarName.Replace(BBPUT.B(14331), "");
-            this.VarName = this.VarName.Replace(BBPUT.B(6195), "");
+            this.Name = Name.Replace(StringTable.Get(14331), "");
+            this.Name = Name.Replace(StringTable.Get(6195), "");
+            this.VarName = this.VarName.Replace(StringTable.Get(14331), "");
+            this.VarName = this.VarName.Replace(StringTable.Get(6195), "");
 
         }
         private string calculateMembershipSecurityString()
@@ -2153,28 +2153,28 @@ namespace A
             var membershipBox = Parent.theProject.C.FirstOrDefault(x => x.GUID == this.securityBoxGUID);
             if (membershipBox != null)
             {
-                string s = BBPUT.B(18738) + membershipBox.Name + BBPUT.B(29716) + membershipBox.Name + BBPUT.B(15926) + membershipBox.signinSecureCol
-                                + BBPUT.B(29763) + this.securityLevel;
+                string s = StringTable.Get(18738) + membershipBox.Name + StringTable.Get(29716) + membershipBox.Name + StringTable.Get(15926) + membershipBox.signinSecureCol
+                                + StringTable.Get(29763) + this.securityLevel;
                 result = s;
                 foundTheBox = true;
             }
             if (foundTheBox == false)
             {
-                string s = BBPUT.B(37779) + this.Name + BBPUT.B(16089) + this.securityLevel + BBPUT.B(16136);
-                wpfMessageBox mb = new wpfMessageBox(BBPUT.B(218), wpfMessageBoxImage.Error, s);
+                string s = StringTable.Get(37779) + this.Name + StringTable.Get(16089) + this.securityLevel + StringTable.Get(16136);
+                wpfMessageBox mb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, s);
                 logger.logError(s);
                 mb.ShowDialog();
-                result = BBPUT.B(29605);
+                result = StringTable.Get(29605);
             }
             return result;
         }
 
         public string validationCSHarp()
         {
-            if (this.itemType == BBPUT.B(9928))                                     // 'passwords have no validation
+            if (this.itemType == StringTable.Get(9928))                                     // 'passwords have no validation
                 return "";
             else                                                                    // 'must be a text area or textbox or file with form name of fieldname
-                return BBPUT.B(37796) + this.displayName + BBPUT.B(37845);
+                return StringTable.Get(37796) + this.displayName + StringTable.Get(37845);
         }
 
         public string CheckIfPublicOrProtectedItem()
@@ -2182,15 +2182,15 @@ namespace A
             string result = "";
             if (this.securityLevel > 0)
             {
-                string s = BBPUT.B(37856) + this.calculateMembershipSecurityString()
-                                            + BBPUT.B(37883) + this.Name
-                                            + BBPUT.B(37950);
+                string s = StringTable.Get(37856) + this.calculateMembershipSecurityString()
+                                            + StringTable.Get(37883) + this.Name
+                                            + StringTable.Get(37950);
                 result = s;
             }
             else
             {
-                string s = BBPUT.B(38007) + this.Name
-                                        + BBPUT.B(38032);
+                string s = StringTable.Get(38007) + this.Name
+                                        + StringTable.Get(38032);
                 result = s;
             }
             return result;
@@ -2199,98 +2199,98 @@ namespace A
         public string createItemFilter(dbTable theTable, string successPage, string detailFile)
         {
             string result = "";
-            string theNestSQ = BBPUT.B(38041);
+            string theNestSQ = StringTable.Get(38041);
             if (this.securityLevel > 0) //' membership only
             {
-                theNestSQ = BBPUT.B(38066)
+                theNestSQ = StringTable.Get(38066)
                                                     + this.calculateMembershipSecurityString()
-                                            + BBPUT.B(38085);
+                                            + StringTable.Get(38085);
             }//' end membership only
             string selectItem = this.VarName;
             if (this.castAsDecimal)
             {
-                selectItem = BBPUT.B(38126) + this.VarName
-                        + BBPUT.B(38143);
+                selectItem = StringTable.Get(38126) + this.VarName
+                        + StringTable.Get(38143);
 
             }//' end format
             if (this.sortByColumn)  //' sortByThisColumn
             {
-                mainAppWindow.sitePage.customJS += BBPUT.B(38176)
+                mainAppWindow.sitePage.customJS += StringTable.Get(38176)
                                                                + this.Parent.tableWrapperDivID
-                                                               + BBPUT.B(38207)
+                                                               + StringTable.Get(38207)
                                                                + this.Parent.tableWrapperDivID
-                                                               + BBPUT.B(38248);
-                string theString = BBPUT.B(38313)
-                                                        + this.VarName + BBPUT.B(38342) + this.VarName + BBPUT.B(38437)
+                                                               + StringTable.Get(38248);
+                string theString = StringTable.Get(38313)
+                                                        + this.VarName + StringTable.Get(38342) + this.VarName + StringTable.Get(38437)
                                                         + selectItem
-                                                        + BBPUT.B(38506) + detailFile + BBPUT.B(1347) + this.Parent.tableWrapperDivID
-                                                        + BBPUT.B(38589) + successPage + BBPUT.B(38620)
-                                                        + this.Parent.tableWrapperDivID + BBPUT.B(38651) + this.displayName + BBPUT.B(38664)
-                                                        + this.VarName + BBPUT.B(38437)
+                                                        + StringTable.Get(38506) + detailFile + StringTable.Get(1347) + this.Parent.tableWrapperDivID
+                                                        + StringTable.Get(38589) + successPage + StringTable.Get(38620)
+                                                        + this.Parent.tableWrapperDivID + StringTable.Get(38651) + this.displayName + StringTable.Get(38664)
+                                                        + this.VarName + StringTable.Get(38437)
                                                         + selectItem
-                                                        + BBPUT.B(38789) + detailFile + BBPUT.B(1347) + this.Parent.tableWrapperDivID
-                                                        + BBPUT.B(38589) + successPage + BBPUT.B(38620)
-                                                        + this.Parent.tableWrapperDivID + BBPUT.B(38651) + this.displayName + BBPUT.B(38854);
+                                                        + StringTable.Get(38789) + detailFile + StringTable.Get(1347) + this.Parent.tableWrapperDivID
+                                                        + StringTable.Get(38589) + successPage + StringTable.Get(38620)
+                                                        + this.Parent.tableWrapperDivID + StringTable.Get(38651) + this.displayName + StringTable.Get(38854);
                 result = theString;
             }
             else if (!this.dbColType)   //'nonDB column
             {
-                result = BBPUT.B(38879) + this.VarName + BBPUT.B(38958);
+                result = StringTable.Get(38879) + this.VarName + StringTable.Get(38958);
             }
             else
             {
-                string s = BBPUT.B(38879) + this.VarName + BBPUT.B(17110) + this.displayName + BBPUT.B(38981);
+                string s = StringTable.Get(38879) + this.VarName + StringTable.Get(17110) + this.displayName + StringTable.Get(38981);
                 result = s;
             }
-            theNestSQ = theNestSQ.Replace(BBPUT.B(38041), result);
+            theNestSQ = theNestSQ.Replace(StringTable.Get(38041), result);
             return theNestSQ;
         }
 
         public string createItemFilter(fmTable theTable, string successPage, string detailFile)
         {
             string result = "";
-            string theNestSQ = BBPUT.B(38041);
+            string theNestSQ = StringTable.Get(38041);
             if (this.securityLevel > 0) //' membership only
             {
                 string s = this.calculateMembershipSecurityString();
-                theNestSQ = BBPUT.B(38066) + s
-                                            + BBPUT.B(38085);
+                theNestSQ = StringTable.Get(38066) + s
+                                            + StringTable.Get(38085);
             }//' end membership only
             
-            string s1 = BBPUT.B(38879) + this.VarName + BBPUT.B(17110) + this.displayName + BBPUT.B(38981);
+            string s1 = StringTable.Get(38879) + this.VarName + StringTable.Get(17110) + this.displayName + StringTable.Get(38981);
             result = s1;
 
 
-            theNestSQ = theNestSQ.Replace(BBPUT.B(38041), result);
+            theNestSQ = theNestSQ.Replace(StringTable.Get(38041), result);
             return theNestSQ;
         }
 
         public string createItemFilter(dbTable theTable, string successPage, string detailFile, bool surpressWhereClause)
         {
             string result = "";
-            string theNestSQ = BBPUT.B(38041);
+            string theNestSQ = StringTable.Get(38041);
             if (this.securityLevel > 0) //' membership only
             {
                 string s = this.calculateMembershipSecurityString();
-                theNestSQ = BBPUT.B(39000) + s
-                                            + BBPUT.B(38085);
+                theNestSQ = StringTable.Get(39000) + s
+                                            + StringTable.Get(38085);
             }//' end membership only
             if (this.filterByColumn) //' must filterByColumn
             {
                 if (Parent.theDivBox.displayFilters)
                 {
-                    mainAppWindow.sitePage.filterInputs += BBPUT.B(39021) + theTable.Name + BBPUT.B(1347) + this.VarName
-                                                        + BBPUT.B(13792) + theTable.Name + BBPUT.B(1347) + this.VarName
-                                                        + BBPUT.B(39044) + theTable.Name + BBPUT.B(1347) + this.VarName
-                                                        + BBPUT.B(39113);
+                    mainAppWindow.sitePage.filterInputs += StringTable.Get(39021) + theTable.Name + StringTable.Get(1347) + this.VarName
+                                                        + StringTable.Get(13792) + theTable.Name + StringTable.Get(1347) + this.VarName
+                                                        + StringTable.Get(39044) + theTable.Name + StringTable.Get(1347) + this.VarName
+                                                        + StringTable.Get(39113);
                     if (this.filterByText)   //' filter as text
                     {
-                        result = BBPUT.B(39134)
-                                            + this.VarName + BBPUT.B(39211) + theTable.Name + BBPUT.B(1347) + this.VarName
-                                             + BBPUT.B(39238) + theTable.Name + BBPUT.B(1347) + this.VarName
-                                             + BBPUT.B(39259) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39308)
-                                             + detailFile + BBPUT.B(1347) + this.Parent.tableWrapperDivID + BBPUT.B(39321) + this.Parent.tableWrapperDivID
-                                             + BBPUT.B(39354) + successPage + BBPUT.B(39365) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39573);
+                        result = StringTable.Get(39134)
+                                            + this.VarName + StringTable.Get(39211) + theTable.Name + StringTable.Get(1347) + this.VarName
+                                             + StringTable.Get(39238) + theTable.Name + StringTable.Get(1347) + this.VarName
+                                             + StringTable.Get(39259) + theTable.Name + StringTable.Get(1347) + this.VarName + StringTable.Get(39308)
+                                             + detailFile + StringTable.Get(1347) + this.Parent.tableWrapperDivID + StringTable.Get(39321) + this.Parent.tableWrapperDivID
+                                             + StringTable.Get(39354) + successPage + StringTable.Get(39365) + theTable.Name + StringTable.Get(1347) + this.VarName + StringTable.Get(39573);
                     }
                     else if (this.listListType)
                     {
@@ -2303,8 +2303,8 @@ namespace A
                     if (this.securityLevel > 0)
                     {
                         string s = this.calculateMembershipSecurityString();
-                        string theInner = BBPUT.B(38066) + s + BBPUT.B(39604) + result + BBPUT.B(39611)
-                                                            + this.VarName + BBPUT.B(39716);
+                        string theInner = StringTable.Get(38066) + s + StringTable.Get(39604) + result + StringTable.Get(39611)
+                                                            + this.VarName + StringTable.Get(39716);
                         result = theInner;
                     }
                 }//'Add filter inputs
@@ -2312,7 +2312,7 @@ namespace A
                 {
                     if (Parent.theDivBox.displayFilters)            //' displayFilters
                     {
-                        result = BBPUT.B(39134) + this.VarName + BBPUT.B(39747);
+                        result = StringTable.Get(39134) + this.VarName + StringTable.Get(39747);
                     }//' end display
                 }
             }//'must filterByColumn
@@ -2320,33 +2320,33 @@ namespace A
             {
                 if (Parent.theDivBox.displayFilters)            //' displayFilters
                 {
-                    result = BBPUT.B(39134) + this.VarName + BBPUT.B(39747);
+                    result = StringTable.Get(39134) + this.VarName + StringTable.Get(39747);
                 }//' end display
             }
-            theNestSQ = theNestSQ.Replace(BBPUT.B(38041), result);
+            theNestSQ = theNestSQ.Replace(StringTable.Get(38041), result);
             return theNestSQ;
         }
         public string createItemFilterForForm(dbTable theTable, string successPage, string detailFile)
         {
             string result = "";
-            string theNestSQ = BBPUT.B(38041);
+            string theNestSQ = StringTable.Get(38041);
             if (this.filterByColumn) //' must filterByColumn
             {
                 if (Parent.theDivBox.displayFilters)
                 {
-                    mainAppWindow.sitePage.filterInputs += BBPUT.B(39021) + theTable.Name + BBPUT.B(1347) + this.VarName
-                                                        + BBPUT.B(13792) + theTable.Name + BBPUT.B(1347) + this.VarName
-                                                        + BBPUT.B(39044) + theTable.Name + BBPUT.B(1347) + this.VarName
-                                                        + BBPUT.B(39113);
+                    mainAppWindow.sitePage.filterInputs += StringTable.Get(39021) + theTable.Name + StringTable.Get(1347) + this.VarName
+                                                        + StringTable.Get(13792) + theTable.Name + StringTable.Get(1347) + this.VarName
+                                                        + StringTable.Get(39044) + theTable.Name + StringTable.Get(1347) + this.VarName
+                                                        + StringTable.Get(39113);
                     if (this.filterByText)   //' filter as text
                     {
-                        result = BBPUT.B(39766)
-                                            + this.VarName + BBPUT.B(39795) + theTable.Name + BBPUT.B(1347) + this.VarName
-                                             + BBPUT.B(39238) + theTable.Name + BBPUT.B(1347) + this.VarName
-                                             + BBPUT.B(39259) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39308)
-                                             + detailFile + BBPUT.B(1347) + this.Parent.tableWrapperDivID + BBPUT.B(39321) + this.Parent.tableWrapperDivID
-                                             + BBPUT.B(39354) + successPage + BBPUT.B(39365) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39830)
-                                             + inputSize + BBPUT.B(39855);
+                        result = StringTable.Get(39766)
+                                            + this.VarName + StringTable.Get(39795) + theTable.Name + StringTable.Get(1347) + this.VarName
+                                             + StringTable.Get(39238) + theTable.Name + StringTable.Get(1347) + this.VarName
+                                             + StringTable.Get(39259) + theTable.Name + StringTable.Get(1347) + this.VarName + StringTable.Get(39308)
+                                             + detailFile + StringTable.Get(1347) + this.Parent.tableWrapperDivID + StringTable.Get(39321) + this.Parent.tableWrapperDivID
+                                             + StringTable.Get(39354) + successPage + StringTable.Get(39365) + theTable.Name + StringTable.Get(1347) + this.VarName + StringTable.Get(39830)
+                                             + inputSize + StringTable.Get(39855);
                     }
                     else if (this.listListType)
                     {
@@ -2359,7 +2359,7 @@ namespace A
                 }//' Add filter inputs
             }//' must filterByColumn
           
-            theNestSQ = theNestSQ.Replace(BBPUT.B(38041), result);
+            theNestSQ = theNestSQ.Replace(StringTable.Get(38041), result);
             return theNestSQ;
         }
 
@@ -2368,46 +2368,46 @@ namespace A
             string theSQ2 = "";
             if (this.filterByColumn)
             {
-                string fBy = theTable.Name + BBPUT.B(1347) + this.VarName;
+                string fBy = theTable.Name + StringTable.Get(1347) + this.VarName;
                 if (this.filterByText)   //' filter as text
                 {
 
-                    string theAlt = BBPUT.B(39878) + fBy + BBPUT.B(39901);
+                    string theAlt = StringTable.Get(39878) + fBy + StringTable.Get(39901);
                     if (!this.startsWithFilter)
                     {
-                        theAlt = BBPUT.B(8768) + theAlt;
+                        theAlt = StringTable.Get(8768) + theAlt;
                     }   //'startsWithFilter
                     {
-                        string theInner = theSQ2 + BBPUT.B(39912) + fBy + BBPUT.B(39935) + this.VarName + BBPUT.B(39992) + theAlt + BBPUT.B(40007);
+                        string theInner = theSQ2 + StringTable.Get(39912) + fBy + StringTable.Get(39935) + this.VarName + StringTable.Get(39992) + theAlt + StringTable.Get(40007);
                         theSQ2 = theInner;
                     }
                 }
                 else//' Must be dropdown type
                 {
-                    if ((this.cascadeItemName != BBPUT.B(12036)))  //' cascades off depTable
+                    if ((this.cascadeItemName != StringTable.Get(12036)))  //' cascades off depTable
                     {
                         var depTable = Parent.K.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
                         if (depTable != null)
                         {
-                            string theDepFilter = BBPUT.B(40024)
-                                                                            + theTable.Name + BBPUT.B(1347) + depTable.VarName
-                                                                            + BBPUT.B(40053) + theTable.Name + BBPUT.B(1347) + depTable.VarName
-                                                                            + BBPUT.B(40082) + fBy + BBPUT.B(40111)
-                                                                            + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(40154)
-                                                                            + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(40181);
+                            string theDepFilter = StringTable.Get(40024)
+                                                                            + theTable.Name + StringTable.Get(1347) + depTable.VarName
+                                                                            + StringTable.Get(40053) + theTable.Name + StringTable.Get(1347) + depTable.VarName
+                                                                            + StringTable.Get(40082) + fBy + StringTable.Get(40111)
+                                                                            + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(40154)
+                                                                            + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(40181);
                             mainAppWindow.sitePage.cascadeFilter = mainAppWindow.sitePage.cascadeFilter + theDepFilter;
                         }
                     }// 'cascades off depTable
                     if (this.listListType)   //' JS SQL
                     {
-                        string theInner = theSQ2 + BBPUT.B(39912) + fBy + BBPUT.B(40188) + fBy
-                                                                   + BBPUT.B(40277) + this.VarName + BBPUT.B(40390);
+                        string theInner = theSQ2 + StringTable.Get(39912) + fBy + StringTable.Get(40188) + fBy
+                                                                   + StringTable.Get(40277) + this.VarName + StringTable.Get(40390);
                         theSQ2 = theInner;
                     }
                     else//' Option type
                     {
-                        string theInner = theSQ2 + BBPUT.B(39912) + fBy + BBPUT.B(39935) + this.VarName
-                            + BBPUT.B(40517) + fBy + BBPUT.B(40548);
+                        string theInner = theSQ2 + StringTable.Get(39912) + fBy + StringTable.Get(39935) + this.VarName
+                            + StringTable.Get(40517) + fBy + StringTable.Get(40548);
                         theSQ2 = theInner;
                     }
                 }
@@ -2422,20 +2422,20 @@ namespace A
             {
                 if (this.filterByText)  //' filter as text
                 {
-                    string fBy = BBPUT.B(40573) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39901);
+                    string fBy = StringTable.Get(40573) + theTable.Name + StringTable.Get(1347) + this.VarName + StringTable.Get(39901);
                     string theAlt = fBy;
                     if (this.startsWithFilter)
                     {
-                        theAlt = BBPUT.B(39878) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39901);
+                        theAlt = StringTable.Get(39878) + theTable.Name + StringTable.Get(1347) + this.VarName + StringTable.Get(39901);
 
                     }// 'startsWithFilter
-                    theSQ = BBPUT.B(39912) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39935) + this.VarName + BBPUT.B(39992) 
-                        + theAlt + BBPUT.B(40007);
+                    theSQ = StringTable.Get(39912) + theTable.Name + StringTable.Get(1347) + this.VarName + StringTable.Get(39935) + this.VarName + StringTable.Get(39992) 
+                        + theAlt + StringTable.Get(40007);
                 }
                 else   //' Must be dropdown type
                 {
-                    theSQ = BBPUT.B(39912) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(39935) 
-                        + this.VarName + BBPUT.B(40517) + theTable.Name + BBPUT.B(1347) + this.VarName + BBPUT.B(40548);
+                    theSQ = StringTable.Get(39912) + theTable.Name + StringTable.Get(1347) + this.VarName + StringTable.Get(39935) 
+                        + this.VarName + StringTable.Get(40517) + theTable.Name + StringTable.Get(1347) + this.VarName + StringTable.Get(40548);
                 }
             }
             return theSQ;
@@ -2443,31 +2443,31 @@ namespace A
 
         public string createJSfilterFromListTable(dbTable theTable, string detailPage, string successPageFileName)
         {
-            string result = BBPUT.B(39134) + this.Name + BBPUT.B(17110); //' initialize form objects
-            if (this.listDisplayColumn == BBPUT.B(9836))    // ' displayColumn not set use the selectedColumn
+            string result = StringTable.Get(39134) + this.Name + StringTable.Get(17110); //' initialize form objects
+            if (this.listDisplayColumn == StringTable.Get(9836))    // ' displayColumn not set use the selectedColumn
             {
                 this.listDisplayColumn = this.listSelectedColumn;
             }
 
-            string s = result + BBPUT.B(40598) + theTable.Name + BBPUT.B(1347) + this.Name
-                                                                      + BBPUT.B(40627) + theTable.Name + BBPUT.B(1347) + this.Name
-                                                                      + BBPUT.B(40644) + theTable.Name + BBPUT.B(1347) + this.Name
-                                                                      + BBPUT.B(39308) + detailPage + BBPUT.B(1347) + this.Parent.tableWrapperDivID
-                                                                      + BBPUT.B(39321) + this.Parent.tableWrapperDivID
-                                                                      + BBPUT.B(39354) + successPageFileName + BBPUT.B(40707);
+            string s = result + StringTable.Get(40598) + theTable.Name + StringTable.Get(1347) + this.Name
+                                                                      + StringTable.Get(40627) + theTable.Name + StringTable.Get(1347) + this.Name
+                                                                      + StringTable.Get(40644) + theTable.Name + StringTable.Get(1347) + this.Name
+                                                                      + StringTable.Get(39308) + detailPage + StringTable.Get(1347) + this.Parent.tableWrapperDivID
+                                                                      + StringTable.Get(39321) + this.Parent.tableWrapperDivID
+                                                                      + StringTable.Get(39354) + successPageFileName + StringTable.Get(40707);
             result = s;
-            result += BBPUT.B(40826)
-                                    + this.listSelectedColumn + BBPUT.B(27678);                                     //' add to the select Column
+            result += StringTable.Get(40826)
+                                    + this.listSelectedColumn + StringTable.Get(27678);                                     //' add to the select Column
             if ((this.listSelectedColumn != this.listDisplayColumn))        //' not the same as selectedColumn
             {
-                result = result + BBPUT.B(40863) + this.listDisplayColumn + BBPUT.B(27678);
+                result = result + StringTable.Get(40863) + this.listDisplayColumn + StringTable.Get(27678);
             }
-            result = result + BBPUT.B(40870) + this.listSelectedTable + BBPUT.B(27678);     //'select column
+            result = result + StringTable.Get(40870) + this.listSelectedTable + StringTable.Get(27678);     //'select column
             if (!string.IsNullOrEmpty(this.listWhereClause))
             {
-                result = result + BBPUT.B(40885) + this.listWhereClause + BBPUT.B(27678);
+                result = result + StringTable.Get(40885) + this.listWhereClause + StringTable.Get(27678);
             }
-            if ((this.cascadeItemName != BBPUT.B(12036)))                          // ' cascades off depTable
+            if ((this.cascadeItemName != StringTable.Get(12036)))                          // ' cascades off depTable
             {
                 var depTable = Parent.K.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
                 if (depTable != null)
@@ -2476,70 +2476,70 @@ namespace A
                     {
                         if (String.IsNullOrEmpty(this.listWhereClause))
                         {
-                            result = result + BBPUT.B(40902)
-                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(40931) + depTable.dbColumn.Name + BBPUT.B(40994)
-                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41025);
+                            result = result + StringTable.Get(40902)
+                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(40931) + depTable.dbColumn.Name + StringTable.Get(40994)
+                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41025);
                         }
                         else
                         {
-                            result = result + BBPUT.B(40902)
-                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41070) + depTable.dbColumn.Name + BBPUT.B(40994)
-                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41025);
+                            result = result + StringTable.Get(40902)
+                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41070) + depTable.dbColumn.Name + StringTable.Get(40994)
+                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41025);
                         }
                     }
                 }
             }
             if (this.listIsUnique)
             {
-                result = result + BBPUT.B(41129) + this.listSelectedColumn + BBPUT.B(27678);
+                result = result + StringTable.Get(41129) + this.listSelectedColumn + StringTable.Get(27678);
             }
-            if ((this.listOrderbyColumn != BBPUT.B(9836)))
+            if ((this.listOrderbyColumn != StringTable.Get(9836)))
             {
 
-                result = result + BBPUT.B(41152) + this.listOrderbyColumn + BBPUT.B(27678);
-                string rejuice = BBPUT.B(41175);
+                result = result + StringTable.Get(41152) + this.listOrderbyColumn + StringTable.Get(27678);
+                string rejuice = StringTable.Get(41175);
                 if (this.listDescending == true)
                 {
-                    rejuice = BBPUT.B(41186);
+                    rejuice = StringTable.Get(41186);
                 }
                 result = result + rejuice;
             }
-            result = result + BBPUT.B(41199);
+            result = result + StringTable.Get(41199);
             string theSQ = result;
-            string s2 = theSQ + BBPUT.B(41393) + this.listSelectedColumn + BBPUT.B(41492)
-                + theTable.Name + BBPUT.B(1347) + this.Name + BBPUT.B(41517)
-                + this.listSelectedColumn + BBPUT.B(41673) + this.listDisplayColumn + BBPUT.B(41726);
+            string s2 = theSQ + StringTable.Get(41393) + this.listSelectedColumn + StringTable.Get(41492)
+                + theTable.Name + StringTable.Get(1347) + this.Name + StringTable.Get(41517)
+                + this.listSelectedColumn + StringTable.Get(41673) + this.listDisplayColumn + StringTable.Get(41726);
             result = s2;
-            result = result + BBPUT.B(41757);
+            result = result + StringTable.Get(41757);
             return result;
         }
         public string createJSfilterFromListTable(fmTable theTable, string detailPage, string successPageFileName)
         {
-            string result = BBPUT.B(39134) + this.Name + BBPUT.B(17110); //' initialize form objects
-            if (this.listDisplayColumn == BBPUT.B(9836))    // ' displayColumn not set use the selectedColumn
+            string result = StringTable.Get(39134) + this.Name + StringTable.Get(17110); //' initialize form objects
+            if (this.listDisplayColumn == StringTable.Get(9836))    // ' displayColumn not set use the selectedColumn
             {
                 this.listDisplayColumn = this.listSelectedColumn;
             }
 
-            string s = result + BBPUT.B(40598) + theTable.Name + BBPUT.B(1347) + this.Name
-                                                                      + BBPUT.B(40627) + theTable.Name + BBPUT.B(1347) + this.Name
-                                                                      + BBPUT.B(40644) + theTable.Name + BBPUT.B(1347) + this.Name
-                                                                      + BBPUT.B(39308) + detailPage + BBPUT.B(1347) + this.Parent.tableWrapperDivID
-                                                                      + BBPUT.B(39321) + this.Parent.tableWrapperDivID
-                                                                      + BBPUT.B(39354) + successPageFileName + BBPUT.B(40707);
+            string s = result + StringTable.Get(40598) + theTable.Name + StringTable.Get(1347) + this.Name
+                                                                      + StringTable.Get(40627) + theTable.Name + StringTable.Get(1347) + this.Name
+                                                                      + StringTable.Get(40644) + theTable.Name + StringTable.Get(1347) + this.Name
+                                                                      + StringTable.Get(39308) + detailPage + StringTable.Get(1347) + this.Parent.tableWrapperDivID
+                                                                      + StringTable.Get(39321) + this.Parent.tableWrapperDivID
+                                                                      + StringTable.Get(39354) + successPageFileName + StringTable.Get(40707);
             result = s;
-            result += BBPUT.B(40826)
-                                    + this.listSelectedColumn + BBPUT.B(27678);                                     //' add to the select Column
+            result += StringTable.Get(40826)
+                                    + this.listSelectedColumn + StringTable.Get(27678);                                     //' add to the select Column
             if ((this.listSelectedColumn != this.listDisplayColumn))        //' not the same as selectedColumn
             {
-                result = result + BBPUT.B(40863) + this.listDisplayColumn + BBPUT.B(27678);
+                result = result + StringTable.Get(40863) + this.listDisplayColumn + StringTable.Get(27678);
             }
-            result = result + BBPUT.B(40870) + this.listSelectedTable + BBPUT.B(27678);     //'select column
+            result = result + StringTable.Get(40870) + this.listSelectedTable + StringTable.Get(27678);     //'select column
             if (!string.IsNullOrEmpty(this.listWhereClause))
             {
-                result = result + BBPUT.B(40885) + this.listWhereClause + BBPUT.B(27678);
+                result = result + StringTable.Get(40885) + this.listWhereClause + StringTable.Get(27678);
             }
-            if ((this.cascadeItemName != BBPUT.B(12036)))                          // ' cascades off depTable
+            if ((this.cascadeItemName != StringTable.Get(12036)))                          // ' cascades off depTable
             {
                 var depTable = Parent.K.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
                 if (depTable != null)
@@ -2548,71 +2548,71 @@ namespace A
                     {
                         if (String.IsNullOrEmpty(this.listWhereClause))
                         {
-                            result = result + BBPUT.B(40902)
-                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(40931) + depTable.dbColumn.Name + BBPUT.B(40994)
-                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41025);
+                            result = result + StringTable.Get(40902)
+                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(40931) + depTable.dbColumn.Name + StringTable.Get(40994)
+                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41025);
                         }
                         else
                         {
-                            result = result + BBPUT.B(40902)
-                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41070) + depTable.dbColumn.Name + BBPUT.B(40994)
-                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41025);
+                            result = result + StringTable.Get(40902)
+                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41070) + depTable.dbColumn.Name + StringTable.Get(40994)
+                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41025);
                         }
                     }
                 }
             }
             if (this.listIsUnique)
             {
-                result = result + BBPUT.B(41129) + this.listSelectedColumn + BBPUT.B(27678);
+                result = result + StringTable.Get(41129) + this.listSelectedColumn + StringTable.Get(27678);
             }
-            if ((this.listOrderbyColumn != BBPUT.B(9836)))
+            if ((this.listOrderbyColumn != StringTable.Get(9836)))
             {
 
-                result = result + BBPUT.B(41152) + this.listOrderbyColumn + BBPUT.B(27678);
-                string rejuice = BBPUT.B(41175);
+                result = result + StringTable.Get(41152) + this.listOrderbyColumn + StringTable.Get(27678);
+                string rejuice = StringTable.Get(41175);
                 if (this.listDescending == true)
                 {
-                    rejuice = BBPUT.B(41186);
+                    rejuice = StringTable.Get(41186);
                 }
                 result = result + rejuice;
             }
-            result = result + BBPUT.B(41199);
+            result = result + StringTable.Get(41199);
             string theSQ = result;
-            string s2 = theSQ + BBPUT.B(41393) + this.listSelectedColumn + BBPUT.B(41492)
-                + theTable.Name + BBPUT.B(1347) + this.Name + BBPUT.B(41517)
-                + this.listSelectedColumn + BBPUT.B(41673) + this.listDisplayColumn + BBPUT.B(41726);
+            string s2 = theSQ + StringTable.Get(41393) + this.listSelectedColumn + StringTable.Get(41492)
+                + theTable.Name + StringTable.Get(1347) + this.Name + StringTable.Get(41517)
+                + this.listSelectedColumn + StringTable.Get(41673) + this.listDisplayColumn + StringTable.Get(41726);
             result = s2;
-            result = result + BBPUT.B(41757);
+            result = result + StringTable.Get(41757);
             return result;
         }
 
         public string createJSfilterFromListTableForForm(dbTable theTable, string detailPage, string successPageFileName)
         {
-            string result = BBPUT.B(39766) + this.Name + BBPUT.B(41832); //' initialize form objects
-            if (this.listDisplayColumn == BBPUT.B(9836))    // displayColumn not set use the selectedColumn
+            string result = StringTable.Get(39766) + this.Name + StringTable.Get(41832); //' initialize form objects
+            if (this.listDisplayColumn == StringTable.Get(9836))    // displayColumn not set use the selectedColumn
             {
                 this.listDisplayColumn = this.listSelectedColumn;
             }
 
-            string s = result + BBPUT.B(41845) + theTable.Name + BBPUT.B(1347) + this.Name
-                                                                          + BBPUT.B(40627) + theTable.Name + BBPUT.B(1347) + this.Name
-                                                                          + BBPUT.B(40644) + theTable.Name + BBPUT.B(1347) + this.Name
-                                                                          + BBPUT.B(39308) + detailPage + BBPUT.B(1347) + this.Parent.tableWrapperDivID
-                                                                          + BBPUT.B(39321) + this.Parent.tableWrapperDivID
-                                                                          + BBPUT.B(39354) + successPageFileName + BBPUT.B(40707);
+            string s = result + StringTable.Get(41845) + theTable.Name + StringTable.Get(1347) + this.Name
+                                                                          + StringTable.Get(40627) + theTable.Name + StringTable.Get(1347) + this.Name
+                                                                          + StringTable.Get(40644) + theTable.Name + StringTable.Get(1347) + this.Name
+                                                                          + StringTable.Get(39308) + detailPage + StringTable.Get(1347) + this.Parent.tableWrapperDivID
+                                                                          + StringTable.Get(39321) + this.Parent.tableWrapperDivID
+                                                                          + StringTable.Get(39354) + successPageFileName + StringTable.Get(40707);
             result = s;
-            result = result + BBPUT.B(40826)
-                                    + this.listSelectedColumn + BBPUT.B(27678);                                     //' add to the select Column
+            result = result + StringTable.Get(40826)
+                                    + this.listSelectedColumn + StringTable.Get(27678);                                     //' add to the select Column
             if ((this.listSelectedColumn != this.listDisplayColumn))        // not the same as selectedColumn
             {
-                result = result + BBPUT.B(40863) + this.listDisplayColumn + BBPUT.B(27678);
+                result = result + StringTable.Get(40863) + this.listDisplayColumn + StringTable.Get(27678);
             }
-            result = result + BBPUT.B(40870) + this.listSelectedTable + BBPUT.B(27678);     //'select column
+            result = result + StringTable.Get(40870) + this.listSelectedTable + StringTable.Get(27678);     //'select column
             if (!string.IsNullOrEmpty(this.listWhereClause))
             {
-                result = result + BBPUT.B(41876) + this.listWhereClause;
+                result = result + StringTable.Get(41876) + this.listWhereClause;
             }
-            if ((this.cascadeItemName != BBPUT.B(12036)))                          // 'cascades off depTable
+            if ((this.cascadeItemName != StringTable.Get(12036)))                          // 'cascades off depTable
             {
                 var depTable = Parent.K.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
                 if (depTable != null)
@@ -2621,106 +2621,106 @@ namespace A
                     {
                         if (String.IsNullOrEmpty(this.listWhereClause))
                         {
-                            result = result + BBPUT.B(40902)
-                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(40931) + depTable.dbColumn.Name + BBPUT.B(40994)
-                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41025);
+                            result = result + StringTable.Get(40902)
+                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(40931) + depTable.dbColumn.Name + StringTable.Get(40994)
+                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41025);
                         }
                         else
                         {
-                            result = result + BBPUT.B(40902)
-                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41070) + depTable.dbColumn.Name + BBPUT.B(40994)
-                                                                      + theTable.Name + BBPUT.B(1347) + depTable.VarName + BBPUT.B(41025);
+                            result = result + StringTable.Get(40902)
+                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41070) + depTable.dbColumn.Name + StringTable.Get(40994)
+                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41025);
                         }
                     }
                 }
             }
             if (this.listIsUnique)
             {
-                result = result + BBPUT.B(41129) + this.listSelectedColumn + BBPUT.B(27678);
+                result = result + StringTable.Get(41129) + this.listSelectedColumn + StringTable.Get(27678);
             }
-            if ((this.listOrderbyColumn != BBPUT.B(9836)))
+            if ((this.listOrderbyColumn != StringTable.Get(9836)))
             {
 
-                result = result + BBPUT.B(41152) + this.listOrderbyColumn + BBPUT.B(27678);
-                string rejuice = BBPUT.B(41175);
+                result = result + StringTable.Get(41152) + this.listOrderbyColumn + StringTable.Get(27678);
+                string rejuice = StringTable.Get(41175);
                 if (this.listDescending == true)
                 {
-                    rejuice = BBPUT.B(41186);
+                    rejuice = StringTable.Get(41186);
                 }
                 result = result + rejuice;
             }
-            result = result + BBPUT.B(41891);
+            result = result + StringTable.Get(41891);
             string theSQ = result;
-            string s2 = theSQ + BBPUT.B(41393) + this.listSelectedColumn + BBPUT.B(41492)
-                + theTable.Name + BBPUT.B(1347) + this.Name + BBPUT.B(42085)
-                + this.listSelectedColumn + BBPUT.B(41673) + this.listDisplayColumn + BBPUT.B(41726);
+            string s2 = theSQ + StringTable.Get(41393) + this.listSelectedColumn + StringTable.Get(41492)
+                + theTable.Name + StringTable.Get(1347) + this.Name + StringTable.Get(42085)
+                + this.listSelectedColumn + StringTable.Get(41673) + this.listDisplayColumn + StringTable.Get(41726);
             result = s2;
-            result = result + BBPUT.B(42229);
+            result = result + StringTable.Get(42229);
             return result;
         }
         public string createJSfilterFromListTableSingleQuote(dbTable theTable, string detailPage, string successPageFileName)
         {
-            string result = BBPUT.B(39134) + this.Name + BBPUT.B(17110); //' initialize form objects
+            string result = StringTable.Get(39134) + this.Name + StringTable.Get(17110); //' initialize form objects
             if (!string.IsNullOrEmpty(this.listList))
             {
                 string[] theOptions = this.listList.Split(new char[]{'\r','\n'},StringSplitOptions.RemoveEmptyEntries);
 
                 //' 'create Select List
-                string s = result + BBPUT.B(41845) + theTable.Name + BBPUT.B(1347) + this.Name
-                                                           + BBPUT.B(40627) + theTable.Name + BBPUT.B(1347) + this.Name
-                                                           + BBPUT.B(40644) + theTable.Name + BBPUT.B(1347) + this.Name
-                                                           + BBPUT.B(39308) + detailPage + BBPUT.B(1347) + this.Parent.tableWrapperDivID
-                                                           + BBPUT.B(39321) + this.Parent.tableWrapperDivID
-                                                           + BBPUT.B(39354) + successPageFileName + BBPUT.B(42292);
+                string s = result + StringTable.Get(41845) + theTable.Name + StringTable.Get(1347) + this.Name
+                                                           + StringTable.Get(40627) + theTable.Name + StringTable.Get(1347) + this.Name
+                                                           + StringTable.Get(40644) + theTable.Name + StringTable.Get(1347) + this.Name
+                                                           + StringTable.Get(39308) + detailPage + StringTable.Get(1347) + this.Parent.tableWrapperDivID
+                                                           + StringTable.Get(39321) + this.Parent.tableWrapperDivID
+                                                           + StringTable.Get(39354) + successPageFileName + StringTable.Get(42292);
                 result = s;
                 foreach (string option in theOptions)
                 {
                     string optionDisplay = option;
                     string optionValue = optionDisplay;
-                    string optionPrefix = BBPUT.B(42367);
+                    string optionPrefix = StringTable.Get(42367);
 
-                    if (optionDisplay.Contains(BBPUT.B(42372)))
+                    if (optionDisplay.Contains(StringTable.Get(42372)))
                     {
-                        string prefixTag = ExtesionMethods.getStrBetweenTags(optionDisplay, BBPUT.B(42372), BBPUT.B(1963), false);
+                        string prefixTag = ExtesionMethods.getStrBetweenTags(optionDisplay, StringTable.Get(42372), StringTable.Get(1963), false);
                         optionPrefix = prefixTag.Trim();
                         if (optionPrefix.Length == 1)
                         {
-                            optionPrefix += BBPUT.B(8317);
+                            optionPrefix += StringTable.Get(8317);
                         }
-                        optionDisplay = optionDisplay.Replace(BBPUT.B(42372) + prefixTag + BBPUT.B(1963), "");
+                        optionDisplay = optionDisplay.Replace(StringTable.Get(42372) + prefixTag + StringTable.Get(1963), "");
                         optionValue = optionDisplay;
                     }
 
-                    if (optionDisplay.Contains(BBPUT.B(42391)))
+                    if (optionDisplay.Contains(StringTable.Get(42391)))
                     {
-                        string lib = ExtesionMethods.getStrBetweenTags(optionDisplay, BBPUT.B(42391), BBPUT.B(1963), false);
-                        optionDisplay = optionDisplay.Replace(BBPUT.B(42391) + lib + BBPUT.B(1963), "");
-                        optionValue = BBPUT.B(42406) + ExtesionMethods.getStrBetweenTags(lib, BBPUT.B(42411), BBPUT.B(42418), false).Trim()
-                                    + BBPUT.B(42425) + ExtesionMethods.getStrBetweenTags(lib, BBPUT.B(42418), "", false).Trim();
+                        string lib = ExtesionMethods.getStrBetweenTags(optionDisplay, StringTable.Get(42391), StringTable.Get(1963), false);
+                        optionDisplay = optionDisplay.Replace(StringTable.Get(42391) + lib + StringTable.Get(1963), "");
+                        optionValue = StringTable.Get(42406) + ExtesionMethods.getStrBetweenTags(lib, StringTable.Get(42411), StringTable.Get(42418), false).Trim()
+                                    + StringTable.Get(42425) + ExtesionMethods.getStrBetweenTags(lib, StringTable.Get(42418), "", false).Trim();
                         optionPrefix = "";
                     }
 
-                    if (optionDisplay.Contains(BBPUT.B(42432)))
+                    if (optionDisplay.Contains(StringTable.Get(42432)))
                     {
-                        optionValue = ExtesionMethods.getStrBetweenTags(optionDisplay, BBPUT.B(42432), BBPUT.B(1963), false);
-                        optionDisplay = optionDisplay.Replace(BBPUT.B(42432) + optionValue + BBPUT.B(1963), "");
+                        optionValue = ExtesionMethods.getStrBetweenTags(optionDisplay, StringTable.Get(42432), StringTable.Get(1963), false);
+                        optionDisplay = optionDisplay.Replace(StringTable.Get(42432) + optionValue + StringTable.Get(1963), "");
                     }
 
-                    string s2 = result + BBPUT.B(42449) + optionPrefix + optionValue.Trim() + BBPUT.B(42502)
-                                        + theTable.Name + BBPUT.B(1347) + this.Name + BBPUT.B(42529)
-                                        + optionPrefix + optionValue.Trim() + BBPUT.B(42654) + optionDisplay + BBPUT.B(42683);
+                    string s2 = result + StringTable.Get(42449) + optionPrefix + optionValue.Trim() + StringTable.Get(42502)
+                                        + theTable.Name + StringTable.Get(1347) + this.Name + StringTable.Get(42529)
+                                        + optionPrefix + optionValue.Trim() + StringTable.Get(42654) + optionDisplay + StringTable.Get(42683);
                     result = s2;
                 }
-                result = result + BBPUT.B(42702);
+                result = result + StringTable.Get(42702);
                 //' close the select
             }
             else
             {
-                string s2 = result + BBPUT.B(42735)
+                string s2 = result + StringTable.Get(42735)
                                                 + theTable.Name
-                                                + BBPUT.B(42820)
+                                                + StringTable.Get(42820)
                                                 + this.Name
-                                                + BBPUT.B(42861);
+                                                + StringTable.Get(42861);
                 result = s2;
             }
             return result;
@@ -2728,7 +2728,7 @@ namespace A
 
         public string createJSFromListTableSingleQuoteRequried(dbTable theTable, string detailPage, string successPageFileName)
         {
-            string result = BBPUT.B(39766) + this.Name + BBPUT.B(41832);//' initialize form objects
+            string result = StringTable.Get(39766) + this.Name + StringTable.Get(41832);//' initialize form objects
             if (!String.IsNullOrEmpty(this.listList))
             {
 
@@ -2736,37 +2736,37 @@ namespace A
 
                 if (required)
                 {
-                    string s2 = result + BBPUT.B(41845) + theTable.Name + BBPUT.B(1347) + this.Name
-                                                                    + BBPUT.B(40627) + theTable.Name + BBPUT.B(1347) + this.Name
-                                                                    + BBPUT.B(40644) + theTable.Name + BBPUT.B(1347) + this.Name
-                                                                    + BBPUT.B(39308) + detailPage + BBPUT.B(1347) + this.Parent.tableWrapperDivID
-                                                                    + BBPUT.B(39321) + this.Parent.tableWrapperDivID
-                                                                    + BBPUT.B(39354) + successPageFileName + BBPUT.B(42292);
+                    string s2 = result + StringTable.Get(41845) + theTable.Name + StringTable.Get(1347) + this.Name
+                                                                    + StringTable.Get(40627) + theTable.Name + StringTable.Get(1347) + this.Name
+                                                                    + StringTable.Get(40644) + theTable.Name + StringTable.Get(1347) + this.Name
+                                                                    + StringTable.Get(39308) + detailPage + StringTable.Get(1347) + this.Parent.tableWrapperDivID
+                                                                    + StringTable.Get(39321) + this.Parent.tableWrapperDivID
+                                                                    + StringTable.Get(39354) + successPageFileName + StringTable.Get(42292);
                     result = s2;
                 }
                 foreach (string option in theOptions)
                 {
                     string optionValue = option;
                     string optionDisplay = optionValue;
-                    if (optionValue.Contains(BBPUT.B(42432)))
+                    if (optionValue.Contains(StringTable.Get(42432)))
                     {
-                        optionDisplay = ExtesionMethods.getStrBetweenTags(optionValue, BBPUT.B(42432), BBPUT.B(1963), false);
+                        optionDisplay = ExtesionMethods.getStrBetweenTags(optionValue, StringTable.Get(42432), StringTable.Get(1963), false);
                     }
-                    string s2 = result + BBPUT.B(42449) + optionDisplay.Trim() + BBPUT.B(42502)
-                                                    + theTable.Name + BBPUT.B(1347) + this.Name + BBPUT.B(42876)
-                                                    + optionDisplay.Trim() + BBPUT.B(42654) + optionDisplay.Trim() + BBPUT.B(42683);
+                    string s2 = result + StringTable.Get(42449) + optionDisplay.Trim() + StringTable.Get(42502)
+                                                    + theTable.Name + StringTable.Get(1347) + this.Name + StringTable.Get(42876)
+                                                    + optionDisplay.Trim() + StringTable.Get(42654) + optionDisplay.Trim() + StringTable.Get(42683);
                     result = s2;
                 }
-                result = result + BBPUT.B(42989);
+                result = result + StringTable.Get(42989);
                 //'close the select
             }
             else
             {
-                string s2 = result + BBPUT.B(42735)
+                string s2 = result + StringTable.Get(42735)
                                                 + theTable.Name
-                                                + BBPUT.B(42820)
+                                                + StringTable.Get(42820)
                                                 + this.Name
-                                                + BBPUT.B(42861);
+                                                + StringTable.Get(42861);
                 result = s2;
             }
             return result;
@@ -2778,46 +2778,46 @@ namespace A
             {
                 if (String.IsNullOrEmpty(this.columnWidthScale))
                 {
-                    this.columnWidthScale = BBPUT.B(12766);
+                    this.columnWidthScale = StringTable.Get(12766);
                 }
-                string s = result + BBPUT.B(43022) + this.columnWidth + this.columnWidthScale + BBPUT.B(43037);
+                string s = result + StringTable.Get(43022) + this.columnWidth + this.columnWidthScale + StringTable.Get(43037);
                 result = s;
             }
             if (!String.IsNullOrEmpty(this.columnFontWeight))
             {
-                if (this.columnFontWeight != BBPUT.B(12766))
+                if (this.columnFontWeight != StringTable.Get(12766))
                 {
-                    result = result + BBPUT.B(43042) + this.columnFontWeight + BBPUT.B(43037);
+                    result = result + StringTable.Get(43042) + this.columnFontWeight + StringTable.Get(43037);
                 }
             }
             if (!(String.IsNullOrEmpty(this.columnFontStyle)))
             {
-                result = result + BBPUT.B(43069) + this.columnFontStyle + BBPUT.B(43037);
+                result = result + StringTable.Get(43069) + this.columnFontStyle + StringTable.Get(43037);
             }
             if (!(String.IsNullOrEmpty(this.columnFontVariant)))
             {
-                result = result + BBPUT.B(43094) + this.columnFontVariant + BBPUT.B(43037);
+                result = result + StringTable.Get(43094) + this.columnFontVariant + StringTable.Get(43037);
             }
             if (!(String.IsNullOrEmpty(this.columnBackGColour)))
             {
 
-                result = result + BBPUT.B(43123) + this.columnBackGColour + BBPUT.B(43037);
+                result = result + StringTable.Get(43123) + this.columnBackGColour + StringTable.Get(43037);
             }
             if (!(String.IsNullOrEmpty(this.columnForeGColour)))
             {
-                result = result + BBPUT.B(43162) + this.columnForeGColour + BBPUT.B(43037);
+                result = result + StringTable.Get(43162) + this.columnForeGColour + StringTable.Get(43037);
             }
             if (!(String.IsNullOrEmpty(this.columnTextAlign)))
             {
-                result = result + BBPUT.B(43179) + this.columnTextAlign + BBPUT.B(43037);
+                result = result + StringTable.Get(43179) + this.columnTextAlign + StringTable.Get(43037);
             }
             if (!(String.IsNullOrEmpty(this.columnTextDecoration)))
             {
-                result = result + BBPUT.B(43204) + this.columnTextDecoration + BBPUT.B(43037);
+                result = result + StringTable.Get(43204) + this.columnTextDecoration + StringTable.Get(43037);
             }
             if (!(String.IsNullOrEmpty(this.columnTextTransform)))
             {
-                result = result + BBPUT.B(43239) + this.columnTextTransform + BBPUT.B(43037);
+                result = result + StringTable.Get(43239) + this.columnTextTransform + StringTable.Get(43037);
             }
             if (!(String.IsNullOrEmpty(this.columnAdditionalCSS)))
             {
@@ -2828,92 +2828,92 @@ namespace A
 
         public string PrepareForNumericColumn(string SortClause)
         {
-            string result = BBPUT.B(6413) + VarName + BBPUT.B(43272) + SortClause + BBPUT.B(19949) + VarName + BBPUT.B(43281);
+            string result = StringTable.Get(6413) + VarName + StringTable.Get(43272) + SortClause + StringTable.Get(19949) + VarName + StringTable.Get(43281);
             if ((!(this.dbColumn.dataType == null)) && (this.dbColType==true)) //'needs to be decimal type
             {
                 dbTable sourceTable = Parent.theProject.ba.Find(t => t.GUID == Parent.sourceGUID);
                 dataSetClass theDataSet = sourceTable.tableDataSetList.Find(d => d.Name == this.Name);
                 string theDataType = this.dbColumn.dataType;
 
-                if (theDataType == BBPUT.B(43288) || theDataType == BBPUT.B(43311) || theDataType == BBPUT.B(43336)
-                    || theDataType == BBPUT.B(43361) || theDataType == BBPUT.B(43386))
+                if (theDataType == StringTable.Get(43288) || theDataType == StringTable.Get(43311) || theDataType == StringTable.Get(43336)
+                    || theDataType == StringTable.Get(43361) || theDataType == StringTable.Get(43386))
                 {
                     var theSettingsFile = logger.loadXML(helpers_extensions.fileDirIO.settingsDir
-                                                                + BBPUT.B(43496));
-                    var theNumberPlacesElements = theSettingsFile.Elements(BBPUT.B(43535));
-                    var theNumberPlaces = theNumberPlacesElements.Where(s => (string)s.Element(BBPUT.B(71993)) == theDataSet.digitGrouping).FirstOrDefault();
+                                                                + StringTable.Get(43496));
+                    var theNumberPlacesElements = theSettingsFile.Elements(StringTable.Get(43535));
+                    var theNumberPlaces = theNumberPlacesElements.Where(s => (string)s.Element(StringTable.Get(71993)) == theDataSet.digitGrouping).FirstOrDefault();
                     if (theNumberPlaces != null)
                     {
                         {
-                            string theInnerSQ = BBPUT.B(6413) + VarName + BBPUT.B(43548) + SortClause
-                                                                   + BBPUT.B(19949) + VarName
-                                                                   + BBPUT.B(43585) + theDataSet.decimalPlaces
-                                                                   + BBPUT.B(43588) + (string)theNumberPlaces.Element(BBPUT.B(43593))
-                                                                   + BBPUT.B(43628) + (string)theNumberPlaces.Element(BBPUT.B(43635))
-                                                                   + BBPUT.B(43672);
+                            string theInnerSQ = StringTable.Get(6413) + VarName + StringTable.Get(43548) + SortClause
+                                                                   + StringTable.Get(19949) + VarName
+                                                                   + StringTable.Get(43585) + theDataSet.decimalPlaces
+                                                                   + StringTable.Get(43588) + (string)theNumberPlaces.Element(StringTable.Get(43593))
+                                                                   + StringTable.Get(43628) + (string)theNumberPlaces.Element(StringTable.Get(43635))
+                                                                   + StringTable.Get(43672);
                             result = theInnerSQ;
                         }
                     }
                     else
                     {
                         {
-                            string theInnerSQ = BBPUT.B(6413) + VarName + BBPUT.B(43548) + SortClause
-                                                                  + BBPUT.B(19949) + VarName + BBPUT.B(43585)
-                                                                  + theDataSet.decimalPlaces + BBPUT.B(43685);
+                            string theInnerSQ = StringTable.Get(6413) + VarName + StringTable.Get(43548) + SortClause
+                                                                  + StringTable.Get(19949) + VarName + StringTable.Get(43585)
+                                                                  + theDataSet.decimalPlaces + StringTable.Get(43685);
                             result = theInnerSQ;
                         }
                     }
-                    if (theDataSet.negativeNumberFormat == BBPUT.B(43696))
+                    if (theDataSet.negativeNumberFormat == StringTable.Get(43696))
                     {
-                        string theInnerSQ = result + BBPUT.B(43707)
-                                                               + VarName + BBPUT.B(43730) + VarName + BBPUT.B(43763) + VarName + BBPUT.B(43812);
+                        string theInnerSQ = result + StringTable.Get(43707)
+                                                               + VarName + StringTable.Get(43730) + VarName + StringTable.Get(43763) + VarName + StringTable.Get(43812);
                         result = theInnerSQ;
                     }
                 }
-                else if (theDataType == BBPUT.B(43411) || theDataType == BBPUT.B(43438))
+                else if (theDataType == StringTable.Get(43411) || theDataType == StringTable.Get(43438))
                 {
                     var theSettingsFile = logger.loadXML(helpers_extensions.fileDirIO.settingsDir
-                                                                + BBPUT.B(43496));
-                    var theNumberPlacesElements = theSettingsFile.Elements(BBPUT.B(43535));
-                    var theNumberPlaces = theNumberPlacesElements.Where(s => (string)s.Element(BBPUT.B(71993)) == theDataSet.digitGrouping).FirstOrDefault();
+                                                                + StringTable.Get(43496));
+                    var theNumberPlacesElements = theSettingsFile.Elements(StringTable.Get(43535));
+                    var theNumberPlaces = theNumberPlacesElements.Where(s => (string)s.Element(StringTable.Get(71993)) == theDataSet.digitGrouping).FirstOrDefault();
                     if (theNumberPlaces != null)
                     {
                         {
-                            string theInnerSQ = BBPUT.B(6413) + VarName + BBPUT.B(43548) + SortClause
-                                                                   + BBPUT.B(19949) + VarName
-                                    + BBPUT.B(43585) + theDataSet.decimalPlaces + BBPUT.B(43588) 
-                                    + (string)theNumberPlaces.Element(BBPUT.B(43593))
-                                                                   + BBPUT.B(43628) 
-                                                                   + (string)theNumberPlaces.Element(BBPUT.B(43635))
-                                                                   + BBPUT.B(43672);
+                            string theInnerSQ = StringTable.Get(6413) + VarName + StringTable.Get(43548) + SortClause
+                                                                   + StringTable.Get(19949) + VarName
+                                    + StringTable.Get(43585) + theDataSet.decimalPlaces + StringTable.Get(43588) 
+                                    + (string)theNumberPlaces.Element(StringTable.Get(43593))
+                                                                   + StringTable.Get(43628) 
+                                                                   + (string)theNumberPlaces.Element(StringTable.Get(43635))
+                                                                   + StringTable.Get(43672);
                             result = theInnerSQ;
                         }
                     }
                     else
                     {
                         {
-                            string theInnerSQ = BBPUT.B(6413) + VarName + BBPUT.B(43548) + SortClause
-                                                                   + BBPUT.B(19949) + VarName + BBPUT.B(43585)
-                                                                   + theDataSet.decimalPlaces + BBPUT.B(43685);
+                            string theInnerSQ = StringTable.Get(6413) + VarName + StringTable.Get(43548) + SortClause
+                                                                   + StringTable.Get(19949) + VarName + StringTable.Get(43585)
+                                                                   + theDataSet.decimalPlaces + StringTable.Get(43685);
                             result = theInnerSQ;
                         }
                     }
-                    if ((theDataSet.negativeNumberFormat == BBPUT.B(43696)))
+                    if ((theDataSet.negativeNumberFormat == StringTable.Get(43696)))
                     {
-                        string theInnerSQ = result + BBPUT.B(43707)
-                                                               + VarName + BBPUT.B(43730) + VarName
-                                                               + BBPUT.B(43763) + VarName + BBPUT.B(43812);
+                        string theInnerSQ = result + StringTable.Get(43707)
+                                                               + VarName + StringTable.Get(43730) + VarName
+                                                               + StringTable.Get(43763) + VarName + StringTable.Get(43812);
                         result = theInnerSQ;
                     }
                 }
-                else if (theDataType == BBPUT.B(43465))
+                else if (theDataType == StringTable.Get(43465))
                 {
-                    string theInnerSQ = BBPUT.B(6413) + VarName + BBPUT.B(43833)
+                    string theInnerSQ = StringTable.Get(6413) + VarName + StringTable.Get(43833)
                                                            + theDataSet.dateTimeFormat
-                                                           + BBPUT.B(43852)
-                                                           + SortClause + BBPUT.B(19949)
+                                                           + StringTable.Get(43852)
+                                                           + SortClause + StringTable.Get(19949)
                                                            + VarName +
-                                                           BBPUT.B(30884);
+                                                           StringTable.Get(30884);
                     result = theInnerSQ;
                 }
             }

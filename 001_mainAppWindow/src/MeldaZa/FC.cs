@@ -1,3 +1,4 @@
+using DBClassLibrary;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,14 +14,14 @@ namespace A
     public class FC
     {
         public FC() {
-            GUID = UJ.B(54078) + Guid.NewGuid().ToString();
+            GUID = StringTable.Get(54078) + Guid.NewGuid().ToString();
         }
 
         public FC(XElement element) {
-            Name = (string)element.Element(UJ.B(596));
-            GUID  = (string)element.Element(UJ.B(53995));
-            boxGUID = (string)element.Element(UJ.B(6571));
-            queryStr = (string)element.Element(UJ.B(54010));
+            Name = (string)element.Element(StringTable.Get(596));
+            GUID  = (string)element.Element(StringTable.Get(53995));
+            boxGUID = (string)element.Element(StringTable.Get(6571));
+            queryStr = (string)element.Element(StringTable.Get(54010));
         }
 
         private string _name;
@@ -48,11 +49,11 @@ namespace A
         }
 
         public XElement serialize() {
-            XElement element = new XElement(UJ.B(2492),
-                    new XElement(UJ.B(596), Name),
-                    new XElement(UJ.B(53995), GUID),
-                    new XElement(UJ.B(6571), boxGUID),
-                    new XElement(UJ.B(54010), queryStr)
+            XElement element = new XElement(StringTable.Get(2492),
+                    new XElement(StringTable.Get(596), Name),
+                    new XElement(StringTable.Get(53995), GUID),
+                    new XElement(StringTable.Get(6571), boxGUID),
+                    new XElement(StringTable.Get(54010), queryStr)
                     );
             return element;
         }
@@ -60,9 +61,9 @@ namespace A
         public TreeViewItem createNodeFromString(string type, string name, string queryStr, I project, mainProject actions) {
             this.Name = name;
             
-            this.queryStr = Regex.Replace(queryStr, UJ.B(19964), UJ.B(8317));
+            this.queryStr = Regex.Replace(queryStr, StringTable.Get(19964), StringTable.Get(8317));
 
-            string whereStr = this.queryStr.getStrBetweenTagsNoCase(UJ.B(54027), UJ.B(54042), false);
+            string whereStr = this.queryStr.getStrBetweenTagsNoCase(StringTable.Get(54027), StringTable.Get(54042), false);
             char[] ca = whereStr.ToCharArray();
 
             var tempList = new List<string>();
@@ -94,17 +95,17 @@ namespace A
                 }
 
                 if (newStr && inten == 0) {
-                    tempStr = Regex.Replace(tempStr, UJ.B(19964), UJ.B(8317)).Trim();
+                    tempStr = Regex.Replace(tempStr, StringTable.Get(19964), StringTable.Get(8317)).Trim();
                     selStr = "";
 
                     if (isOther) {
-                        if (!tempStr.Contains(UJ.B(27669),StringComparison.OrdinalIgnoreCase)) {
-                            selStr = UJ.B(54055) + i.ToString() + UJ.B(27678);
+                        if (!tempStr.Contains(StringTable.Get(27669),StringComparison.OrdinalIgnoreCase)) {
+                            selStr = StringTable.Get(54055) + i.ToString() + StringTable.Get(27678);
                             i++;
                         }
                     }
                     tempList.Add(tempStr + selStr);
-                    returnStr += tempList.Last() + UJ.B(5791);
+                    returnStr += tempList.Last() + StringTable.Get(5791);
                     tempStr = "";
                     isOther = false;
                     continue;
@@ -114,22 +115,22 @@ namespace A
 
             selStr = "";
             if (isOther) {
-                if (!tempStr.Contains(UJ.B(27669), StringComparison.OrdinalIgnoreCase)) {
-                    selStr = UJ.B(54055) + i.ToString() + UJ.B(27678);
+                if (!tempStr.Contains(StringTable.Get(27669), StringComparison.OrdinalIgnoreCase)) {
+                    selStr = StringTable.Get(54055) + i.ToString() + StringTable.Get(27678);
                 }
             }
-            tempList.Add(Regex.Replace(tempStr, UJ.B(19964), UJ.B(8317)).Trim() + selStr);
+            tempList.Add(Regex.Replace(tempStr, StringTable.Get(19964), StringTable.Get(8317)).Trim() + selStr);
 
-            this.queryStr = this.queryStr.Replace(whereStr, UJ.B(8317) + returnStr + tempList.Last() + UJ.B(8317));
-            this.queryStr = this.queryStr.Replace(UJ.B(6195), UJ.B(29150));
+            this.queryStr = this.queryStr.Replace(whereStr, StringTable.Get(8317) + returnStr + tempList.Last() + StringTable.Get(8317));
+            this.queryStr = this.queryStr.Replace(StringTable.Get(6195), StringTable.Get(29150));
 
             TreeViewItem retItem = new TreeViewItem();
 
-            if (type == UJ.B(2649)) {
-                var queryBoxElement = createProject.createBoxOther(tempList, UJ.B(2649), Name, GUID);
-                var itemDefaultElement = new XElement(createProject.createItem(UJ.B(2528), false, false));
-                itemDefaultElement.Element(UJ.B(718)).Value = UJ.B(23598);
-                queryBoxElement.Element(UJ.B(7055)).Add(itemDefaultElement);
+            if (type == StringTable.Get(2649)) {
+                var queryBoxElement = createProject.createBoxOther(tempList, StringTable.Get(2649), Name, GUID);
+                var itemDefaultElement = new XElement(createProject.createItem(StringTable.Get(2528), false, false));
+                itemDefaultElement.Element(StringTable.Get(718)).Value = StringTable.Get(23598);
+                queryBoxElement.Element(StringTable.Get(7055)).Add(itemDefaultElement);
                 var queryBox = new PD(queryBoxElement, project);
                 boxGUID = queryBox.GUID;
 
@@ -158,7 +159,7 @@ namespace A
             }
 
             else {
-                var queryBoxElement = mainAppWindow.createProject.createBoxOther(tempList, UJ.B(2660), Name, GUID);
+                var queryBoxElement = mainAppWindow.createProject.createBoxOther(tempList, StringTable.Get(2660), Name, GUID);
                 var queryBox = new V(queryBoxElement, project);
                 boxGUID = queryBox.GUID;
 

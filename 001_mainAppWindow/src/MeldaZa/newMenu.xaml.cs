@@ -1,3 +1,4 @@
+using DBClassLibrary;
 using System.Windows;
 using System.Windows.Controls;
 using helpers_extensions;
@@ -24,14 +25,14 @@ namespace mainAppWindow
             var name = _txtBoxName.Text;
 
             if (!name.compageRegex(theProject.validMenuNameRegex) || string.IsNullOrEmpty(name)) {
-                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(27694) + theProject.validMenuNameRegex + UJ.B(288));
+                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(27694) + theProject.validMenuNameRegex + StringTable.Get(288));
                 bool? e2 = testDb.ShowDialog();
                 return;
             }
 
             M result = theProject.C.Find(item => item.Name == name);
             if (result != null) {
-                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(54229));
+                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54229));
                 bool? e2 = testDb.ShowDialog();
                 return;
             }

@@ -1,3 +1,4 @@
+using DBClassLibrary;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -14,7 +15,7 @@ namespace mainAppWindow
         public newQuery(I p) {
             theProject = p;
             InitializeComponent();
-            _btnAddQuery.Content = UJ.B(55615);
+            _btnAddQuery.Content = StringTable.Get(55615);
             editing = false;
         }
         private I _theProject;
@@ -31,61 +32,61 @@ namespace mainAppWindow
 
         public void setUp(FC query) {
             DataContext = query;
-            _btnAddQuery.Content = UJ.B(54469);
+            _btnAddQuery.Content = StringTable.Get(54469);
             this._txtBoxName.IsEnabled = false;
             editing = true;
         }
 
         private void _QueryBoxEditorVHelp_Click(object sender, RoutedEventArgs e) {
-            help.setShowVideo(UJ.B(54494));
+            help.setShowVideo(StringTable.Get(54494));
         }
 
         private void _btnAddQuery_Click(object sender, RoutedEventArgs e) {
             var name = _txtBoxName.Text;
 
             if (!name.compageRegex(theProject.validQueryNameRegex) || string.IsNullOrEmpty(name)) {
-                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(54523) + theProject.validQueryNameRegex + UJ.B(288));
+                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54523) + theProject.validQueryNameRegex + StringTable.Get(288));
                 testDb.ShowDialog();
                 return;
             }
             FC result = theProject.bc.Find(item => item.Name == name);
             if (result != null) {
                 if (!editing) {
-                    wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(54590));
+                    wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54590));
                     testDb.ShowDialog();
                     return;
                 }
             }
 
-            var query = _QueryBoxMultiline.Text.Replace(UJ.B(5016), UJ.B(8317));
+            var query = _QueryBoxMultiline.Text.Replace(StringTable.Get(5016), StringTable.Get(8317));
 
-            if (query.IndexOf(UJ.B(54027), StringComparison.OrdinalIgnoreCase) == -1) {
-                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(54661));
+            if (query.IndexOf(StringTable.Get(54027), StringComparison.OrdinalIgnoreCase) == -1) {
+                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54661));
                 testDb.ShowDialog();
                 return;
             }
-            if (query.IndexOf(UJ.B(54042), StringComparison.OrdinalIgnoreCase) == -1) {
-                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(54744));
+            if (query.IndexOf(StringTable.Get(54042), StringComparison.OrdinalIgnoreCase) == -1) {
+                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54744));
                 bool? e2 = testDb.ShowDialog();
                 return;
             }
-            if (query.IndexOf(UJ.B(22011)) != -1) {
-                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(54823));
+            if (query.IndexOf(StringTable.Get(22011)) != -1) {
+                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54823));
                 testDb.ShowDialog();
                 return;
             }
-            if (query.IndexOf(UJ.B(54963), StringComparison.OrdinalIgnoreCase) != -1) {
-                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(54978));
+            if (query.IndexOf(StringTable.Get(54963), StringComparison.OrdinalIgnoreCase) != -1) {
+                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54978));
                 testDb.ShowDialog();
                 return;
             }
-            if (query.IndexOf(UJ.B(55140), StringComparison.OrdinalIgnoreCase) != -1) {
-                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(55155));
+            if (query.IndexOf(StringTable.Get(55140), StringComparison.OrdinalIgnoreCase) != -1) {
+                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(55155));
                 bool? e2 = testDb.ShowDialog();
                 return;
             }
             if (editing) {
-                wpfMessageBox testDb = new wpfMessageBox(UJ.B(11654), wpfMessageBoxImage.Question, UJ.B(55256));
+                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(11654), wpfMessageBoxImage.Question, StringTable.Get(55256));
                 bool? e2 = testDb.ShowDialog();
 
                 if (testDb.result == false) {
@@ -94,7 +95,7 @@ namespace mainAppWindow
             }
 
             if (!this.theProject.A.runQuery(this.theProject.dbName, query)) {
-                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, this.theProject.A.queryBackMsg);
+                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, this.theProject.A.queryBackMsg);
                 bool? e2 = testDb.ShowDialog();
                 return;
             }
@@ -104,11 +105,11 @@ namespace mainAppWindow
         private void _btntestQuery_Click(object sender, RoutedEventArgs e) {
             string query = _QueryBoxMultiline.Text;
             if (theProject.A.runQuery(theProject.dbName, query)) {
-                wpfMessageBox testDb = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Information, this.theProject.A.queryBackMsg);
+                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Information, this.theProject.A.queryBackMsg);
                 bool? e2 = testDb.ShowDialog();
                 return;
             }
-            wpfMessageBox testDb1 = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, this.theProject.A.queryBackMsg);
+            wpfMessageBox testDb1 = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, this.theProject.A.queryBackMsg);
             bool? e1 = testDb1.ShowDialog();
         }
     }

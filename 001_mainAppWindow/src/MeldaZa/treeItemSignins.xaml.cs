@@ -1,3 +1,4 @@
+using DBClassLibrary;
 using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Linq;
@@ -50,7 +51,7 @@ namespace mainAppWindow
                 setup.signoutPage = (string)newS._cbx_Pages2.SelectedValue;
 
                 signinSetup retS = setup;
-                XElement newSigninBox = createProject.createBoxOther(UJ.B(2692), newS._txtSigninName.Text);
+                XElement newSigninBox = createProject.createBoxOther(StringTable.Get(2692), newS._txtSigninName.Text);
                 OB Signin = new OB(newSigninBox, theProject);
                 Signin.QF(retS);
                 theProject.C.Add(Signin);

@@ -1,3 +1,4 @@
+using DBClassLibrary;
 using System;
 using System.Linq;
 using helpers_extensions;
@@ -10,17 +11,17 @@ namespace mainAppWindow
 
         public override string Display(int index)
         {
-            return BlueBox.B(74960);
+            return StringTable.Get(74960);
         }
 
         public override string getAdditionalItem()
         {
-            return BlueBox.B(6073);
+            return StringTable.Get(6073);
         }
 
         public override string addInputCell(bool forEdit)
         {
-            string html = BlueBox.B(72146);
+            string html = StringTable.Get(72146);
             if (theItem.radioListType)
             {
                 if (!string.IsNullOrEmpty(theItem.radioList))
@@ -30,114 +31,114 @@ namespace mainAppWindow
                     {
                         foreach (string option in options)
                         {
-                            string label = option.Replace(BlueBox.B(75043), "");
+                            string label = option.Replace(StringTable.Get(75043), "");
                             string value = label;
-                            if (label.Contains(BlueBox.B(42432)))
+                            if (label.Contains(StringTable.Get(42432)))
                             {
-                                value = label.getStrBetweenTags(BlueBox.B(42432), BlueBox.B(1963), false);
-                                label = label.Replace(BlueBox.B(42432) + value + BlueBox.B(1963), "");
+                                value = label.getStrBetweenTags(StringTable.Get(42432), StringTable.Get(1963), false);
+                                label = label.Replace(StringTable.Get(42432) + value + StringTable.Get(1963), "");
                             }
-                            html += BlueBox.B(75066) + theItem.Name + BlueBox.B(75093) + value.Trim() + BlueBox.B(75138);
-                            html += BlueBox.B(75145) + value + BlueBox.B(75154) + theItem.Name + BlueBox.B(75181);
-                            html += BlueBox.B(75256) + label.Trim() + BlueBox.B(41832);
+                            html += StringTable.Get(75066) + theItem.Name + StringTable.Get(75093) + value.Trim() + StringTable.Get(75138);
+                            html += StringTable.Get(75145) + value + StringTable.Get(75154) + theItem.Name + StringTable.Get(75181);
+                            html += StringTable.Get(75256) + label.Trim() + StringTable.Get(41832);
                         }
                     }
                     else
                     {
-                        bool checkFirst = theItem.required && !theItem.radioList.Contains(BlueBox.B(75043));
+                        bool checkFirst = theItem.required && !theItem.radioList.Contains(StringTable.Get(75043));
                         foreach (string option in options)
                         {
                             string checkedAttr = "";
                             string label = option;
-                            if (option.Contains(BlueBox.B(75043)) || checkFirst)
+                            if (option.Contains(StringTable.Get(75043)) || checkFirst)
                             {
                                 checkFirst = false;
-                                checkedAttr = BlueBox.B(75297);
-                                label = option.Replace(BlueBox.B(75043), "");
+                                checkedAttr = StringTable.Get(75297);
+                                label = option.Replace(StringTable.Get(75043), "");
                             }
                             string value = label;
-                            if (label.Contains(BlueBox.B(42432)))
+                            if (label.Contains(StringTable.Get(42432)))
                             {
-                                value = label.getStrBetweenTags(BlueBox.B(42432), BlueBox.B(1963), false);
-                                label = label.Replace(BlueBox.B(42432) + value + BlueBox.B(1963), "");
+                                value = label.getStrBetweenTags(StringTable.Get(42432), StringTable.Get(1963), false);
+                                label = label.Replace(StringTable.Get(42432) + value + StringTable.Get(1963), "");
                             }
-                            html += BlueBox.B(75066) + theItem.Name + BlueBox.B(75093) + value.Trim() + BlueBox.B(14484) + checkedAttr + BlueBox.B(56296) + label.Trim() + BlueBox.B(41832);
+                            html += StringTable.Get(75066) + theItem.Name + StringTable.Get(75093) + value.Trim() + StringTable.Get(14484) + checkedAttr + StringTable.Get(56296) + label.Trim() + StringTable.Get(41832);
                         }
                     }
                 }
                 else
                 {
                     dbTable source = theItem.Parent.theProject.importedTables.Find(t => t.GUID == theItem.Parent.sourceGUID);
-                    html += BlueBox.B(75332) + source.Name + BlueBox.B(72632) + theItem.Name + BlueBox.B(72671);
+                    html += StringTable.Get(75332) + source.Name + StringTable.Get(72632) + theItem.Name + StringTable.Get(72671);
                 }
             }
-            else if (theItem.radioSelectedTable != BlueBox.B(9807) && !string.IsNullOrEmpty(theItem.radioSelectedColumn))
+            else if (theItem.radioSelectedTable != StringTable.Get(9807) && !string.IsNullOrEmpty(theItem.radioSelectedColumn))
             {
-                if (theItem.radioDisplayColumn == BlueBox.B(9836))
+                if (theItem.radioDisplayColumn == StringTable.Get(9836))
                 {
                     theItem.radioDisplayColumn = theItem.radioSelectedColumn;
                 }
-                html += BlueBox.B(29872);
-                html += BlueBox.B(72682);
+                html += StringTable.Get(29872);
+                html += StringTable.Get(72682);
                 html += theItem.radioSelectedColumn;
                 if (theItem.radioSelectedColumn != theItem.radioDisplayColumn)
                 {
-                    html += BlueBox.B(5791) + theItem.radioDisplayColumn;
+                    html += StringTable.Get(5791) + theItem.radioDisplayColumn;
                 }
-                html += BlueBox.B(54042) + theItem.radioSelectedTable;
+                html += StringTable.Get(54042) + theItem.radioSelectedTable;
                 if (theItem.radioIsUnique)
                 {
-                    html += BlueBox.B(72717) + theItem.radioSelectedColumn;
+                    html += StringTable.Get(72717) + theItem.radioSelectedColumn;
                 }
                 if (!string.IsNullOrEmpty(theItem.radioWhereClause))
                 {
-                    html += BlueBox.B(41876) + theItem.radioWhereClause;
+                    html += StringTable.Get(41876) + theItem.radioWhereClause;
                 }
-                if (theItem.radioOrderbyColumn != BlueBox.B(9836))
+                if (theItem.radioOrderbyColumn != StringTable.Get(9836))
                 {
-                    html += BlueBox.B(72738) + theItem.radioOrderbyColumn;
-                    string direction = BlueBox.B(41175);
+                    html += StringTable.Get(72738) + theItem.radioOrderbyColumn;
+                    string direction = StringTable.Get(41175);
                     if (theItem.radioDescending)
                     {
-                        direction = BlueBox.B(41186);
+                        direction = StringTable.Get(41186);
                     }
                     html += direction;
                 }
-                html += BlueBox.B(72759);
+                html += StringTable.Get(72759);
 
                 if (forEdit)
                 {
-                    html += BlueBox.B(75431) + theItem.Name + BlueBox.B(75548) + theItem.radioSelectedColumn + BlueBox.B(73087);
-                    html += BlueBox.B(73098) + theItem.radioSelectedColumn + BlueBox.B(73119) + theItem.VarName + BlueBox.B(75181);
-                    html += BlueBox.B(75609) + theItem.radioDisplayColumn + BlueBox.B(75664);
+                    html += StringTable.Get(75431) + theItem.Name + StringTable.Get(75548) + theItem.radioSelectedColumn + StringTable.Get(73087);
+                    html += StringTable.Get(73098) + theItem.radioSelectedColumn + StringTable.Get(73119) + theItem.VarName + StringTable.Get(75181);
+                    html += StringTable.Get(75609) + theItem.radioDisplayColumn + StringTable.Get(75664);
                 }
                 else
                 {
                     if (theItem.required)
                     {
-                        html += BlueBox.B(75727);
+                        html += StringTable.Get(75727);
                     }
-                    html += BlueBox.B(75431) + theItem.Name + BlueBox.B(75548) + theItem.radioSelectedColumn + BlueBox.B(75790);
+                    html += StringTable.Get(75431) + theItem.Name + StringTable.Get(75548) + theItem.radioSelectedColumn + StringTable.Get(75790);
                     if (theItem.required)
                     {
-                        html += BlueBox.B(75799);
+                        html += StringTable.Get(75799);
                     }
-                    html += BlueBox.B(75824) + theItem.radioDisplayColumn + BlueBox.B(75847);
-                    html += BlueBox.B(75898);
+                    html += StringTable.Get(75824) + theItem.radioDisplayColumn + StringTable.Get(75847);
+                    html += StringTable.Get(75898);
                 }
             }
             else
             {
                 dbTable source = theItem.Parent.theProject.importedTables.Find(t => t.GUID == theItem.Parent.sourceGUID);
-                html += BlueBox.B(75941) + source.Name + BlueBox.B(72632) + theItem.Name + BlueBox.B(72671);
+                html += StringTable.Get(75941) + source.Name + StringTable.Get(72632) + theItem.Name + StringTable.Get(72671);
             }
 
-            return html + BlueBox.B(37845);
+            return html + StringTable.Get(37845);
         }
 
         public override string getPostVar()
         {
-            string str = BlueBox.B(6413) + theItem.Name + BlueBox.B(6491) + theItem.Name + BlueBox.B(6558);
+            string str = StringTable.Get(6413) + theItem.Name + StringTable.Get(6491) + theItem.Name + StringTable.Get(6558);
             return str;
         }
     }

@@ -93,9 +93,9 @@ namespace mainAppWindow
 		{
 			this._stackTableType.DataContext = this.theOption;
 			List<string> strs = new List<string>();
-			if (this.theOption.cartOptionSelectedTable == A.UJ.B(9807))
+			if (this.theOption.cartOptionSelectedTable == StringTable.Get(9807))
 			{
-				strs.Add(A.UJ.B(9807));
+				strs.Add(StringTable.Get(9807));
 			}
 			strs.AddRange(
 				from dataBaseTable table in this.theBox.theProject.A.genericDb.dataBaseTables
@@ -104,7 +104,7 @@ namespace mainAppWindow
 			dataBaseTable dataBaseTable = this.theBox.theProject.A.genericDb.dataBaseTables.Find((dataBaseTable table) => table.Name == this.theOption.cartOptionSelectedTable);
 			List<string> strs1 = new List<string>()
 			{
-				A.UJ.B(9836)
+				StringTable.Get(9836)
 			};
 			List<string> strs2 = strs1;
 			if (dataBaseTable != null)
@@ -163,7 +163,7 @@ namespace mainAppWindow
 				dataBaseTable dataBaseTable = this.theBox.theProject.A.genericDb.dataBaseTables.Find((dataBaseTable table) => table.Name == (string)e.AddedItems[0]);
 				List<string> strs = new List<string>()
 				{
-					A.UJ.B(9836)
+					StringTable.Get(9836)
 				};
 				if (dataBaseTable != null)
 				{
@@ -176,17 +176,17 @@ namespace mainAppWindow
 					this.theOption.cartOptionSelectedColumn = this._cmbOptionSelectedField.Items[0].ToString();
 					this._cmbOptionSelectedField.SelectedItem = this.theOption.cartOptionSelectedColumn;
 					this._cmbOptionDisplayField.ItemsSource = strs;
-					this.theOption.cartOptionDisplayColumn = A.UJ.B(9836);
+					this.theOption.cartOptionDisplayColumn = StringTable.Get(9836);
 					this._cmbOptionDisplayField.SelectedItem = this.theOption.cartOptionDisplayColumn;
 					this._cmbOptionOrderByColumn.ItemsSource = strs;
-					this.theOption.cartOptionOrderbyColumn = A.UJ.B(9836);
+					this.theOption.cartOptionOrderbyColumn = StringTable.Get(9836);
 					this._cmbOptionOrderByColumn.SelectedItem = this.theOption.cartOptionOrderbyColumn;
 				}
 				else
 				{
-					this.theOption.cartOptionSelectedColumn = A.UJ.B(9836);
-					this.theOption.cartOptionDisplayColumn = A.UJ.B(9836);
-					this.theOption.cartOptionOrderbyColumn = A.UJ.B(9836);
+					this.theOption.cartOptionSelectedColumn = StringTable.Get(9836);
+					this.theOption.cartOptionDisplayColumn = StringTable.Get(9836);
+					this.theOption.cartOptionOrderbyColumn = StringTable.Get(9836);
 				}
 			}
 			this._itemLoaded = true;
@@ -200,7 +200,7 @@ namespace mainAppWindow
 				CartOption cartOption = this.theItem.B.Find((CartOption option) => option.cartOptionName.ToLower() == text.ToLower());
 				if (cartOption != null && !this._editing)
 				{
-					wpfMessageBox wpfMessageBox = new wpfMessageBox(A.UJ.B(218), wpfMessageBoxImage.Error, A.UJ.B(74295));
+					wpfMessageBox wpfMessageBox = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(74295));
 					wpfMessageBox.ShowDialog();
 					return;
 				}
@@ -212,7 +212,7 @@ namespace mainAppWindow
 			}
 			else
 			{
-				wpfMessageBox wpfMessageBox1 = new wpfMessageBox(A.UJ.B(218), wpfMessageBoxImage.Error, string.Concat(new string[] { A.UJ.B(74226), this.theBox.theProject.validNewItemNameRegex, A.UJ.B(288) }));
+				wpfMessageBox wpfMessageBox1 = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, string.Concat(new string[] { StringTable.Get(74226), this.theBox.theProject.validNewItemNameRegex, StringTable.Get(288) }));
 				wpfMessageBox1.ShowDialog();
 				return;
 			}

@@ -2,7 +2,7 @@ namespace mainAppWindow
 {
     using System.Windows;
     using System.Windows.Controls;
-	using dbClassLibrary;
+	using DBClassLibrary;
 	using helpers_extensions;
 
     /// <summary>

@@ -1,3 +1,4 @@
+using DBClassLibrary;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -15,7 +16,7 @@ namespace mainAppWindow
 
 		private void _cmnuDeleteImage_Click(object sender, RoutedEventArgs e)
 		{
-			TreeViewItem parentOfType = global::helpers_extensions.generalHelpers.getParentOfType(this, global::A.UJ.B(2115)) as TreeViewItem;
+			TreeViewItem parentOfType = global::helpers_extensions.generalHelpers.getParentOfType(this, StringTable.Get(2115)) as TreeViewItem;
 			parentOfType.IsSelected = true;
 			this.manager.deleteImage();
 		}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows;
 using A;
-using dbClassLibrary;
+using DBClassLibrary;
 using System.Windows.Controls;
 using System.Linq;
 using helpers_extensions;

@@ -1,3 +1,4 @@
+using DBClassLibrary;
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -233,7 +234,7 @@ namespace mainAppWindow
                         }
                         else
                         {
-                            applicated += UJ.B(19954) + phpVar + "['" + temporaryFunction.Substring(1, temporaryFunction.Length - 2) + UJ.B(19959);
+                            applicated += StringTable.Get(19954) + phpVar + "['" + temporaryFunction.Substring(1, temporaryFunction.Length - 2) + StringTable.Get(19959);
                         }
                         
                         
@@ -251,7 +252,7 @@ namespace mainAppWindow
 
                     if (closeTrans)
                     {
-                        applicated += UJ.B(19954) + temporaryTransformer.Substring(1, temporaryTransformer.Length - 2) + UJ.B(19959);
+                        applicated += StringTable.Get(19954) + temporaryTransformer.Substring(1, temporaryTransformer.Length - 2) + StringTable.Get(19959);
 
                         openParseExp = false;
                         temporaryTransformer = "";
@@ -350,7 +351,7 @@ namespace A
                     {
                         foreach (string str2 in assembly.GetManifestResourceNames())
                         {
-                            if (!str2.ToLower().EndsWith(UJ.B(100834)))
+                            if (!str2.ToLower().EndsWith(StringTable.Get(100834)))
                             {
                                 continue;
                             }
@@ -797,15 +798,15 @@ namespace A
                     {
                         string text2 = text.Substring(num2, num3 - num2);
                         text2 = MG.NB(text2);
-                        if (text2 == UJ.B(100853))
+                        if (text2 == StringTable.Get(100853))
                         {
                             text2 = string.Empty;
                         }
                         else
                         {
-                            if (text2 == UJ.B(100856))
+                            if (text2 == StringTable.Get(100856))
                             {
-                                text2 = UJ.B(100853);
+                                text2 = StringTable.Get(100853);
                             }
                         }
                         int index2 = arrayList.Add(text2);
@@ -834,9 +835,9 @@ namespace mainAppWindow
         //from XML
         public extObject(System.Xml.Linq.XElement XMLExtObject)
         {
-            this.Name = (string)XMLExtObject.Element(UJ.B(596));
-            this.GUID = (string)XMLExtObject.Element(UJ.B(19990));
-            this.ExtObjectType = (string)XMLExtObject.Attribute(UJ.B(587));
+            this.Name = (string)XMLExtObject.Element(StringTable.Get(596));
+            this.GUID = (string)XMLExtObject.Element(StringTable.Get(19990));
+            this.ExtObjectType = (string)XMLExtObject.Attribute(StringTable.Get(587));
         }
 
         public string Name
@@ -918,32 +919,32 @@ namespace mainAppWindow
             {
                 case wpfMessageBoxImage.Alert:
                     {
-                        imagePath = UJ.B(20044);
+                        imagePath = StringTable.Get(20044);
                         break;
                     }
                 case wpfMessageBoxImage.Error:
                     {
-                        imagePath = UJ.B(20163);
+                        imagePath = StringTable.Get(20163);
                         break;
                     }
                 case wpfMessageBoxImage.Information:
                     {
-                        imagePath = UJ.B(20282);
+                        imagePath = StringTable.Get(20282);
                         break;
                     }
                 case wpfMessageBoxImage.OK:
                     {
-                        imagePath = UJ.B(20399);
+                        imagePath = StringTable.Get(20399);
                         break;
                     }
                 case wpfMessageBoxImage.Question:
                     {
-                        imagePath = UJ.B(20512);
+                        imagePath = StringTable.Get(20512);
                         break;
                     }
                 default:
                     {
-                        imagePath = UJ.B(20629);
+                        imagePath = StringTable.Get(20629);
                         break;
                     }
             }
@@ -965,7 +966,7 @@ namespace A
             this.stream = new MemoryStream();
         }
         static byte[] separator = System.Text.Encoding.UTF8.GetBytes(MG.G);
-        static byte[] emptyMarker = System.Text.Encoding.UTF8.GetBytes(UJ.B(100853));
+        static byte[] emptyMarker = System.Text.Encoding.UTF8.GetBytes(StringTable.Get(100853));
         internal void Write(string value)
         {
             if (value == null)
@@ -979,9 +980,9 @@ namespace A
                 this.stream.Write(separator, 0, separator.Length);
                 return;
             }
-            if (value.Length == 1 && value == UJ.B(100853))
+            if (value.Length == 1 && value == StringTable.Get(100853))
             {
-                value = UJ.B(100856);
+                value = StringTable.Get(100856);
             }
             value = MG.MB(value);
             int byteCount = System.Text.Encoding.UTF8.GetByteCount(value);

@@ -1,3 +1,4 @@
+using DBClassLibrary;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,8 +11,8 @@ namespace mainAppWindow
 {
     public partial class newUserItem : Window
     {
-        private string settingsKey = StringResources.Get(1185);
-        private List<string> itemTypes = new List<string>() { StringResources.Get(126), StringResources.Get(997), StringResources.Get(1020) };
+        private string settingsKey = StringTable.Get(1185);
+        private List<string> itemTypes = new List<string>() { StringTable.Get(126), StringTable.Get(997), StringTable.Get(1020) };
         private string selectedColumn = "";
 
         public newUserItem()
@@ -25,7 +26,7 @@ namespace mainAppWindow
             if (store.isRestricted())
             {
                 itemTypes.Clear();
-                itemTypes.Add(StringResources.Get(126));
+                itemTypes.Add(StringTable.Get(126));
             }
             store.close();
         }
@@ -42,11 +43,11 @@ namespace mainAppWindow
         {
             itemLoaded = false;
             theBox = box;
-            theItem = new BoxItem(createItemXml("", StringResources.Get(126)), theBox);
+            theItem = new BoxItem(createItemXml("", StringTable.Get(126)), theBox);
             gridItem.DataContext = theItem;
             lstItems.ItemsSource = box.Items
                 .Where(x => x.dbColType && !x.isUserItem)
-                .Select(x => StringResources.Get(1168) + x.VarName + StringResources.Get(1171))
+                .Select(x => StringTable.Get(1168) + x.VarName + StringTable.Get(1171))
                 .ToList();
             txtPayPalBox.DataContext = theBox;
             lstPayPalItems.ItemsSource = lstItems.ItemsSource;
@@ -54,12 +55,12 @@ namespace mainAppWindow
             lstGoogleItems.ItemsSource = lstItems.ItemsSource;
             cmbGoogleColumn.ItemsSource = lstItems.ItemsSource;
             cmbGoogleImage.ItemsSource = box.Items
-                .Where(x => x.dbColType && !x.isUserItem && x.itemType == StringResources.Get(1174))
-                .Select(x => StringResources.Get(1168) + x.VarName + StringResources.Get(1171))
+                .Where(x => x.dbColType && !x.isUserItem && x.itemType == StringTable.Get(1174))
+                .Select(x => StringTable.Get(1168) + x.VarName + StringTable.Get(1171))
                 .ToList();
             isEditing = false;
             cmbItemTypeList.DataContext = theItem;
-            showItemTypeTab(StringResources.Get(126));
+            showItemTypeTab(StringTable.Get(126));
             itemLoaded = true;
         }
 
@@ -71,7 +72,7 @@ namespace mainAppWindow
             theBox = item.Parent;
             lstItems.ItemsSource = theBox.Items
                 .Where(x => x.dbColType && !x.isUserItem)
-                .Select(x => StringResources.Get(1168) + x.VarName + StringResources.Get(1171))
+                .Select(x => StringTable.Get(1168) + x.VarName + StringTable.Get(1171))
                 .ToList();
             txtPayPalBox.DataContext = theBox;
             lstPayPalItems.ItemsSource = lstItems.ItemsSource;
@@ -87,8 +88,8 @@ namespace mainAppWindow
             lstGoogleItems.ItemsSource = lstItems.ItemsSource;
             cmbGoogleColumn.ItemsSource = lstItems.ItemsSource;
             cmbGoogleImage.ItemsSource = theBox.Items
-                .Where(x => x.dbColType && !x.isUserItem && x.itemType == StringResources.Get(1174))
-                .Select(x => StringResources.Get(1168) + x.VarName + StringResources.Get(1171))
+                .Where(x => x.dbColType && !x.isUserItem && x.itemType == StringTable.Get(1174))
+                .Select(x => StringTable.Get(1168) + x.VarName + StringTable.Get(1171))
                 .ToList();
             cmbGOptions.ItemsSource = theItem.cartOptions.Select(x => x.cartOptionName).ToList();
             if (theItem.cartOptions.Count > 0)
@@ -109,17 +110,17 @@ namespace mainAppWindow
 
         private void _textUserItemVHelp_Click(object sender, RoutedEventArgs e)
         {
-            help.setShowVideo(StringResources.Get(135));
+            help.setShowVideo(StringTable.Get(135));
         }
 
         private void _paypalUserItemVHelp_Click(object sender, RoutedEventArgs e)
         {
-            help.setShowVideo(StringResources.Get(160));
+            help.setShowVideo(StringTable.Get(160));
         }
 
         private void _googleUserItemVHelp_Click(object sender, RoutedEventArgs e)
         {
-            help.setShowVideo(StringResources.Get(189));
+            help.setShowVideo(StringTable.Get(189));
         }
 
         private void _btnAddItem_Click(object sender, RoutedEventArgs e)
@@ -127,14 +128,14 @@ namespace mainAppWindow
             string itemName = txtItemName.Text;
             if (!ExtesionMethods.compageRegex(itemName, theBox.theProject.validNewItemNameRegex) || string.IsNullOrEmpty(itemName))
             {
-                wpfMessageBox invalidName = new wpfMessageBox(StringResources.Get(218), wpfMessageBoxImage.Error, StringResources.Get(223) + theBox.theProject.validNewItemNameRegex + StringResources.Get(288));
+                wpfMessageBox invalidName = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(223) + theBox.theProject.validNewItemNameRegex + StringTable.Get(288));
                 invalidName.ShowDialog();
                 return;
             }
             BoxItem existing = theBox.Items.Find(x => x.Name.ToLower() == itemName.ToLower());
             if (existing != null && !isEditing)
             {
-                wpfMessageBox duplicateName = new wpfMessageBox(StringResources.Get(218), wpfMessageBoxImage.Error, StringResources.Get(311));
+                wpfMessageBox duplicateName = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(311));
                 duplicateName.ShowDialog();
                 return;
             }
@@ -148,14 +149,14 @@ namespace mainAppWindow
             {
                 XElement itemXml = createItemXml(itemName, theItem.itemType);
                 itemXml.Add(
-                    new XElement(StringResources.Get(382), theItem.paypalCurrency),
-                    new XElement(StringResources.Get(411), txtPayPalName.Text),
-                    new XElement(StringResources.Get(432), theItem.paypalAmount),
-                    new XElement(StringResources.Get(457), theItem.paypalUnits),
-                    new XElement(StringResources.Get(480), txtGoogleName.Text),
-                    new XElement(StringResources.Get(501), theItem.googleImage),
-                    new XElement(StringResources.Get(524), theItem.googleAmount),
-                    new XElement(StringResources.Get(549), txtUserExpression.Text));
+                    new XElement(StringTable.Get(382), theItem.paypalCurrency),
+                    new XElement(StringTable.Get(411), txtPayPalName.Text),
+                    new XElement(StringTable.Get(432), theItem.paypalAmount),
+                    new XElement(StringTable.Get(457), theItem.paypalUnits),
+                    new XElement(StringTable.Get(480), txtGoogleName.Text),
+                    new XElement(StringTable.Get(501), theItem.googleImage),
+                    new XElement(StringTable.Get(524), theItem.googleAmount),
+                    new XElement(StringTable.Get(549), txtUserExpression.Text));
                 foreach (CartOption option in theItem.cartOptions)
                 {
                     itemXml.Add(option.optionToXML());
@@ -167,30 +168,30 @@ namespace mainAppWindow
 
         private XElement createItemXml(string name, string type)
         {
-            return new XElement(StringResources.Get(578),
-                new XAttribute(StringResources.Get(587), type),
-                new XElement(StringResources.Get(596), name),
-                new XElement(StringResources.Get(605), Guid.NewGuid().ToString()),
-                new XElement(StringResources.Get(614), name),
-                new XElement(StringResources.Get(637), name),
-                new XElement(StringResources.Get(652), 0),
-                new XElement(StringResources.Get(663), true),
-                new XElement(StringResources.Get(682), true),
-                new XElement(StringResources.Get(703), false),
-                new XElement(StringResources.Get(718), true),
-                new XElement(StringResources.Get(731), new XCData("")),
-                new XElement(StringResources.Get(750), false),
-                new XElement(StringResources.Get(775), false),
-                new XElement(StringResources.Get(804), ""),
-                new XElement(StringResources.Get(839),
-                    new XElement(StringResources.Get(848), false),
-                    new XElement(StringResources.Get(861), false),
-                    new XElement(StringResources.Get(886), ""),
-                    new XElement(StringResources.Get(901), "")),
-                new XElement(StringResources.Get(928),
-                    new XElement(StringResources.Get(945), 0),
-                    new XElement(StringResources.Get(956), StringResources.Get(965)),
-                    new XElement(StringResources.Get(976), false)));
+            return new XElement(StringTable.Get(578),
+                new XAttribute(StringTable.Get(587), type),
+                new XElement(StringTable.Get(596), name),
+                new XElement(StringTable.Get(605), Guid.NewGuid().ToString()),
+                new XElement(StringTable.Get(614), name),
+                new XElement(StringTable.Get(637), name),
+                new XElement(StringTable.Get(652), 0),
+                new XElement(StringTable.Get(663), true),
+                new XElement(StringTable.Get(682), true),
+                new XElement(StringTable.Get(703), false),
+                new XElement(StringTable.Get(718), true),
+                new XElement(StringTable.Get(731), new XCData("")),
+                new XElement(StringTable.Get(750), false),
+                new XElement(StringTable.Get(775), false),
+                new XElement(StringTable.Get(804), ""),
+                new XElement(StringTable.Get(839),
+                    new XElement(StringTable.Get(848), false),
+                    new XElement(StringTable.Get(861), false),
+                    new XElement(StringTable.Get(886), ""),
+                    new XElement(StringTable.Get(901), "")),
+                new XElement(StringTable.Get(928),
+                    new XElement(StringTable.Get(945), 0),
+                    new XElement(StringTable.Get(956), StringTable.Get(965)),
+                    new XElement(StringTable.Get(976), false)));
         }
 
         private void _btnAddItemColumn_Click(object sender, RoutedEventArgs e)
@@ -338,17 +339,17 @@ namespace mainAppWindow
             {
                 return;
             }
-            if (type == StringResources.Get(126))
+            if (type == StringTable.Get(126))
             {
                 tabText.IsEnabled = true;
                 tabText.IsSelected = true;
             }
-            else if (type == StringResources.Get(997))
+            else if (type == StringTable.Get(997))
             {
                 tabPayPal.IsEnabled = true;
                 tabPayPal.IsSelected = true;
             }
-            else if (type == StringResources.Get(1020))
+            else if (type == StringTable.Get(1020))
             {
                 tabGoogle.IsEnabled = true;
                 tabGoogle.IsSelected = true;

@@ -1,3 +1,4 @@
+using DBClassLibrary;
 using System;
 using System.Text;
 using System.IO;
@@ -12,10 +13,10 @@ namespace A
 		internal const string ExclamationMark = "!";
 		internal const string TildeExclamation = "~!";
 		
-		private static readonly string AllowedCharacters = UJ.B( 100964 );
-		internal static string Base32Alphabet = UJ.B( 101096 );
-		internal static string ReservedText = UJ.B( 27678 );
-		internal static string ReservedTextReplacement = UJ.B( 101161 );
+		private static readonly string AllowedCharacters = StringTable.Get( 100964 );
+		internal static string Base32Alphabet = StringTable.Get( 101096 );
+		internal static string ReservedText = StringTable.Get( 27678 );
+		internal static string ReservedTextReplacement = StringTable.Get( 101161 );
 		
 		internal static string NormalizePath( string path )
 		{
@@ -26,7 +27,7 @@ namespace A
 		internal static string WildcardToRegex( string pattern )
 		{
 			StringBuilder stringBuilder = new StringBuilder( pattern.Length + 8 );
-			stringBuilder.Append( UJ.B( 100861 ) );
+			stringBuilder.Append( StringTable.Get( 100861 ) );
 			
 			for ( int i = 0; i != pattern.Length; i++ )
 			{
@@ -42,13 +43,13 @@ namespace A
 					
 					case '*':
 					{
-						stringBuilder.Append( UJ.B( 100864 ) );
+						stringBuilder.Append( StringTable.Get( 100864 ) );
 						break;
 					}
 					
 					case '?':
 					{
-						stringBuilder.Append( UJ.B( 10234 ) );
+						stringBuilder.Append( StringTable.Get( 10234 ) );
 						break;
 					}
 					
@@ -64,7 +65,7 @@ namespace A
 				}
 			}
 			
-			stringBuilder.Append( UJ.B( 6413 ) );
+			stringBuilder.Append( StringTable.Get( 6413 ) );
 			
 			return stringBuilder.ToString();
 		}
@@ -143,7 +144,7 @@ namespace A
 		{
 			System.Diagnostics.ProcessStartInfo processStartInfo = new System.Diagnostics.ProcessStartInfo( path, string.Empty );
 			processStartInfo.UseShellExecute = true;
-			processStartInfo.Verb = UJ.B( 100869 );
+			processStartInfo.Verb = StringTable.Get( 100869 );
 			processStartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Maximized;
 
 			System.Diagnostics.Process process = System.Diagnostics.Process.Start( processStartInfo );
@@ -178,9 +179,9 @@ namespace A
 						Array.Reverse( ( Array ) hash );
 
 					Guid guid = new Guid( hash );
-					string str = guid.ToString( UJ.B( 100878 ) );
+					string str = guid.ToString( StringTable.Get( 100878 ) );
 
-					str = str.Replace( UJ.B( 100881 ), ( ( int ) hash[ 0 ] % 9 ).ToString() + UJ.B( 100881 ) );
+					str = str.Replace( StringTable.Get( 100881 ), ( ( int ) hash[ 0 ] % 9 ).ToString() + StringTable.Get( 100881 ) );
 
 					return str;
 				}
@@ -202,10 +203,10 @@ namespace A
 				for ( int index = 0; index < names.Length; ++index )
 				{
 					if ( index > 0 )
-						stringBuilder.Append( UJ.B( 100884 ) );
+						stringBuilder.Append( StringTable.Get( 100884 ) );
 
 					stringBuilder.Append( names[ index ] );
-					stringBuilder.Append( UJ.B( 100887 ) );
+					stringBuilder.Append( StringTable.Get( 100887 ) );
 					stringBuilder.Append( LicenseUtilities.UrlEncode( values[ index ] ) );
 				}
 
@@ -223,10 +224,10 @@ namespace A
 		{
 			string str = text;
 
-			if ( str.EndsWith( UJ.B( 8659 ) ) )
+			if ( str.EndsWith( StringTable.Get( 8659 ) ) )
 				str = str + suffix;
 			else
-				str = str + UJ.B( 8659 ) + suffix;
+				str = str + StringTable.Get( 8659 ) + suffix;
 
 			return str;
 		}
@@ -251,7 +252,7 @@ namespace A
 
 			try
 			{
-				text = text.Replace( UJ.B( 91442 ), string.Empty );
+				text = text.Replace( StringTable.Get( 91442 ), string.Empty );
 				uint buffer = 0u;
 				int bitCount = 0;
 				byte[] result = new byte[ unchecked( text.Length * 5 ) / 8 ];
@@ -262,7 +263,7 @@ namespace A
 					int value = LicenseUtilities.Base32Alphabet.IndexOf( ch );
 
 					if ( value == -1 )
-						throw new ArgumentException( UJ.B( 100890 ) );
+						throw new ArgumentException( StringTable.Get( 100890 ) );
 
 					buffer |= ( uint ) ( value << bitCount );
 					bitCount += 5;
@@ -503,7 +504,7 @@ namespace A
 				StringBuilder stringBuilder = new StringBuilder();
 
 				for ( int index = 0; index < data.Length; ++index )
-					stringBuilder.Append( data[ index ].ToString( UJ.B( 100959 ) ) );
+					stringBuilder.Append( data[ index ].ToString( StringTable.Get( 100959 ) ) );
 
 				return stringBuilder.ToString();
 			}

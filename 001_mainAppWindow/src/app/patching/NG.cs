@@ -1,3 +1,4 @@
+using DBClassLibrary;
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -119,7 +120,7 @@ namespace A
 
 			string str = LicenseUtilities.ToBase32( combined );
 
-			str = LicenseUtilities.GroupWithSeparator( str, UJ.B( 91442 ), 4 );
+			str = LicenseUtilities.GroupWithSeparator( str, StringTable.Get( 91442 ), 4 );
 
 			return str;
 		}

@@ -342,7 +342,7 @@ namespace A
                 ObservableCollection<string> result = new ObservableCollection<string>();
                 foreach (string LIST_STRING in this._itemList)
                 {
-                    if (LIST_STRING.IndexOf(UJ.B(2314)) == -1)
+                    if (LIST_STRING.IndexOf(StringTable.Get(2314)) == -1)
                     {
                         result.Add(LIST_STRING);
                     }
@@ -404,9 +404,9 @@ namespace A
             set { _correctVersion = value; }
         }
 
-        private string versionErrorMessage = UJ.B(4800);
+        private string versionErrorMessage = StringTable.Get(4800);
 
-        private string versionCheckKey = UJ.B(1185);
+        private string versionCheckKey = StringTable.Get(1185);
 
         private bool _correctVersion;
         public void OC()
@@ -421,7 +421,7 @@ namespace A
 
         private void loadGroups(XElement projectXml)
         {
-            foreach (XElement LIST_XELEMENT in projectXml.Descendants(UJ.B(2343)).Descendants(UJ.B(2356)))
+            foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2343)).Descendants(StringTable.Get(2356)))
             {
                 bf.Add(new qsGroup(LIST_XELEMENT, this));
             }
@@ -429,8 +429,8 @@ namespace A
 
         private void loadTables(XElement projectXml)
         {
-            logger.logInfo(UJ.B(2367));
-            foreach (XElement LIST_XELEMENT in projectXml.Descendants(UJ.B(2396)))
+            logger.logInfo(StringTable.Get(2367));
+            foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2396)))
             {
                 dbTable table = new dbTable(LIST_XELEMENT);
                 dataBaseTable databaseTable = this.A.dataBaseList[0].dataBaseTables.Find(dbt => dbt.Name == table.Name);
@@ -440,7 +440,7 @@ namespace A
                     foreach (dataBaseColumn LIST_DATABASECOLUMN in table.genericDatasetList)
                     {
                         dataBaseColumn column = LIST_DATABASECOLUMN;
-                        XElement dataSetXml = LIST_XELEMENT.Elements(UJ.B(2407)).Elements(UJ.B(2424)).Where(dataSetElement => (string)dataSetElement.Element(UJ.B(24669)) == column.Name).FirstOrDefault();
+                        XElement dataSetXml = LIST_XELEMENT.Elements(StringTable.Get(2407)).Elements(StringTable.Get(2424)).Where(dataSetElement => (string)dataSetElement.Element(StringTable.Get(24669)) == column.Name).FirstOrDefault();
                         if (dataSetXml != null)
                         {
                             table.tableDataSetList.Add(new dataSetClass(column, table, dataSetXml));
@@ -464,10 +464,10 @@ namespace A
                 dbTable existingTable = ba.Find(t => t.Name == dataBaseTables.Name);
                 if (existingTable == null)
                 {
-                    XElement newProjectXml = new XElement(UJ.B(2439));
-                    newProjectXml.Add(new XElement(UJ.B(2452)), new XElement(UJ.B(2465)));
+                    XElement newProjectXml = new XElement(StringTable.Get(2439));
+                    newProjectXml.Add(new XElement(StringTable.Get(2452)), new XElement(StringTable.Get(2465)));
                     newProjectXml = createProject.createTable(newProjectXml, dataBaseTables.Name, dataBaseTables);
-                    foreach (XElement LIST_XELEMENT in newProjectXml.Descendants(UJ.B(2396)))
+                    foreach (XElement LIST_XELEMENT in newProjectXml.Descendants(StringTable.Get(2396)))
                     {
                         dbTable newTable = new dbTable(LIST_XELEMENT);
                         newTable.genericDatasetList = dataBaseTables.dataBaseColumns;
@@ -480,7 +480,7 @@ namespace A
                         ba.Add(newTable);
                     }
 
-                    projectXml.Element(UJ.B(2465)).Add(newProjectXml.Descendants(UJ.B(2476)));
+                    projectXml.Element(StringTable.Get(2465)).Add(newProjectXml.Descendants(StringTable.Get(2476)));
                     this.reloadReset = true;
                 }
             }
@@ -488,7 +488,7 @@ namespace A
 
         private void loadViews(XElement projectXml)
         {
-            foreach (XElement LIST_XELEMENT in projectXml.Descendants(UJ.B(2483)))
+            foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2483)))
             {
                 dbView view = new dbView(LIST_XELEMENT);
                 dataBaseTable databaseView = this.A.dataBaseList[0].dataBaseViews.Find(dbv => dbv.Name == view.Name);
@@ -499,7 +499,7 @@ namespace A
 
         private void loadFCItems(XElement projectXml)
         {
-            foreach (XElement LIST_XELEMENT in projectXml.Descendants(UJ.B(2492)))
+            foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2492)))
             {
                 bc.Add(new FC(LIST_XELEMENT));
             }
@@ -507,67 +507,67 @@ namespace A
 
         private void loadInterfaces(XElement projectXml)
         {
-            foreach (XElement LIST_XELEMENT in projectXml.Descendants(UJ.B(2465)).Descendants(UJ.B(2476)))
+            foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2465)).Descendants(StringTable.Get(2476)))
             {
-                dbTable table = this.ba.Find(t => t.GUID == (string)LIST_XELEMENT.Element(UJ.B(6582)));
+                dbTable table = this.ba.Find(t => t.GUID == (string)LIST_XELEMENT.Element(StringTable.Get(6582)));
                 if (table != null)
                 {
-                    string interfaceType = (string)LIST_XELEMENT.Attribute(UJ.B(587));
-                    if (interfaceType == UJ.B(2503))
+                    string interfaceType = (string)LIST_XELEMENT.Attribute(StringTable.Get(587));
+                    if (interfaceType == StringTable.Get(2503))
                     {
                         this.C.Add(new Q(LIST_XELEMENT, table, this));
                     }
-                    else if (interfaceType == UJ.B(2512))
+                    else if (interfaceType == StringTable.Get(2512))
                     {
                         this.C.Add(new RB(LIST_XELEMENT, table, this));
                     }
-                    else if (interfaceType == UJ.B(2519))
+                    else if (interfaceType == StringTable.Get(2519))
                     {
                         this.C.Add(new HD(LIST_XELEMENT, table, this));
                     }
-                    else if (interfaceType == UJ.B(2528))
+                    else if (interfaceType == StringTable.Get(2528))
                     {
                         this.C.Add(new FD(LIST_XELEMENT, table, this));
                     }
-                    else if (interfaceType == UJ.B(2541))
+                    else if (interfaceType == StringTable.Get(2541))
                     {
                         this.C.Add(new S(LIST_XELEMENT, table, this));
                     }
                     else
                     {
-                        MessageBoxResult result = MessageBox.Show(UJ.B(2554) + interfaceType);
+                        MessageBoxResult result = MessageBox.Show(StringTable.Get(2554) + interfaceType);
                     }
                 }
                 else
                 {
-                    string interfaceType = (string)LIST_XELEMENT.Attribute(UJ.B(587));
-                    if (interfaceType == UJ.B(2649))
+                    string interfaceType = (string)LIST_XELEMENT.Attribute(StringTable.Get(587));
+                    if (interfaceType == StringTable.Get(2649))
                     {
                         this.C.Add(new PD(LIST_XELEMENT, this));
                     }
-                    else if (interfaceType == UJ.B(2660))
+                    else if (interfaceType == StringTable.Get(2660))
                     {
                         this.C.Add(new V(LIST_XELEMENT, this));
                     }
-                    else if (interfaceType == UJ.B(2683))
+                    else if (interfaceType == StringTable.Get(2683))
                     {
                         this.C.Add(new ND(LIST_XELEMENT, this));
                     }
-                    else if (interfaceType == UJ.B(2692))
+                    else if (interfaceType == StringTable.Get(2692))
                     {
                         this.C.Add(new OB(LIST_XELEMENT, this));
                     }
                     else
                     {
-                        MessageBox.Show(UJ.B(2705) + interfaceType);
+                        MessageBox.Show(StringTable.Get(2705) + interfaceType);
                     }
                 }
 
-                dbView view = this.bb.Find(v => v.GUID == (string)LIST_XELEMENT.Element(UJ.B(6582)));
+                dbView view = this.bb.Find(v => v.GUID == (string)LIST_XELEMENT.Element(StringTable.Get(6582)));
                 if (view != null)
                 {
-                    string viewInterfaceType = (string)LIST_XELEMENT.Attribute(UJ.B(587));
-                    if (viewInterfaceType == UJ.B(2810))
+                    string viewInterfaceType = (string)LIST_XELEMENT.Attribute(StringTable.Get(587));
+                    if (viewInterfaceType == StringTable.Get(2810))
                     {
                         this.C.Add(new c(LIST_XELEMENT, view, this));
                     }
@@ -586,7 +586,7 @@ namespace A
 
         private void loadExtObjects(XElement projectXml)
         {
-            foreach (XElement LIST_XELEMENT in projectXml.Descendants(UJ.B(2827)))
+            foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2827)))
             {
                 this.bd.Add(new extObject(LIST_XELEMENT));
             }
@@ -595,29 +595,29 @@ namespace A
         private bool loadProject(XElement projectXml)
         {
             publishingSite = false;
-            XElement settings = logger.loadXML(fileDirIO.settingsDir + UJ.B(2846));
-            this.useCSSeditor = settings.Element(UJ.B(2867)) == null ? false : true;
-            this.validFolderRegex = (string)settings.Element(UJ.B(2892));
-            this.validFileRegex = (string)settings.Element(UJ.B(2925));
-            this.validPageNameRegex = (string)settings.Element(UJ.B(2954));
-            this.validQueryNameRegex = (string)settings.Element(UJ.B(2991));
-            this.validNewItemNameRegex = (string)settings.Element(UJ.B(3030));
-            this.validMenuNameRegex = (string)settings.Element(UJ.B(3073));
-            this.validDatabaseNameRegex = (string)settings.Element(UJ.B(3110));
-            XElement librarySettings = settings.Element(UJ.B(3155));
-            this.jQueryLocal = (string)librarySettings.Element(UJ.B(3176));
-            this.jQuerySiteLocal = (string)librarySettings.Element(UJ.B(3199));
-            this.jQueryRemote = (string)librarySettings.Element(UJ.B(3230));
-            this.jQueryToolsLocal = (string)librarySettings.Element(UJ.B(3255));
-            this.jQueryToolsSiteLocal = (string)librarySettings.Element(UJ.B(3288));
-            this.jQueryToolsRemote = (string)librarySettings.Element(UJ.B(3329));
-            this.jQueryUILocal = (string)librarySettings.Element(UJ.B(3364));
-            this.jQueryUISiteLocal = (string)librarySettings.Element(UJ.B(3391));
-            this.jQueryUIRemote = (string)librarySettings.Element(UJ.B(3426));
-            PreviewDirPath = (string)settings.Element(UJ.B(3455));
-            this.previewImagePath = PreviewDirPath + UJ.B(3482);
-            this.previewEditorPath = PreviewDirPath + UJ.B(3539);
-            paypalEmail = projectXml.Element(UJ.B(3598)) != null ? (string)projectXml.Element(UJ.B(3598)) : "";
+            XElement settings = logger.loadXML(fileDirIO.settingsDir + StringTable.Get(2846));
+            this.useCSSeditor = settings.Element(StringTable.Get(2867)) == null ? false : true;
+            this.validFolderRegex = (string)settings.Element(StringTable.Get(2892));
+            this.validFileRegex = (string)settings.Element(StringTable.Get(2925));
+            this.validPageNameRegex = (string)settings.Element(StringTable.Get(2954));
+            this.validQueryNameRegex = (string)settings.Element(StringTable.Get(2991));
+            this.validNewItemNameRegex = (string)settings.Element(StringTable.Get(3030));
+            this.validMenuNameRegex = (string)settings.Element(StringTable.Get(3073));
+            this.validDatabaseNameRegex = (string)settings.Element(StringTable.Get(3110));
+            XElement librarySettings = settings.Element(StringTable.Get(3155));
+            this.jQueryLocal = (string)librarySettings.Element(StringTable.Get(3176));
+            this.jQuerySiteLocal = (string)librarySettings.Element(StringTable.Get(3199));
+            this.jQueryRemote = (string)librarySettings.Element(StringTable.Get(3230));
+            this.jQueryToolsLocal = (string)librarySettings.Element(StringTable.Get(3255));
+            this.jQueryToolsSiteLocal = (string)librarySettings.Element(StringTable.Get(3288));
+            this.jQueryToolsRemote = (string)librarySettings.Element(StringTable.Get(3329));
+            this.jQueryUILocal = (string)librarySettings.Element(StringTable.Get(3364));
+            this.jQueryUISiteLocal = (string)librarySettings.Element(StringTable.Get(3391));
+            this.jQueryUIRemote = (string)librarySettings.Element(StringTable.Get(3426));
+            PreviewDirPath = (string)settings.Element(StringTable.Get(3455));
+            this.previewImagePath = PreviewDirPath + StringTable.Get(3482);
+            this.previewEditorPath = PreviewDirPath + StringTable.Get(3539);
+            paypalEmail = projectXml.Element(StringTable.Get(3598)) != null ? (string)projectXml.Element(StringTable.Get(3598)) : "";
             this.B = new PHP();
             foreach (M LIST_BASEINTERFACE in this.C)
             {
@@ -632,51 +632,51 @@ namespace A
             bd.Clear();
             be.Clear();
             bf = new List<qsGroup>();
-            this.Name = (string)projectXml.Element(UJ.B(596));
-            projectDirectory = fileDirIO.projectsDir + UJ.B(3621) + this.Name;
-            secureLevel = (string)projectXml.Element(UJ.B(3624));
+            this.Name = (string)projectXml.Element(StringTable.Get(596));
+            projectDirectory = fileDirIO.projectsDir + StringTable.Get(3621) + this.Name;
+            secureLevel = (string)projectXml.Element(StringTable.Get(3624));
             PreviewDirPath = PreviewDirPath + this.Name;
             this.B.previewProjectFolder = PreviewDirPath;
             this.B.previewEditorPath = previewEditorPath;
-            this.fileName = this.Name + UJ.B(3647);
-            this.publishEXT = projectXml.Element(UJ.B(3656)) == null ? UJ.B(3677) : (string)projectXml.Element(UJ.B(3656));
-            this.compressCSSonPublish = projectXml.Element(UJ.B(3686)) != null && (bool)projectXml.Element(UJ.B(3686)) == false ? false : true;
-            this.useRelativeLinks = projectXml.Element(UJ.B(3727)) != null && (bool)projectXml.Element(UJ.B(3727)) == false ? false : true;
-            this.jqueryPreviewRemote = projectXml.Element(UJ.B(3760)) != null && (bool)projectXml.Element(UJ.B(3760));
-            this.jqueryPublishRemote = projectXml.Element(UJ.B(3799)) != null && (bool)projectXml.Element(UJ.B(3799));
-            this.jqueryToolsPreviewRemote = projectXml.Element(UJ.B(3838)) != null && (bool)projectXml.Element(UJ.B(3838));
-            this.jqueryToolsPublishRemote = projectXml.Element(UJ.B(3887)) != null && (bool)projectXml.Element(UJ.B(3887));
-            publishConnectionXML = projectXml.Element(UJ.B(3936));
-            this.B.generateConfigFile(publishConnectionXML, UJ.B(3971), false);
-            localConnectionXML = projectXml.Element(UJ.B(4016));
-            this.dbName = (string)localConnectionXML.Element(UJ.B(4047));
+            this.fileName = this.Name + StringTable.Get(3647);
+            this.publishEXT = projectXml.Element(StringTable.Get(3656)) == null ? StringTable.Get(3677) : (string)projectXml.Element(StringTable.Get(3656));
+            this.compressCSSonPublish = projectXml.Element(StringTable.Get(3686)) != null && (bool)projectXml.Element(StringTable.Get(3686)) == false ? false : true;
+            this.useRelativeLinks = projectXml.Element(StringTable.Get(3727)) != null && (bool)projectXml.Element(StringTable.Get(3727)) == false ? false : true;
+            this.jqueryPreviewRemote = projectXml.Element(StringTable.Get(3760)) != null && (bool)projectXml.Element(StringTable.Get(3760));
+            this.jqueryPublishRemote = projectXml.Element(StringTable.Get(3799)) != null && (bool)projectXml.Element(StringTable.Get(3799));
+            this.jqueryToolsPreviewRemote = projectXml.Element(StringTable.Get(3838)) != null && (bool)projectXml.Element(StringTable.Get(3838));
+            this.jqueryToolsPublishRemote = projectXml.Element(StringTable.Get(3887)) != null && (bool)projectXml.Element(StringTable.Get(3887));
+            publishConnectionXML = projectXml.Element(StringTable.Get(3936));
+            this.B.generateConfigFile(publishConnectionXML, StringTable.Get(3971), false);
+            localConnectionXML = projectXml.Element(StringTable.Get(4016));
+            this.dbName = (string)localConnectionXML.Element(StringTable.Get(4047));
             this.A = DBClassLibrary.dbTypes.getDBType(localConnectionXML);
             if (!this.A.haveConnection)
             {
-                wpfMessageBox connectionMessage = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, UJ.B(4064));
+                wpfMessageBox connectionMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(4064));
                 bool? connectionResult = connectionMessage.ShowDialog();
                 return false;
             }
 
             if (this.A.buildGenericDatabase(this.dbName) == false)
             {
-                string message = dbName + UJ.B(4238);
-                if (this.dbName == UJ.B(4335))
+                string message = dbName + StringTable.Get(4238);
+                if (this.dbName == StringTable.Get(4335))
                 {
-                    message += UJ.B(4360);
+                    message += StringTable.Get(4360);
                 }
 
-                wpfMessageBox databaseMessage = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, message);
+                wpfMessageBox databaseMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, message);
                 bool? databaseResult = databaseMessage.ShowDialog();
                 return false;
             }
 
-            this.B.generateConfigFile(localConnectionXML, UJ.B(4588), true);
-            this.projectDomain = (string)projectXml.Element(UJ.B(4623));
-            this.defaultEmailFrom = (string)projectXml.Element(UJ.B(4650));
-            this.defaultEmailTo = (string)projectXml.Element(UJ.B(4669));
-            this.smtp = projectXml.Element(UJ.B(4684)) == null ? UJ.B(4693) : (string)projectXml.Element(UJ.B(4684));
-            this.smtpPort = projectXml.Element(UJ.B(4726)) == null ? UJ.B(4743) : (string)projectXml.Element(UJ.B(4726));
+            this.B.generateConfigFile(localConnectionXML, StringTable.Get(4588), true);
+            this.projectDomain = (string)projectXml.Element(StringTable.Get(4623));
+            this.defaultEmailFrom = (string)projectXml.Element(StringTable.Get(4650));
+            this.defaultEmailTo = (string)projectXml.Element(StringTable.Get(4669));
+            this.smtp = projectXml.Element(StringTable.Get(4684)) == null ? StringTable.Get(4693) : (string)projectXml.Element(StringTable.Get(4684));
+            this.smtpPort = projectXml.Element(StringTable.Get(4726)) == null ? StringTable.Get(4743) : (string)projectXml.Element(StringTable.Get(4726));
             loadTables(projectXml);
             loadViews(projectXml);
             loadFCItems(projectXml);
@@ -695,7 +695,7 @@ namespace A
                 string versionInfo = versionCheck.RE;
                 if (string.IsNullOrEmpty(versionInfo))
                 {
-                    versionInfo = UJ.B(4748);
+                    versionInfo = StringTable.Get(4748);
                 }
 
                 string[] versionParts = versionInfo.Split(new char[] { '#' });
@@ -713,65 +713,65 @@ namespace A
         {
             if (correctVersion == false)
             {
-                wpfMessageBox versionMessage = new wpfMessageBox(UJ.B(218), wpfMessageBoxImage.Error, this.versionErrorMessage);
+                wpfMessageBox versionMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, this.versionErrorMessage);
                 versionMessage.ShowDialog();
                 return;
             }
 
-            XElement projectElement = new XElement(UJ.B(4759));
-            projectElement.Add(new XElement(UJ.B(596), this.Name));
+            XElement projectElement = new XElement(StringTable.Get(4759));
+            projectElement.Add(new XElement(StringTable.Get(596), this.Name));
             projectElement.Add(localConnectionXML);
             projectElement.Add(publishConnectionXML);
-            projectElement.Add(new XElement(UJ.B(4623), projectDomain));
-            projectElement.Add(new XElement(UJ.B(4650), defaultEmailFrom));
-            projectElement.Add(new XElement(UJ.B(4669), defaultEmailTo));
-            projectElement.Add(new XElement(UJ.B(4684), smtp));
-            projectElement.Add(new XElement(UJ.B(4726), smtpPort));
-            projectElement.Add(new XElement(UJ.B(3624), secureLevel));
-            projectElement.Add(new XElement(UJ.B(3760), jqueryPreviewRemote));
-            projectElement.Add(new XElement(UJ.B(3799), jqueryPublishRemote));
-            projectElement.Add(new XElement(UJ.B(3838), jqueryToolsPreviewRemote));
-            projectElement.Add(new XElement(UJ.B(3887), jqueryToolsPublishRemote));
-            projectElement.Add(new XElement(UJ.B(3727), useRelativeLinks));
-            projectElement.Add(new XElement(UJ.B(3656), publishEXT));
-            projectElement.Add(new XElement(UJ.B(3686), compressCSSonPublish));
-            projectElement.Add(new XElement(UJ.B(3598), paypalEmail));
-            XElement groupsElement = new XElement(UJ.B(2343));
+            projectElement.Add(new XElement(StringTable.Get(4623), projectDomain));
+            projectElement.Add(new XElement(StringTable.Get(4650), defaultEmailFrom));
+            projectElement.Add(new XElement(StringTable.Get(4669), defaultEmailTo));
+            projectElement.Add(new XElement(StringTable.Get(4684), smtp));
+            projectElement.Add(new XElement(StringTable.Get(4726), smtpPort));
+            projectElement.Add(new XElement(StringTable.Get(3624), secureLevel));
+            projectElement.Add(new XElement(StringTable.Get(3760), jqueryPreviewRemote));
+            projectElement.Add(new XElement(StringTable.Get(3799), jqueryPublishRemote));
+            projectElement.Add(new XElement(StringTable.Get(3838), jqueryToolsPreviewRemote));
+            projectElement.Add(new XElement(StringTable.Get(3887), jqueryToolsPublishRemote));
+            projectElement.Add(new XElement(StringTable.Get(3727), useRelativeLinks));
+            projectElement.Add(new XElement(StringTable.Get(3656), publishEXT));
+            projectElement.Add(new XElement(StringTable.Get(3686), compressCSSonPublish));
+            projectElement.Add(new XElement(StringTable.Get(3598), paypalEmail));
+            XElement groupsElement = new XElement(StringTable.Get(2343));
             foreach (qsGroup LIST_QSGROUP in this.bf)
             {
                 groupsElement.Add(LIST_QSGROUP.saveGroup());
             }
 
             projectElement.Add(groupsElement);
-            XElement tablesElement = new XElement(UJ.B(2452));
+            XElement tablesElement = new XElement(StringTable.Get(2452));
             foreach (dbTable LIST_DBTABLE in this.ba)
             {
                 tablesElement.Add(LIST_DBTABLE.saveTable());
             }
 
             projectElement.Add(tablesElement);
-            XElement viewsElement = new XElement(UJ.B(4774));
+            XElement viewsElement = new XElement(StringTable.Get(4774));
             foreach (dbView LIST_DBVIEW in this.bb)
             {
                 viewsElement.Add(LIST_DBVIEW.saveView());
             }
 
             projectElement.Add(viewsElement);
-            XElement fcElement = new XElement(UJ.B(4785));
+            XElement fcElement = new XElement(StringTable.Get(4785));
             foreach (FC LIST_FC in this.bc)
             {
                 fcElement.Add(LIST_FC.E());
             }
 
             projectElement.Add(fcElement);
-            XElement interfacesElement = new XElement(UJ.B(2465));
+            XElement interfacesElement = new XElement(StringTable.Get(2465));
             foreach (var LIST_BASEINTERFACE in this.C)
             {
                 interfacesElement.Add(LIST_BASEINTERFACE.CE());
             }
 
             projectElement.Add(interfacesElement);
-            string filePath = projectDirectory + UJ.B(3621) + this.fileName;
+            string filePath = projectDirectory + StringTable.Get(3621) + this.fileName;
             projectElement.Save(filePath);
         }
     }

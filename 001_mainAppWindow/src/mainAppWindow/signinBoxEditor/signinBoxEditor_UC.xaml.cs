@@ -54,7 +54,7 @@ namespace mainAppWindow
           }
         description.Text = theLayout.description;
 
-        List<string> lAllFields = new List<string>() { UIstrings.d20833 };
+        List<string> lAllFields = new List<string>() { StringTable.Get(20833) };
         qsGroup g = this.boxData.theProject.groupList.First();
         foreach (qsPage p in g.PageList)
           {
@@ -72,7 +72,7 @@ namespace mainAppWindow
 
         if (boxData1.theProject.genBrowser.Parent != null)
           {
-          Grid oldParent = generalHelpers.getParentOfType(this.boxData.theProject.genBrowser, UIstrings.d20874) as Grid;
+          Grid oldParent = generalHelpers.getParentOfType(this.boxData.theProject.genBrowser, StringTable.Get(20874)) as Grid;
           oldParent.Children.Remove(this.boxData.theProject.genBrowser);
           }
         signinBoxGrid.Children.Add(this.boxData.theProject.genBrowser);
@@ -86,7 +86,7 @@ namespace mainAppWindow
     #region event handling
     private void _signinBoxEditorVHelp_Click(object sender, RoutedEventArgs e)
         {
-        help.setShowVideo(UIstrings.d20883);
+        help.setShowVideo(StringTable.Get(20883));
         }
 
     private void _layoutList_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -104,8 +104,8 @@ namespace mainAppWindow
           string dif= differentItems.FirstOrDefault();
           if (!string.IsNullOrEmpty(dif))
             {
-            string strreset = UIstrings.d20914;
-            wpfMessageBox msg = new wpfMessageBox(UIstrings.d11654, wpfMessageBoxImage.Information, strreset);
+            string strreset = StringTable.Get(20914);
+            wpfMessageBox msg = new wpfMessageBox(StringTable.Get(11654), wpfMessageBoxImage.Information, strreset);
             bool? dlgresult = msg.ShowDialog();
             bool result = msg.result;
             if (!result)
@@ -159,7 +159,7 @@ namespace mainAppWindow
         {
         sitePage.resetSitePage();
       boxData.addPageBox("cardHolder", new pageDivBox());
-      string cssHtml = UIstrings.d21139 + sitePage.CSS;
+      string cssHtml = StringTable.Get(21139) + sitePage.CSS;
       cssHtml = cssHtml + @"<div class='canvasArea'>";
       cssHtml = cssHtml + sitePage.HTML;
       cssHtml = cssHtml + @"</div>";

@@ -1,8 +1,6 @@
 using System.Windows;
 
-using dbClassLibrary;
-using helpers;
-using classes;
+using DBClassLibrary;
 
 
 namespace mainAppWindow

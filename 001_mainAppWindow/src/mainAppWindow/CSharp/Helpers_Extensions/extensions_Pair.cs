@@ -1,4 +1,5 @@
 namespace mainAppWindow {
+  using DBClassLibrary;
   using System;
 
   internal class verbPair {
@@ -7,11 +8,11 @@ namespace mainAppWindow {
 
     internal verbPair(verb first, verb second) {
       if (first.Value) {
-        throw new ArgumentException(UIstrings.d101166, UIstrings.d101209);
+        throw new ArgumentException(StringTable.Get(101166), StringTable.Get(101209));
       }
 
       if (!second.Value) {
-        throw new ArgumentException(UIstrings.d101240, UIstrings.d101285);
+        throw new ArgumentException(StringTable.Get(101240), StringTable.Get(101285));
       }
 
       this.first = first;

@@ -1,5 +1,5 @@
+using DBClassLibrary;
 using A;
-using helpers;
 using mainAppWindow;
 using System;
 using System.Collections.Generic;
@@ -20,10 +20,10 @@ namespace A
             allowedToDrop = false;
             List<CustomCode> customCodes = bg;
             CustomCode code = new CustomCode();
-            code.CodeType = UJ.B(8862);
-            code.EventName = UJ.B(8875);
+            code.CodeType = StringTable.Get(8862);
+            code.EventName = StringTable.Get(8875);
             customCodes.Add(code);
-            foreach (XElement columnElement in element.Descendants(UJ.B(7055)).Descendants(UJ.B(578)))
+            foreach (XElement columnElement in element.Descendants(StringTable.Get(7055)).Descendants(StringTable.Get(578)))
             {
                 AC item = new AC(columnElement, this);
                 item.dbColumn = table.genericDatasetList.Find(column => column.Name == item.Name);
@@ -151,7 +151,7 @@ namespace A
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
         {
             base.OnPaint(e);
-            e.Graphics.DrawString(UJ.B(100619), base.Font, System.Drawing.SystemBrushes.WindowText, new System.Drawing.PointF(0f, 0f));
+            e.Graphics.DrawString(StringTable.Get(100619), base.Font, System.Drawing.SystemBrushes.WindowText, new System.Drawing.PointF(0f, 0f));
         }
     }
 }
@@ -164,7 +164,7 @@ namespace mainAppWindow
             this.InitializeComponent();
             this.DataContext = pdbi;
             AC item = pdbi.parent.box.K.First(boxItem => boxItem.GUID == pdbi.GUID);
-            if (item.dbColType && item.itemType == UJ.B(1174) || !item.dbColType && item.Name != UJ.B(2528))
+            if (item.dbColType && item.itemType == StringTable.Get(1174) || !item.dbColType && item.Name != StringTable.Get(2528))
             {
                 this._cmDivItem.Visibility = Visibility.Collapsed;
             }
