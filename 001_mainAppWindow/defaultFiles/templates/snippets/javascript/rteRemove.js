@@ -1,0 +1,1 @@
+if (window.CKEDITOR && CKEDITOR.instances['divIDname']) { CKEDITOR.instances['divIDname'].destroy(); }

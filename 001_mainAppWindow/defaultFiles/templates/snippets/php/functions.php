@@ -1,0 +1,466 @@
+<?php
+/*
+ * The runtime of a generated site. config.php includes it in every page and ajax file.
+ * Requested in the browser as functions.php?js it sends the page side of the runtime (JavaScript).
+ */
+if (session_status() == PHP_SESSION_NONE && !headers_sent()) {
+	session_start();
+}
+
+/* ---- database ---- */
+
+function runQuery($query) {
+	global $sqlcon;
+	$result = mysqli_query($sqlcon, $query);
+	if ($result === false) {
+		echo presentError(mysqli_error($sqlcon));
+	}
+	return $result;
+}
+
+function rowCount($result) {
+	global $sqlcon;
+	if ($result instanceof mysqli_result) {
+		return mysqli_num_rows($result);
+	}
+	return $result ? mysqli_affected_rows($sqlcon) : 0;
+}
+
+function presentError($message) {
+	return '<div class="qsError">' . htmlspecialchars($message, ENT_QUOTES) . '</div>';
+}
+
+function qsEscape($value) {
+	global $sqlcon;
+	return mysqli_real_escape_string($sqlcon, (string)$value);
+}
+
+if (!function_exists('mysql_real_escape_string')) {
+	function mysql_real_escape_string($value) {
+		return qsEscape($value);
+	}
+}
+
+/* ---- security: a sign-in box keeps $_SESSION["sGroup_<box>"] (the user) and
+   $_SESSION["sGroup_<box>_<level column>"] (the user's level; a lower level may see more) ---- */
+
+function qsSignedIn($box = '') {
+	if ($box != '') {
+		return isset($_SESSION['sGroup_' . $box]);
+	}
+	foreach (array_keys($_SESSION) as $key) {
+		if (strpos($key, 'sGroup_') === 0) {
+			return true;
+		}
+	}
+	return false;
+}
+
+function userLevel($allowed) {
+	return (bool)$allowed;
+}
+
+/* '' = public; 'pageTable' = any signed-in user;
+   security_<box>_box_<box>_col_<column>_level_<n>_check (PHP) or security_js_<box>_box_<box>_col_<column>_jslevel_<n> (JS) */
+function checkSecurity($name) {
+	if ($name == '' || $name === null) {
+		return true;
+	}
+	if ($name == 'pageTable') {
+		return qsSignedIn();
+	}
+	if (preg_match('/^security_(?:js_)?(.*)_box_\1_col_(.*)_(?:js)?level_(-?\d+)(?:_check)?$/', $name, $m)) {
+		return qsSignedIn($m[1]) && isset($_SESSION['sGroup_' . $m[1] . '_' . $m[2]]) && $_SESSION['sGroup_' . $m[1] . '_' . $m[2]] <= (int)$m[3];
+	}
+	return false;
+}
+
+$filterSecure = qsSignedIn();
+
+/* a sign-in box: signs in on its form's post, signs out on ?signout=<box> */
+function signin($box, $table, $userCol, $passCol, $levelCol, $md5, $onPage, $outPage) {
+	if (isset($_GET['signout']) && $_GET['signout'] == $box) {
+		foreach (array_keys($_SESSION) as $key) {
+			if ($key == 'sGroup_' . $box || strpos($key, 'sGroup_' . $box . '_') === 0) {
+				unset($_SESSION[$key]);
+			}
+		}
+		if ($outPage != '') {
+			header('Location: ' . $outPage);
+			exit;
+		}
+		return '';
+	}
+	if (!isset($_POST['qs_signin']) || $_POST['qs_signin'] != $box) {
+		return '';
+	}
+	$password = isset($_POST['qs_password']) ? $_POST['qs_password'] : '';
+	if ($md5) {
+		$password = md5($password);
+	}
+	$user = isset($_POST['qs_user']) ? $_POST['qs_user'] : '';
+	$result = runQuery("SELECT * FROM `" . $table . "` WHERE `" . $userCol . "` = '" . qsEscape($user) . "' AND `" . $passCol . "` = '" . qsEscape($password) . "'");
+	$row = $result ? mysqli_fetch_assoc($result) : null;
+	if (!$row) {
+		return 'The user name or the password is wrong.';
+	}
+	$_SESSION['sGroup_' . $box] = $user;
+	if ($levelCol != '') {
+		$_SESSION['sGroup_' . $box . '_' . $levelCol] = $row[$levelCol];
+	}
+	if ($onPage != '') {
+		header('Location: ' . $onPage);
+		exit;
+	}
+	return '';
+}
+
+/* ---- listing: the page core (<page>_core.php) holds each box's functions ---- */
+
+function qsLoadPage() {
+	global $page;
+	if (!empty($page) && file_exists($page . '_core.php')) {
+		include_once($page . '_core.php');
+	}
+}
+
+function qsBoxName($name) {
+	return preg_replace('/^(getSortFilterTable_|getSortFilterCards_|getSortFilterQueryCards_|getSortFilterQuery_|getChildTable_|getResultAsTable_)/', '', $name);
+}
+
+class pager {
+	public $ajaxFile, $formName, $formId, $showAll, $midRange, $prevTxt, $nextTxt, $extra;
+	public $page = 1, $perPage = 10, $pages = 1, $total = 0, $all = false;
+
+	function __construct($ajaxFile, $formName, $formId, $showAll = 'False', $midRange = 5, $prevTxt = 'Prev', $nextTxt = 'Next', $extra = '') {
+		$this->ajaxFile = $ajaxFile;
+		$this->formName = $formName;
+		$this->formId = $formId;
+		$this->showAll = strtolower((string)$showAll) == 'true';
+		$this->midRange = max(1, (int)$midRange);
+		$this->prevTxt = $prevTxt;
+		$this->nextTxt = $nextTxt;
+		$this->extra = $extra;
+		foreach (array('items_per_page', 'cards_per_page') as $field) {
+			if (isset($_REQUEST[$field]) && (int)$_REQUEST[$field] > 0) {
+				$this->perPage = (int)$_REQUEST[$field];
+			}
+		}
+		$this->page = isset($_REQUEST['qs_page']) ? max(1, (int)$_REQUEST['qs_page']) : 1;
+		$this->all = $this->showAll && !empty($_REQUEST['qs_all']);
+	}
+
+	/* the LIMIT clause for a result of $total rows */
+	function limit($total) {
+		$this->total = $total;
+		$this->pages = max(1, (int)ceil($total / $this->perPage));
+		$this->page = min($this->page, $this->pages);
+		return $this->all ? '' : ' LIMIT ' . (($this->page - 1) * $this->perPage) . ', ' . $this->perPage;
+	}
+
+	function link($page, $text) {
+		return '<a href="javascript:;" onclick="qsPage(\'' . qsBoxName(str_replace('.php', '', $this->formId)) . '\',' . $page . ');">' . $text . '</a> ';
+	}
+
+	function render() {
+		$html = '<div class="qsPager">';
+		if ($this->page > 1 && !$this->all) {
+			$html .= $this->link($this->page - 1, htmlspecialchars($this->prevTxt));
+		}
+		$from = max(1, $this->page - $this->midRange);
+		$to = min($this->pages, $this->page + $this->midRange);
+		for ($i = $from; $i <= $to; $i++) {
+			$html .= ($i == $this->page && !$this->all) ? '<span class="current">' . $i . '</span> ' : $this->link($i, $i);
+		}
+		if ($this->page < $this->pages && !$this->all) {
+			$html .= $this->link($this->page + 1, htmlspecialchars($this->nextTxt));
+		}
+		if ($this->showAll && $this->pages > 1) {
+			$html .= $this->link('0,1', 'All');
+		}
+		return $html . '</div>';
+	}
+}
+
+class cardPager {
+	public $formName, $filterInputs;
+
+	function __construct($formName, $filterInputs = '') {
+		$this->formName = $formName;
+		$this->filterInputs = $filterInputs;
+	}
+}
+
+function qsTrimQuery($query) {
+	return rtrim(trim($query), ';');
+}
+
+/* the filter a box posts: its getFilter_<box>() (dbtablesubbox_filter.php) and what the ajax file put in $filter */
+function qsFilterWhere($box) {
+	global $filter;
+	$filters = function_exists('getFilter_' . $box) ? call_user_func('getFilter_' . $box) : array();
+	if (is_array($filter)) {
+		$filters = array_merge($filter, $filters);
+	}
+	$where = array();
+	foreach ($filters as $column => $value) {
+		if ($value !== '' && $value !== null && preg_match('/^\w+$/', $column)) {
+			$where[] = '`' . $column . "` = '" . qsEscape($value) . "'";
+		}
+	}
+	return count($where) ? ' WHERE ' . implode(' AND ', $where) : '';
+}
+
+/* the sort a box posts (qs_sort, qs_dir), checked by its getSort_<box>() (dbtablesubbox_sort.php) */
+function qsSortOrder($box) {
+	$column = isset($_REQUEST['qs_sort']) ? $_REQUEST['qs_sort'] : '';
+	if (function_exists('getSort_' . $box)) {
+		$column = call_user_func('getSort_' . $box, $column);
+	}
+	if ($column == '' || !preg_match('/^\w+$/', $column)) {
+		return '';
+	}
+	return ' ORDER BY `' . $column . '`' . ((isset($_REQUEST['qs_dir']) && $_REQUEST['qs_dir'] == 'desc') ? ' DESC' : '');
+}
+
+/* getResultAsTable($query, $pager, $name) for tables, getResultAsTable($query, $cards, $pager, $name) for cards */
+function getResultAsTable($query, $a = null, $b = null, $c = null) {
+	global $security;
+	if (func_num_args() > 3) {
+		$cards = $a;
+		$pager = $b;
+		$name = $c;
+	} else {
+		$cards = null;
+		$pager = $a;
+		$name = $b;
+	}
+	if (!checkSecurity(isset($security) ? $security : '')) {
+		return '';
+	}
+	qsLoadPage();
+	$box = qsBoxName($name);
+	$sql = 'SELECT * FROM (' . qsTrimQuery($query) . ') AS qs_result' . qsFilterWhere($box) . qsSortOrder($box);
+	$limit = '';
+	if ($pager instanceof pager) {
+		$count = runQuery('SELECT COUNT(*) FROM (' . $sql . ') AS qs_count');
+		$limit = $pager->limit($count ? (int)mysqli_fetch_row($count)[0] : 0);
+	}
+	$result = runQuery($sql . $limit);
+	if (!$result) {
+		return '';
+	}
+	ob_start();
+	if (function_exists($name)) {
+		call_user_func($name, $result);
+	} elseif ($cards !== null && function_exists('getResultAsCards_' . $box)) {
+		call_user_func('getResultAsCards_' . $box, $result, $cards);
+	} elseif (function_exists('getResultAsTable_' . $box)) {
+		call_user_func('getResultAsTable_' . $box, $result);
+	} else {
+		echo '<!-- ' . htmlspecialchars($name) . ' has no output here -->';
+	}
+	if ($pager instanceof pager) {
+		echo $pager->render();
+	}
+	return ob_get_clean();
+}
+
+/* shows the first row of $query through getDetail_<name>($row) and returns the row */
+function getDetail($query, $name) {
+	if (preg_match('/\bWHERE\s*$/i', trim($query))) {
+		return null;
+	}
+	qsLoadPage();
+	$result = runQuery($query);
+	$row = $result ? mysqli_fetch_assoc($result) : null;
+	if ($row && function_exists('getDetail_' . $name)) {
+		call_user_func('getDetail_' . $name, $row);
+	} elseif ($row) {
+		echo '<!-- ' . htmlspecialchars($name) . ' has no detail here -->';
+	}
+	return $row;
+}
+
+function exportCSV($query, $name) {
+	$result = runQuery(qsTrimQuery($query));
+	header('Content-Type: text/csv; charset=utf-8');
+	header('Content-Disposition: attachment; filename="' . $name . '.csv"');
+	$out = fopen('php://output', 'w');
+	$first = true;
+	while ($result && $row = mysqli_fetch_assoc($result)) {
+		if ($first) {
+			fputcsv($out, array_keys($row));
+			$first = false;
+		}
+		fputcsv($out, $row);
+	}
+	fclose($out);
+}
+
+function exportXML($query, $name) {
+	$result = runQuery(qsTrimQuery($query));
+	header('Content-Type: text/xml; charset=utf-8');
+	header('Content-Disposition: attachment; filename="' . $name . '.xml"');
+	echo '<?xml version="1.0" encoding="utf-8"?>' . "\n<" . $name . ">\n";
+	while ($result && $row = mysqli_fetch_assoc($result)) {
+		echo "<row>";
+		foreach ($row as $column => $value) {
+			echo '<' . $column . '>' . htmlspecialchars((string)$value, ENT_XML1) . '</' . $column . '>';
+		}
+		echo "</row>\n";
+	}
+	echo '</' . $name . ">\n";
+}
+
+/* ---- the page side, sent as functions.php?js ---- */
+if (isset($_GET['js']) && realpath($_SERVER['SCRIPT_FILENAME']) == __FILE__) {
+	header('Content-Type: text/javascript; charset=utf-8');
+	header('Cache-Control: no-cache');
+	$user = array();
+	foreach ($_SESSION as $key => $value) {
+		if (strpos($key, 'sGroup_') === 0) {
+			$user[$key] = $value;
+		}
+	}
+	echo 'var qsUser = ' . json_encode((object)$user) . ";\n";
+?>
+var bodyHTML = '', runCount = 0, qsForms = {}, qsWaiting = [], qsState = {};
+
+function pager(ajaxFile, formName, formId, showAll, midRange, prevTxt, nextTxt, perPage, extra) {
+	this.ajaxFile = ajaxFile; this.formName = formName; this.formId = formId; this.showAll = showAll;
+	this.midRange = midRange; this.prevTxt = prevTxt; this.nextTxt = nextTxt; this.perPage = perPage; this.extra = extra;
+}
+
+function qsBoxName(name) {
+	return String(name).replace(/\.php$/, '').replace(/^(getSortFilterTable_|getSortFilterCards_|getSortFilterQueryCards_|getSortFilterQuery_|getChildTable_|getResultAsTable_)/, '');
+}
+
+/* registerPager(form, wrapper) for lists; registerPager(form, 'detail' or 'querydetail', wrapper) for details */
+function registerPager(formName, kind, wrapper) {
+	qsForms[qsBoxName(formName)] = { kind: wrapper ? kind : 'list', wrapper: wrapper || kind };
+}
+
+function checkSecurity(name) {
+	if (!name) { return true; }
+	var signedIn = false, key;
+	for (key in qsUser) { signedIn = true; }
+	if (name == 'pageTable') { return signedIn; }
+	var m = /^security_(?:js_)?(.*)_box_\1_col_(.*)_(?:js)?level_(-?\d+)(?:_check)?$/.exec(name);
+	if (!m) { return false; }
+	var level = qsUser['sGroup_' + m[1] + '_' + m[2]];
+	return ('sGroup_' + m[1]) in qsUser && level !== undefined && Number(level) <= Number(m[3]);
+}
+
+/* in a box script: a place for the result, filled from <box>_ajax.php once the page is loaded */
+function getResultAsTable(query, paged, fn) {
+	var name = qsBoxName(fn);
+	qsWaiting.push(name);
+	return '<div class="qsResult" id="' + name + '_result"></div>';
+}
+
+function qsPost(url, data, done) {
+	var request = new XMLHttpRequest();
+	request.open('POST', url, true);
+	request.onload = function () { done(request.responseText); };
+	request.send(data);
+}
+
+function qsLoad(name, values) {
+	var form = document.getElementById(name + '.php');
+	var data = form ? new FormData(form) : new FormData();
+	var place = document.getElementById(name + '_result');
+	var state = qsState[name] = qsState[name] || {};
+	var fields = place ? place.querySelectorAll('input[name], select[name]') : [];
+	var key, i;
+	for (i = 0; i < fields.length; i++) {
+		if (fields[i].name.indexOf('[') == -1 && (fields[i].type != 'checkbox' || fields[i].checked)) { data.append(fields[i].name, fields[i].value); }
+	}
+	for (key in values || {}) { state[key] = values[key]; }
+	for (key in state) { data.append(key, state[key]); }
+	qsPost(name + '_ajax.php', data, function (html) {
+		if (place) { place.innerHTML = html; }
+	});
+}
+
+/* an add or edit form posts to its ajax file and shows the answer in its place */
+function qsSubmit(form) {
+	var holder = form.closest('div[class$="_holder"]');
+	if (!holder || !window.FormData) { return true; }
+	qsPost(form.getAttribute('action'), new FormData(form), function (html) { holder.outerHTML = html; });
+	return false;
+}
+
+function qsPage(name, page, all) {
+	qsLoad(name, { qs_page: page, qs_all: all ? 1 : '' });
+}
+
+function qsSort(name, column, dir) {
+	qsLoad(name, { qs_sort: column, qs_dir: dir || 'asc', qs_page: 1 });
+}
+
+function qsSortColumn(formId) {
+	var form = document.getElementById(formId);
+	var select = form && form.parentNode ? form.parentNode.querySelector('select') : null;
+	return select ? select.value : '';
+}
+
+function sortCards(ajaxFile, formName, formId) {
+	qsSort(qsBoxName(formName), qsSortColumn(formId), 'asc');
+}
+
+function sortCardsDesc(ajaxFile, formName, formId) {
+	qsSort(qsBoxName(formName), qsSortColumn(formId), 'desc');
+}
+
+/* showDetail(detail page, 'key=value') shows <detail page>_ajax.php in an overlay */
+function showDetail(detailPage, where) {
+	if (!where || String(where).indexOf('=') == -1) { return; }
+	var at = where.indexOf('=');
+	var data = new FormData();
+	data.append('detail_where', where.substring(0, at) + " = '" + decodeURIComponent(where.substring(at + 1)).replace(/'/g, "''") + "'");
+	qsPost(qsBoxName(detailPage) + '_ajax.php', data, function (html) {
+		var overlay = document.getElementById('qsDetailOverlay');
+		if (!overlay) {
+			overlay = document.createElement('div');
+			overlay.id = 'qsDetailOverlay';
+			overlay.className = 'detailOverlay';
+			overlay.style.cssText = 'position:fixed; top:10%; left:20%; background:#fff; border:1px solid #888; padding:1em; z-index:1000;';
+			document.body.appendChild(overlay);
+		}
+		overlay.innerHTML = '<a href="javascript:;" class="closeOverlay" onclick="this.parentNode.style.display=\'none\';">close X</a>' + html;
+		overlay.style.display = 'block';
+	});
+}
+
+function ClearField(field, defaultValue) {
+	if (field.value == defaultValue) { field.value = ''; field.style.color = ''; }
+}
+
+function uponclick(id) {
+	var option = document.getElementById(id);
+	if (option && option.previousElementSibling) { option.parentNode.insertBefore(option, option.previousElementSibling); }
+}
+
+function downonclick(id, displayAs, add) {
+	var option = document.getElementById(id);
+	if (option && option.nextElementSibling) { option.parentNode.insertBefore(option.nextElementSibling, option); }
+}
+
+/* a filter input in a result reloads its box */
+document.addEventListener('change', function (e) {
+	var place = e.target.closest ? e.target.closest('.qsResult') : null;
+	if (place && e.target.name && e.target.name.indexOf('[') == -1 && e.target.name != 'qs_sort_select') {
+		qsLoad(place.id.replace(/_result$/, ''), { qs_page: 1 });
+	}
+});
+
+document.addEventListener('DOMContentLoaded', function () {
+	var i;
+	for (i = 0; i < qsWaiting.length; i++) { qsLoad(qsWaiting[i]); }
+	runCount++;
+});
+<?php
+	exit;
+}
+?>
