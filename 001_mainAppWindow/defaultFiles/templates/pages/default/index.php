@@ -3,16 +3,15 @@
 <head>
 <meta charset="utf-8" />
 <title><?php echo htmlspecialchars($page); ?></title>
-<link rel="stylesheet" type="text/css" href="_css/site.css" />
 <link rel="stylesheet" type="text/css" href="[SCRIPTCSS]" />
 <script type="text/javascript" src="[SCRIPTJS]"></script>
 </head>
 <body>
 <div id="page">
-	<div class="qsDiv" id="header"></div>
-	<div class="qsDiv" id="menu"></div>
-	<div class="qsDiv" id="content"></div>
-	<div class="qsDiv" id="footer"></div>
+	<div id="header">[[div:header]]</div>
+	<div id="menu">[[div:menu]]</div>
+	<div id="content">[[div:content]]</div>
+	<div id="footer">[[div:footer]]</div>
 </div>
 </body>
 </html>

@@ -1,7 +1,7 @@
 <?php
 /*
- * The runtime of a generated site. config.php includes it in every page and ajax file.
- * Requested in the browser as functions.php?js it sends the page side of the runtime (JavaScript).
+ * The runtime of a generated site (includes/sitewide_functions.php). config.php includes it in every page and ajax file.
+ * Requested in the browser as includes/sitewide_functions.php?js it sends the page side of the runtime (JavaScript).
  */
 if (session_status() == PHP_SESSION_NONE && !headers_sent()) {
 	session_start();
@@ -115,12 +115,12 @@ function signin($box, $table, $userCol, $passCol, $levelCol, $md5, $onPage, $out
 	return '';
 }
 
-/* ---- listing: the page core (<page>_core.php) holds each box's functions ---- */
+/* ---- listing: the page's stub (pageStub/<page>_stub.php) holds the functions of its boxes ---- */
 
 function qsLoadPage() {
 	global $page;
-	if (!empty($page) && file_exists($page . '_core.php')) {
-		include_once($page . '_core.php');
+	if (!empty($page) && file_exists('pageStub/' . $page . '_stub.php')) {
+		include_once('pageStub/' . $page . '_stub.php');
 	}
 }
 
