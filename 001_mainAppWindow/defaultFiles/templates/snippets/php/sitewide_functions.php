@@ -41,8 +41,8 @@ if (!function_exists('mysql_real_escape_string')) {
 	}
 }
 
-/* ---- security: a sign-in box keeps $_SESSION["sGroup_<box>"] (the user) and
-   $_SESSION["sGroup_<box>_<level column>"] (the user's level; a lower level may see more) ---- */
+/* ---- security: a sign-in box keeps $_SESSION["sGroup_<box>"] (the user), $_SESSION["sGroup_<box>_<level column>"]
+   (the user's level) and $_SESSION['<box>'] (the user's row); a box asking for level n shows to users of level n or more ---- */
 
 function qsSignedIn($box = '') {
 	if ($box != '') {
@@ -70,7 +70,7 @@ function checkSecurity($name) {
 		return qsSignedIn();
 	}
 	if (preg_match('/^security_(?:js_)?(.*)_box_\1_col_(.*)_(?:js)?level_(-?\d+)(?:_check)?$/', $name, $m)) {
-		return qsSignedIn($m[1]) && isset($_SESSION['sGroup_' . $m[1] . '_' . $m[2]]) && $_SESSION['sGroup_' . $m[1] . '_' . $m[2]] <= (int)$m[3];
+		return qsSignedIn($m[1]) && isset($_SESSION['sGroup_' . $m[1] . '_' . $m[2]]) && $_SESSION['sGroup_' . $m[1] . '_' . $m[2]] >= (int)$m[3];
 	}
 	return false;
 }
@@ -81,7 +81,7 @@ $filterSecure = qsSignedIn();
 function signin($box, $table, $userCol, $passCol, $levelCol, $md5, $onPage, $outPage) {
 	if (isset($_GET['signout']) && $_GET['signout'] == $box) {
 		foreach (array_keys($_SESSION) as $key) {
-			if ($key == 'sGroup_' . $box || strpos($key, 'sGroup_' . $box . '_') === 0) {
+			if ($key == $box || $key == 'sGroup_' . $box || strpos($key, 'sGroup_' . $box . '_') === 0) {
 				unset($_SESSION[$key]);
 			}
 		}
@@ -105,6 +105,7 @@ function signin($box, $table, $userCol, $passCol, $levelCol, $md5, $onPage, $out
 		return 'The user name or the password is wrong.';
 	}
 	$_SESSION['sGroup_' . $box] = $user;
+	$_SESSION[$box] = $row;
 	if ($levelCol != '') {
 		$_SESSION['sGroup_' . $box . '_' . $levelCol] = $row[$levelCol];
 	}
@@ -349,7 +350,7 @@ function checkSecurity(name) {
 	var m = /^security_(?:js_)?(.*)_box_\1_col_(.*)_(?:js)?level_(-?\d+)(?:_check)?$/.exec(name);
 	if (!m) { return false; }
 	var level = qsUser['sGroup_' + m[1] + '_' + m[2]];
-	return ('sGroup_' + m[1]) in qsUser && level !== undefined && Number(level) <= Number(m[3]);
+	return ('sGroup_' + m[1]) in qsUser && level !== undefined && Number(level) >= Number(m[3]);
 }
 
 /* in a box script: a place for the result, filled from <box>_ajax.php once the page is loaded */
