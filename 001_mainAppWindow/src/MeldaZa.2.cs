@@ -1,3 +1,4 @@
+using A;
 using DBClassLibrary;
 using System;
 using System.Collections.Generic;
@@ -46,7 +47,7 @@ namespace mainAppWindow
             fileDirIO.setDirectories(StringTable.Get(27375));
             logger.logInfo(StringTable.Get(66628));
             extractDefaultFiles();
-            QSProject = new qsProject();
+            QSProject = new I();
             QSProject.appWindow = this;
             logger.logInfo(StringTable.Get(66665));
             IBChecker.BrowserDeserialization(out browserList);
@@ -104,7 +105,7 @@ namespace mainAppWindow
 
         public string projectName { get; set; }
 
-        public qsProject QSProject { get; set; }
+        public I QSProject { get; set; }
 
         private TreeView projectTree { get; set; }
 
@@ -621,11 +622,11 @@ namespace mainAppWindow
             startProgress();
             if (QSProject.publishingSite)
             {
-                QSProject.configWriter.generateConfigFile(QSProject.publishConnectionXML, StringTable.Get(3971), false);
+                QSProject.B.generateConfigFile(QSProject.publishConnectionXML, StringTable.Get(3971), false);
             }
             else
             {
-                QSProject.configWriter.generateConfigFile(QSProject.localConnectionXML, StringTable.Get(4588), true);
+                QSProject.B.generateConfigFile(QSProject.localConnectionXML, StringTable.Get(4588), true);
             }
             qsGroup mainGroup = QSProject.groups[0];
             List<string> pageFiles = new List<string>();
@@ -673,7 +674,7 @@ namespace mainAppWindow
                 fileDirIO.createDir(QSProject.PreviewDirPath + StringTable.Get(61359));
                 fileDirIO.copyFileTo(fileDirIO.phpSnippetDir + StringTable.Get(61378), QSProject.PreviewDirPath + StringTable.Get(61423));
                 List<string> styleDirs = fileDirIO.getDirectoriesList(QSProject.PreviewDirPath + StringTable.Get(63969));
-                foreach (qsBox box in QSProject.boxes)
+                foreach (M box in QSProject.boxes)
                 {
                     box.existingCardLayout = "";
                     box.existingTableLayout = "";
@@ -830,7 +831,7 @@ namespace mainAppWindow
                             if (targetParent.Items.IndexOf(node) != 0)
                             {
                                 treeItemItem itemHeader = (treeItemItem)node.Header;
-                                qsItem item = (qsItem)itemHeader.DataContext;
+                                AC item = (AC)itemHeader.DataContext;
                                 item.Index = targetParent.Items.IndexOf(node);
                             }
                         }
@@ -851,7 +852,7 @@ namespace mainAppWindow
                             TreeViewItem groupNode = targetParent.Parent as TreeViewItem;
                             qsGroup group = QSProject.groups.Find(grp => grp.GUID == (string)groupNode.Tag);
                             qsPage page = group.PageList.Find(pg => pg.GUID == (string)targetParent.Tag);
-                            qsBox box = QSProject.boxes.Find(bx => bx.GUID == (string)dragged.Tag);
+                            M box = QSProject.boxes.Find(bx => bx.GUID == (string)dragged.Tag);
                             if (!page.containsBox(box.GUID) && box.allowedToDrop)
                             {
                                 treeItemDiv divHeader = (treeItemDiv)target.Header;
@@ -907,7 +908,7 @@ namespace mainAppWindow
                             TreeViewItem groupNode = targetParent.Parent as TreeViewItem;
                             qsGroup group = QSProject.groups.Find(grp => grp.GUID == (string)groupNode.Tag);
                             qsPage page = group.PageList.Find(pg => pg.GUID == (string)targetParent.Tag);
-                            qsPlugIn plugIn = QSProject.plugIns.Find(pl => pl.GUID == (string)dragged.Tag);
+                            qsPlugIn plugIn = QSProject.be.Find(pl => pl.GUID == (string)dragged.Tag);
                             if (!page.containsPlugIn(plugIn.GUID))
                             {
                                 treeItemDiv divHeader = (treeItemDiv)target.Header;
@@ -1062,7 +1063,7 @@ namespace mainAppWindow
             disableEditorTabs();
             TreeViewItem node = sender as TreeViewItem;
             string boxGuid = node.Tag as string;
-            qsBox box = QSProject.boxes.Find(bx => boxGuid == bx.GUID);
+            M box = QSProject.boxes.Find(bx => boxGuid == bx.GUID);
             string boxType = box.BoxType;
             if (boxType == StringTable.Get(2512))
             {
@@ -1104,11 +1105,11 @@ namespace mainAppWindow
             disableEditorTabs();
             TreeViewItem node = sender as TreeViewItem;
             treeItemItem itemHeader = node.Header as treeItemItem;
-            qsItem item = itemHeader.DataContext as qsItem;
+            AC item = itemHeader.DataContext as AC;
             itemEditorTab.IsEnabled = true;
             itemEditorTab.IsSelected = true;
             itemEditorGrid.Children.Clear();
-            qsBox box = item.Parent;
+            M box = item.Parent;
             string boxType = box.BoxType;
             if (boxType == StringTable.Get(2512))
             {
@@ -1299,7 +1300,7 @@ namespace mainAppWindow
             TreeViewItem tablesNode = new TreeViewItem();
             tablesNode.Header = tablesHeader;
             tablesNode.IsExpanded = true;
-            foreach (dbTable table in QSProject.tables)
+            foreach (dbTable table in QSProject.ba)
             {
                 logger.logInfo(StringTable.Get(65500) + table.Name);
                 treeItemTable tableHeader = new treeItemTable();
@@ -1309,15 +1310,15 @@ namespace mainAppWindow
                 tableNode.Tag = table.GUID;
                 foreach (string boxGuid in table.dbTableBoxGUIDs)
                 {
-                    qsBox box = QSProject.boxes.Find(bx => bx.GUID == boxGuid);
+                    M box = QSProject.boxes.Find(bx => bx.GUID == boxGuid);
                     logger.logInfo(StringTable.Get(65533) + box.Name);
                     foreach (dataSetClass dataSet in table.tableDataSetList)
                     {
-                        qsItem existingItem = box.items.Find(it => it.Name == dataSet.Name);
+                        AC existingItem = box.items.Find(it => it.Name == dataSet.Name);
                         if (existingItem == null)
                         {
                             XElement itemXML = createProject.createItem(dataSet.Name, true, false);
-                            box.items.Add(new qsItem(itemXML, box));
+                            box.items.Add(new AC(itemXML, box));
                             QSProject.reloadReset = true;
                             logger.logInfo(StringTable.Get(65564) + (string)itemXML.Element(StringTable.Get(596)));
                         }
@@ -1330,7 +1331,7 @@ namespace mainAppWindow
                         boxNode.Tag = box.GUID;
                         box.boxNode = boxNode;
                         boxNode.Selected += new RoutedEventHandler(trvBox_Selected);
-                        foreach (qsItem item in box.items)
+                        foreach (AC item in box.items)
                         {
                             logger.logInfo(StringTable.Get(65609) + item.Name);
                             treeItemItem itemHeader = new treeItemItem();
@@ -1355,9 +1356,9 @@ namespace mainAppWindow
             queriesNode.IsExpanded = true;
             queriesHeader.treeNode = queriesNode;
             queriesNode.Selected += new RoutedEventHandler(trvQueries_Selected);
-            foreach (qsQuery query in QSProject.queries)
+            foreach (FC query in QSProject.dbQueries)
             {
-                qsBox box = QSProject.boxes.Find(bx => bx.GUID == query.boxGUID);
+                M box = QSProject.boxes.Find(bx => bx.GUID == query.boxGUID);
                 TreeViewItem boxNode;
                 if (box.BoxType == StringTable.Get(2649))
                 {
@@ -1379,7 +1380,7 @@ namespace mainAppWindow
                 }
                 box.boxNode = boxNode;
                 boxNode.Selected += new RoutedEventHandler(trvBox_Selected);
-                foreach (qsItem item in box.items)
+                foreach (AC item in box.items)
                 {
                     logger.logInfo(StringTable.Get(65817) + query.Name);
                     treeItemItem itemHeader = new treeItemItem();
@@ -1399,7 +1400,7 @@ namespace mainAppWindow
             menusNode.IsExpanded = true;
             menusHeader.treeNode = menusNode;
             menusNode.Selected += new RoutedEventHandler(trvMenus_Selected);
-            foreach (qsBox box in QSProject.boxes.Where(bx => bx.BoxType == StringTable.Get(2683)))
+            foreach (M box in QSProject.boxes.Where(bx => bx.BoxType == StringTable.Get(2683)))
             {
                 logger.logInfo(StringTable.Get(65870) + box.Name);
                 treeItemBox boxHeader = new treeItemBox(box);
@@ -1418,7 +1419,7 @@ namespace mainAppWindow
             signinsNode.IsExpanded = true;
             signinsHeader.treeNode = signinsNode;
             signinsNode.Selected += new RoutedEventHandler(trvSignins_Selected);
-            foreach (qsBox box in QSProject.boxes.Where(bx => bx.BoxType == StringTable.Get(2692)))
+            foreach (M box in QSProject.boxes.Where(bx => bx.BoxType == StringTable.Get(2692)))
             {
                 logger.logInfo(StringTable.Get(65901) + box.Name);
                 treeItemBox boxHeader = new treeItemBox(box);
@@ -1442,7 +1443,7 @@ namespace mainAppWindow
                 plugInsNode.Header = plugInsHeader;
                 plugInsNode.IsExpanded = false;
                 plugInsNode.Selected += new RoutedEventHandler(trvStop_Selected);
-                foreach (qsPlugIn plugIn in QSProject.plugIns)
+                foreach (qsPlugIn plugIn in QSProject.be)
                 {
                     logger.logInfo(StringTable.Get(65938) + plugIn.Name);
                     treeItemPlugIn plugInHeader = new treeItemPlugIn(plugIn);
@@ -1561,7 +1562,7 @@ namespace mainAppWindow
                             boxNode.Tag = divBox.box.GUID;
                             boxNode.Selected += new RoutedEventHandler(trvStop_Selected);
                             divBox.thisNode = boxNode;
-                            foreach (qsItem item in divBox.box.items)
+                            foreach (AC item in divBox.box.items)
                             {
                                 pageDivBoxItem existingItem = divBox.pageDivBoxItemList.Find(di => di.Name == item.Name);
                                 if (existingItem == null)

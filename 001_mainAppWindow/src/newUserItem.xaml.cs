@@ -1,3 +1,4 @@
+using A;
 using System.Windows;
 using System.Windows.Controls;
 using System.Collections.Generic;
@@ -22,21 +23,21 @@ namespace mainAppWindow
         private void _cmnuRemove_Click(object sender, RoutedEventArgs e)
         {
 
-            var thisTreeItemItem = (DataContext as newUser);
+            var thisTreeItemItem = (DataContext as AC);
             var thePageItem = thisTreeItemItem.Parent;
             TreeViewItem parentNode = (generalHelpers.getParentOfType(this, typeof(TreeViewItem).Name) as TreeViewItem);
             TreeViewItem parentParentNode = (parentNode.Parent as TreeViewItem);
 
             parentParentNode.Items.Remove(parentNode);
 
-            qsGroup g = thisTreeItemItem.Parent.theProject.pageComponentsAndResources.Find(x => x.Name == "Content");
+            qsGroup g = thisTreeItemItem.Parent.theProject.groups.Find(x => x.Name == Constants.GROUP_WEBSITE);
 
             // remove the item from the underlying collections
             foreach (var pageItem in g.PageList)
             {
-                foreach (var webpageItems in pageItem.pages)
+                foreach (var webpageItems in pageItem.divs)
                 {
-                    pageDivBox pageDivBoxItem = webpageItems.boxes.Find(x => x.box.GUID == thePageItem.GUID);
+                    pageDivBox pageDivBoxItem = webpageItems.divBoxes.Find(x => x.box.GUID == thePageItem.GUID);
                     
                     if (pageDivBoxItem != null)
                     {
@@ -52,12 +53,12 @@ namespace mainAppWindow
                     }
                 }
             }
-            bool removedUser = (DataContext as newUser).Parent.usersList.Remove(thisTreeItemItem);
+            bool removedUser = (DataContext as AC).Parent.items.Remove(thisTreeItemItem);
         }
 
         private void _cmnuEdit_Click(object sender, RoutedEventArgs e)
         {
-            var thisTreeItemItem = (DataContext as newUser);
+            var thisTreeItemItem = (DataContext as AC);
             newUserItem f = new newUserItem();
             f.Title = "Edit " + thisTreeItemItem.Name;
             f.setUpEdit(thisTreeItemItem);

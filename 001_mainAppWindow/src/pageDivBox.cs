@@ -83,7 +83,7 @@ namespace mainAppWindow
 
             pageDivBoxItemList = new List<pageDivBoxItem>();
 
-            foreach (AC f in b.K.OrderBy(field => field.Index))
+            foreach (AC f in b.items.OrderBy(field => field.Index))
             {
                 pageDivBoxItemList.Add(new pageDivBoxItem(f, this));
             }
@@ -115,7 +115,7 @@ namespace mainAppWindow
             foreach (XElement item in bXML.Descendants(StringTable.Get(68463)).OrderBy(element => (int)element.Element(StringTable.Get(652))))
             {
                 string itemGUID = (string)item.Element(StringTable.Get(605));
-                AC aC = b.K.Find(
+                AC aC = b.items.Find(
                     delegate (AC field) { return field.GUID == itemGUID; });
                 if (aC != null)
                 {

@@ -12,7 +12,7 @@ namespace A
 {
     public class AC
     {
-        public ItemField itemForm;
+        public ItemField itemControl;
         private string _GUID;
         private M _parent;
         private string _itemType;
@@ -2071,61 +2071,61 @@ namespace A
             this.itemType = newType;
             if (newType == StringTable.Get(126))  // 'fields that are all text and use the textarea properties
             {
-                itemForm = new ItemFieldText();
+                itemControl = new ItemFieldText();
             }
             else if (newType == StringTable.Get(9928))   // 'Password
             {
-                itemForm = new A.Z();
+                itemControl = new Field_Select();
             }
             else if (newType == StringTable.Get(9943))  // 'Date
             {
-                itemForm = new A.AB();
+                itemControl = new A.AB();
             }
             else if (newType == StringTable.Get(9960))   // 'Checkbox
             {
-                itemForm = new A.AE();
+                itemControl = new field_Radio();
             }
             else if (newType == StringTable.Get(9983))  // 'RadioButton List
             {
-                itemForm = new A.VD();
+                itemControl = new A.VD();
             }
             else if (newType == StringTable.Get(10000)) // 'Select box
             {
-                itemForm = new A.TD();
+                itemControl = new A.TD();
             }
             else if (newType == StringTable.Get(10009)) // 'Non DB column image upload
             {
-                itemForm = new A.K();
+                itemControl = new CheckboxField();
             }
             else if (newType == StringTable.Get(10026)) // 'Secure folder login
             {
-                itemForm = new A.BC();
+                itemControl = new A.BC();
             }
             else if (newType == StringTable.Get(10047)) // 'User control for File upload
             {
-                itemForm = new A.WD();
+                itemControl = new A.WD();
             }
             else if (newType == StringTable.Get(1174))  // 'displayed as an image
             {
-                itemForm = new ItemFieldImage();
+                itemControl = new ItemFieldImage();
             }
             else if (newType == StringTable.Get(11924)) // 'Paypal button
             {
-                itemForm = new A.DE();
+                itemControl = new Field_Update();
             }
             else if (newType == StringTable.Get(997)) //'Google button
             {
-                itemForm = new A.UD();
+                itemControl = new A.UD();
             }
             else if (newType == StringTable.Get(1020)) //'Product Option
             {
-                itemForm = new A.EC();
+                itemControl = new EmailCapture();
             }
             else
             {
                 MessageBoxResult r = MessageBox.Show(StringTable.Get(37666) + newType);
             }
-            this.itemForm.theItem = this;
+            this.itemControl.theItem = this;
         }
 
         public void handleNamesWithSquareBrackets()
@@ -2150,7 +2150,7 @@ namespace A
         {
             string result = "";
             bool foundTheBox = false;
-            var membershipBox = Parent.theProject.C.FirstOrDefault(x => x.GUID == this.securityBoxGUID);
+            var membershipBox = Parent.theProject.boxes.FirstOrDefault(x => x.GUID == this.securityBoxGUID);
             if (membershipBox != null)
             {
                 string s = StringTable.Get(18738) + membershipBox.Name + StringTable.Get(29716) + membershipBox.Name + StringTable.Get(15926) + membershipBox.signinSecureCol
@@ -2196,7 +2196,7 @@ namespace A
             return result;
         }
 
-        public string createItemFilter(dbTable theTable, string successPage, string detailFile)
+        public string getTableHeader(dbTable theTable, string successPage, string detailFile)
         {
             string result = "";
             string theNestSQ = StringTable.Get(38041);
@@ -2246,7 +2246,7 @@ namespace A
             return theNestSQ;
         }
 
-        public string createItemFilter(fmTable theTable, string successPage, string detailFile)
+        public string getQueryHeader(FC theTable, string successPage, string detailFile)
         {
             string result = "";
             string theNestSQ = StringTable.Get(38041);
@@ -2265,7 +2265,7 @@ namespace A
             return theNestSQ;
         }
 
-        public string createItemFilter(dbTable theTable, string successPage, string detailFile, bool surpressWhereClause)
+        public string getFilterInput(dbTable theTable, string successPage, string detailFile, bool surpressWhereClause)
         {
             string result = "";
             string theNestSQ = StringTable.Get(38041);
@@ -2326,7 +2326,7 @@ namespace A
             theNestSQ = theNestSQ.Replace(StringTable.Get(38041), result);
             return theNestSQ;
         }
-        public string createItemFilterForForm(dbTable theTable, string successPage, string detailFile)
+        public string getCardFilterInput(dbTable theTable, string successPage, string detailFile)
         {
             string result = "";
             string theNestSQ = StringTable.Get(38041);
@@ -2363,7 +2363,7 @@ namespace A
             return theNestSQ;
         }
 
-        public string createJSfromListTableGetSQL(dbTable theTable)
+        public string getPostFilter(dbTable theTable)
         {
             string theSQ2 = "";
             if (this.filterByColumn)
@@ -2386,7 +2386,7 @@ namespace A
                 {
                     if ((this.cascadeItemName != StringTable.Get(12036)))  //' cascades off depTable
                     {
-                        var depTable = Parent.K.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
+                        var depTable = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
                         if (depTable != null)
                         {
                             string theDepFilter = StringTable.Get(40024)
@@ -2415,7 +2415,7 @@ namespace A
             return theSQ2;
         }
 
-        public string createjsFromListTableGetSQLTheQuery(dbTable theTable)
+        public string getCardPostFilter(dbTable theTable)
         {
             string theSQ = "";
             if (this.filterByColumn)
@@ -2469,7 +2469,7 @@ namespace A
             }
             if ((this.cascadeItemName != StringTable.Get(12036)))                          // ' cascades off depTable
             {
-                var depTable = Parent.K.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
+                var depTable = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
                 if (depTable != null)
                 {
                     if (depTable.filterByColumn)
@@ -2513,7 +2513,7 @@ namespace A
             result = result + StringTable.Get(41757);
             return result;
         }
-        public string createJSfilterFromListTable(fmTable theTable, string detailPage, string successPageFileName)
+        public string createJSfilterFromListTable(FC theTable, string detailPage, string successPageFileName)
         {
             string result = StringTable.Get(39134) + this.Name + StringTable.Get(17110); //' initialize form objects
             if (this.listDisplayColumn == StringTable.Get(9836))    // ' displayColumn not set use the selectedColumn
@@ -2541,7 +2541,7 @@ namespace A
             }
             if ((this.cascadeItemName != StringTable.Get(12036)))                          // ' cascades off depTable
             {
-                var depTable = Parent.K.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
+                var depTable = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
                 if (depTable != null)
                 {
                     if (depTable.filterByColumn)
@@ -2614,7 +2614,7 @@ namespace A
             }
             if ((this.cascadeItemName != StringTable.Get(12036)))                          // 'cascades off depTable
             {
-                var depTable = Parent.K.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
+                var depTable = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
                 if (depTable != null)
                 {
                     if (depTable.filterByColumn)
@@ -2771,7 +2771,7 @@ namespace A
             }
             return result;
         }
-        public string makeDBColumnStyleString()
+        public string getCss()
         {
             string result = "";
             if (!(String.IsNullOrEmpty(this.columnWidth)))
@@ -2919,5 +2919,54 @@ namespace A
             }
             return result;
         }
+
+        // PHP the generator puts into a box for this item: $VarName for the row's value ("value"), the variable name ("foreColor": $name', "userVariableName": ?name?)
+        public string getOutputField(string what)
+        {
+            if (what == "value")
+            {
+                return getPhpVariable();
+            }
+            if (what == "userVariableName")
+            {
+                return "?" + VarName + "?";
+            }
+            return "$" + VarName + "'";
+        }
+
+        // PHP that sets the item's variable for the current row
+        public string getPhpVariable()
+        {
+            if (isUserItem)
+            {
+                return "$" + VarName + " = " + sitePage.parseExpression(userExpression, "php") + ";\r\n";
+            }
+            if (!dbColType)
+            {
+                return "";
+            }
+            return "$" + VarName + " = $row['" + Name + "'];\r\n";
+        }
+
+        // label cell of the item in add/edit forms
+        public string getLabelCell()
+        {
+            return "<td class='label'>" + displayName + "</td>";
+        }
+
+        // what the v12 item fields (MeldaZa_v12_fall2023/Items) read; nothing in this product fills them
+        public string pk { get; set; }
+        public List<ItemOption> options = new List<ItemOption>();
+        public string displayAs { get; set; }
+        public string additionalData { get; set; }
+    }
+}
+namespace mainAppWindow
+{
+    // an option of a v12 multiple-input item
+    public class ItemOption
+    {
+        public int displayOrder { get; set; }
+        public string Value { get; set; }
     }
 }

@@ -15,6 +15,8 @@ namespace A {
     void getDetailBox(M box, string pageName, mainAppWindow.pageDivBox divBox);
     void getQueryDetailBox(M box, string pageName, mainAppWindow.pageDivBox divBox);
     void generateConfigFile(XElement conn, string outPHPfile, bool withEditor);
+    void getMenuBox(M box, string pageName, mainAppWindow.pageDivBox divBox);
+    void getSigninBox(M box, string pageName, mainAppWindow.pageDivBox divBox);
   }
   internal delegate void CH(IntPtr lpParameter, int TimerOrWaitFired);
   internal class FF {
@@ -186,7 +188,7 @@ namespace A {
     A = 0,
     B = 1,
   }
-  internal delegate void WF(object sender, VF e);
+  internal delegate void WF(object sender, ItemEventArgs e);
 }
 namespace mainAppWindow {
   using System;

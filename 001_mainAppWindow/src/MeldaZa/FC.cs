@@ -134,8 +134,8 @@ namespace A
                 var queryBox = new PD(queryBoxElement, project);
                 boxGUID = queryBox.GUID;
 
-                project.bc.Add(this);
-                project.C.Add(queryBox);
+                project.dbQueries.Add(this);
+                project.boxes.Add(queryBox);
 
                 var queryBoxHeader = new mainAppWindow.treeItemQueryBox(project, actions);
                 queryBoxHeader.DataContext = queryBox;
@@ -146,7 +146,7 @@ namespace A
                 
                 retItem.Selected += actions.trvBox_Selected;
                 
-                foreach (AC item in queryBox.K) {
+                foreach (AC item in queryBox.items) {
                     
                     var itemHeaderS = new treeItemItem();
                     itemHeaderS.DataContext = item;
@@ -163,8 +163,8 @@ namespace A
                 var queryBox = new V(queryBoxElement, project);
                 boxGUID = queryBox.GUID;
 
-                project.bc.Add(this);
-                project.C.Add(queryBox);
+                project.dbQueries.Add(this);
+                project.boxes.Add(queryBox);
 
                 var dQueryBoxHeader = new mainAppWindow.treeItemQueryDetailBox(project, actions);
                 dQueryBoxHeader.DataContext = queryBox;
@@ -175,7 +175,7 @@ namespace A
 
                 retItem.Selected += actions.trvBox_Selected;
 
-                foreach (AC item in queryBox.K) {
+                foreach (AC item in queryBox.items) {
                     var itemHeaderD = new treeItemItem();
                     itemHeaderD.DataContext = item;
                     var newItemD = new TreeViewItem();

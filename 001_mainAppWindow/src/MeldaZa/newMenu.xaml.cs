@@ -30,7 +30,7 @@ namespace mainAppWindow
                 return;
             }
 
-            M result = theProject.C.Find(item => item.Name == name);
+            M result = theProject.boxes.Find(item => item.Name == name);
             if (result != null) {
                 wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54229));
                 bool? e2 = testDb.ShowDialog();

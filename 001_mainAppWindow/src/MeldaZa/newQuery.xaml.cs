@@ -49,7 +49,7 @@ namespace mainAppWindow
                 testDb.ShowDialog();
                 return;
             }
-            FC result = theProject.bc.Find(item => item.Name == name);
+            FC result = theProject.dbQueries.Find(item => item.Name == name);
             if (result != null) {
                 if (!editing) {
                     wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54590));

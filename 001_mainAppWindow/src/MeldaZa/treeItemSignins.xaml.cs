@@ -54,7 +54,7 @@ namespace mainAppWindow
                 XElement newSigninBox = createProject.createBoxOther(StringTable.Get(2692), newS._txtSigninName.Text);
                 OB Signin = new OB(newSigninBox, theProject);
                 Signin.QF(retS);
-                theProject.C.Add(Signin);
+                theProject.boxes.Add(Signin);
 
                 var treeItemItem = new treeItemBox(Signin);
                 var newItem = new TreeViewItem();

@@ -3,10 +3,11 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Windows.Controls;
 using mainAppWindow;
+using DBClassLibrary;
 
-namespace MeldaZa
+namespace A
 {
-    public abstract class myObject
+    public abstract class M : N
     {
         public bool boxFlag;
 
@@ -18,7 +19,7 @@ namespace MeldaZa
         private string _tableName;      // name of underlying table (for data boxes)
         private string _GUID;           // GUID to identify this item
         private string _sourceGUID;     // GUID of item this has been modified from
-        private projectPHP _theProject;  // reference to our project
+        private I _theProject;  // reference to our project
         private pageDivBox _theDivBox;   // reference to our corresponding Wpf div box;
         private bool _tableHasKey;       // true if key item exists 
         private AC _keyItem;         // the key item for this box
@@ -86,8 +87,8 @@ namespace MeldaZa
         private string _overlayWidth;   // should be [width, (prefix)percent, (suffix)%, empty(for auto)]
         private string _overlayMinHeight;   // shoud be [height, (prefix)percent, (suffix)%, empty(for auto)]
 
-        public abstract void saveLayouts(string layPath, pageDivBox owner);
-        public abstract void returnLayoutXML(XElement im);
+        public abstract void AE(string layPath, pageDivBox owner);
+        public abstract void BE(XElement im);
 
         // fields that may appear on the views that relate to them
         public List<XML_ItemProperty> formViewProps = new List<XML_ItemProperty>();
@@ -103,16 +104,16 @@ namespace MeldaZa
         public Dictionary<string, string> navViewValues = new Dictionary<string, string>();
 
         // login and reget password
-        public List<XML_ItemProperty> loginProps = new List<XML_ItemProperty>();
-        public Dictionary<string, string> loginValues = new Dictionary<string, string>();
+        public List<XML_ItemProperty> Data = new List<XML_ItemProperty>();
+        public Dictionary<string, string> newComboValues = new Dictionary<string, string>();
 
         // fields that may appear on the item edit forms
-        public List<AC> FormItems = new List<AC>();    // item components for Form like box;
-        public List<CustomCode> customCode = new List<CustomCode>();    // list of user code items that can be executed at render time
+        public List<AC> items = new List<AC>();    // item components for Form like box;
+        public List<CustomCode> bg = new List<CustomCode>();    // list of user code items that can be executed at render time
 
-        public myObject() { }
+        public M() { }
 
-        public myObject(XElement im, dbTable blh)
+        public M(XElement im, dbTable blh)
         {
 
             // if we get here something's gone horribly wrong!
@@ -120,7 +121,7 @@ namespace MeldaZa
             theMsg.ShowDialog();
         }
 
-        public myObject(XElement im, projectPHP proj)
+        public M(XElement im, I proj)
         {
             theProject = proj;
 
@@ -128,6 +129,7 @@ namespace MeldaZa
             BoxType = (string)im.Attribute(PHPConstants.z_typeAttribute);
             Name = (string)im.Element(PHPConstants.z_itemNameTag);
             localName = Name;      // table box local name pass through;
+            tableWrapperDivID = (Name ?? "").Replace(" ", "_").ToLower();
             GUID = (string)im.Element(PHPConstants.z_itemGUIDTag);
             sourceGUID = (string)im.Element(PHPConstants.z_itemSourceTag);
 
@@ -170,7 +172,7 @@ namespace MeldaZa
             }
         }
 
-        public myObject(XElement im, string sGUID, projectPHP proj)
+        public M(XElement im, string sGUID, I proj)
         {
             theProject = proj;
             dbTable localTable;
@@ -210,7 +212,7 @@ namespace MeldaZa
             overlayMinHeight = (im.Element(PHPConstants.z_itemOverlayMinHeightTag) == null ? "" : (string)im.Element(PHPConstants.z_itemOverlayMinHeightTag));
 
             // OK, now some things set up with a dbTable in mind
-            localTable = theProject.dbDefinedTables.Find(delegate (dbTable T) { return T.GUID == sourceGUID; });
+            localTable = theProject.ba.Find(delegate (dbTable T) { return T.GUID == sourceGUID; });
             tableName = localTable.Name;
 
             // names etc
@@ -249,7 +251,7 @@ namespace MeldaZa
         public string tableName { get { return _tableName; } set { _tableName = value; } }
         public string GUID { get { return _GUID; } set { _GUID = value; } }
         public string sourceGUID { get { return _sourceGUID; } set { _sourceGUID = value; } }
-        public projectPHP theProject { get { return _theProject; } set { _theProject = value; } }
+        public I theProject { get { return _theProject; } set { _theProject = value; } }
         public pageDivBox theDivBox { get { return _theDivBox; } set { _theDivBox = value; } }
         public bool tableHasKey { get { return _tableHasKey; } set { _tableHasKey = value; } }
         public AC keyItem { get { return _keyItem; } set { _keyItem = value; } }
@@ -382,7 +384,7 @@ namespace MeldaZa
             // for each item we use generated header and WriteXML 
             XElement htmlItems = new XElement(PHPConstants.z_itemsTag);
 
-            var orderedAC = FormItems.OrderBy(A => A.Index);
+            var orderedAC = items.OrderBy(A => A.Index);
             foreach (AC tmpAC in orderedAC)
             {
 
@@ -394,10 +396,10 @@ namespace MeldaZa
                     case PHPConstants.z_signUpViewBoxType:
                     case PHPConstants.z_editViewBoxType:
                     case PHPConstants.z_detailViewBoxType:
-                        htmlItems.Add(tmpAC.genFormBoxWriteXML());
+                        htmlItems.Add(tmpAC.getItemXML());
                         break;
                     default:
-                        htmlItems.Add(tmpAC.genTableBoxWriteXML());
+                        htmlItems.Add(tmpAC.getItemXMLForCSV());
                         break;
 
 
@@ -487,7 +489,7 @@ namespace MeldaZa
                         });
 
             // now get and items for the login box
-            htmlLoginViewOptTag.Add(loginProps.Where(p => p.newValue != p.defaultValue).Select(p => new XElement(PHPConstants.z_optTag, new object[]{
+            htmlLoginViewOptTag.Add(Data.Where(p => p.newValue != p.defaultValue).Select(p => new XElement(PHPConstants.z_optTag, new object[]{
                         new XElement(PHPConstants.z_optTagTag,p.tag),
                         new XElement(PHPConstants.z_optParamTag,p.newValue)
                         })));
@@ -525,18 +527,48 @@ namespace MeldaZa
             return htmlFormViewOptTag;
         }
 
+        // image folders of the project as the box's images ("images_sub" is the folder images/sub, as imageManagerUC lists them)
+        public List<imageItem> imagesList
+        {
+            get { return theProject.imageFolders.Select(f => new imageItem { Name = f, imagePath = f.Replace("_", "/") }).ToList(); }
+        }
+
+        // items of a box element (element name and item loading as TableBox does); with columns every item must match a column of the table
+        protected void loadItems(XElement im, List<DBClassLibrary.dataBaseColumn> columns)
+        {
+            foreach (XElement itemElement in im.Descendants(PHPConstants.z_itemsTag).Descendants(StringTable.Get(578)))
+            {
+                AC item = new AC(itemElement, this);
+                if (columns != null)
+                {
+                    item.dbColumn = columns.Find(column => column.Name == item.Name);
+                    if (item.dbColumn == null)
+                    {
+                        theProject.reloadReset = true;
+                        continue;
+                    }
+                }
+                items.Add(item);
+            }
+        }
+
+        public void addItem(XElement itemXml)
+        {
+            items.Add(new AC(itemXml, this));
+        }
+
         public void searchkeyItem() { //- will find keyDB item if available or set no key
             tableHasKey = true;
-            keyItem = FormItems.FirstOrDefault(p => p.GUID == keyItemGUID);
+            keyItem = items.FirstOrDefault(p => p.GUID == keyItemGUID);
             if ((keyItem == null) || (!keyItem.dbColumn.isKey))
             {
-                keyItem = FormItems.FirstOrDefault(p => p.dbColType == true && p.dbColumn.isKey == true);
+                keyItem = items.FirstOrDefault(p => p.dbColType == true && p.dbColumn.isKey == true);
                 if (keyItem == null)
                 {
-                    keyItem = FormItems.FirstOrDefault(p => p.dbColType == true && p.dbColumn.isUnique == true);
+                    keyItem = items.FirstOrDefault(p => p.dbColType == true && p.dbColumn.isUnique == true);
                     if (keyItem == null)
                     {
-                        keyItem = FormItems.First();
+                        keyItem = items.First();
                         tableHasKey = false;
                     }
                 }

@@ -1,3 +1,4 @@
+using A;
 using DBClassLibrary;
 using System;
 using System.Linq;
@@ -68,7 +69,7 @@ namespace mainAppWindow
                 }
                 else
                 {
-                    dbTable source = theItem.Parent.theProject.importedTables.Find(t => t.GUID == theItem.Parent.sourceGUID);
+                    dbTable source = theItem.Parent.theProject.ba.Find(t => t.GUID == theItem.Parent.sourceGUID);
                     html += StringTable.Get(75332) + source.Name + StringTable.Get(72632) + theItem.Name + StringTable.Get(72671);
                 }
             }
@@ -129,7 +130,7 @@ namespace mainAppWindow
             }
             else
             {
-                dbTable source = theItem.Parent.theProject.importedTables.Find(t => t.GUID == theItem.Parent.sourceGUID);
+                dbTable source = theItem.Parent.theProject.ba.Find(t => t.GUID == theItem.Parent.sourceGUID);
                 html += StringTable.Get(75941) + source.Name + StringTable.Get(72632) + theItem.Name + StringTable.Get(72671);
             }
 

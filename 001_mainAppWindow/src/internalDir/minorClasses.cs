@@ -1,3 +1,4 @@
+using A;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -5,7 +6,7 @@ using System.Xml.Linq;
 using System.IO;
 using helpers_extensions;
 namespace mainAppWindow {
-	public class PHP : LanguageBase, ILanguageOutput {
+	public partial class PHP : LanguageBase, CC {
 		private string AJAXrunFilterFile = "filtersqlTable.php";
 		private string pageXML = "pages.xml", connectionsXML = "connections.xml";
 		public PHP() {
@@ -14,7 +15,7 @@ namespace mainAppWindow {
 			string retVal = "_GET[\"" + inVar + "\"], _POST[\"" + inVar + "\"], $_REQUEST[\"" + sitePage.filterInputs + "\"]";
 			return retVal;
 		}
-		void getGetResultAsTable(string tableName, dynamicBox box, string pageName, string formName, string pagerPos, string query, string whereClause = "", string functionPrefix = "getResultAsTable_") {
+		void getGetResultAsTable(string tableName, M box, string pageName, string formName, string pagerPos, string query, string whereClause = "", string functionPrefix = "getResultAsTable_") {
 			string jumpEntry = "";
 			sitePage.HTML = "if(typeof(evalResult)=='undefined' || runCount > 10){";
 			string securityBoxName = "";
@@ -58,7 +59,7 @@ namespace mainAppWindow {
 			}
 			sitePage.HTML += "}";
 		}
-		private void copyTableLayoutAssets(dynamicBox box) {
+		private void copyTableLayoutAssets(M box) {
 			if ( box.existingTableLayout != box.newTableLayout ) {
 				box.existingTableLayout = box.newTableLayout;
 				string divDir = box.theProject.PreviewDirPath + "/" + box.boxImageDirName;
@@ -77,7 +78,7 @@ namespace mainAppWindow {
 			css = css.Replace("[image_dir]", "./" + box.boxImageDirName + "/");
 			sitePage.CSS = css.Replace("[unique_table_name]", box.tableWrapperDivID);
 		}
-		private XElement copyCardLayoutAssets(dynamicBox box) {
+		private XElement copyCardLayoutAssets(M box) {
 			if ( box.existingCardLayout != box.newCardLayout ) {
 				box.existingCardLayout = box.newCardLayout;
 				string divDir = Path.Combine(box.theProject.PreviewDirPath + "/" + box.boxImageDirName);
@@ -97,7 +98,7 @@ namespace mainAppWindow {
 			sitePage.CSS = css.Replace("[unique_table_name]", box.tableWrapperDivID);
 			return layout;
 		}
-		private string getPagerClass(dynamicBox box) {
+		private string getPagerClass(M box) {
 			string pagerClass = "pagerNone";
 			if ( box.pagerDisplayItemsPerPage && box.pagerDisplayJumpMenu ) {
 				pagerClass = "pagerItemsAndJump";
@@ -109,8 +110,8 @@ namespace mainAppWindow {
 			return pagerClass;
 		}
 #region table file
-		public override void getdbTableDataBox(dynamicBox box, string pageName, pageDivBox divBox) {
-			dbTable theTable = box.theProject.dbTables.Find(x => x.GUID == box.sourceGUID);
+		public override void getdbTableDataBox(M box, string pageName, pageDivBox divBox) {
+			dbTable theTable = box.theProject.ba.Find(x => x.GUID == box.sourceGUID);
 			box.theDivBox = divBox;
 			box.boxImageDirName = theTable.Name.ToLower() + "_" + box.localName.ToLower();
 			var displayOrder = 
@@ -119,9 +120,9 @@ namespace mainAppWindow {
 				where n.Name == it.Name
 				orderby n.index
 				select it;
-			List<boxItem> displayOrderList = displayOrder.ToList();
+			List<AC> displayOrderList = displayOrder.ToList();
 			bool showFiltering = false;
-			foreach (boxItem ac in displayOrderList){
+			foreach (AC ac in displayOrderList){
 				showFiltering |= ac.filterByColumn;
 			}
 			string query = "select * from " + theTable.Name + " ";
@@ -159,7 +160,7 @@ namespace mainAppWindow {
 			string filterCases = "";
 			int columnCount = 0;
 			sitePage.inlineDetails = "";
-			foreach (boxItem ac in displayOrderList) {
+			foreach (AC ac in displayOrderList) {
 				css = css + "." + box.tableWrapperDivID + "_col_" + ac.Name + "{" + ac.getCss() + "}";
 				if ( ac.Name != "Record_Count" && ac.Name != "Theme_Drop" && ac.Name != "Export_Data" ) {
 					phpVariables += ac.getPhpVariable();
@@ -297,8 +298,8 @@ namespace mainAppWindow {
 			sitePage.ajaxPHP += "\r\n?>";
 			getGetResultAsTable( theTable.Name, box, pageName, sitePage.formName, getPagerClass(box), query, additionalWhereClause, "getSortFilterTable_" );
 		}
-		public override void getdbCardDataBox(dynamicBox box, string pageName, pageDivBox divBox) {
-			dbTable theTable = box.theProject.dbTables.Find(x => x.GUID == box.sourceGUID);
+		public override void getdbCardDataBox(M box, string pageName, pageDivBox divBox) {
+			dbTable theTable = box.theProject.ba.Find(x => x.GUID == box.sourceGUID);
 			box.theDivBox = divBox;
 			box.boxImageDirName = theTable.Name.ToLower() + "_card_" + box.localName.ToLower();
 			XElement layout = copyCardLayoutAssets(box);
@@ -322,7 +323,7 @@ namespace mainAppWindow {
 				string mapping = (string)layoutItem.Element("name");
 				string token = "[" + mapping + "]";
 				string defaultValue = (string)layoutItem.Element("default");
-				boxItem ac = box.items.Find(x => x.cardLayoutMapping == mapping);
+				AC ac = box.items.Find(x => x.cardLayoutMapping == mapping);
 				if ( ac == null ) {
 					cardHTML = cardHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 					continue;
@@ -357,7 +358,7 @@ namespace mainAppWindow {
 					} else if ( ac.itemType == "image" ) {
 						string imageTitle = ac.imageTitle;
 						if ( ac.imageTitleField != "(none)" && ac.imageTitleField != null ) {
-							boxItem titleItem = ac.Parent.items.FirstOrDefault(x => x.Name == ac.imageTitleField);
+							AC titleItem = ac.Parent.items.FirstOrDefault(x => x.Name == ac.imageTitleField);
 							if ( titleItem.isUserItem ) {
 								imageTitle = sitePage.parseExpression(titleItem.userExpression, "php");
 							} else {
@@ -415,8 +416,8 @@ namespace mainAppWindow {
 				cardHTML = cardHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 			}
 			string sortOptions = "<option value=\"\">Sort by</option>";
-			List<boxItem> sortItems = box.items.FindAll(x => x.sortByColumn).ToList();
-			foreach ( boxItem ac in sortItems ) {
+			List<AC> sortItems = box.items.FindAll(x => x.sortByColumn).ToList();
+			foreach ( AC ac in sortItems ) {
 				hasSorting = true;
 				string sortColumn = ac.Name;
 				if ( ac.castAsDecimal ) {
@@ -425,8 +426,8 @@ namespace mainAppWindow {
 				sortOptions = sortOptions + "<option value=\"" + ac.Name + "\" data-sort=\"" + sortColumn + "\">" + ac.Name + "</option>";
 			}
 			string filterInputs = "";
-			List<boxItem> filterItems = box.items.FindAll(x => x.filterByColumn).ToList();
-			foreach ( boxItem ac in filterItems ) {
+			List<AC> filterItems = box.items.FindAll(x => x.filterByColumn).ToList();
+			foreach ( AC ac in filterItems ) {
 				postFilters += ac.getCardPostFilter(theTable);
 				filterInputs += ac.getCardFilterInput(theTable, formName, pageName);
 			}
@@ -535,8 +536,8 @@ namespace mainAppWindow {
 		}
 		#endregion
 #region query file
-		public override void getdbQueryDataBox(dynamicBox box, string pageName, pageDivBox divBox) {
-			dbQuery theQuery = box.theProject.dbQueries.Find(x => x.GUID == box.sourceGUID);
+		public override void getdbQueryDataBox(M box, string pageName, pageDivBox divBox) {
+			FC theQuery = box.theProject.dbQueries.Find(x => x.GUID == box.sourceGUID);
 			box.theDivBox = divBox;
 			box.boxImageDirName = theQuery.Name.ToLower() + "_query";
 			var displayOrder = 
@@ -544,7 +545,7 @@ namespace mainAppWindow {
 				where it.isUsed
 				orderby it.index
 				select it;
-			List<boxItem> displayOrderList = new List<boxItem>();
+			List<AC> displayOrderList = new List<AC>();
 			foreach ( pageDivBoxItem pdbi in displayOrder ) {
 				displayOrderList.Add(box.items.Find(x => x.Name == pdbi.Name));
 			}
@@ -566,14 +567,14 @@ namespace mainAppWindow {
 			string css = "";
 			int columnCount = 0;
 			sitePage.inlineDetails = "";
-			foreach (boxItem ac in displayOrderList) {
+			foreach (AC ac in displayOrderList) {
 				css = css + "." + box.tableWrapperDivID + "_col_" + ac.VarName + "{" + ac.getCss() + "}";
 				phpVariables += ac.getPhpVariable();
 				headers += ac.getQueryHeader(theQuery, formName, pageName);
 				string detail = "";
 				string dbidclick = "";
 				if ( ac.dbColType == false ) {
-					dbQuery detailQuery = box.theProject.dbQueries.Where(x => x.Name == box.queryDetailsBoxName).FirstOrDefault();
+					FC detailQuery = box.theProject.dbQueries.Where(x => x.Name == box.queryDetailsBoxName).FirstOrDefault();
 					if ( detailQuery != null ) {
 						ac.detailJSDump = detailQuery.Name + "_detail";
 						ac.pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == ac.GUID);
@@ -616,7 +617,7 @@ namespace mainAppWindow {
 			}
 			string query = theQuery.queryStr;
 			if (!string.IsNullOrEmpty(sitePage.inlineDetails)) {
-				dbQuery detailQuery = box.theProject.dbQueries.Find(x => x.Name == box.queryDetailsBoxName);
+				FC detailQuery = box.theProject.dbQueries.Find(x => x.Name == box.queryDetailsBoxName);
 				string detailQueryStr = detailQuery.queryStr;
 				sitePage.inlineDetails = sitePage.inlineDetails.ReplaceFirst("[cols]", columnCount.ToString());
 				sitePage.inlineDetails = sitePage.inlineDetails.ReplaceFirst("[table_name]", theQuery.Name);
@@ -680,8 +681,8 @@ namespace mainAppWindow {
 			sitePage.ajaxPHP += "\r\n?>";
 			getGetResultAsTable(tableName, box, pageName, formName, getPagerClass(box), query, "", "getSortFilterTable_");
 		}
-		public override void getdbQueryCardDataBox(dynamicBox box, string pageName, pageDivBox divBox) {
-			dbQuery theQuery = box.theProject.dbQueries.Find(x => x.GUID == box.sourceGUID);
+		public override void getdbQueryCardDataBox(M box, string pageName, pageDivBox divBox) {
+			FC theQuery = box.theProject.dbQueries.Find(x => x.GUID == box.sourceGUID);
 			box.theDivBox = divBox;
 			box.boxImageDirName = theQuery.Name.ToLower() + "_query_cards";
 			XElement layout = copyCardLayoutAssets(box);
@@ -700,14 +701,14 @@ namespace mainAppWindow {
 				string mapping = (string)layoutItem.Element("name");
 				string token = "[" + mapping + "]";
 				string defaultValue = (string)layoutItem.Element("default");
-				boxItem ac = box.items.Find(x => x.cardLayoutMapping == mapping);
+				AC ac = box.items.Find(x => x.cardLayoutMapping == mapping);
 				if ( ac == null ) {
 					cardHTML = cardHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 					continue;
 				}
 				if ( !ac.dbColType ) {
 					pageDivBoxItem pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == ac.GUID);
-					dbQuery detailQuery = box.theProject.dbQueries.Where(x => x.Name == box.queryDetailsBoxName).FirstOrDefault();
+					FC detailQuery = box.theProject.dbQueries.Where(x => x.Name == box.queryDetailsBoxName).FirstOrDefault();
 					string message;
 					if ( detailQuery == null ) {
 						message = "On page " + pageName + " the box " + box.Name + " has no detail query set.";
@@ -753,7 +754,7 @@ namespace mainAppWindow {
 					} else if ( ac.itemType == "image" ) {
 						string imageTitle = ac.imageTitle;
 						if ( ac.imageTitleField != "(none)" && ac.imageTitleField != null ) {
-							boxItem titleItem = ac.Parent.items.FirstOrDefault(x => x.Name == ac.imageTitleField);
+							AC titleItem = ac.Parent.items.FirstOrDefault(x => x.Name == ac.imageTitleField);
 							if ( titleItem.isUserItem ) {
 								imageTitle = sitePage.parseExpression(titleItem.userExpression, "php");
 							} else {
@@ -874,9 +875,9 @@ namespace mainAppWindow {
 			getGetResultAsTable(tableName, box, pageName, formName, getPagerClass(box), query, "", "getSortFilterCards_");
 		}
 #endregion
-		public override void getAddEditBox(dynamicBox box) {
+		public override void getAddEditBox(M box) {
 			sitePage.editBoxTemplate = false;
-			dbTable theTable = box.theProject.dbTables.Find(x => x.GUID == box.sourceGUID);
+			dbTable theTable = box.theProject.ba.Find(x => x.GUID == box.sourceGUID);
 			box.boxImageDirName = theTable.Name.ToLower() + "_" + box.localName.ToLower();
 			if ( box.existingTableLayout != box.newTableLayout ) {
 				box.existingTableLayout = box.newTableLayout;
@@ -920,11 +921,11 @@ namespace mainAppWindow {
 			string selectQuery = "SELECT * FROM " + theTable.Name + " WHERE " + box.keyItem.Name + " = '\".$key.\"'";
 			formContents = formContents.Replace("[select_query]", selectQuery);
 			string uniqueCheck = "";
-			foreach ( boxItem ac in displayOrder ) {
+			foreach ( AC ac in displayOrder ) {
 				insertQuery = insertQuery + " " + ac.Name + ",";
 			}
 			insertQuery = insertQuery.ReplaceLast(",", ") VALUES (");
-			foreach ( boxItem ac in displayOrder ) {
+			foreach ( AC ac in displayOrder ) {
 				if ( ac.dbColumn.isUnique || ac.dbColumn.isKey && !ac.dbColumn.isAutoIncrement ) {
 					uniqueCheck = uniqueCheck + ac.Name + " = '\".$" + ac.Name + ".\"' OR ";
 				}
@@ -979,7 +980,7 @@ namespace mainAppWindow {
 			formContents = formContents.Replace("[table_rows]", addCells);
 			formContents = formContents.Replace("[table_edit_rows]", editCells);
 			string securityBoxName = "";
-			dynamicBox tableBox = box.theProject.boxes.FirstOrDefault(x => x.sourceGUID == box.sourceGUID && x.BoxType == "dbTableBox");
+			M tableBox = box.theProject.boxes.FirstOrDefault(x => x.sourceGUID == box.sourceGUID && x.BoxType == "dbTableBox");
 			if ( tableBox != null ) {
 				if ( tableBox.securityLevel > 0 ) {
 					securityBoxName = "pageTable";
@@ -1026,9 +1027,9 @@ namespace mainAppWindow {
 			}
 			sitePage.overlaySize += "}\r\n";
 		}
-		public override void generateEditorConfigBox(dynamicBox box) {
+		public override void generateEditorConfigBox(M box) {
 			sitePage.editBoxTemplate = true;
-			dbTable theTable = box.theProject.dbTables.Find(x => x.GUID == box.sourceGUID);
+			dbTable theTable = box.theProject.ba.Find(x => x.GUID == box.sourceGUID);
 			box.boxImageDirName = theTable.Name.ToLower() + "_" + box.localName.ToLower();
 			string divDir = box.theProject.previewEditorPath + "/editor_assets";
 			DirectoryInfo divInfo = new DirectoryInfo(divDir);
@@ -1059,7 +1060,7 @@ namespace mainAppWindow {
 			}
 			string cells = "";
 			string labels = "";
-			foreach ( boxItem ac in displayOrder ) {
+			foreach ( AC ac in displayOrder ) {
 				if ( !ac.dbColumn.isKey || !ac.dbColumn.isAutoIncrement ) {
 					string label = ac.getLabelCell();
 					labels += label;
@@ -1086,10 +1087,10 @@ namespace mainAppWindow {
 			helpers_extensions.fileDirIO.writeFileStream(previewEditorPath + "/validator.html", validator);
 			sitePage.editBoxTemplate = false;
 		}
-		public override void getDeleteBox(dynamicBox box) {
-			dbTable theTable = box.theProject.dbTables.Find(x => x.GUID == box.sourceGUID);
+		public override void getDeleteBox(M box) {
+			dbTable theTable = box.theProject.ba.Find(x => x.GUID == box.sourceGUID);
 			string securityBoxName = "";
-			dynamicBox tableBox = box.theProject.boxes.FirstOrDefault(x => x.sourceGUID == box.sourceGUID && x.BoxType == "dbTableBox");
+			M tableBox = box.theProject.boxes.FirstOrDefault(x => x.sourceGUID == box.sourceGUID && x.BoxType == "dbTableBox");
 			if ( tableBox != null ) {
 				if ( tableBox.securityLevel > 0 ) {
 					securityBoxName = "pageTable";
@@ -1106,14 +1107,14 @@ namespace mainAppWindow {
 			string outFile = box.theProject.PreviewDirPath + "/" + sitePage.pagename + "_" + box.tableWrapperDivID.Replace("_box", "_delete") + "_ajax.php";
 			helpers_extensions.fileDirIO.writeFileStream(outFile, deleteFile);
 		}
-		public override void getdbTableChildDataBox(dynamicBox box, string pageName) {
-			dbTable theTable = box.theProject.dbTables.Find(x => x.GUID == box.sourceGUID);
+		public override void getdbTableChildDataBox(M box, string pageName) {
+			dbTable theTable = box.theProject.ba.Find(x => x.GUID == box.sourceGUID);
 			licenseValidator validator = new licenseValidator();
 			validator.productKey = AJAXrunFilterFile + connectionsXML + pageXML;
 			validator.mode = licenseMode.Standard;
 			box.boxImageDirName = theTable.Name.ToLower() + "_" + box.localName.ToLower();
 			string output = "";
-			List<boxItem> displayOrder = (
+			List<AC> displayOrder = (
 				from it in box.items
 				where it.isUsed && it.dbColType
 				orderby it.Index
@@ -1126,7 +1127,7 @@ namespace mainAppWindow {
 			string headers = "";
 			int columnCount = 0;
 			sitePage.gettingChildDetail = true;
-			foreach ( boxItem ac in displayOrder ) {
+			foreach ( AC ac in displayOrder ) {
 				string detail = "";
 				string dbidclick = "";
 				phpVariables += ac.getPhpVariable();
@@ -1155,7 +1156,7 @@ namespace mainAppWindow {
 			output = output + "<?php include('config.php'); $page = '" + sitePage.pagename + "';\r\n$query = \"SELECT * FROM " + theTable.Name + " WHERE \".$_POST['child_where'];\r\nbodyHTML += getResultAsTable($query, null, \"getChildTable_" + pageName + "_" + box.tableWrapperDivID + "\");\r\n?>";
 			helpers_extensions.fileDirIO.writeFileStream(box.theProject.PreviewDirPath + "/" + box.tableWrapperDivID.Replace("_box", "_child") + "_ajax.php", output);
 		}
-		private void copyDetailLayoutAssets(dynamicBox box) {
+		private void copyDetailLayoutAssets(M box) {
 			box.existingCardLayout = box.newCardLayout;
 			string divDir = Path.Combine(box.theProject.PreviewDirPath + "/" + box.boxImageDirName);
 			DirectoryInfo divInfo = new DirectoryInfo(divDir);
@@ -1168,7 +1169,7 @@ namespace mainAppWindow {
 				helpers_extensions.fileDirIO.CopyAllFilesTo(dirInfo, divDir, false);
 			}
 		}
-		public override void getDetailBox(dynamicBox box, string pageName, pageDivBox divBox) {
+		public override void getDetailBox(M box, string pageName, pageDivBox divBox) {
 			string wrapperID = box.tableWrapperDivID;
 			licenseValidator validator = new licenseValidator();
 			validator.productKey = AJAXrunFilterFile + connectionsXML + pageXML;
@@ -1177,7 +1178,7 @@ namespace mainAppWindow {
 			if ( !validator.isValid() && validator.state != licenseState.None ) {
 				wrapperID = "_" + wrapperID;
 			}
-			dbTable theTable = box.theProject.dbTables.Find(x => x.GUID == box.sourceGUID);
+			dbTable theTable = box.theProject.ba.Find(x => x.GUID == box.sourceGUID);
 			box.boxImageDirName = theTable.Name.ToLower() + "_" + box.localName.ToLower();
 			if ( box.existingCardLayout != box.newCardLayout ) {
 				copyDetailLayoutAssets(box);
@@ -1215,7 +1216,7 @@ namespace mainAppWindow {
 				string mapping = (string)layoutItem.Element("name");
 				string token = "[" + mapping + "]";
 				string defaultValue = (string)layoutItem.Element("default");
-				boxItem ac = box.items.Find(x => x.cardLayoutMapping == mapping);
+				AC ac = box.items.Find(x => x.cardLayoutMapping == mapping);
 				if ( ac == null ) {
 					detailHTML = detailHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 					continue;
@@ -1250,8 +1251,8 @@ namespace mainAppWindow {
 			}
 			sitePage.detailHTML = "<?php\r\n" + detailQuery + "?>";
 		}
-		public override void getQueryDetailBox(dynamicBox box, string pageName, pageDivBox divBox) {
-			dbQuery theQuery = box.theProject.dbQueries.Find(x => x.GUID == box.sourceGUID);
+		public override void getQueryDetailBox(M box, string pageName, pageDivBox divBox) {
+			FC theQuery = box.theProject.dbQueries.Find(x => x.GUID == box.sourceGUID);
 			box.boxImageDirName = theQuery.Name.ToLower();
 			if ( box.existingCardLayout != box.newCardLayout ) {
 				box.existingCardLayout = box.newCardLayout;
@@ -1287,7 +1288,7 @@ namespace mainAppWindow {
 				string mapping = (string)layoutItem.Element("name");
 				string token = "[" + mapping + "]";
 				string defaultValue = (string)layoutItem.Element("default");
-				boxItem ac = box.items.Find(x => x.cardLayoutMapping == mapping);
+				AC ac = box.items.Find(x => x.cardLayoutMapping == mapping);
 				if ( ac == null ) {
 					detailHTML = detailHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 					continue;

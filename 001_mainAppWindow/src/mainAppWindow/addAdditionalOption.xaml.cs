@@ -197,7 +197,7 @@ namespace mainAppWindow
 			string text = this._txtOptionName.Text;
 			if (helpers_extensions.ExtesionMethods.compageRegex(text, this.theBox.theProject.validNewItemNameRegex) && !string.IsNullOrEmpty(text))
 			{
-				CartOption cartOption = this.theItem.B.Find((CartOption option) => option.cartOptionName.ToLower() == text.ToLower());
+				CartOption cartOption = this.theItem.cartOptions.Find((CartOption option) => option.cartOptionName.ToLower() == text.ToLower());
 				if (cartOption != null && !this._editing)
 				{
 					wpfMessageBox wpfMessageBox = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(74295));
@@ -206,7 +206,7 @@ namespace mainAppWindow
 				}
 				if (!this._editing)
 				{
-					this.theItem.B.Add(this.theOption);
+					this.theItem.cartOptions.Add(this.theOption);
 				}
 				base.DialogResult = new bool?(true);
 			}

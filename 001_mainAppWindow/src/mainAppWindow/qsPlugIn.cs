@@ -1,3 +1,4 @@
+using A;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +13,7 @@ namespace mainAppWindow
 {
     public class qsPlugIn
     {
-        Project theProject { get; set; }
+        I theProject { get; set; }
 
         public string Name { get; set; }
         public string version { get; set; }
@@ -31,7 +32,7 @@ namespace mainAppWindow
 
         public qsPlugIn() { }
 
-        public qsPlugIn(string dllName, Project proj)
+        public qsPlugIn(string dllName, I proj)
         {
             theProject = proj;
             pluginXML = logger.loadXML(fileDirIO.pluginDir + dllName + "\\plugin.xml");
@@ -62,7 +63,7 @@ namespace mainAppWindow
         {
             if (usingImageLists)
             {
-                List<string> allDirs = theProject.imageListSetDirectories.Where(f => f.IndexOf("project_images") == -1).ToList();
+                List<string> allDirs = theProject.imageFolders.Where(f => f.IndexOf("project_images") == -1).ToList();
                 XElement imagesXML = new XElement("imageDiretories");
                 foreach (string dir in allDirs)
                 {
@@ -74,7 +75,7 @@ namespace mainAppWindow
             if (usingTableLists)
             {
                 XElement tableSetsXML = new XElement("tableSets");
-                foreach (dbTable tbl in theProject.importedTables)
+                foreach (dbTable tbl in theProject.ba)
                 {
                     tableSetsXML.Add(tbl.getTableDataSetXML());
                 }

@@ -25,10 +25,10 @@ namespace mainAppWindow
         #region Getter/Setter
 
         private mainProject mainP { get; set; }
-        private A.iProject theProject { get; set; }
+        private A.I theProject { get; set; }
         
         #endregion
-        public treeItemGroup (A.iProject project, mainProject mp)
+        public treeItemGroup (A.I project, mainProject mp)
         {
             theProject = project;
             mainP = mp;
@@ -45,7 +45,7 @@ namespace mainAppWindow
                 String newName = iNP.newPageName;
                 String templateFileName = iNP.existPageName;
 
-                A.mbProject createProject = new A.mbProject(theProject);
+                A.qsPage createProject = new A.qsPage(theProject);
                 createProject.templateFileName = iNP.templatePageName;
                 createProject.Name = newName;
                 createProject.scriptFileName = tempProject.Name + "\\" + newName + "\\" + newName + ".php";
@@ -58,7 +58,7 @@ namespace mainAppWindow
 
                 if (templateFileName != "-Blank File-")
                 {
-                    A.mbProject existProject = tempProject.PageList.Find(f=>f.Name == templateFileName);
+                    A.qsPage existProject = tempProject.PageList.Find(f=>f.Name == templateFileName);
 
                     String existText = fileDirIO.readFileStream(theProject.projectDirectory
                    + "\\"
@@ -108,9 +108,9 @@ namespace mainAppWindow
                        + createProject.scriptXMLFileName);
                     }
 
-                    foreach (A.divProject qProject in existProject.divList)
+                    foreach (A.pageDiv qProject in existProject.divs)
                     {
-                        createProject.divList.Add(new A.divProject()
+                        createProject.divs.Add(new A.pageDiv()
                         {
                             ID = qProject.ID,
                             Index = qProject.Index,
@@ -240,8 +240,8 @@ namespace mainAppWindow
                 pageTvi.IsExpanded = true;
                 pageTvi.Selected += mainP.trvPage_Selected;
 
-                List<A.divProject> myStops = createProject.divList.FindAll(f => f.Active == true);
-                foreach (A.divProject qProject in myStops)
+                List<A.pageDiv> myStops = createProject.divs.FindAll(f => f.Active == true);
+                foreach (A.pageDiv qProject in myStops)
                 {
                     treeItemDiv mybox = new treeItemDiv();
                     mybox.DataContext = qProject;

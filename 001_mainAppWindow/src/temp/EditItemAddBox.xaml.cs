@@ -1,3 +1,4 @@
+using A;
 using DBClassLibrary;
 using helpers_extensions;
 using System;
@@ -27,7 +28,7 @@ namespace mainAppWindow
         private RelayCommand _cmdCloseCommand;
         private string dbFileName = "";
         public string testFileName { get; set; }
-        public clsAddBoxItem theItem { get; set; }
+        public AC theItem { get; set; }
         public string temp { get; set; }
         private string watermarkPreview { get; set; }
         private bool refreshB {get; set;}
@@ -48,7 +49,7 @@ namespace mainAppWindow
             ect.CloseCIWDF();
         }
 
-        public void setUpEditorBox(clsAddBoxItem I)
+        public void setUpEditorBox(AC I)
         {
             inProgress = false;
             refreshB = false;
@@ -73,7 +74,7 @@ namespace mainAppWindow
             loadListPanel();
             List<string> validSelEls = new List<string>();
             validSelEls.Add("NONE");
-            validSelEls.AddRange(theItem.Parent.theListOfElements.Where(m => m.itemType == "SECTION" && m.Name != theItem.Name).Select(m => m.Name));
+            validSelEls.AddRange(theItem.Parent.items.Where(m => m.itemType == "SECTION" && m.Name != theItem.Name).Select(m => m.Name));
             _cmbValidationElements.ItemsSource = validSelEls;
             _cmbFileType.ItemsSource = fileFormatTypes;
             _watermarkFile.Text = theItem.watermarkFile;
@@ -142,7 +143,7 @@ namespace mainAppWindow
                 string temp = (string)e.AddedItems[0];
                 if (temp != theItem.itemType)
                 {
-                    theItem.changeItemType(temp);
+                    theItem.ChangeItemType(temp);
                     showTypePanel(theItem.itemType);
                 }
             }
@@ -156,11 +157,11 @@ namespace mainAppWindow
                 {
                     listOfTableColumns.Add("NONE");
                 }
-            List<string> availTables = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Select(m => m.Name).ToList();
+            List<string> availTables = theItem.Parent.theProject.A.genericDb.dataBaseTables.Select(m => m.Name).ToList();
             listOfTableColumns.AddRange(availTables);
             _lstRadioTableList.ItemsSource = listOfTableColumns;
 
-            dataBaseTable dis = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == theItem.radioSelectedTable);
+            dataBaseTable dis = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == theItem.radioSelectedTable);
             
                 List<string> loadList = new List<string>();
                 loadList.Add("NONE");
@@ -207,7 +208,7 @@ namespace mainAppWindow
         {
             if (inProgress)
             {
-                dataBaseTable tabe = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
+                dataBaseTable tabe = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
                 List<string> userList = new List<string>();
                 userList.Add("NONE");
                 if (tabe != null)
@@ -242,11 +243,11 @@ namespace mainAppWindow
             {
                 listOfTableColumns.Add("NONE");
             }
-            List<string> availTables = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Select(m => m.Name).ToList();
+            List<string> availTables = theItem.Parent.theProject.A.genericDb.dataBaseTables.Select(m => m.Name).ToList();
             listOfTableColumns.AddRange(availTables);
             _listTableList.ItemsSource = listOfTableColumns;
 
-            dataBaseTable dis = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == theItem.listSelectedTable);
+            dataBaseTable dis = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == theItem.listSelectedTable);
 
             List<string> loadList = new List<string>();
             loadList.Add("NONE");
@@ -290,7 +291,7 @@ namespace mainAppWindow
         {
             if (inProgress)
             {
-                dataBaseTable tabe = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
+                dataBaseTable tabe = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
                 List<string> userList = new List<string>();
                 userList.Add("NONE");
                 if (tabe != null)

@@ -1,3 +1,4 @@
+using A;
 using DBClassLibrary;
 using System;
 using System.Collections.Generic;
@@ -31,21 +32,21 @@ namespace mainAppWindow
             store.close();
         }
 
-        private TabBox theBox { get; set; }
+        private M theBox { get; set; }
 
-        private BoxItem theItem { get; set; }
+        private AC theItem { get; set; }
 
         private bool isEditing { get; set; }
 
         private bool itemLoaded { get; set; }
 
-        public void setUpNew(TabBox box)
+        public void setUpNew(M box)
         {
             itemLoaded = false;
             theBox = box;
-            theItem = new BoxItem(createItemXml("", StringTable.Get(126)), theBox);
+            theItem = new AC(createItemXml("", StringTable.Get(126)), theBox);
             gridItem.DataContext = theItem;
-            lstItems.ItemsSource = box.Items
+            lstItems.ItemsSource = box.items
                 .Where(x => x.dbColType && !x.isUserItem)
                 .Select(x => StringTable.Get(1168) + x.VarName + StringTable.Get(1171))
                 .ToList();
@@ -54,7 +55,7 @@ namespace mainAppWindow
             cmbPayPalColumn.ItemsSource = lstItems.ItemsSource;
             lstGoogleItems.ItemsSource = lstItems.ItemsSource;
             cmbGoogleColumn.ItemsSource = lstItems.ItemsSource;
-            cmbGoogleImage.ItemsSource = box.Items
+            cmbGoogleImage.ItemsSource = box.items
                 .Where(x => x.dbColType && !x.isUserItem && x.itemType == StringTable.Get(1174))
                 .Select(x => StringTable.Get(1168) + x.VarName + StringTable.Get(1171))
                 .ToList();
@@ -64,13 +65,13 @@ namespace mainAppWindow
             itemLoaded = true;
         }
 
-        public void setUpEdit(BoxItem item)
+        public void setUpEdit(AC item)
         {
             itemLoaded = false;
             theItem = item;
             gridItem.DataContext = theItem;
             theBox = item.Parent;
-            lstItems.ItemsSource = theBox.Items
+            lstItems.ItemsSource = theBox.items
                 .Where(x => x.dbColType && !x.isUserItem)
                 .Select(x => StringTable.Get(1168) + x.VarName + StringTable.Get(1171))
                 .ToList();
@@ -87,7 +88,7 @@ namespace mainAppWindow
             }
             lstGoogleItems.ItemsSource = lstItems.ItemsSource;
             cmbGoogleColumn.ItemsSource = lstItems.ItemsSource;
-            cmbGoogleImage.ItemsSource = theBox.Items
+            cmbGoogleImage.ItemsSource = theBox.items
                 .Where(x => x.dbColType && !x.isUserItem && x.itemType == StringTable.Get(1174))
                 .Select(x => StringTable.Get(1168) + x.VarName + StringTable.Get(1171))
                 .ToList();
@@ -132,7 +133,7 @@ namespace mainAppWindow
                 invalidName.ShowDialog();
                 return;
             }
-            BoxItem existing = theBox.Items.Find(x => x.Name.ToLower() == itemName.ToLower());
+            AC existing = theBox.items.Find(x => x.Name.ToLower() == itemName.ToLower());
             if (existing != null && !isEditing)
             {
                 wpfMessageBox duplicateName = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(311));
@@ -325,7 +326,7 @@ namespace mainAppWindow
         {
             if (itemLoaded)
             {
-                theItem.applyItemType(theItem.itemType);
+                theItem.ChangeItemType(theItem.itemType);
                 showItemTypeTab(theItem.itemType);
             }
         }

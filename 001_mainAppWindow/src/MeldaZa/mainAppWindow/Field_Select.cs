@@ -1,9 +1,10 @@
+using A;
 using System;
 using helpers_extensions;
 
 namespace mainAppWindow
 {
-    class Field_Select : mainAppWindow.ItemField, IFieldControl
+    class Field_Select : mainAppWindow.ItemField, J
     {
         public Field_Select()
         {

@@ -1,8 +1,9 @@
+using A;
 using System;
 
 namespace mainAppWindow
 {
-    class Field_Update : mainAppWindow.ItemField, IFieldControl
+    class Field_Update : mainAppWindow.ItemField, J
     {
         public Field_Update()
         {

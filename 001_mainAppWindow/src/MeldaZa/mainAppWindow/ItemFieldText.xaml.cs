@@ -1,3 +1,4 @@
+using A;
 using System;
 using System.Linq;
 using System.Windows;
@@ -6,7 +7,7 @@ using helpers_extensions;
 
 namespace mainAppWindow
 {
-    public class ItemFieldText : ItemField, txtProcessing
+    public class ItemFieldText : ItemField, J
     {
         public ItemFieldText()
         {
@@ -20,7 +21,7 @@ namespace mainAppWindow
             if (index == 0) { itemDisplayName = "&nbsp;"; }
             string securityName = blankStrings.blankString;
             if (!string.IsNullOrEmpty(theItem.securityBoxGUID)) {
-                mainProject.site_box secureBox = theItem.Parent.theProject.boxs.First(n => n.GUID == theItem.securityBoxGUID);
+                M secureBox = theItem.Parent.theProject.boxes.First(n => n.GUID == theItem.securityBoxGUID);
 
                 if (secureBox != null)
                 {
@@ -31,7 +32,7 @@ namespace mainAppWindow
                     logger.logError("item [" + theItem.Name + "] has no security lockout, this may be an error");
                 }
             }
-            string thePHPvariable = theItem.OF("userVariableName");
+            string thePHPvariable = theItem.getOutputField("userVariableName");
 
             string itemName = thePHPvariable.getStrBetweenTags("?", "?", false);
             if (theItem.isUserItem)
@@ -69,14 +70,14 @@ namespace mainAppWindow
                     switch (theItem.pdbi.linkType)
                     {
                         case 1:// database linking
-                            dbTable td = theItem.Parent.theProject.tbls.Where(n => n.GUID == theItem.pdbi.masterTableGUID).First();
-                            mainProject.site_box mb = theItem.Parent.theProject.boxs.Where(n => n.sourceGUID == td.GUID && n.BoxType == mainProject.BoxTypes.Main).First();
-                            mainProject.site_item link = mb.site_colItems.Where(n => n.GUID == theItem.pdbi.masterItemGUID).First();
+                            dbTable td = theItem.Parent.theProject.ba.Where(n => n.GUID == theItem.pdbi.masterTableGUID).First();
+                            M mb = theItem.Parent.theProject.boxes.Where(n => n.sourceGUID == td.GUID && n.BoxType == Constants.BOX_TYPE_DATA).First();
+                            AC link = mb.items.Where(n => n.GUID == theItem.pdbi.masterItemGUID).First();
                             if (string.IsNullOrEmpty(theItem.pdbi.masterDisplayItemGUID))
                             {
                                 theItem.pdbi.masterDisplayItemGUID = theItem.pdbi.masterItemGUID;
                             }
-                            mainProject.site_item dlink = mb.site_colItems.Where(n => n.GUID == theItem.pdbi.masterDisplayItemGUID).First();
+                            AC dlink = mb.items.Where(n => n.GUID == theItem.pdbi.masterDisplayItemGUID).First();
                             if (theItem.pdbi.masterDisplayItemGUID != theItem.pdbi.masterItemGUID)
                             {
                                 sitePage.remapped_phpCoreVariables += "$" + itemName + " = " + dlink.Name + " FROM " + td.Name + " WHERE " + link.Name + " = $" + itemName + ";\r\n";
@@ -101,10 +102,10 @@ namespace mainAppWindow
                                 {
                                     if (!string.IsNullOrEmpty(theItem.pdbi.mapToDisplayItemGUID))
                                     {
-                                        dbTable mtd = theItem.Parent.theProject.tbls.Where(n => n.GUID == theItem.pdbi.mapDisplayTableGUID).First();
-                                        mainProject.site_box mbb = theItem.Parent.theProject.boxs.Where(n => n.sourceGUID == mtd.GUID && n.BoxType == mainProject.BoxTypes.Main).First();
-                                        mainProject.site_item mlink = mbb.site_colItems.Where(n => n.GUID == theItem.pdbi.mapDisplayItemGUID).First();
-                                        mainProject.site_item mdlink = mbb.site_colItems.Where(n => n.GUID == theItem.pdbi.mapToDisplayItemGUID).First();
+                                        dbTable mtd = theItem.Parent.theProject.ba.Where(n => n.GUID == theItem.pdbi.mapDisplayTableGUID).First();
+                                        M mbb = theItem.Parent.theProject.boxes.Where(n => n.sourceGUID == mtd.GUID && n.BoxType == Constants.BOX_TYPE_DATA).First();
+                                        AC mlink = mbb.items.Where(n => n.GUID == theItem.pdbi.mapDisplayItemGUID).First();
+                                        AC mdlink = mbb.items.Where(n => n.GUID == theItem.pdbi.mapToDisplayItemGUID).First();
                                         sitePage.remapped_phpCoreVariables += "$" + itemName + " = " + mdlink.Name + " FROM " + mtd.Name + " WHERE " + mlink.Name + " = $" + itemName + ";\r\n";
                                     }
                                 }
@@ -127,7 +128,7 @@ namespace mainAppWindow
             else {
                 thePHPvariable = "";
                 string linkPagename = sitePage.pagename + "_" + theItem.Parent.tableWrapperDivID;
-                if (theItem.Parent.BoxType == mainProject.BoxTypes.Query) {
+                if (theItem.Parent.BoxType == Constants.BOX_TYPE_QUERY) {
                     linkPagename = sitePage.pagename + "_" + theItem.Parent.queryDetailsBoxName + "footer";
                     linkPagename = linkPagename.ToLower(); 
                 }
@@ -225,7 +226,7 @@ namespace mainAppWindow
                 string securityName = blankStrings.blankString;
                 if (!string.IsNullOrEmpty(theItem.securityBoxGUID))
                 {
-                    mainProject.site_box secureBox = theItem.Parent.theProject.boxs.First(n => n.GUID == theItem.securityBoxGUID);
+                    M secureBox = theItem.Parent.theProject.boxes.First(n => n.GUID == theItem.securityBoxGUID);
                     securityName = "[" + secureBox.Name + "].[" + secureBox.Name + "]." + secureBox.signinSecureCol + " = " + theItem.securityLevel;
                 }
                 reply = "<!-- security wrapper item " + securityName + " -->" + reply + "<!-- end security wrapper -->";
@@ -243,7 +244,7 @@ namespace mainAppWindow
                 {
                     if (forEdit == false)
                     {
-                        dbTable myTable = theItem.Parent.theProject.tbls.Find(n => n.GUID == theItem.Parent.sourceGUID);
+                        dbTable myTable = theItem.Parent.theProject.ba.Find(n => n.GUID == theItem.Parent.sourceGUID);
                         string javaScriptSnippet = fileDirIO.readFileStream(fileDirIO.javascriptSnippetDir + "\\AutoComplete.html");
                         // replace variables....
                         javaScriptSnippet = javaScriptSnippet.Replace("_TABLE_", myTable.Name);

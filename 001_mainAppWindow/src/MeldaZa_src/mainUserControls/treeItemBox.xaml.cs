@@ -1,3 +1,4 @@
+using A;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -10,8 +11,8 @@ namespace mainAppWindow
     public partial class treeItemBox : UserControl
     {
 
-        private pageBox _theBox;
-        public treeItemBox(pageBox b)
+        private M _theBox;
+        public treeItemBox(M b)
         {
             InitializeComponent();
             theBox = b;
@@ -66,7 +67,7 @@ namespace mainAppWindow
             }
 
         }
-        private pageBox theBox
+        private M theBox
         {
             get { return _theBox; }
             set { _theBox = value; }
@@ -85,19 +86,19 @@ namespace mainAppWindow
             TreeViewItem tvi = generalHelpers.getParentOfType(this, "TreeViewItem") as TreeViewItem;
             TreeViewItem theParent = tvi.Parent as TreeViewItem;
 
-            bool x = theBox.theProject.thePageBoxList.Remove(theBox);
+            bool x = theBox.theProject.boxes.Remove(theBox);
             theParent.Items.Remove(tvi);
             // remove from page boxlist
-            qsGroup theGroup = theBox.theProject.qsGroups.First(g => g.Name == "Site");
+            qsGroup theGroup = theBox.theProject.groups.First(g => g.Name == Constants.GROUP_WEBSITE);
             foreach (qsPage thePage in theGroup.PageList)
             {
-                foreach (sitePage theSitePage in thePage.sitePages)
+                foreach (pageDiv theSitePage in thePage.divs)
                 {
 
-                    pageDivBox theBox1 = theSitePage.pageDivBoxes.FirstOrDefault(d => d.box.GUID == theBox.GUID);
+                    pageDivBox theBox1 = theSitePage.divBoxes.FirstOrDefault(d => d.box.GUID == theBox.GUID);
                     if (theBox1 != null)
                     {
-                        bool c = theSitePage.pageDivBoxes.Remove(theBox1);
+                        bool c = theSitePage.divBoxes.Remove(theBox1);
                         TreeViewItem t = theBox1.thisNode.Parent as TreeViewItem;
                         t.Items.Remove(theBox1.thisNode);
                     }

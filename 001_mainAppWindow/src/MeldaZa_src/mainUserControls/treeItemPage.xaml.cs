@@ -1,3 +1,4 @@
+using A;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,7 +30,7 @@ namespace mainAppWindow
             if (wpfMsg.result == true)
             {
                 TreeViewItem tvi = generalHelpers.getParentOfType(this, "TreeViewItem") as TreeViewItem;
-                qsGroup theGroup = thePage.theProject.qsGroups.First(g => g.Name == "Site");
+                qsGroup theGroup = thePage.theProject.groups.First(g => g.Name == Constants.GROUP_WEBSITE);
                 theGroup.treeNode.Items.Remove(tvi);
                 bool d = theGroup.PageList.Remove(thePage);
             }

@@ -1,10 +1,11 @@
+using A;
 using System;
 using System.Linq;
 using helpers_extensions;
 
 namespace mainAppWindow
 {
-    class EmailCapture : ItemField, IDisplay
+    class EmailCapture : ItemField, J
     {
         public EmailCapture()
             : base()
@@ -25,7 +26,7 @@ namespace mainAppWindow
 
             if (!string.IsNullOrEmpty(this.theItem.securityBoxGUID))
             {
-                tableWrapperDiv m = this.theItem.Parent.theProject.tableWrapperDivList.First(c => c.GUID == this.theItem.securityBoxGUID);
+                M m = this.theItem.Parent.theProject.boxes.First(c => c.GUID == this.theItem.securityBoxGUID);
                 defValue = "Select a value from your " + m.Name + " / " + m.Name + "." + m.signinSecureCol + " column, you can usually use email address, should match the column Default field. Was " + theItem.securityLevel;
             }
 

@@ -1,3 +1,4 @@
+using A;
 using System;
 using System.Linq;
 
@@ -6,7 +7,7 @@ using helpers_extensions;
 
 namespace mainAppWindow
 {
-    public class ItemFieldImage : ItemField, IItemType
+    public class ItemFieldImage : ItemField, J
     {
         public ItemFieldImage()
             : base()
@@ -47,7 +48,7 @@ namespace mainAppWindow
 			qt.blockType = generatorBlockType.imageContent;
 			if (!String.IsNullOrEmpty(theItem.securityBoxGUID))
 			{
-				var elBx  = theItem.Parent.theProject.pbi.FirstOrDefault(A => A.GUID == theItem.securityBoxGUID);
+				var elBx  = theItem.Parent.theProject.boxes.FirstOrDefault(A => A.GUID == theItem.securityBoxGUID);
 				if (elBx != null)
 				{
 					droidLock = "isset($_SESSION[\"sGroup_" + elBx.Name + "\"]) and $_SESSION[\"sGroup_" + elBx.Name + "_" + elBx.signinSecureCol + "\"] <= " + theItem.securityLevel;
@@ -63,7 +64,7 @@ namespace mainAppWindow
 			bool inQBox = qt.isQueryBoxField();
 			string imgStr = extra;
 			if (!qt.isInQueryBox()) { if (qt.detailBoxMode != detailBoxMode.none || qt.wasForEdit != qt.forEdit()) { imgStr = imgStr + " style=\"' . $imgVis . '\""; } }
-			if (theItem.imageTitleField != "---") { if (theItem.imageTitleField != null) { var tf = theItem.Parent.attributeItems.FirstOrDefault(A => A.Name == theItem.imageTitleField); if (tf != null) { if (tf.isUserItem) { useTitleField = sitePage.parseExpression(tf.userExpression, generatorVariables.isInsert); } else { useTitleField = "$gImg_" + tf.VarName; } } } }	
+			if (theItem.imageTitleField != "---") { if (theItem.imageTitleField != null) { var tf = theItem.Parent.items.FirstOrDefault(A => A.Name == theItem.imageTitleField); if (tf != null) { if (tf.isUserItem) { useTitleField = sitePage.parseExpression(tf.userExpression, generatorVariables.isInsert); } else { useTitleField = "$gImg_" + tf.VarName; } } } }	
 			qt.addSQLSubstitution();
 
 			string printValue = "\n" + imgString + varName + " = \"<img src=\\\"" + path + "\" . $img . \"\\\" alt=\\\"" + theItem.imageAlt + "\\\" title=\\\"" + useTitleField + "\\\"" + imgStr + "></img>\";";
@@ -181,7 +182,7 @@ namespace mainAppWindow
 				string pL = "$filterSecure";
 				if(!String.IsNullOrEmpty(theItem.securityBoxGUID))
 				{
-					var bx  = theItem.Parent.theProject.pbi.First(A => A.GUID == theItem.securityBoxGUID);
+					var bx  = theItem.Parent.theProject.boxes.First(A => A.GUID == theItem.securityBoxGUID);
 					pL = "isset($_SESSION[\"sGroup_" + bx.Name + "\"]) and $_SESSION[\"sGroup_" + bx.Name + "_" + bx.signinSecureCol + "\"] <= " + theItem.securityLevel;
 				}
 				string pvx = "if(userLevel(" + pL + ")){ " + printValue + " }";

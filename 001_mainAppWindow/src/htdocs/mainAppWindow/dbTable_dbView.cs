@@ -1,3 +1,4 @@
+using A;
 using System.Collections.Generic;
 using System.Xml.Linq;
 
@@ -123,8 +124,8 @@ namespace mainAppWindow
 	
 	public abstract class LanguageBase
     {
-        public abstract void getdbTableDataBox(mBox box, string pageName, pageDivBox divBox);
-        public abstract void getdbTableChildDataBox(mBox box, string pageName);
+        public abstract void getdbTableDataBox(M box, string pageName, pageDivBox divBox);
+        public abstract void getdbTableChildDataBox(M box, string pageName);
 
         private string _prwf;
         public string previewProjectFolder
@@ -140,14 +141,16 @@ namespace mainAppWindow
             set { _ced = value; }
         }
 
-        public abstract void getdbQueryDataBox(mBox box, string pageName, pageDivBox divBox);
-        public abstract void getdbCardDataBox(mBox box, string pageName, pageDivBox divBox);
-        public abstract void getdbQueryCardDataBox(mBox box, string pageName, pageDivBox divBox);
-        public abstract void getAddEditBox(mBox box);
-        public abstract void generateEditorConfigBox(mBox box);
-        public abstract void getDeleteBox(mBox box);
-        public abstract void getDetailBox(mBox box, string pageName, pageDivBox divBox);
-        public abstract void getQueryDetailBox(mBox box, string pageName, pageDivBox divBox);
+        public abstract void getdbQueryDataBox(M box, string pageName, pageDivBox divBox);
+        public abstract void getdbCardDataBox(M box, string pageName, pageDivBox divBox);
+        public abstract void getdbQueryCardDataBox(M box, string pageName, pageDivBox divBox);
+        public abstract void getAddEditBox(M box);
+        public abstract void generateEditorConfigBox(M box);
+        public abstract void getDeleteBox(M box);
+        public abstract void getDetailBox(M box, string pageName, pageDivBox divBox);
+        public abstract void getQueryDetailBox(M box, string pageName, pageDivBox divBox);
         public abstract void generateConfigFile(XElement conn, string outPHPfile, bool withEditor);
+        public abstract void getMenuBox(M box, string pageName, pageDivBox divBox);
+        public abstract void getSigninBox(M box, string pageName, pageDivBox divBox);
     }
 }

@@ -2,7 +2,7 @@ using helpers_extensions;
 
 namespace mainAppWindow
 {
-    class CustomCode
+    public class CustomCode
     {
         public string FK_MainCustomCode { get; set; }
         public string  CodeType { get; set; }

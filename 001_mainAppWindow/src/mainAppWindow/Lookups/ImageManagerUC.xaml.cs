@@ -9,7 +9,7 @@ using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using System.IO;
 using helpers_extensions;
-using MeldaZa;
+using A;
 
 namespace mainAppWindow
 {
@@ -17,12 +17,12 @@ namespace mainAppWindow
     {
         const string lockedFolderMarker = "LOCKED_FOLDER_MARKER";
 
-        MeldaZa.project project { get; set; }
+        I project { get; set; }
         public string currentDir { get; set;}
         string currentImage { get; set; }
         TreeViewItem currentTrvItem { get; set; }
 
-		public imageManagerUC(MeldaZa.project p)
+		public imageManagerUC(I p)
 		{
 			this.project = p;
 			this.InitializeComponent();

@@ -13,17 +13,17 @@ namespace A
 {
     public class I
     {
-        public List<M> C = new List<M>();
+        public List<M> boxes = new List<M>();
         public DataBaseBase A;
         public LanguageBase B;
         public List<dbTable> ba = new List<dbTable>();
         public List<dbView> bb = new List<dbView>();
-        public List<FC> bc = new List<FC>();
+        public List<FC> dbQueries = new List<FC>();
         public List<extObject> bd = new List<extObject>();
         public List<qsPlugIn> be = new List<qsPlugIn>();
-        public List<qsGroup> bf;
+        public List<qsGroup> groups;
         private ObservableCollection<string> _itemList = new ObservableCollection<string>();
-        public WebBrowser K = new WebBrowser();
+        public WebBrowser genBrowser = new WebBrowser();
         public I()
         {
             this.reloadReset = false;
@@ -330,7 +330,7 @@ namespace A
             set { _appWindow = value; }
         }
 
-        public ObservableCollection<string> LC
+        public ObservableCollection<string> imageFolders
         {
             get { return this._itemList; }
         }
@@ -350,6 +350,12 @@ namespace A
 
                 return result;
             }
+        }
+
+        // names of the project's tables (the item editors offer them for list and radio fields)
+        public ObservableCollection<string> theDbTables
+        {
+            get { return new ObservableCollection<string>(this.ba.Select(t => t.Name)); }
         }
 
         public string previewImagePath
@@ -394,7 +400,7 @@ namespace A
             set { _publishEXT = value; }
         }
 
-        public bool NC
+        public bool publishConnectionValid
         {
             get { return correctVersion; }
         }
@@ -409,12 +415,12 @@ namespace A
         private string versionCheckKey = StringTable.Get(1185);
 
         private bool _correctVersion;
-        public void OC()
+        public void save()
         {
             saveProject();
         }
 
-        public bool PC(XElement projectXml)
+        public bool load(XElement projectXml)
         {
             return loadProject(projectXml);
         }
@@ -423,7 +429,7 @@ namespace A
         {
             foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2343)).Descendants(StringTable.Get(2356)))
             {
-                bf.Add(new qsGroup(LIST_XELEMENT, this));
+                groups.Add(new qsGroup(LIST_XELEMENT, this));
             }
         }
 
@@ -501,7 +507,7 @@ namespace A
         {
             foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2492)))
             {
-                bc.Add(new FC(LIST_XELEMENT));
+                dbQueries.Add(new FC(LIST_XELEMENT));
             }
         }
 
@@ -515,23 +521,23 @@ namespace A
                     string interfaceType = (string)LIST_XELEMENT.Attribute(StringTable.Get(587));
                     if (interfaceType == StringTable.Get(2503))
                     {
-                        this.C.Add(new Q(LIST_XELEMENT, table, this));
+                        this.boxes.Add(new Q(LIST_XELEMENT, table, this));
                     }
                     else if (interfaceType == StringTable.Get(2512))
                     {
-                        this.C.Add(new RB(LIST_XELEMENT, table, this));
+                        this.boxes.Add(new RB(LIST_XELEMENT, table, this));
                     }
                     else if (interfaceType == StringTable.Get(2519))
                     {
-                        this.C.Add(new HD(LIST_XELEMENT, table, this));
+                        this.boxes.Add(new HD(LIST_XELEMENT, table, this));
                     }
                     else if (interfaceType == StringTable.Get(2528))
                     {
-                        this.C.Add(new FD(LIST_XELEMENT, table, this));
+                        this.boxes.Add(new FD(LIST_XELEMENT, table, this));
                     }
                     else if (interfaceType == StringTable.Get(2541))
                     {
-                        this.C.Add(new S(LIST_XELEMENT, table, this));
+                        this.boxes.Add(new TableBox(LIST_XELEMENT, table, this));
                     }
                     else
                     {
@@ -543,19 +549,19 @@ namespace A
                     string interfaceType = (string)LIST_XELEMENT.Attribute(StringTable.Get(587));
                     if (interfaceType == StringTable.Get(2649))
                     {
-                        this.C.Add(new PD(LIST_XELEMENT, this));
+                        this.boxes.Add(new PD(LIST_XELEMENT, this));
                     }
                     else if (interfaceType == StringTable.Get(2660))
                     {
-                        this.C.Add(new V(LIST_XELEMENT, this));
+                        this.boxes.Add(new V(LIST_XELEMENT, this));
                     }
                     else if (interfaceType == StringTable.Get(2683))
                     {
-                        this.C.Add(new ND(LIST_XELEMENT, this));
+                        this.boxes.Add(new ND(LIST_XELEMENT, this));
                     }
                     else if (interfaceType == StringTable.Get(2692))
                     {
-                        this.C.Add(new OB(LIST_XELEMENT, this));
+                        this.boxes.Add(new OB(LIST_XELEMENT, this));
                     }
                     else
                     {
@@ -569,7 +575,7 @@ namespace A
                     string viewInterfaceType = (string)LIST_XELEMENT.Attribute(StringTable.Get(587));
                     if (viewInterfaceType == StringTable.Get(2810))
                     {
-                        this.C.Add(new c(LIST_XELEMENT, view, this));
+                        this.boxes.Add(new c(LIST_XELEMENT, view, this));
                     }
                 }
             }
@@ -619,19 +625,19 @@ namespace A
             this.previewEditorPath = PreviewDirPath + StringTable.Get(3539);
             paypalEmail = projectXml.Element(StringTable.Get(3598)) != null ? (string)projectXml.Element(StringTable.Get(3598)) : "";
             this.B = new PHP();
-            foreach (M LIST_BASEINTERFACE in this.C)
+            foreach (M LIST_BASEINTERFACE in this.boxes)
             {
-                LIST_BASEINTERFACE.K.Clear();
+                LIST_BASEINTERFACE.items.Clear();
                 LIST_BASEINTERFACE.bg.Clear();
             }
 
-            this.C.Clear();
+            this.boxes.Clear();
             ba.Clear();
             bb.Clear();
-            bc.Clear();
+            dbQueries.Clear();
             bd.Clear();
             be.Clear();
-            bf = new List<qsGroup>();
+            groups = new List<qsGroup>();
             this.Name = (string)projectXml.Element(StringTable.Get(596));
             projectDirectory = fileDirIO.projectsDir + StringTable.Get(3621) + this.Name;
             secureLevel = (string)projectXml.Element(StringTable.Get(3624));
@@ -737,7 +743,7 @@ namespace A
             projectElement.Add(new XElement(StringTable.Get(3686), compressCSSonPublish));
             projectElement.Add(new XElement(StringTable.Get(3598), paypalEmail));
             XElement groupsElement = new XElement(StringTable.Get(2343));
-            foreach (qsGroup LIST_QSGROUP in this.bf)
+            foreach (qsGroup LIST_QSGROUP in this.groups)
             {
                 groupsElement.Add(LIST_QSGROUP.saveGroup());
             }
@@ -758,16 +764,16 @@ namespace A
 
             projectElement.Add(viewsElement);
             XElement fcElement = new XElement(StringTable.Get(4785));
-            foreach (FC LIST_FC in this.bc)
+            foreach (FC LIST_FC in this.dbQueries)
             {
-                fcElement.Add(LIST_FC.E());
+                fcElement.Add(LIST_FC.serialize());
             }
 
             projectElement.Add(fcElement);
             XElement interfacesElement = new XElement(StringTable.Get(2465));
-            foreach (var LIST_BASEINTERFACE in this.C)
+            foreach (var LIST_BASEINTERFACE in this.boxes)
             {
-                interfacesElement.Add(LIST_BASEINTERFACE.CE());
+                interfacesElement.Add(LIST_BASEINTERFACE.genXML());
             }
 
             projectElement.Add(interfacesElement);

@@ -1,3 +1,4 @@
+using A;
 using DBClassLibrary;
 using System;
 using System.Collections.Generic;
@@ -36,11 +37,11 @@ namespace mainAppWindow
       #endregion
 
     #region properties
-    public signinBox boxData { get; set; }
+    public M boxData { get; set; }
     #endregion
 
     #region object persistence
-    public void setUp(signinBox boxData1)
+    public void setUp(M boxData1)
         {
         IsSetup = false;
         this.boxData = boxData1;
@@ -55,7 +56,7 @@ namespace mainAppWindow
         description.Text = theLayout.description;
 
         List<string> lAllFields = new List<string>() { StringTable.Get(20833) };
-        qsGroup g = this.boxData.theProject.groupList.First();
+        qsGroup g = this.boxData.theProject.groups.First();
         foreach (qsPage p in g.PageList)
           {
           lAllFields.Add(p.Name);
@@ -66,7 +67,7 @@ namespace mainAppWindow
 
         loadLayoutParams();
 
-        cmbDBTables.ItemsSource = this.boxData.theProject.databases.dataBaseList.First().dataBaseTables;
+        cmbDBTables.ItemsSource = this.boxData.theProject.A.dataBaseList.First().dataBaseTables;
 
         signinBoxGrid.DataContext = boxData1;
 
@@ -158,7 +159,7 @@ namespace mainAppWindow
     private void setLayoutPreview()
         {
         sitePage.resetSitePage();
-      boxData.addPageBox("cardHolder", new pageDivBox());
+      boxData.AE("cardHolder", new pageDivBox());
       string cssHtml = StringTable.Get(21139) + sitePage.CSS;
       cssHtml = cssHtml + @"<div class='canvasArea'>";
       cssHtml = cssHtml + sitePage.HTML;

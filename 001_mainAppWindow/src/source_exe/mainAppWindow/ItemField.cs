@@ -1,10 +1,11 @@
+using A;
 namespace mainAppWindow
 {
     public abstract class ItemField
     {
         public string vKey_guid = "";
-        Item item;
-        public Item theItem
+        AC item;
+        public AC theItem
         {
             get { return item; }
             set { item = value; }
@@ -14,5 +15,16 @@ namespace mainAppWindow
         public abstract string getAdditionalItem();
         public abstract string addInputCell(bool forEdit);
         public abstract string getPostVar();
+
+        // the v12 item fields wrap their options in a div named after the item and show the default value in add forms
+        protected string addWrappingDiv(string html)
+        {
+            return "<div id=\"" + theItem.Name + "_wrap\">" + html + "</div>";
+        }
+
+        protected string getDefault()
+        {
+            return "<input type=\"text\" id=\"" + theItem.Name + "\" name=\"" + theItem.Name + "\" value=\"" + theItem.defaultValue + "\" size=\"100\">";
+        }
     }
 }

@@ -1,8 +1,9 @@
+using A;
 using System;
 
 namespace mainAppWindow
 {
-    internal class CheckboxField : ItemField, IItemFieldType
+    internal class CheckboxField : ItemField, J
     {
         public CheckboxField()
             : base()

@@ -1,3 +1,4 @@
+using A;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +17,7 @@ namespace mainAppWindow
     /// </summary>
     public partial class addBoxEditor_UC : UserControl
     {
-        private tableWrapperDiv boxData { get; set; }
+        private M boxData { get; set; }
 
         bool loaded; // loaded window
 
@@ -29,7 +30,7 @@ namespace mainAppWindow
             _boxStyleSelectList.SelectionChanged += new SelectionChangedEventHandler(_boxStyleSelectList_SelectionChanged);
         }
 
-        public void setUp(tableWrapperDiv b)
+        public void setUp(M b)
         {
             loaded = false;
             boxData = b;
@@ -40,12 +41,12 @@ namespace mainAppWindow
             _boxStyleSelectList.ItemsSource = fileDirIO.getDirectoriesList(fileDirIO.templateBoxesDir + @"\lists");
             _boxStyleSelectList.SelectedItem = b.newTableLayout;
             _optionalAdditionalWhereClause.DataContext = boxData;
-            if (boxData.theProject._genBrowser.Parent != null)
+            if (boxData.theProject.genBrowser.Parent != null)
             {
-                Grid parentGrid = generalHelpers.getParentOfType(boxData.theProject._genBrowser, "parentBrowser") as Grid; // need to remove the gen browser from its current parent before adding it to the addbox
-                parentGrid.Children.Remove(boxData.theProject._genBrowser);
+                Grid parentGrid = generalHelpers.getParentOfType(boxData.theProject.genBrowser, "parentBrowser") as Grid; // need to remove the gen browser from its current parent before adding it to the addbox
+                parentGrid.Children.Remove(boxData.theProject.genBrowser);
             }
-            _imagesGrid.Children.Add(boxData.theProject._genBrowser);
+            _imagesGrid.Children.Add(boxData.theProject.genBrowser);
             setData();
             refresh_GenBrowser();
 
@@ -60,8 +61,8 @@ namespace mainAppWindow
         private void setData()
         {
             XElement xpropertiesList = logger.loadXML(fileDirIO.templateEditDir + boxData.newTableLayout + @"\properties.xml");
-            boxData.xmlEditorData = xpropertiesList.Descendants("property").Select(c => new XML_ItemProperty(c, boxData.AdditionalDivs)).ToList();
-            _xmlPropertiesEditor.ItemsSource = boxData.xmlEditorData; // list of properties from xml for user edit
+            boxData.formViewProps = xpropertiesList.Descendants("property").Select(c => new XML_ItemProperty(c, boxData.formViewValues)).ToList();
+            _xmlPropertiesEditor.ItemsSource = boxData.formViewProps; // list of properties from xml for user edit
         }
 
         private void _boxStyleSelectList_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -72,7 +73,7 @@ namespace mainAppWindow
                 string selectedFolder = picker.SelectedItem as string;
                 boxData.newTableLayout = selectedFolder;
                 genBrowserPage = true;
-                boxData.AdditionalDivs.Clear();
+                boxData.formViewValues.Clear();
                 setData();
                 refresh_GenBrowser();
             }
@@ -99,21 +100,21 @@ namespace mainAppWindow
         private void refresh_GenBrowser()
         {          
             sitePage.resetSitePage();
-            boxData.AddDiv(@"genBrowser", new pageDivBox());
+            boxData.AE(@"genBrowser", new pageDivBox());
             Uri u = new Uri("amazonStyle.html", UriKind.Absolute); // the tempalte page used to generate the styled box
-            boxData.theProject._genBrowser.Navigate(u);
+            boxData.theProject.genBrowser.Navigate(u);
             
             if (genBrowserPage)
             {
-                boxData.theProject._genBrowser.LoadCompleted += new LoadCompletedEventHandler(genBrowser_LoadCompleted);
+                boxData.theProject.genBrowser.LoadCompleted += new LoadCompletedEventHandler(genBrowser_LoadCompleted);
                 genBrowserPage = false;
             }
         }
 
         private void genBrowser_LoadCompleted(object sender, NavigationEventArgs e)
         {
-            boxData.theProject._genBrowser.LoadCompleted -= new LoadCompletedEventHandler(genBrowser_LoadCompleted); // will be called again when we change gen browser pages
-            boxData.theProject._genBrowser.Refresh(true);
+            boxData.theProject.genBrowser.LoadCompleted -= new LoadCompletedEventHandler(genBrowser_LoadCompleted); // will be called again when we change gen browser pages
+            boxData.theProject.genBrowser.Refresh(true);
         }
 
         private void _boxTableCSSedit_Click(object sender, RoutedEventArgs e)

@@ -33,10 +33,10 @@ namespace A
                 }
                 else
                 {
-                    this.K.Add(item);
+                    this.items.Add(item);
                 }
             }
-            KE();
+            searchkeyItem();
         }
         public override void AE(string name, mainAppWindow.pageDivBox divBox)
         {
@@ -123,8 +123,8 @@ namespace mainAppWindow
             bool? nullable = newMenu1.ShowDialog();
             if (nullable.GetValueOrDefault() & nullable.HasValue)
             {
-                ND nD = new ND(createProject.createBoxOther("menuPage", newMenu1.A.Text), this.theProject);
-                this.theProject.C.Add(nD);
+                ND nD = new ND(createProject.createBoxOther(Constants.BOX_TYPE_MENU, newMenu1._txtBoxName.Text), this.theProject);
+                this.theProject.boxes.Add(nD);
                 TreeViewItem menuNode = new TreeViewItem();
                 menuNode.Header = new treeItemBox(nD);
                 menuNode.Tag = nD.GUID;
@@ -163,7 +163,7 @@ namespace mainAppWindow
         {
             this.InitializeComponent();
             this.DataContext = pdbi;
-            AC item = pdbi.parent.box.K.First(boxItem => boxItem.GUID == pdbi.GUID);
+            AC item = pdbi.parent.box.items.First(boxItem => boxItem.GUID == pdbi.GUID);
             if (item.dbColType && item.itemType == StringTable.Get(1174) || !item.dbColType && item.Name != StringTable.Get(2528))
             {
                 this._cmDivItem.Visibility = Visibility.Collapsed;

@@ -1,3 +1,4 @@
+using A;
 namespace mainAppWindow
 {
     using helpers_extensions;
@@ -10,15 +11,15 @@ namespace mainAppWindow
     {
         public bool canceled = true;
 
-        public newSignin(MainWindow p)
+        public newSignin(I p)
         {
             this.theProject = p;
             this.InitializeComponent();
-            this._cmbDBTables.ItemsSource = this.theProject.dbInfo.dataBaseList.First().dataBaseTables;
+            this._cmbDBTables.ItemsSource = this.theProject.A.dataBaseList.First().dataBaseTables;
 
             List<string> minPages = new List<string> { "NONE" };
 
-            qsGroup qsHomePage = this.theProject.qsContainer.First();
+            qsGroup qsHomePage = this.theProject.groups.First();
 
             foreach (qsPage mP in qsHomePage.PageList)
             {
@@ -28,7 +29,7 @@ namespace mainAppWindow
             this._cmbDestQS.ItemsSource = minPages;
         }
 
-        private MainWindow theProject { get; set; }
+        private I theProject { get; set; }
 
         private void _signinBoxEditorVHelp_Click(object sender, RoutedEventArgs e)
         {
@@ -46,7 +47,7 @@ namespace mainAppWindow
                 return;
             }
 
-            MenuPage menPage = this.theProject.MenuPages.Find(m => m.Name == name);
+            M menPage = this.theProject.boxes.Find(m => m.Name == name);
 
             if (menPage != null) // make sure the page name doesn't already exxist
             {

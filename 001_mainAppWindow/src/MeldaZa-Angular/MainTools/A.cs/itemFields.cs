@@ -1,0 +1,138 @@
+using mainAppWindow;
+
+namespace A
+{
+	// the item fields AC.ChangeItemType creates that have no readable class in the tree: ReadOnly, Date, FileUpload, PayPal Cart.
+	// Edit cells show the value of the record the edit form selected ($row), as the add/edit box does.
+	internal class AB : ItemField, J
+	{
+		public override string Display(int index)
+		{
+			return "Read only";
+		}
+
+		public override string getAdditionalItem()
+		{
+			return "";
+		}
+
+		public override string addInputCell(bool forEdit)
+		{
+			string value = forEdit ? "<?php echo htmlspecialchars($row['" + theItem.Name + "'], ENT_QUOTES); ?>" : theItem.defaultValue;
+			return "<td><input class='textInput' type='text' readonly='readonly' name='" + theItem.Name + "' value='" + value + "' /></td>";
+		}
+
+		public override string getPostVar()
+		{
+			return "\n$" + theItem.Name + " = htmlspecialchars($_POST['" + theItem.Name + "'],ENT_QUOTES);\n";
+		}
+	}
+
+	internal class TD : ItemField, J
+	{
+		public override string Display(int index)
+		{
+			return "Date";
+		}
+
+		public override string getAdditionalItem()
+		{
+			return "";
+		}
+
+		public override string addInputCell(bool forEdit)
+		{
+			string value = forEdit ? "<?php echo htmlspecialchars($row['" + theItem.Name + "'], ENT_QUOTES); ?>" : theItem.dateSelectedValue;
+			string html = "<td><input class='dateInput' type='date' name='" + theItem.Name + "' value='" + value + "'";
+			if (!string.IsNullOrEmpty(theItem.dateMin))
+			{
+				html += " min='" + theItem.dateMin + "'";
+			}
+			if (!string.IsNullOrEmpty(theItem.dateMax))
+			{
+				html += " max='" + theItem.dateMax + "'";
+			}
+			if (theItem.required)
+			{
+				html += " required='required'";
+			}
+			return html + " /></td>";
+		}
+
+		public override string getPostVar()
+		{
+			return "\n$" + theItem.Name + " = htmlspecialchars($_POST['" + theItem.Name + "'],ENT_QUOTES);\n";
+		}
+	}
+
+	internal class BC : ItemField, J
+	{
+		public override string Display(int index)
+		{
+			return "File upload";
+		}
+
+		public override string getAdditionalItem()
+		{
+			return "";
+		}
+
+		public override string addInputCell(bool forEdit)
+		{
+			string html = "<td><input class='fileInput' type='file' name='" + theItem.Name + "'";
+			if (!string.IsNullOrEmpty(theItem.fileTypes))
+			{
+				html += " accept='" + theItem.fileTypes + "'";
+			}
+			if (theItem.required && !forEdit)
+			{
+				html += " required='required'";
+			}
+			return html + " /></td>";
+		}
+
+		// the uploaded file goes into uploadFolder; the column keeps its file name
+		public override string getPostVar()
+		{
+			string name = theItem.fileUnique ? "uniqid() . '_' . basename($_FILES['" + theItem.Name + "']['name'])" : "basename($_FILES['" + theItem.Name + "']['name'])";
+			return "\nif (isset($_FILES['" + theItem.Name + "']) && $_FILES['" + theItem.Name + "']['error'] == UPLOAD_ERR_OK) {\n" +
+				"\t$" + theItem.Name + " = " + name + ";\n" +
+				"\tmove_uploaded_file($_FILES['" + theItem.Name + "']['tmp_name'], '" + theItem.uploadFolder + "/' . $" + theItem.Name + ");\n" +
+				"} else {\n\t$" + theItem.Name + " = isset($row['" + theItem.Name + "']) ? $row['" + theItem.Name + "'] : '';\n}\n";
+		}
+	}
+
+	internal class UD : ItemField, J
+	{
+		public override string Display(int index)
+		{
+			return "PayPal Cart";
+		}
+
+		// a PayPal add-to-cart button for the row's item, then the item's cart options
+		public override string getAdditionalItem()
+		{
+			string html = "<form target='paypal' action='https://www.paypal.com/cgi-bin/webscr' method='post'>" +
+				"<input type='hidden' name='cmd' value='_cart' /><input type='hidden' name='add' value='1' />" +
+				"<input type='hidden' name='business' value='" + theItem.Parent.theProject.paypalEmail + "' />" +
+				"<input type='hidden' name='item_name' value='" + sitePage.parseExpression(theItem.paypalName, "php") + "' />" +
+				"<input type='hidden' name='amount' value='" + sitePage.parseExpression(theItem.paypalAmount, "php") + "' />" +
+				"<input type='hidden' name='currency_code' value='" + theItem.paypalCurrency + "' />";
+			foreach (CartOption option in theItem.cartOptions)
+			{
+				html += option.cartOptionName + " <input type='text' name='" + option.cartOptionName + "' /><br/>";
+			}
+			return html + "<input type='submit' value='Add to cart' /></form>";
+		}
+
+		public override string addInputCell(bool forEdit)
+		{
+			return "<td>" + getAdditionalItem() + "</td>";
+		}
+
+		public override string getPostVar()
+		{
+			return "";
+		}
+	}
+}

@@ -1,0 +1,4 @@
+namespace mainAppWindow {
+  internal abstract class verbBase {
+  }
+}
