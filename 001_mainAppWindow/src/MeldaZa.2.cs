@@ -1317,7 +1317,7 @@ namespace mainAppWindow
                         AC existingItem = box.items.Find(it => it.Name == dataSet.Name);
                         if (existingItem == null)
                         {
-                            XElement itemXML = createProject.createItem(dataSet.Name, true, false);
+                            XElement itemXML = createProject.createBoxItem(dataSet.Name, true, false);
                             box.items.Add(new AC(itemXML, box));
                             QSProject.reloadReset = true;
                             logger.logInfo(StringTable.Get(65564) + (string)itemXML.Element(StringTable.Get(596)));

@@ -51,6 +51,7 @@ namespace mainAppWindow
 
         public pageDivBox()
         {
+            pageDivBoxItemList = new List<pageDivBoxItem>();
         }
 
         public pageDivBox(M b, bool disAsTab)
@@ -108,6 +109,7 @@ namespace mainAppWindow
             isSigninType = (bool)bXML.Element(StringTable.Get(68194));
             useSignOut = (bool)bXML.Element(StringTable.Get(68219));
             useMultiSelect = (bool)bXML.Element(StringTable.Get(68360));
+            useInpageDetails = bXML.Element(StringTable.Get(68327)) != null && (bool)bXML.Element(StringTable.Get(68327));
             captionOverride = (string)bXML.Element(StringTable.Get(68389));
             additionalWhereClause = (string)bXML.Element(StringTable.Get(68420));
             index = (int)bXML.Element(StringTable.Get(652));

@@ -187,6 +187,7 @@ namespace A
                     this.conditionClass = (string)jsEditors.Element(StringTable.Get(35285));
 
                     this.inputSize = (string)theXML.Element(StringTable.Get(35341));
+                    this.required = theXML.Element("required") != null && (bool)theXML.Element("required");
                     this.maxInputLength = (string)theXML.Element(StringTable.Get(35961));
                     this.validationType = (string)theXML.Element(StringTable.Get(35990));
                     this.validationPattern = (string)theXML.Element(StringTable.Get(36019));
@@ -1765,6 +1766,7 @@ namespace A
             this.startsWithFilter = theItem.Element(StringTable.Get(34651)) != null && (bool)theItem.Element(StringTable.Get(34651));
 
             this.columnWidth = theItem.Element(StringTable.Get(34684)) == null ? "" : (string)theItem.Element(StringTable.Get(34684));
+            this.columnWidthScale = theItem.Element(StringTable.Get(35738)) == null ? StringTable.Get(12766) : (string)theItem.Element(StringTable.Get(35738));
             this.columnFontWeight = (theItem.Element(StringTable.Get(34707)) == null ? "" : (string)theItem.Element(StringTable.Get(34707)));
             this.columnFontStyle = (theItem.Element(StringTable.Get(34740)) == null ? "" : (string)theItem.Element(StringTable.Get(34740)));
             this.columnFontVariant = (theItem.Element(StringTable.Get(34771)) == null ? "" : (string)theItem.Element(StringTable.Get(34771)));
@@ -1800,6 +1802,7 @@ namespace A
             }
             this.castAsDecimal = (theItem.Element(StringTable.Get(35314)) != null) && (bool)theItem.Element(StringTable.Get(35314));
             this.inputSize = (theItem.Element(StringTable.Get(35341)) == null ? StringTable.Get(35360) : (string)theItem.Element(StringTable.Get(35341)));
+            this.required = theItem.Element("required") != null && (bool)theItem.Element("required");
 
             this.listListType = (theItem.Element(StringTable.Get(35365)) == null || (bool)theItem.Element(StringTable.Get(35365)));
             this.listSelectedTable = (theItem.Element(StringTable.Get(35390)) == null ? StringTable.Get(9807) : (string)theItem.Element(StringTable.Get(35390)));
@@ -1888,6 +1891,7 @@ namespace A
                   
                 new XComment(StringTable.Get(35887)),
                 new XElement(StringTable.Get(35341), this.inputSize),
+                new XElement("required", this.required),
                 new XElement(StringTable.Get(35936), this.autoComplete),
                 new XElement(StringTable.Get(35961), this.maxInputLength),
                 new XElement(StringTable.Get(35990), this.validationType),
@@ -2032,6 +2036,7 @@ namespace A
                     
                 new XElement(StringTable.Get(35314), this.castAsDecimal),
                 new XElement(StringTable.Get(35341), this.inputSize),
+                new XElement("required", this.required),
 
                 new XComment(StringTable.Get(36596)),
                 new XElement(StringTable.Get(35365), this.listListType),
@@ -2124,6 +2129,7 @@ namespace A
             else
             {
                 MessageBoxResult r = MessageBox.Show(StringTable.Get(37666) + newType);
+                itemControl = new ItemFieldText();
             }
             this.itemControl.theItem = this;
         }

@@ -127,8 +127,8 @@ namespace A
             TreeViewItem retItem = new TreeViewItem();
 
             if (type == StringTable.Get(2649)) {
-                var queryBoxElement = createProject.createBoxOther(tempList, StringTable.Get(2649), Name, GUID);
-                var itemDefaultElement = new XElement(createProject.createItem(StringTable.Get(2528), false, false));
+                var queryBoxElement = createProject.createBox(tempList, StringTable.Get(2649), Name, GUID);
+                var itemDefaultElement = new XElement(createProject.createBoxItem(StringTable.Get(2528), false, false));
                 itemDefaultElement.Element(StringTable.Get(718)).Value = StringTable.Get(23598);
                 queryBoxElement.Element(StringTable.Get(7055)).Add(itemDefaultElement);
                 var queryBox = new PD(queryBoxElement, project);
@@ -159,7 +159,7 @@ namespace A
             }
 
             else {
-                var queryBoxElement = mainAppWindow.createProject.createBoxOther(tempList, StringTable.Get(2660), Name, GUID);
+                var queryBoxElement = mainAppWindow.createProject.createBox(tempList, StringTable.Get(2660), Name, GUID);
                 var queryBox = new V(queryBoxElement, project);
                 boxGUID = queryBox.GUID;
 

@@ -84,7 +84,6 @@ namespace A
         {
             allowedToDrop = true;
             loadItems(element, null);
-            searchkeyItem();
         }
         public override void AE(string name, pageDivBox divBox)
         {
@@ -104,7 +103,6 @@ namespace A
         {
             allowedToDrop = true;
             loadItems(element, null);
-            searchkeyItem();
         }
         public override void AE(string name, pageDivBox divBox)
         {

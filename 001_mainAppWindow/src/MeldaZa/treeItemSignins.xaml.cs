@@ -51,7 +51,7 @@ namespace mainAppWindow
                 setup.signoutPage = (string)newS._cbx_Pages2.SelectedValue;
 
                 signinSetup retS = setup;
-                XElement newSigninBox = createProject.createBoxOther(StringTable.Get(2692), newS._txtSigninName.Text);
+                XElement newSigninBox = createProject.createBox(StringTable.Get(2692), newS._txtSigninName.Text);
                 OB Signin = new OB(newSigninBox, theProject);
                 Signin.QF(retS);
                 theProject.boxes.Add(Signin);

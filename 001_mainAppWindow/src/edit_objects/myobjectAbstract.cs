@@ -170,6 +170,7 @@ namespace A
                 pagerDefaultItemsPerPage = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerDefaultTag);
 
             }
+            readViews(im);
         }
 
         public M(XElement im, string sGUID, I proj)
@@ -241,6 +242,7 @@ namespace A
 
 
             }
+            readViews(im);
         }
 
         // general properties
@@ -393,13 +395,13 @@ namespace A
                 {
                     case PHPConstants.z_itemsBoxType:
                     case PHPConstants.z_formViewBoxType:
-                    case PHPConstants.z_signUpViewBoxType:
-                    case PHPConstants.z_editViewBoxType:
+                    case PHPConstants.z_queryViewBoxType:
+                    case PHPConstants.z_deleteViewBoxType:
                     case PHPConstants.z_detailViewBoxType:
-                        htmlItems.Add(tmpAC.getItemXML());
+                        htmlItems.Add(tmpAC.getItemXMLForCSV());
                         break;
                     default:
-                        htmlItems.Add(tmpAC.getItemXMLForCSV());
+                        htmlItems.Add(tmpAC.getItemXML());
                         break;
 
 
@@ -527,19 +529,101 @@ namespace A
             return htmlFormViewOptTag;
         }
 
+        // what genXML writes beyond the general properties and the pager: read back so that a saved box loads with nothing lost
+        private void readViews(XElement im)
+        {
+            queryDetailsBoxName = (string)im.Element(PHPConstants.z_queryDetailTag);
+            if (im.Element(PHPConstants.z_itemChildHeightTag) != null)
+            {
+                childHeight = (string)im.Element(PHPConstants.z_itemChildHeightTag);
+            }
+            tableCaption = tableCaption ?? "";
+            tableEditCaption = (string)im.Element(PHPConstants.z_tabEditCaptionTag) ?? "";
+            readOptions(im.Element(PHPConstants.z_itemOptTag), formViewProps, formViewValues);
+            readOptions(im.Element(PHPConstants.z_signUpOptTag), formViewProps, formViewValues);
+            readOptions(im.Element(PHPConstants.z_queryViewOptTag), queryViewProps, queryViewValues);
+
+            XElement nav = im.Element(PHPConstants.z_itemsNavTag);
+            if (nav != null)
+            {
+                foreach (XElement navElement in nav.Elements(PHPConstants.z_navTag))
+                {
+                    navItem item = readNavItem(navElement, PHPConstants.z_root);
+                    foreach (XElement childElement in navElement.Elements(PHPConstants.z_navItemChildTag))
+                    {
+                        readNavItem(childElement, item.GUID);
+                    }
+                }
+                readOptions(nav, navViewProps, navViewValues);
+            }
+
+            XElement login = im.Element(PHPConstants.z_itemLoginTag);
+            if (login != null)
+            {
+                signinTable = (string)login.Element(PHPConstants.z_loginUserFileTag);
+                signinUserCol = (string)login.Element(PHPConstants.z_loginUserNameTag);
+                signinPasswordCol = (string)login.Element(PHPConstants.z_loginPasswordTag);
+                signinSecureCol = (string)login.Element(PHPConstants.z_loginSecureTag);
+                signinEmailCol = (string)login.Element(PHPConstants.z_loginEmailAddressTag);
+                signinEncodedMD5 = (bool)login.Element(PHPConstants.z_loginEncodedMD5Tag);
+                signinPage = (string)login.Element(PHPConstants.z_loginOntoPage);
+                signoutPage = (string)login.Element(PHPConstants.z_loginOutPage);
+                usingResetPassword = (bool)login.Element(PHPConstants.z_loginUsePasswordReset);
+                emailSubjectTxt = (string)login.Element(PHPConstants.z_loginEmailSubjectTxt);
+                resetPasswordLength = (string)login.Element(PHPConstants.z_loginEmailLengthPasswordTxt);
+                resetPasswordUseHTML = (bool)login.Element(PHPConstants.z_loginEmailHTMLTxt);
+                readOptions(login, Data, newComboValues);
+            }
+            enterEmailTxt = login == null ? "" : (string)login.Element(PHPConstants.z_loginNoEmailTxt);
+            emailNotFoundTxt = login == null ? "" : (string)login.Element(PHPConstants.z_loginEmailNotFoundTxt);
+            passwordEmailReplyTxt = login == null ? "" : (string)login.Element(PHPConstants.z_loginEmailReplyTxt);
+            emailSuccessTxt = login == null ? "" : (string)login.Element(PHPConstants.z_loginEmailReplySuccessTxt);
+            emailFailedTxt = login == null ? "" : (string)login.Element(PHPConstants.z_loginEmailReplyFailedTxt);
+        }
+
+        // the changed layout settings (opt elements): their values, and a property for each so that the next save writes them again
+        private void readOptions(XElement parent, List<XML_ItemProperty> props, Dictionary<string, string> values)
+        {
+            if (parent == null)
+            {
+                return;
+            }
+            foreach (XElement opt in parent.Elements(PHPConstants.z_optTag))
+            {
+                string tag = (string)opt.Element(PHPConstants.z_optTagTag);
+                values[tag] = (string)opt.Element(PHPConstants.z_optParamTag);
+                props.Add(new XML_ItemProperty(new XElement("property", new XElement("tag", tag)), values));
+            }
+        }
+
+        private navItem readNavItem(XElement navElement, string parent)
+        {
+            navItem item = new navItem();
+            item.GUID = System.Guid.NewGuid().ToString();
+            item.parent = parent;
+            item.page = (string)navElement.Element(PHPConstants.z_navItemPageTag);
+            item.title = (string)navElement.Element(PHPConstants.z_navItemCaptionTag);
+            item.HTMLtitle = (string)navElement.Element(PHPConstants.z_navItemHTMLTitleTag);
+            item.index = (int)navElement.Element(PHPConstants.z_navItemIndexTag);
+            item.URL = (string)navElement.Element(PHPConstants.z_navItemUrlTag);
+            item.target = (string)navElement.Element(PHPConstants.z_navItemTargetTag);
+            navItems.Add(item);
+            return item;
+        }
+
         // image folders of the project as the box's images ("images_sub" is the folder images/sub, as imageManagerUC lists them)
         public List<imageItem> imagesList
         {
             get { return theProject.imageFolders.Select(f => new imageItem { Name = f, imagePath = f.Replace("_", "/") }).ToList(); }
         }
 
-        // items of a box element (element name and item loading as TableBox does); with columns every item must match a column of the table
+        // items of a box element (element name and item loading as TableBox does); with columns every column item must match a column of the table
         protected void loadItems(XElement im, List<DBClassLibrary.dataBaseColumn> columns)
         {
             foreach (XElement itemElement in im.Descendants(PHPConstants.z_itemsTag).Descendants(StringTable.Get(578)))
             {
                 AC item = new AC(itemElement, this);
-                if (columns != null)
+                if (columns != null && item.dbColType)
                 {
                     item.dbColumn = columns.Find(column => column.Name == item.Name);
                     if (item.dbColumn == null)

@@ -840,6 +840,15 @@ namespace mainAppWindow
             this.ExtObjectType = (string)XMLExtObject.Attribute(StringTable.Get(587));
         }
 
+        //to XML (what the XML constructor reads)
+        public System.Xml.Linq.XElement saveExtObject()
+        {
+            return new System.Xml.Linq.XElement(StringTable.Get(2827),
+                new System.Xml.Linq.XAttribute(StringTable.Get(587), this.ExtObjectType ?? ""),
+                new System.Xml.Linq.XElement(StringTable.Get(596), this.Name),
+                new System.Xml.Linq.XElement(StringTable.Get(19990), this.GUID));
+        }
+
         public string Name
         {
             get

@@ -21,7 +21,7 @@ namespace mainAppWindow
             if (index == 0) { itemDisplayName = "&nbsp;"; }
             string securityName = blankStrings.blankString;
             if (!string.IsNullOrEmpty(theItem.securityBoxGUID)) {
-                M secureBox = theItem.Parent.theProject.boxes.First(n => n.GUID == theItem.securityBoxGUID);
+                M secureBox = theItem.Parent.theProject.boxes.FirstOrDefault(n => n.GUID == theItem.securityBoxGUID);
 
                 if (secureBox != null)
                 {

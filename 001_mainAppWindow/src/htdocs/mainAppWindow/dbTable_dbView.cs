@@ -51,12 +51,12 @@ namespace mainAppWindow
         
 		public XElement saveTable()
         {
-            XElement sDS = new XElement("tableDataSetList");
+            XElement sDS = new XElement(StringTable.Get(2407));
             foreach (var ds in tableDataSetList)
             {
                 sDS.Add(ds.saveDataSet());
             }
-            XElement boxEl = new XElement("dbTable",
+            XElement boxEl = new XElement(StringTable.Get(2396),
                 new XElement("name", Name),
                 new XElement("theItemGUID", GUID));
 				boxEl.Add(sDS);
@@ -111,7 +111,7 @@ namespace mainAppWindow
 
         public XElement saveView()
         {
-            XElement boxEl = new XElement("dbView",
+            XElement boxEl = new XElement(StringTable.Get(2483),
                 new XElement("name", Name),
                 new XElement("viewGUID", GUID));
             foreach (string el in dbTableBoxGUIDs)

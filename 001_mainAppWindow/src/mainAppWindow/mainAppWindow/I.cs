@@ -472,7 +472,7 @@ namespace A
                 {
                     XElement newProjectXml = new XElement(StringTable.Get(2439));
                     newProjectXml.Add(new XElement(StringTable.Get(2452)), new XElement(StringTable.Get(2465)));
-                    newProjectXml = createProject.createTable(newProjectXml, dataBaseTables.Name, dataBaseTables);
+                    newProjectXml = createProject.createTableBoxes(newProjectXml, dataBaseTables.Name, dataBaseTables);
                     foreach (XElement LIST_XELEMENT in newProjectXml.Descendants(StringTable.Get(2396)))
                     {
                         dbTable newTable = new dbTable(LIST_XELEMENT);
@@ -498,6 +498,11 @@ namespace A
             {
                 dbView view = new dbView(LIST_XELEMENT);
                 dataBaseTable databaseView = this.A.dataBaseList[0].dataBaseViews.Find(dbv => dbv.Name == view.Name);
+                if (databaseView == null)
+                {
+                    this.reloadReset = true;
+                    continue;
+                }
                 view.genericDatasetList = databaseView.dataBaseColumns;
                 bb.Add(view);
             }
@@ -563,7 +568,7 @@ namespace A
                     {
                         this.boxes.Add(new OB(LIST_XELEMENT, this));
                     }
-                    else
+                    else if (interfaceType != StringTable.Get(2810))
                     {
                         MessageBox.Show(StringTable.Get(2705) + interfaceType);
                     }
@@ -777,6 +782,11 @@ namespace A
             }
 
             projectElement.Add(interfacesElement);
+            foreach (extObject LIST_EXTOBJECT in this.bd)
+            {
+                projectElement.Add(LIST_EXTOBJECT.saveExtObject());
+            }
+
             string filePath = projectDirectory + StringTable.Get(3621) + this.fileName;
             projectElement.Save(filePath);
         }

@@ -123,7 +123,7 @@ namespace mainAppWindow
             bool? nullable = newMenu1.ShowDialog();
             if (nullable.GetValueOrDefault() & nullable.HasValue)
             {
-                ND nD = new ND(createProject.createBoxOther(Constants.BOX_TYPE_MENU, newMenu1._txtBoxName.Text), this.theProject);
+                ND nD = new ND(createProject.createBox(Constants.BOX_TYPE_MENU, newMenu1._txtBoxName.Text), this.theProject);
                 this.theProject.boxes.Add(nD);
                 TreeViewItem menuNode = new TreeViewItem();
                 menuNode.Header = new treeItemBox(nD);

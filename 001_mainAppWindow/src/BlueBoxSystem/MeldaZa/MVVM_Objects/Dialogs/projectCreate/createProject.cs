@@ -1,5 +1,7 @@
 namespace mainAppWindow
 {
+    using A;
+    using DBClassLibrary;
     using helpers_extensions;
     using System;
     using System.Collections.Generic;
@@ -220,6 +222,88 @@ namespace mainAppWindow
                 items.Add(createItem(item, true, false));
             }
             return items;
+        }
+
+        // the project file's own names (I.loadTables, I.loadInterfaces, M and AC read them): a table with its boxes
+        public static XElement createTableBoxes(XElement Holder, string tableName, DBClassLibrary.dataBaseTable genericTable, params string[] boxTypes)
+        {
+            if (boxTypes.Length == 0)
+            {
+                boxTypes = new string[] { Constants.BOX_TYPE_DATA, Constants.BOX_TYPE_ADD, Constants.BOX_TYPE_EDIT, Constants.BOX_TYPE_DETAIL, Constants.BOX_TYPE_DELETE };
+            }
+            string tableGUID = Guid.NewGuid().ToString();
+            XElement table = new XElement(StringTable.Get(2396),
+                new XElement("name", tableName),
+                new XElement("theItemGUID", tableGUID));
+            List<string> columns = genericTable.dataBaseColumns.Select(c => c.Name).ToList();
+            foreach (string type in boxTypes)
+            {
+                XElement box = createBox(columns, type, type, tableGUID);
+                table.Add(new XElement("boxGUID", (string)box.Element(StringTable.Get(605))));
+                Holder.Element(StringTable.Get(2465)).Add(box);
+            }
+            Holder.Element(StringTable.Get(2452)).Add(table);
+            return Holder;
+        }
+
+        // a box of the given type over a table or query (sourceGUID) with one item per column
+        public static XElement createBox(List<string> itemsIn, string type, string name, string sourceGUID)
+        {
+            XElement box = new XElement(PHPConstants.z_itemsBoxRootTag,
+                new XAttribute(PHPConstants.z_typeAttribute, type),
+                new XElement(PHPConstants.z_itemNameTag, name),
+                new XElement(PHPConstants.z_itemGUIDTag, Guid.NewGuid().ToString()),
+                new XElement(PHPConstants.z_itemSourceTag, sourceGUID),
+                new XElement(PHPConstants.z_tabCaptionTag, ""),
+                new XElement(PHPConstants.z_viewPagerTag,
+                    new XElement(PHPConstants.z_pagerPlacementTag, "bottom"),
+                    new XElement(PHPConstants.z_pagerAlignmentTag, PHPConstants.z_defaultPagerAlignment),
+                    new XElement(PHPConstants.z_pagerStyleTag, PHPConstants.z_defaultPagerStyle),
+                    new XElement(PHPConstants.z_pagerMidRangeTag, "5"),
+                    new XElement(PHPConstants.z_pagerItemsPerPageTag, false),
+                    new XElement(PHPConstants.z_pagerJumpMenuTag, false),
+                    new XElement(PHPConstants.z_pagerShowAllTag, false),
+                    new XElement(PHPConstants.z_pagerValuesTag, "10,20,50"),
+                    new XElement(PHPConstants.z_pagerDefaultTag, "10")));
+            XElement items = new XElement(PHPConstants.z_itemsTag);
+            int index = 0;
+            foreach (string itemIn in itemsIn)
+            {
+                string item = itemIn.Contains("(/") ? itemIn.Replace(itemIn.getStrBetweenTags("", "(/", true), "") : itemIn;
+                XElement itemXml = createBoxItem(item, true, false);
+                itemXml.Element(StringTable.Get(652)).Value = (index++).ToString();
+                items.Add(itemXml);
+            }
+            box.Add(items);
+            return box;
+        }
+
+        public static XElement createBox(string type, string name)
+        {
+            return createBox(new List<string>(), type, name, "");
+        }
+
+        // an item as AC reads it (a text item showing a column, or a non-column item)
+        public static XElement createBoxItem(string Name, bool dbColType, bool isUserItem)
+        {
+            Name = Name.Replace("(dis)", "");
+            return new XElement(StringTable.Get(578),
+                new XAttribute(StringTable.Get(587), StringTable.Get(126)),
+                new XElement(StringTable.Get(596), Name),
+                new XElement(StringTable.Get(605), Guid.NewGuid().ToString()),
+                new XElement(StringTable.Get(614), Name),
+                new XElement(StringTable.Get(637), Name.Replace(" ", "_")),
+                new XElement(StringTable.Get(652), 0),
+                new XElement(StringTable.Get(663), dbColType),
+                new XElement(StringTable.Get(682), isUserItem),
+                new XElement(StringTable.Get(718), true),
+                new XElement(StringTable.Get(549), ""),
+                new XElement(StringTable.Get(750), false),
+                new XElement(StringTable.Get(775), false),
+                new XElement(StringTable.Get(804), ""),
+                new XElement(StringTable.Get(928),
+                    new XElement(StringTable.Get(945), 0),
+                    new XElement(StringTable.Get(6835), "")));
         }
 
         public static XElement createItem(string Name, bool dbColType, bool isUserItem)
