@@ -8,7 +8,6 @@ namespace A
     public partial class qsPage
     {
         public void buildPage(bool batch) { throw new NotImplementedException(); }
-        public void makeItAPage(bool batch) { throw new NotImplementedException(); }
     }
 }
 

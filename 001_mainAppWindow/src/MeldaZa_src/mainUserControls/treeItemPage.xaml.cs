@@ -87,7 +87,7 @@ namespace mainAppWindow
             MenuItem mnu = sender as MenuItem;
             qsPage thePage = (qsPage)mnu.DataContext;
 
-            thePage.makeItAPage(false);
+            thePage.buildPage(false);
         }
 
 
