@@ -10,7 +10,7 @@ using System.Xml.Linq;
 
 namespace DBClassLibrary
 {
-	public class MySQLdb : DataBaseBase, global::A.XJ
+	public class MySQLdb : DataBaseBase, IBrowserFuncInterface
 	{
 		private MySql.Data.MySqlClient.MySqlConnection connection;
 
@@ -92,6 +92,8 @@ namespace DBClassLibrary
 			}
 		}
 
+		public string port { get; set; } = "3306";
+
 		public MySQLdb()
 		{
 		}
@@ -99,9 +101,13 @@ namespace DBClassLibrary
 		public MySQLdb(XElement theConnection)
 		{
 			base.haveConnection = false;
-			this.server = theConnection.Element("server").Value;
-			this.UID = theConnection.Element("UID").Value;
+			this.server = theConnection.Element("host").Value;
+			this.UID = theConnection.Element("user").Value;
 			this.password = theConnection.Element("password").Value;
+			if (!string.IsNullOrEmpty((string)theConnection.Element("port")))
+			{
+				this.port = (string)theConnection.Element("port");
+			}
 			if (this.runConnectionTest(string.Concat(new string[]
 			{
 				"SERVER=",
@@ -123,6 +129,11 @@ namespace DBClassLibrary
 			MySQLConfigure mySQLConfigure = new MySQLConfigure(this);
 			DialogResult dialogResult = mySQLConfigure.ShowDialog();
 			mySQLConfigure.Dispose();
+			if (dialogResult == DialogResult.OK)
+			{
+				this.getDataBaseList();
+				base.haveConnection = true;
+			}
 		}
 
 		public override bool createDatabaseUser(string server, string user, string pass)
@@ -303,7 +314,6 @@ namespace DBClassLibrary
                 }
                 this.genericDb.dataBaseTables.Add(dataBaseTable);
             }
-            this.dataBaseList.Add(this.genericDb);
             foreach (mySqlTableSchema current4 in mySqlDatabaseSchema.mySqlViewSchemaList)
             {
                 dataBaseTable dataBaseTable2 = new dataBaseTable();
@@ -383,7 +393,7 @@ namespace DBClassLibrary
             XElement xElement = new XElement("mySqlTableSchema");
             if (this.runConnectionTest("SERVER=" + this.server + ";Database=" + db + ";UID=" + this.UID + ";PASSWORD=" + this.password))
             {
-                this.queryDB("show full columns from " + "`" + (tableName ?? "").Replace("`", "``") + "`" + ";");
+                this.queryDB("SELECT * FROM " + "`" + (tableName ?? "").Replace("`", "``") + "`" + " LIMIT 0;");
                 xElement.Add(new XElement("Name", tableName));
                 foreach (DataRow dataRow in this.dataReader.GetSchemaTable().Rows)
                 {
@@ -448,7 +458,7 @@ namespace DBClassLibrary
 			bool result;
 			try
 			{
-				this.connection = new MySql.Data.MySqlClient.MySqlConnection(stringConnection);
+				this.connection = new MySql.Data.MySqlClient.MySqlConnection(stringConnection + ";PORT=" + this.port);
 				this.connection.Open();
 				result = true;
 			}
@@ -470,7 +480,7 @@ namespace DBClassLibrary
 			try
 			{
 				this.command = new MySql.Data.MySqlClient.MySqlCommand(queryString, this.connection);
-				this.dataReader = this.command.ExecuteReader();
+				this.dataReader = this.command.ExecuteReader(CommandBehavior.KeyInfo);
 				this.queryBackMsg = "RecordsAffected: " + this.dataReader.RecordsAffected.ToString() + "\nFieldCount: " + this.dataReader.FieldCount.ToString() + "\n VisibleFieldCount: " + this.dataReader.VisibleFieldCount.ToString();
 				if (this.dataReader.HasRows)
 				{
@@ -492,7 +502,7 @@ namespace DBClassLibrary
 			bool result;
 			try
 			{
-				this.connection = new MySql.Data.MySqlClient.MySqlConnection(conStr);
+				this.connection = new MySql.Data.MySqlClient.MySqlConnection(conStr + ";PORT=" + this.port);
 				this.connection.Open();
 				result = true;
 			}

@@ -1,0 +1,6 @@
+namespace DBClassLibrary
+{
+	public class dataBaseFunction
+	{
+	}
+}
