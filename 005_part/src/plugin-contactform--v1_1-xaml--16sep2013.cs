@@ -30,7 +30,7 @@ namespace contact_form_01
             _txbFormTitle.Text = inXML.Element("contact_title") == null ? "Contact form" : (string)inXML.Element("contact_title");
             _txbContactMessage.Text = inXML.Element("contact_message") == null ? "please use this form for enquiries." : (string)inXML.Element("contact_message");
             _txbSubmitButton.Text = inXML.Element("submit_message") == null ? "Send Enquiry" : (string)inXML.Element("submit_message");
-            _txbRecipientEmail.Text = inXML.Element("recipient_email_address") == null ? "Send Enquiry" : (string)inXML.Element("recipient_email_address");
+            _txbRecipientEmail.Text = inXML.Element("recipient_email_address") == null ? "" : (string)inXML.Element("recipient_email_address");
             _txbSubjectLine.Text = inXML.Element("email_subject") == null ? "Contact form" : (string)inXML.Element("email_subject");
             _txbReplyMessage.Text = inXML.Element("email_reply") == null ? "Thank you '.$name.', we will contact you soon." : (string)inXML.Element("email_reply");
         }
