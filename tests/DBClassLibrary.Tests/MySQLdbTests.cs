@@ -27,8 +27,8 @@ namespace DBClassLibrary.Tests
 		}
 
 		// the connection XML of a project, as 001 hands it over
-		static MySQLdb open(string pass = null) => (MySQLdb)dbTypes.getDBType(new XElement("localConnection", new XElement("host", host), new XElement("port", port),
-			new XElement("user", user), new XElement("password", pass ?? password), new XElement("database", db)));
+		static MySQLdb open(string pass = null) => (MySQLdb)dbTypes.getDBType(new XElement("localConnection", new XElement("Host", host), new XElement("Port", port),
+			new XElement("Username", user), new XElement("Password", pass ?? password), new XElement("Database", db)));
 
 		[Fact]
 		public void ConnectsAndListsTheDatabases()

@@ -101,12 +101,12 @@ namespace DBClassLibrary
 		public MySQLdb(XElement theConnection)
 		{
 			base.haveConnection = false;
-			this.server = theConnection.Element("host").Value;
-			this.UID = theConnection.Element("user").Value;
-			this.password = theConnection.Element("password").Value;
-			if (!string.IsNullOrEmpty((string)theConnection.Element("port")))
+			this.server = theConnection.Element("Host").Value;
+			this.UID = theConnection.Element("Username").Value;
+			this.password = theConnection.Element("Password").Value;
+			if (!string.IsNullOrEmpty((string)theConnection.Element("Port")))
 			{
-				this.port = (string)theConnection.Element("port");
+				this.port = (string)theConnection.Element("Port");
 			}
 			if (this.runConnectionTest(string.Concat(new string[]
 			{
