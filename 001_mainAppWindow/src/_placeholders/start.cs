@@ -222,15 +222,6 @@ namespace A
     }
 }
 
-namespace A
-{
-    // (issue 3, the 001 string table: A.HK lays the table resource out for StringTable)
-    internal static class HK
-    {
-        internal static byte[] F(Stream stream) { throw new NotImplementedException(); }
-    }
-}
-
 namespace mainAppWindow
 {
     // the program's start (App/Main)
