@@ -2116,7 +2116,7 @@ namespace A
             }
             else if (newType == StringTable.Get(11924)) // 'Paypal button
             {
-                itemControl = new Field_Update();
+                itemControl = new A.DE();
             }
             else if (newType == StringTable.Get(997)) //'Google button
             {

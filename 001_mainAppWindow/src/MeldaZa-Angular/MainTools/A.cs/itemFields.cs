@@ -2,13 +2,13 @@ using mainAppWindow;
 
 namespace A
 {
-	// the item fields AC.ChangeItemType creates that have no readable class in the tree: ReadOnly, Date, FileUpload, PayPal Cart.
-	// Edit cells show the value of the record the edit form selected ($row), as the add/edit box does.
+	// the item fields AC.ChangeItemType creates that have no readable class in the tree: ReadOnly, Date, FileUpload, Email, PayPal Cart.
+	// Display gives the item's cell in data boxes ($VarName, set by AC.getPhpVariable); edit cells show the value of the record the edit form selected ($row).
 	internal class AB : ItemField, J
 	{
 		public override string Display(int index)
 		{
-			return "Read only";
+			return "<div class='tdCell'><?php echo $" + theItem.VarName + "; ?></div>";
 		}
 
 		public override string getAdditionalItem()
@@ -32,7 +32,7 @@ namespace A
 	{
 		public override string Display(int index)
 		{
-			return "Date";
+			return "<div class='tdCell'><?php echo $" + theItem.VarName + "; ?></div>";
 		}
 
 		public override string getAdditionalItem()
@@ -69,7 +69,7 @@ namespace A
 	{
 		public override string Display(int index)
 		{
-			return "File upload";
+			return "<div class='tdCell'><a href='" + theItem.uploadFolder + "/<?php echo $" + theItem.VarName + "; ?>'><?php echo $" + theItem.VarName + "; ?></a></div>";
 		}
 
 		public override string getAdditionalItem()
@@ -102,11 +102,40 @@ namespace A
 		}
 	}
 
+	internal class DE : ItemField, J
+	{
+		public override string Display(int index)
+		{
+			return "<div class='tdCell'><a href='mailto:<?php echo $" + theItem.VarName + "; ?>'><?php echo $" + theItem.VarName + "; ?></a></div>";
+		}
+
+		public override string getAdditionalItem()
+		{
+			return "";
+		}
+
+		public override string addInputCell(bool forEdit)
+		{
+			string value = forEdit ? "<?php echo htmlspecialchars($row['" + theItem.Name + "'], ENT_QUOTES); ?>" : theItem.defaultValue;
+			string html = "<td><input class='textInput' type='email' name='" + theItem.Name + "' value='" + value + "'";
+			if (theItem.required)
+			{
+				html += " required='required'";
+			}
+			return html + " /></td>";
+		}
+
+		public override string getPostVar()
+		{
+			return "\n$" + theItem.Name + " = filter_var($_POST['" + theItem.Name + "'], FILTER_SANITIZE_EMAIL);\n";
+		}
+	}
+
 	internal class UD : ItemField, J
 	{
 		public override string Display(int index)
 		{
-			return "PayPal Cart";
+			return "<div class='tdCell'>" + getAdditionalItem() + "</div>";
 		}
 
 		// a PayPal add-to-cart button for the row's item, then the item's cart options
