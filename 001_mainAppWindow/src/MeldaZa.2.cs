@@ -1318,7 +1318,7 @@ namespace mainAppWindow
                         if (existingItem == null)
                         {
                             XElement itemXML = createProject.createBoxItem(dataSet.Name, true, false);
-                            box.items.Add(new AC(itemXML, box));
+                            box.items.Add(new AC(itemXML, box) { dbColumn = dataSet.genericColumn });
                             QSProject.reloadReset = true;
                             logger.logInfo(StringTable.Get(65564) + (string)itemXML.Element(StringTable.Get(596)));
                         }

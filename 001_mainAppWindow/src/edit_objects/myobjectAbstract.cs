@@ -334,7 +334,7 @@ namespace A
             htmlBox.Add(new XElement(PHPConstants.z_itemSourceTag, sourceGUID));
             htmlBox.Add(new XElement(PHPConstants.z_itemKeyGUIDTag, keyItemGUID));
             htmlBox.Add(new XElement(PHPConstants.z_itemNameTag, Name));
-            htmlBox.Add(new XElement(PHPConstants.z_itemLocalNameTag, sourceGUID));
+            htmlBox.Add(new XElement(PHPConstants.z_itemLocalNameTag, localName));
             htmlBox.Add(new XElement(PHPConstants.z_itemExistingTableLayoutTag, existingTableLayout));
             htmlBox.Add(new XElement(PHPConstants.z_itemNewTableLayoutTag, newTableLayout));
             htmlBox.Add(new XElement(PHPConstants.z_itemExistingCardLayoutTag, existingCardLayout));
@@ -644,7 +644,7 @@ namespace A
         public void searchkeyItem() { //- will find keyDB item if available or set no key
             tableHasKey = true;
             keyItem = items.FirstOrDefault(p => p.GUID == keyItemGUID);
-            if ((keyItem == null) || (!keyItem.dbColumn.isKey))
+            if ((keyItem == null) || (!keyItem.dbColType) || (!keyItem.dbColumn.isKey))
             {
                 keyItem = items.FirstOrDefault(p => p.dbColType == true && p.dbColumn.isKey == true);
                 if (keyItem == null)

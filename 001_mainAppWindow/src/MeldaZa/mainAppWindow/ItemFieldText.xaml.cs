@@ -213,11 +213,11 @@ namespace mainAppWindow
                     reply = "<div class='tdTxt' >&nbsp;</div><div class='tdCell'><a href='" + linkPagename + ".php?p=entry&update=" + theItem.Parent.keyItem.Name.URLencode() + "' id='idLink' target='_new'>" + theItem.displayName + "</a></div>";
                     break;
                 case "linkreplacepage":
-                    linkPagename = sitePage.pagename + "_" + linkPagename.ReplaceLast("item$", "_replace");
+                    linkPagename = linkPagename.ReplaceLast("item$", "_replace");
                     reply = "<div class='tdTxt' >&nbsp;</div><div class='tdCell'><a href='" + linkPagename + ".php?p=" + sitePage.formName  + "' id='idLink' target='_new'>" + theItem.displayName + "</a></div>";
                     break;
                 case "linkdetailpage":
-                    linkPagename = sitePage.pagename + "_" + linkPagename.ReplaceLast("item$", "_detail");
+                    linkPagename = linkPagename.ReplaceLast("item$", "_detail");
                     reply = "<div class='tdTxt' >&nbsp;</div><div class='tdCell'><a href='" + linkPagename + ".php?p=" + sitePage.formName + "' id='idLink' target='_new'>" + theItem.displayName + "</a></div>";
                     break;
             }
