@@ -127,15 +127,15 @@ namespace A
             TreeViewItem retItem = new TreeViewItem();
 
             if (type == StringTable.Get(2649)) {
-                var queryBoxElement = createProject.createBoxOther(tempList, StringTable.Get(2649), Name, GUID);
-                var itemDefaultElement = new XElement(createProject.createItem(StringTable.Get(2528), false, false));
+                var queryBoxElement = createProject.createBox(tempList, StringTable.Get(2649), Name, GUID);
+                var itemDefaultElement = new XElement(createProject.createBoxItem(StringTable.Get(2528), false, false));
                 itemDefaultElement.Element(StringTable.Get(718)).Value = StringTable.Get(23598);
                 queryBoxElement.Element(StringTable.Get(7055)).Add(itemDefaultElement);
                 var queryBox = new PD(queryBoxElement, project);
                 boxGUID = queryBox.GUID;
 
-                project.bc.Add(this);
-                project.C.Add(queryBox);
+                project.dbQueries.Add(this);
+                project.boxes.Add(queryBox);
 
                 var queryBoxHeader = new mainAppWindow.treeItemQueryBox(project, actions);
                 queryBoxHeader.DataContext = queryBox;
@@ -146,7 +146,7 @@ namespace A
                 
                 retItem.Selected += actions.trvBox_Selected;
                 
-                foreach (AC item in queryBox.K) {
+                foreach (AC item in queryBox.items) {
                     
                     var itemHeaderS = new treeItemItem();
                     itemHeaderS.DataContext = item;
@@ -159,12 +159,12 @@ namespace A
             }
 
             else {
-                var queryBoxElement = mainAppWindow.createProject.createBoxOther(tempList, StringTable.Get(2660), Name, GUID);
+                var queryBoxElement = mainAppWindow.createProject.createBox(tempList, StringTable.Get(2660), Name, GUID);
                 var queryBox = new V(queryBoxElement, project);
                 boxGUID = queryBox.GUID;
 
-                project.bc.Add(this);
-                project.C.Add(queryBox);
+                project.dbQueries.Add(this);
+                project.boxes.Add(queryBox);
 
                 var dQueryBoxHeader = new mainAppWindow.treeItemQueryDetailBox(project, actions);
                 dQueryBoxHeader.DataContext = queryBox;
@@ -175,7 +175,7 @@ namespace A
 
                 retItem.Selected += actions.trvBox_Selected;
 
-                foreach (AC item in queryBox.K) {
+                foreach (AC item in queryBox.items) {
                     var itemHeaderD = new treeItemItem();
                     itemHeaderD.DataContext = item;
                     var newItemD = new TreeViewItem();
