@@ -36,7 +36,8 @@ namespace A
         public override void AE(string name, pageDivBox divBox)
         {
             theProject.B.getAddEditBox(this);
-            theProject.B.generateEditorConfigBox(this);
+            if (divBox.box == null)    // the add-box editor's preview; on a page the box keeps its own style
+                theProject.B.generateEditorConfigBox(this);
         }
         public override void BE(XElement element)
         {
@@ -54,7 +55,8 @@ namespace A
         public override void AE(string name, pageDivBox divBox)
         {
             theProject.B.getAddEditBox(this);
-            theProject.B.generateEditorConfigBox(this);
+            if (divBox.box == null)    // the add-box editor's preview; on a page the box keeps its own style
+                theProject.B.generateEditorConfigBox(this);
         }
         public override void BE(XElement element)
         {

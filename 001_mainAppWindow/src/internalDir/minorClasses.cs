@@ -1,4 +1,5 @@
 using A;
+using DBClassLibrary;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +13,7 @@ namespace mainAppWindow {
 		public PHP() {
 		}
 		private string addLowerCaseVars(string inVar) {
-			string retVal = "_GET[\"" + inVar + "\"], _POST[\"" + inVar + "\"], $_REQUEST[\"" + sitePage.filterInputs + "\"]";
+			string retVal = "array($_GET[\"" + inVar + "\"], $_POST[\"" + inVar + "\"], $_REQUEST[\"" + inVar + "\"]);\r\n";
 			return retVal;
 		}
 		void getGetResultAsTable(string tableName, M box, string pageName, string formName, string pagerPos, string query, string whereClause = "", string functionPrefix = "getResultAsTable_") {
@@ -39,7 +40,7 @@ namespace mainAppWindow {
 					pagerNextTxt = "+";
 				}
 				sitePage.HTML += queryCall;
-				sitePage.HTML += "$pager = new pager('" + sitePage.ajaxPHPFileName + "','" + formName + "', '" + formName + "','" + box.pagerAllowShowAll.ToString() + "," + int.Parse(box.pagerMidRange) + ",'" + box.pagerPreTxt + "','" + box.pagerNextTxt + "'," + box.pagerDefaultItemsPerPage + ",'" + pagerNextTxt + "');";
+				sitePage.HTML += "$pager = new pager('" + sitePage.ajaxPHPFileName + "','" + formName + "', '" + formName + "','" + box.pagerAllowShowAll.ToString() + "'," + int.Parse(box.pagerMidRange) + ",'" + box.pagerPreTxt + "','" + box.pagerNextTxt + "'," + box.pagerDefaultItemsPerPage + ",'" + pagerNextTxt + "');";
 				jumpEntry = "bodyHTML += '<div class=\"" + pagerPos + "\">" + box.pagerItemsPerPageSet + " " + box.pagerJumpTxt + " " + box.pagerPageTxt + "</div>';";
 				if ( box.pagerPlacement == "top" || box.pagerPlacement == "both" ) {
 					sitePage.HTML += jumpEntry;
@@ -182,7 +183,7 @@ namespace mainAppWindow {
 					}
 				} else {
 					if ( !ac.isUserItem ) {
-						sortOptions = sortOptions + "<option value=\"" + ac.displayName + "\">";
+						sortOptions = sortOptions + "<option value=\"" + ac.Name + "\">" + ac.displayName + "</option>";
 						sortCases = sortCases + "case '" + ac.Name + "': break;";
 						filterCases = filterCases + "if(isset($_POST['" + ac.Name + "'])){$filter['" + ac.Name + "'] = $_POST['" + ac.Name + "'];}";
 					}
@@ -190,7 +191,7 @@ namespace mainAppWindow {
 					detail = ac.itemControl.Display( columnCount );
 					dbidclick = " onclick=\"showDetail('" + ac.Name + "');\"";
 					if ( ac.pdbi.linkType == 1 ) {
-						var theMasterBox = box.theProject.boxes.Where(x => ac.pdbi.masterTableGUID == x.sourceGUID && x.BoxType == "dbTableBox").First();
+						var theMasterBox = box.theProject.boxes.Where(x => ac.pdbi.masterTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
 						var bdmUC1 = ac.getOutputField("foreColor");
 						var bdm1 = bdmUC1.getStrBetweenTags("$","'",false);
 						if ( ac.pdbi.masterDisplayItemGUID != ac.pdbi.masterItemGUID && !string.IsNullOrEmpty(ac.pdbi.masterDisplayItemGUID) ) {
@@ -203,7 +204,7 @@ namespace mainAppWindow {
 					}
 					if ( ac.pdbi.linkType == 2 ) {
 						if ( !string.IsNullOrEmpty(ac.pdbi.mapDisplayTableGUID) ) {
-							var theMapBox = box.theProject.boxes.Where(x => ac.pdbi.mapDisplayTableGUID == x.sourceGUID && x.BoxType == "dbTableBox").First();
+							var theMapBox = box.theProject.boxes.Where(x => ac.pdbi.mapDisplayTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
 							var bdmUC1 = ac.getOutputField("foreColor");
 							var bdm1 = bdmUC1.getStrBetweenTags("$","'",false);
 							if ( !string.IsNullOrEmpty(ac.pdbi.mapDisplayItemGUID) ) {
@@ -238,7 +239,6 @@ namespace mainAppWindow {
 			}
 			fileContents = fileContents.ReplaceFirst("[inline_detail_data_evals]", sitePage.inlineDetails);
 			sortOptions = sortOptions.ReplaceLast("\">", "\" selected=\"selected\">");
-			sortCases = sortCases.ReplaceLast(" break;", "\" selected=\"selected\">");
 			fileContents_sort = fileContents_sort.ReplaceFirst("[sort_options]", sortOptions);
 			fileContents_sort = fileContents_sort.Replace("[php_core_variables_sort]", sitePage.phpCoreVariables);
 			fileContents_sort = fileContents_sort.ReplaceFirst("[sort_cases]", sortCases);
@@ -278,19 +278,19 @@ namespace mainAppWindow {
 			}
 			sitePage.ajaxPHP = sitePage.ajaxPHP + "$query = \"SELECT * FROM " + theTable.Name + " " + whereAddition + "\";\r\n";
 			if ( box.pagerPlacement != "none" ) {
-				sitePage.ajaxPHP = sitePage.ajaxPHP + "$pager = new pager('" + sitePage.ajaxPHPFileName + "','" + sitePage.formName + "', '" + sitePage.formName + "','" + box.pagerAllowShowAll.ToString() + "," + int.Parse(box.pagerMidRange) + ",'" + box.pagerPreTxt + "','" + box.pagerNextTxt + "');\r\n";
-				pagerHtml = "<div class=\"" + getPagerClass(box) + "\">" + box.pagerItemsPerPageSet + " " + box.pagerJumpTxt + " " + box.pagerPageTxt + "</div>';";
+				sitePage.ajaxPHP = sitePage.ajaxPHP + "$pager = new pager('" + sitePage.ajaxPHPFileName + "','" + sitePage.formName + "', '" + sitePage.formName + "','" + box.pagerAllowShowAll.ToString() + "'," + int.Parse(box.pagerMidRange) + ",'" + box.pagerPreTxt + "','" + box.pagerNextTxt + "');\r\n";
+				pagerHtml = "echo '<div class=\"" + getPagerClass(box) + "\">" + box.pagerItemsPerPageSet + " " + box.pagerJumpTxt + " " + box.pagerPageTxt + "</div>';";
 				sitePage.customJS = sitePage.customJS + "registerPager('" + sitePage.formName + "','" + box.tableWrapperDivID + "');\r\n";
 			}
 			sitePage.ajaxPHP = sitePage.ajaxPHP + "$requestVars = " + addLowerCaseVars(sitePage.formName);
 			if ( box.pagerPlacement == "top" || box.pagerPlacement == "both" ) {
 				sitePage.ajaxPHP += pagerHtml;
 			}
-			sitePage.ajaxPHP += sitePage.boxAdditionalOptions;
+			sitePage.ajaxPHP += "?>" + sitePage.boxAdditionalOptions + "<?php ";
 			if ( box.pagerPlacement != "none" ) {
-				sitePage.ajaxPHP = sitePage.ajaxPHP + "bodyHTML += getResultAsTable(\"" + query + "\", $pager, \"" + pageName + "_" + box.tableWrapperDivID + "\");";
+				sitePage.ajaxPHP = sitePage.ajaxPHP + "echo getResultAsTable(\"" + query + "\", $pager, \"" + pageName + "_" + box.tableWrapperDivID + "\");";
 			} else {
-				sitePage.ajaxPHP = sitePage.ajaxPHP + "bodyHTML += getResultAsTable(\"" + query + "\", null, \"" + pageName + "_" + box.tableWrapperDivID + "\");";
+				sitePage.ajaxPHP = sitePage.ajaxPHP + "echo getResultAsTable(\"" + query + "\", null, \"" + pageName + "_" + box.tableWrapperDivID + "\");";
 			}
 			if ( box.pagerPlacement == "bottom" || box.pagerPlacement == "both" ) {
 				sitePage.ajaxPHP += pagerHtml;
@@ -342,14 +342,14 @@ namespace mainAppWindow {
 					if ( ac.itemType == "text" ) {
 						switch ( pdbi.linkType ) {
 							case 1:
-								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=" + pdbi.linkKey.URLencode() + "'," + detailJS + ");\">" + ac.displayName + "</a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\">" + ac.displayName + "</a>");
 								break;
 							case 0:
 							case 3:
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=" + pdbi.linkKey.URLencode() + "\">" + ac.displayName + "</a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\">" + ac.displayName + "</a>");
 								break;
 							case 2:
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + box.theProject.publishEXT + "?" + pdbi.linkKey.URLencode() + "=" + pdbi.linkKey.URLencode() + "\" target=\"" + pdbi.linkTarget + "\">" + ac.displayName + "</a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + box.theProject.publishEXT + "?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\" target=\"" + pdbi.linkTarget + "\">" + ac.displayName + "</a>");
 								break;
 							default:
 								cardHTML = cardHTML.Replace(token, "<!-- unknown link type in " + ac.Parent.Name + " -->");
@@ -374,14 +374,14 @@ namespace mainAppWindow {
 						}
 						switch ( pdbi.linkType ) {
 							case 1:
-								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=" + pdbi.linkKey.URLencode() + "'," + detailJS + ");\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
 							case 0:
 							case 3:
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=" + pdbi.linkKey.URLencode() + "\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
 							case 2:
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + box.theProject.publishEXT + "?" + pdbi.linkKey.URLencode() + "=" + pdbi.linkKey.URLencode() + "\" target=\"" + pdbi.linkTarget + "\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + box.theProject.publishEXT + "?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\" target=\"" + pdbi.linkTarget + "\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
 							default:
 								cardHTML = cardHTML.Replace(token, "<!-- unknown image link type in " + ac.Parent.Name + " -->");
@@ -465,10 +465,10 @@ namespace mainAppWindow {
 			string pagerHtml = "";
 			sitePage.ajaxPHP = "<?php include('config.php'); $page = '" + sitePage.pagename + "'; $security = '" + securityBoxName + "';\r\n" + sitePage.cascadeFilter + "\r\n" + postFilters + "$query = \"SELECT * FROM " + theTable.Name + whereAddition + "\";\r\n";
 			if ( box.pagerPlacement != "none" ) {
-				sitePage.ajaxPHP = sitePage.ajaxPHP + "$pager = new pager('" + sitePage.ajaxPHPFileName + "','" + formName + "', '" + formName + "','" + box.pagerAllowShowAll.ToString() + "," + int.Parse(box.pagerMidRange) + ",'" + box.pagerPreTxt + "','" + box.pagerNextTxt + "');\r\n";
-				pagerHtml = "<div class=\"" + getPagerClass(box) + "\">" + box.pagerItemsPerPageSet + " " + box.pagerJumpTxt + " " + box.pagerPageTxt + "</div>';";
+				sitePage.ajaxPHP = sitePage.ajaxPHP + "$pager = new pager('" + sitePage.ajaxPHPFileName + "','" + formName + "', '" + formName + "','" + box.pagerAllowShowAll.ToString() + "'," + int.Parse(box.pagerMidRange) + ",'" + box.pagerPreTxt + "','" + box.pagerNextTxt + "');\r\n";
+				pagerHtml = "echo '<div class=\"" + getPagerClass(box) + "\">" + box.pagerItemsPerPageSet + " " + box.pagerJumpTxt + " " + box.pagerPageTxt + "</div>';";
 			}
-			sitePage.ajaxPHP = sitePage.ajaxPHP + "$cards = new cardPager('" + formName + "\" id=\"" + formName + "', '" + sitePage.filterInputs + ";\r\n";
+			sitePage.ajaxPHP = sitePage.ajaxPHP + "$cards = new cardPager('" + formName + "', '" + sitePage.filterInputs.Replace("'", "\\'") + "');\r\n";
 			string sortHtml = "";
 			if ( hasSorting ) {
 				if ( divBox.displaySorting ) {
@@ -476,9 +476,9 @@ namespace mainAppWindow {
 					sortHtml = "<div class=\"sortBox\">" + sortHtml + "</div>";
 					if ( !string.IsNullOrEmpty(sortHtml) ) {
 						sortHtml = sortHtml.Replace("[sort_options]", sortOptions);
-						string sortLink = "sortCards('" + sitePage.ajaxPHPFileName + "','" + formName + "'," + formName + "');";
+						string sortLink = "sortCards(&quot;" + sitePage.ajaxPHPFileName + "&quot;,&quot;" + formName + "&quot;,&quot;" + formName + "&quot;);";
 						sortHtml = sortHtml.Replace("[sort_asc]", sortLink);
-						sortLink = "sortCardsDesc('" + sitePage.ajaxPHPFileName + "','" + formName + "'," + formName + "');";
+						sortLink = "sortCardsDesc(&quot;" + sitePage.ajaxPHPFileName + "&quot;,&quot;" + formName + "&quot;,&quot;" + formName + "&quot;);";
 						sortHtml = sortHtml.Replace("[sort_desc]", sortLink);
 					}
 				}
@@ -486,12 +486,12 @@ namespace mainAppWindow {
 			if ( box.pagerPlacement == "top" || box.pagerPlacement == "both" ) {
 				sitePage.ajaxPHP += pagerHtml;
 			}
-			sitePage.ajaxPHP = sitePage.ajaxPHP + "<div class=\"sortWrap\">" + sortHtml + "</div>";
-			sitePage.ajaxPHP += filterInputs;
+			sitePage.ajaxPHP = sitePage.ajaxPHP + "echo '<div class=\"sortWrap\">" + sortHtml + "</div>';";
+			sitePage.ajaxPHP += "?>" + filterInputs + "<?php ";
 			if ( box.pagerPlacement != "none" ) {
-				sitePage.ajaxPHP = sitePage.ajaxPHP + "bodyHTML += getResultAsTable(\"" + query + "\", $cards, $pager, \"" + pageName + "_" + box.tableWrapperDivID + "\");";
+				sitePage.ajaxPHP = sitePage.ajaxPHP + "echo getResultAsTable(\"" + query + "\", $cards, $pager, \"" + pageName + "_" + box.tableWrapperDivID + "\");";
 			} else {
-				sitePage.ajaxPHP = sitePage.ajaxPHP + "bodyHTML += getResultAsTable(\"" + query + "\", $cards, null, \"" + pageName + "_" + box.tableWrapperDivID + "\");";
+				sitePage.ajaxPHP = sitePage.ajaxPHP + "echo getResultAsTable(\"" + query + "\", $cards, null, \"" + pageName + "_" + box.tableWrapperDivID + "\");";
 			}
 			if ( box.pagerPlacement == "bottom" || box.pagerPlacement == "both" ) {
 				sitePage.ajaxPHP += pagerHtml;
@@ -512,8 +512,8 @@ namespace mainAppWindow {
 				if ( !string.IsNullOrEmpty(additionalWhereClause) ) {
 					additionalWhereClause = " WHERE " + additionalWhereClause;
 				}
-				sitePage.HTML = sitePage.HTML + "$query = \"SELECT * FROM " + theTable.Name + " " + additionalWhereClause + "\";$pager = new pager('" + sitePage.ajaxPHPFileName + "','" + formName + "', '" + formName + "','" + box.pagerAllowShowAll.ToString() + "," + int.Parse(box.pagerMidRange) + ",'" + box.pagerPreTxt + "','" + box.pagerNextTxt + "'," + box.pagerDefaultItemsPerPage + ");";
-				pagerHtml = "<div class=\"" + getPagerClass(box) + "\">" + box.pagerItemsPerPageSet + " " + box.pagerJumpTxt + " " + box.pagerPageTxt + "</div>';";
+				sitePage.HTML = sitePage.HTML + "$query = \"SELECT * FROM " + theTable.Name + " " + additionalWhereClause + "\";$pager = new pager('" + sitePage.ajaxPHPFileName + "','" + formName + "', '" + formName + "','" + box.pagerAllowShowAll.ToString() + "'," + int.Parse(box.pagerMidRange) + ",'" + box.pagerPreTxt + "','" + box.pagerNextTxt + "'," + box.pagerDefaultItemsPerPage + ");";
+				pagerHtml = "bodyHTML += '<div class=\"" + getPagerClass(box) + "\">" + box.pagerItemsPerPageSet + " " + box.pagerJumpTxt + " " + box.pagerPageTxt + "</div>';";
 				if ( box.pagerPlacement == "top" || box.pagerPlacement == "both" ) {
 					sitePage.HTML += pagerHtml;
 				}
@@ -586,7 +586,7 @@ namespace mainAppWindow {
 					detail = ac.itemControl.Display( columnCount );
 					dbidclick = " onclick=\"showDetail('" + ac.VarName + "');\"";
 					if ( ac.pdbi.linkType == 1 ) {
-						var theMasterBox = box.theProject.boxes.Where(x => ac.pdbi.masterTableGUID == x.sourceGUID && x.BoxType == "dbTableBox").First();
+						var theMasterBox = box.theProject.boxes.Where(x => ac.pdbi.masterTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
 						if ( ac.pdbi.masterOverlay ) {
 							sitePage.childList.Add(theMasterBox);
 						} else {
@@ -600,7 +600,7 @@ namespace mainAppWindow {
 					}
 					if ( ac.pdbi.linkType == 2 ) {
 						if ( !string.IsNullOrEmpty(ac.pdbi.mapDisplayTableGUID) ) {
-							var theMapBox = box.theProject.boxes.Where(x => ac.pdbi.mapDisplayTableGUID == x.sourceGUID && x.BoxType == "dbTableBox").First();
+							var theMapBox = box.theProject.boxes.Where(x => ac.pdbi.mapDisplayTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
 							var bdmUC1 = ac.getOutputField("foreColor");
 							var bdm1 = bdmUC1.getStrBetweenTags("$","'",false);
 							if ( !string.IsNullOrEmpty(ac.pdbi.mapDisplayItemGUID) ) {
@@ -646,7 +646,7 @@ namespace mainAppWindow {
 				}
 			}
 			string pagerHtml = "";
-			sitePage.ajaxPHP = "<?php include('config.php'); $page = '" + sitePage.pagename + "'; $security = '" + securityBoxName;
+			sitePage.ajaxPHP = "<?php include('config.php'); $page = '" + sitePage.pagename + "'; $security = '" + securityBoxName + "';\r\n";
 			string queryFrom = query.getStrBetweenTagsNoCase(" FROM ", "", false);
 			bool isPlainQuery = true;
 			string pagerNextTxt = "";
@@ -663,17 +663,17 @@ namespace mainAppWindow {
 				sitePage.ajaxPHP = sitePage.ajaxPHP + "$query = \"" + queryFrom;
 			}
 			if ( box.pagerPlacement != "none" ) {
-				sitePage.ajaxPHP = sitePage.ajaxPHP + "$pager = new pager('" + sitePage.ajaxPHPFileName + "','" + formName + "', '" + formName + "','" + box.pagerAllowShowAll.ToString() + "," + int.Parse(box.pagerMidRange) + ",'" + box.pagerPreTxt + "','" + box.pagerNextTxt + "','" + pagerNextTxt + "');";
-				pagerHtml = "<div class=\"" + getPagerClass(box) + "\">" + box.pagerItemsPerPageSet + " " + box.pagerJumpTxt + " " + box.pagerPageTxt + "</div>';";
+				sitePage.ajaxPHP = sitePage.ajaxPHP + "$pager = new pager('" + sitePage.ajaxPHPFileName + "','" + formName + "', '" + formName + "','" + box.pagerAllowShowAll.ToString() + "'," + int.Parse(box.pagerMidRange) + ",'" + box.pagerPreTxt + "','" + box.pagerNextTxt + "','" + pagerNextTxt + "');";
+				pagerHtml = "echo '<div class=\"" + getPagerClass(box) + "\">" + box.pagerItemsPerPageSet + " " + box.pagerJumpTxt + " " + box.pagerPageTxt + "</div>';";
 				sitePage.customJS = sitePage.customJS + "registerPager('" + formName + "','" + box.tableWrapperDivID + "');\r\n";
 			}
 			if ( box.pagerPlacement == "top" || box.pagerPlacement == "both" ) {
 				sitePage.ajaxPHP += pagerHtml;
 			}
 			if ( box.pagerPlacement != "none" ) {
-				sitePage.ajaxPHP = sitePage.ajaxPHP + "bodyHTML += getResultAsTable(\"" + query + "\", $pager, \"getSortFilterQuery_" + pageName + "_" + box.tableWrapperDivID + "\");";
+				sitePage.ajaxPHP = sitePage.ajaxPHP + "echo getResultAsTable(\"" + query + "\", $pager, \"getSortFilterQuery_" + pageName + "_" + box.tableWrapperDivID + "\");";
 			} else {
-				sitePage.ajaxPHP = sitePage.ajaxPHP + "bodyHTML += getResultAsTable(\"" + query + "\", null, \"getSortFilterQuery_" + pageName + "_" + box.tableWrapperDivID + "\");";
+				sitePage.ajaxPHP = sitePage.ajaxPHP + "echo getResultAsTable(\"" + query + "\", null, \"getSortFilterQuery_" + pageName + "_" + box.tableWrapperDivID + "\");";
 			}
 			if ( box.pagerPlacement == "bottom" || box.pagerPlacement == "both" ) {
 				sitePage.ajaxPHP += pagerHtml;
@@ -731,11 +731,11 @@ namespace mainAppWindow {
 					if ( ac.itemType == "text" ) {
 						switch ( pdbi.linkType ) {
 							case 1:
-								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=" + pdbi.linkKey.URLencode() + "'," + detailJS + ");\">" + ac.displayName + "</a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\">" + ac.displayName + "</a>");
 								break;
 							case 0:
 							case 3:
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=" + pdbi.linkKey.URLencode() + "\">" + ac.displayName + "</a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\">" + ac.displayName + "</a>");
 								break;
 							case 2:
 								if ( string.IsNullOrEmpty(pdbi.linkPage) ) {
@@ -745,7 +745,7 @@ namespace mainAppWindow {
 									noPageBox.ShowDialog();
 									cardHTML = cardHTML.Replace(token, "<!-- no link page -->");
 								}
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + ".php?" + pdbi.linkKey.URLencode() + "=" + pdbi.linkKey.URLencode() + "\" target=\"" + pdbi.linkTarget + "\">" + ac.displayName + "</a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\" target=\"" + pdbi.linkTarget + "\">" + ac.displayName + "</a>");
 								break;
 							default:
 								cardHTML = cardHTML.Replace(token, "<!-- unknown query link type in " + ac.Parent.Name + " -->");
@@ -770,11 +770,11 @@ namespace mainAppWindow {
 						}
 						switch ( pdbi.linkType ) {
 							case 1:
-								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=" + pdbi.linkKey.URLencode() + "'," + detailJS + ");\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
 							case 0:
 							case 3:
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=" + pdbi.linkKey.URLencode() + "\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
 							case 2:
 								if ( string.IsNullOrEmpty(pdbi.linkPage) ) {
@@ -784,7 +784,7 @@ namespace mainAppWindow {
 									noPageBox.ShowDialog();
 									cardHTML = cardHTML.Replace(token, "<!-- no link page -->");
 								}
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + ".php?" + pdbi.linkKey.URLencode() + "=" + pdbi.linkKey.URLencode() + "\" target=\"" + pdbi.linkTarget + "\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\" target=\"" + pdbi.linkTarget + "\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
 							default:
 								cardHTML = cardHTML.Replace(token, "<!-- unknown query image link type in " + ac.Parent.Name + " -->");
@@ -849,24 +849,25 @@ namespace mainAppWindow {
 			}
 			string tableName = queryFrom;
 			queryFrom += "\";\r\n";
-			sitePage.ajaxPHP = "<?php include('config.php'); $page = '" + sitePage.pagename + "'; $security = '" + securityBoxName;
+			sitePage.ajaxPHP = "<?php include('config.php'); $page = '" + sitePage.pagename + "'; $security = '" + securityBoxName + "';\r\n";
 			if ( isPlainQuery ) {
 				sitePage.ajaxPHP = sitePage.ajaxPHP + "$query = \"SELECT * FROM " + queryFrom;
 			} else {
 				sitePage.ajaxPHP = sitePage.ajaxPHP + "$query = \"" + queryFrom;
 			}
+			sitePage.ajaxPHP += "$cards = new cardPager('" + formName + "');\r\n";
 			string pagerHtml = "";
 			if ( box.pagerPlacement != "none" ) {
-				sitePage.ajaxPHP = sitePage.ajaxPHP + "$pager = new pager('" + sitePage.ajaxPHPFileName + "','" + formName + "', '" + formName + "','" + box.pagerAllowShowAll.ToString() + "," + int.Parse(box.pagerMidRange) + ",'" + box.pagerPreTxt + "','" + box.pagerNextTxt + "','" + pagerNextTxt + "');";
-				pagerHtml = "<div class=\"" + getPagerClass(box) + "\">" + box.pagerItemsPerPageSet + " " + box.pagerJumpTxt + " " + box.pagerPageTxt + "</div>';";
+				sitePage.ajaxPHP = sitePage.ajaxPHP + "$pager = new pager('" + sitePage.ajaxPHPFileName + "','" + formName + "', '" + formName + "','" + box.pagerAllowShowAll.ToString() + "'," + int.Parse(box.pagerMidRange) + ",'" + box.pagerPreTxt + "','" + box.pagerNextTxt + "','" + pagerNextTxt + "');";
+				pagerHtml = "echo '<div class=\"" + getPagerClass(box) + "\">" + box.pagerItemsPerPageSet + " " + box.pagerJumpTxt + " " + box.pagerPageTxt + "</div>';";
 			}
 			if ( box.pagerPlacement == "top" || box.pagerPlacement == "both" ) {
 				sitePage.ajaxPHP += pagerHtml;
 			}
 			if ( box.pagerPlacement != "none" ) {
-				sitePage.ajaxPHP = sitePage.ajaxPHP + "bodyHTML += getResultAsTable(\"" + query + "\", $cards, $pager, \"getSortFilterQueryCards_" + pageName + "_" + box.tableWrapperDivID + "\");";
+				sitePage.ajaxPHP = sitePage.ajaxPHP + "echo getResultAsTable(\"" + query + "\", $cards, $pager, \"getSortFilterQueryCards_" + pageName + "_" + box.tableWrapperDivID + "\");";
 			} else {
-				sitePage.ajaxPHP = sitePage.ajaxPHP + "bodyHTML += getResultAsTable(\"" + query + "\", $cards, null, \"getSortFilterQueryCards_" + pageName + "_" + box.tableWrapperDivID + "\");";
+				sitePage.ajaxPHP = sitePage.ajaxPHP + "echo getResultAsTable(\"" + query + "\", $cards, null, \"getSortFilterQueryCards_" + pageName + "_" + box.tableWrapperDivID + "\");";
 			}
 			if ( box.pagerPlacement == "bottom" || box.pagerPlacement == "both" ) {
 				sitePage.ajaxPHP += pagerHtml;
@@ -933,8 +934,8 @@ namespace mainAppWindow {
 					insertQuery += "NULL,";
 					continue;
 				}
-				updateQuery = updateQuery + " " + ac.Name + " = '\".$" + ac.Name + ",";
-				insertQuery = insertQuery + "$" + ac.Name + ",";
+				updateQuery = updateQuery + " " + ac.Name + " = '\".$" + ac.Name + ".\"',";
+				insertQuery = insertQuery + "'$" + ac.Name + "',";
 				string label = ac.getLabelCell();
 				labels += label;
 				if ( box.addBoxHorz ) {
@@ -966,10 +967,10 @@ namespace mainAppWindow {
 			insertQuery = insertQuery.ReplaceLast(",", ")");
 			insertQuery += "\";\r\n$result = runQuery($insertQuery);";
 			insertQuery = "$insertQuery = \"" + insertQuery + "\r\n";
-			updateQuery = updateQuery.ReplaceLast(",", ";");
+			updateQuery = updateQuery.ReplaceLast(",", "");
 			updateQuery = updateQuery + " WHERE " + box.keyItem.Name + " = '\".$key.\"'";
 			updateQuery += "\";\r\n$result = runQuery($updateQuery);";
-			updateQuery = "$insertQuery = \"" + updateQuery + "\r\n";
+			updateQuery = "$updateQuery = \"" + updateQuery + "\r\n";
 			if ( !string.IsNullOrEmpty(uniqueCheck) ) {
 				uniqueCheck = uniqueCheck.ReplaceLast(" OR ", "");
 				string uniqueFields = uniqueCheck;
@@ -980,7 +981,7 @@ namespace mainAppWindow {
 			formContents = formContents.Replace("[table_rows]", addCells);
 			formContents = formContents.Replace("[table_edit_rows]", editCells);
 			string securityBoxName = "";
-			M tableBox = box.theProject.boxes.FirstOrDefault(x => x.sourceGUID == box.sourceGUID && x.BoxType == "dbTableBox");
+			M tableBox = box.theProject.boxes.FirstOrDefault(x => x.sourceGUID == box.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA);
 			if ( tableBox != null ) {
 				if ( tableBox.securityLevel > 0 ) {
 					securityBoxName = "pageTable";
@@ -998,11 +999,11 @@ namespace mainAppWindow {
 			actionFile = actionFile.Replace("[key_column]", box.keyItem.Name);
 			actionFile = actionFile.Replace("[insert_query]", uniqueCheck + insertQuery);
 			actionFile = actionFile.Replace("[update_query]", updateQuery);
-			actionFile = actionFile.Insert(actionFile.IndexOf("[add_post_vars]"), postVars);
-			actionFile = actionFile.Insert(actionFile.IndexOf("[edit_post_vars]"), postVars);
-			actionFile = actionFile.Insert(actionFile.IndexOf("[add_upload_vars]"), uploadAdd);
-			actionFile = actionFile.Insert(actionFile.IndexOf("[edit_upload_vars]"), uploadEdit);
-			actionFile = actionFile.Insert(actionFile.IndexOf("[form_contents]"), formContents);
+			actionFile = actionFile.Replace("[add_post_vars]", postVars);
+			actionFile = actionFile.Replace("[edit_post_vars]", postVars);
+			actionFile = actionFile.Replace("[add_upload_vars]", uploadAdd.Replace("[upload_post_vars]", ""));
+			actionFile = actionFile.Replace("[edit_upload_vars]", uploadEdit.Replace("[upload_post_vars]", ""));
+			actionFile = actionFile.Replace("[form_contents]", formContents);
 			string addNewLink = "";
 			if ( box.allowAddAsNew ) {
 				addNewLink = "<input type=\"submit\" name=\"add_as_new\" value=\"Add as new\" />";
@@ -1090,7 +1091,7 @@ namespace mainAppWindow {
 		public override void getDeleteBox(M box) {
 			dbTable theTable = box.theProject.ba.Find(x => x.GUID == box.sourceGUID);
 			string securityBoxName = "";
-			M tableBox = box.theProject.boxes.FirstOrDefault(x => x.sourceGUID == box.sourceGUID && x.BoxType == "dbTableBox");
+			M tableBox = box.theProject.boxes.FirstOrDefault(x => x.sourceGUID == box.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA);
 			if ( tableBox != null ) {
 				if ( tableBox.securityLevel > 0 ) {
 					securityBoxName = "pageTable";
@@ -1153,7 +1154,7 @@ namespace mainAppWindow {
 				output += "<!-- unlicensed -->";
 			}
 			validator.close();
-			output = output + "<?php include('config.php'); $page = '" + sitePage.pagename + "';\r\n$query = \"SELECT * FROM " + theTable.Name + " WHERE \".$_POST['child_where'];\r\nbodyHTML += getResultAsTable($query, null, \"getChildTable_" + pageName + "_" + box.tableWrapperDivID + "\");\r\n?>";
+			output = output + "<?php include('config.php'); $page = '" + sitePage.pagename + "';\r\n$query = \"SELECT * FROM " + theTable.Name + " WHERE \".$_POST['child_where'];\r\necho getResultAsTable($query, null, \"getChildTable_" + pageName + "_" + box.tableWrapperDivID + "\");\r\n?>";
 			helpers_extensions.fileDirIO.writeFileStream(box.theProject.PreviewDirPath + "/" + box.tableWrapperDivID.Replace("_box", "_child") + "_ajax.php", output);
 		}
 		private void copyDetailLayoutAssets(M box) {
@@ -1196,7 +1197,7 @@ namespace mainAppWindow {
 			}
 			sitePage.overlaySize += "}\r\n";
 			XElement layout = logger.loadXML(Path.Combine(helpers_extensions.fileDirIO.templateDetailsDir, box.existingCardLayout, "layout.xml"));
-			if ( layout.Element("error") != null ) {
+			if ( layout.Element("css") == null ) {
 				logger.logError("Detail layout not found: " + box.existingCardLayout + ", using the first available layout.");
 				List<string> layouts = helpers_extensions.fileDirIO.getDirectoriesList(helpers_extensions.fileDirIO.templateDetailsDir);
 				layout = logger.loadXML(Path.Combine(helpers_extensions.fileDirIO.templateDetailsDir, layouts.First(), "layout.xml"));
@@ -1315,7 +1316,7 @@ namespace mainAppWindow {
 			}
 			string query = theQuery.queryStr;
 			string detailQuery = "$detailQuery = \"" + query + " \".$_POST['detail_where'];\r\n$detailResult = getDetail($detailQuery, \"" + pageName + "_" + box.tableWrapperDivID + "\");\r\n";
-			if ( !sitePage.core.Contains("getQueryDetail_" + pageName + "_" + box.tableWrapperDivID) ) {
+			if ( !sitePage.core.Contains("function getDetail_" + pageName + "_" + box.tableWrapperDivID) ) {
 				sitePage.tempDetailHTML = "function getDetail_" + pageName + "_" + box.tableWrapperDivID + "($row){\r\n?>" + detailHTML + "<?php\r\n}";
 				string ajaxOutput = "<?php include('config.php'); $page = '" + sitePage.pagename + "';\r\n" + detailQuery + "?>";
 				string outFile = box.theProject.PreviewDirPath + "/" + sitePage.pagename + "_" + box.tableWrapperDivID + "_ajax.php";
@@ -1327,24 +1328,65 @@ namespace mainAppWindow {
 		public override void generateConfigFile(XElement conn, string outPHPfile, bool withEditor) {
 			string config = helpers_extensions.fileDirIO.readFileStream(helpers_extensions.fileDirIO.phpSnippetDir + "config.php");
 			string port = "";
-			if ( !conn.Element("port").IsEmpty ) {
-				port = ":" + (string)conn.Element("port");
+			if ( !string.IsNullOrEmpty((string)conn.Element(StringTable.Get(26507))) ) {
+				port = ":" + (string)conn.Element(StringTable.Get(26507));
 			}
 			if ( outPHPfile.IndexOf("editor") == -1 ) {
-				config = config.Replace("[include_path]", "include_once('functions.php');");
+				config = config.Replace("[include_path]", "include_once('" + StringTable.Get(61423).Substring(1).Replace("\\", "/") + "');");
 			} else {
 				config = config.Replace("[include_path]", "include_once('../functions.php');");
 			}
-			config = config.Replace("[db_host]", (string)conn.Element("host"));
+			config = config.Replace("[db_host]", (string)conn.Element(StringTable.Get(26481)));
 			config = config.Replace("[db_port]", port);
-			config = config.Replace("[db_name]", (string)conn.Element("database"));
-			config = config.Replace("[db_user]", (string)conn.Element("user"));
-			config = config.Replace("[db_password]", (string)conn.Element("password"));
+			config = config.Replace("[db_name]", (string)conn.Element(StringTable.Get(4047)));
+			config = config.Replace("[db_user]", (string)conn.Element(StringTable.Get(26490)));
+			config = config.Replace("[db_password]", (string)conn.Element(StringTable.Get(10047)));
 			helpers_extensions.fileDirIO.writeFileStream(previewProjectFolder + "/" + outPHPfile, config);
 			if ( withEditor ) {
 				config = "<?php\r\n" + config.getStrBetweenTags("[editor_config_start]", "[editor_config_end]", false) + "\r\n?>";
 				helpers_extensions.fileDirIO.writeFileStream(previewEditorPath + "/" + outPHPfile, config);
 			}
+		}
+		// a menu box: its items as nested lists, each linking to a page of the project or to its own URL
+		public override void getMenuBox(M box, string pageName, pageDivBox divBox) {
+			sitePage.HTML = "<ul class=\"qsMenu " + box.menuOrientation + "\" id=\"" + box.tableWrapperDivID + "\">" + getMenuItems(box, PHPConstants.z_root) + "</ul>";
+			sitePage.CSS = "#" + box.tableWrapperDivID + " a.current { font-weight: bold; }";
+		}
+		private string getMenuItems(M box, string parent) {
+			string items = "";
+			foreach ( navItem item in box.navItems.Where(x => x.parent == parent).OrderBy(x => x.index) ) {
+				string link = string.IsNullOrEmpty(item.URL) ? item.page + box.theProject.publishEXT : item.URL;
+				string current = item.page == sitePage.pagename ? " class=\"current\"" : "";
+				string target = string.IsNullOrEmpty(item.target) ? "" : " target=\"" + item.target + "\"";
+				string children = getMenuItems(box, item.GUID);
+				items += "<li><a href=\"" + link + "\" title=\"" + System.Net.WebUtility.HtmlEncode(item.HTMLtitle) + "\"" + target + current + ">" + item.title + "</a>" + (children == "" ? "" : "<ul>" + children + "</ul>") + "</li>";
+			}
+			return items;
+		}
+		// a sign-in box: the form of its layout, or once signed in the layout's greeting; the page signs in and out through
+		// signin() of the site's runtime with the box's user table and columns
+		public override void getSigninBox(M box, string pageName, pageDivBox divBox) {
+			string layoutName = string.IsNullOrEmpty(box.newCardLayout) ? "default" : box.newCardLayout;
+			XElement layout = logger.loadXML(Path.Combine(helpers_extensions.fileDirIO.templateSigninDir, layoutName, "layout.xml"));
+			XElement requirements = logger.loadXML(Path.Combine(helpers_extensions.fileDirIO.templateSigninDir, layoutName, "LAYOUT_REQUIREMENTS.XML"));
+			string boxName = box.Name.Replace("'", "");
+			string message = "$signinMessage_" + System.Text.RegularExpressions.Regex.Replace(boxName, @"\W", "_");
+			string form = (string)layout.Element("html") ?? "";
+			string signedIn = (string)layout.Element("signedin") ?? "";
+			string css = (string)layout.Element("css") ?? "";
+			foreach ( XElement param in requirements.Descendants("param") ) {
+				XML_ItemProperty property = new XML_ItemProperty(param, box.newComboValues);
+				form = form.Replace("[" + property.tag + "]", property.newValue);
+				signedIn = signedIn.Replace("[" + property.tag + "]", property.newValue);
+			}
+			form = form.Replace("[unique_table_name]", box.tableWrapperDivID).Replace("[box_name]", boxName);
+			signedIn = signedIn.Replace("[unique_table_name]", box.tableWrapperDivID).Replace("[box_name]", boxName).Replace("[user]", "<?php echo htmlspecialchars($_SESSION['sGroup_" + boxName + "']); ?>");
+			sitePage.CSS = css.Replace("[unique_table_name]", box.tableWrapperDivID);
+			sitePage.HTML = "<?php if (qsSignedIn('" + boxName + "')) { ?>" + signedIn + "<?php } else { if (" + message + " != '') { echo presentError(" + message + "); } ?>" + form + "<?php } ?>";
+			List<string> pages = box.theProject.groups.SelectMany(g => g.PageList).Select(p => p.Name).ToList();
+			string onPage = pages.Contains(box.signinPage) ? box.signinPage + box.theProject.publishEXT : "";
+			string outPage = pages.Contains(box.signoutPage) ? box.signoutPage + box.theProject.publishEXT : "";
+			sitePage.pluginPHPActions += message + " = signin('" + boxName + "', '" + box.signinTable + "', '" + box.signinUserCol + "', '" + box.signinPasswordCol + "', '" + box.signinSecureCol + "', " + (box.signinEncodedMD5 ? "true" : "false") + ", '" + onPage + "', '" + outPage + "');\r\n";
 		}
 		private void buildDivTree(XElement divs, divClass result, string parentName, string indent) {
 			indent += "\t";

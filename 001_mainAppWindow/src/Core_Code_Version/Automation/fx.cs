@@ -230,7 +230,7 @@ namespace mainAppWindow
                     {
                         if (openParseExp)
                         {
-                            temporaryTransformer = temporaryTransformer + phpVar + "['" + temporaryFunction.Substring(1, temporaryFunction.Length - 2);
+                            temporaryTransformer = temporaryTransformer + phpVar + "['" + temporaryFunction.Substring(1, temporaryFunction.Length - 2) + "']";
                         }
                         else
                         {

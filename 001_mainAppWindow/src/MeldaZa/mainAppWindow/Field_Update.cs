@@ -32,7 +32,7 @@ namespace mainAppWindow
                 string defNull = theItem.defaultValue.Replace("'", "");
                 defNull = defNull.Replace("\\", "");
                 string html = "<input class='textInput' type='text' style='width:220px; height:30px; color:#999;' name='" + theItem.Name +
-                    "' onfocus=\"ClearField" + defNull + "(this,'" + theItem.defaultValue + "')\">";
+                    "' onfocus=\"ClearField(this,'" + theItem.defaultValue + "')\">";
                 theScript = html;
             }
             else

@@ -81,7 +81,7 @@ namespace mainAppWindow
 				zVar = "";
 
 				string linkPage = sitePage.pagename + "_" + theItem.Parent.tableWrapperDivID;
-				if (theItem.Parent.BoxType == "queryBox") { linkPage = sitePage.pagename + "_" + theItem.Parent.queryDetailsBoxName + "_details"; linkPage = linkPage.ToLower(); }
+				if (theItem.Parent.BoxType == Constants.BOX_TYPE_QUERY) { linkPage = sitePage.pagename + "_" + theItem.Parent.queryDetailsBoxName + "_details"; linkPage = linkPage.ToLower(); }
 		
 				switch (theItem.Name)
 				{

@@ -22,7 +22,7 @@ namespace mainAppWindow
 
         public override string addInputCell(bool forEdit)
         {
-            string returnData = @"<input type=""hidden"" name=""" + theItem.Name + @""" value=""";
+            string returnData = @"<input type=""hidden"" name=""" + theItem.Name + @""" value="""" />";
             string checkVal = "0";
             if (!string.IsNullOrEmpty(theItem.checkboxDefaultValue))
             {
@@ -30,7 +30,7 @@ namespace mainAppWindow
             }
             if (forEdit)
             {
-                returnData = returnData + @""" />" + Environment.NewLine + @"<input class=""eleInput"" type=""hidden"" name=""mirror[" + theItem.Name + @"]"" value=""" + checkVal + @""" />";
+                returnData = returnData + Environment.NewLine + @"<input class=""eleInput"" type=""hidden"" name=""mirror[" + theItem.Name + @"]"" value=""" + checkVal + @""" />";
             }
             return returnData + Environment.NewLine + @"      <input type=""checkbox"" name=""mirror[" + theItem.Name + @"]"" " +
                                                                     @"value=""" + checkVal + @""" " +
@@ -44,7 +44,7 @@ namespace mainAppWindow
             {
                 defaultVal = theItem.defaultValue;
             }
-            return theItem.Name + @" = isset($_POST[""mirror"") " +
+            return "$" + theItem.Name + @" = isset($_POST[""mirror""][""" + theItem.Name + @"""]) " +
                             @"? $_POST[""mirror""][""" + theItem.Name + @"""] " +
                             @": """ + defaultVal + @"""; ";
         }
