@@ -110,6 +110,12 @@ namespace A
             sitePage.core = sitePage.core.Insert(sitePage.core.IndexOf("?>"), "\r\n?><?php\r\n" + php + "\r\n");
         }
 
+        // the page's own files, where syncPageDivs reads the page script
+        private string projectFile(string name)
+        {
+            return (theProject.projectDirectory + StringTable.Get(1484) + name).Replace('\\', Path.DirectorySeparatorChar);
+        }
+
         private string previewFile(string name)
         {
             return Path.Combine(theProject.PreviewDirPath, name.TrimStart('\\', '/').Replace('\\', Path.DirectorySeparatorChar));
@@ -119,7 +125,6 @@ namespace A
         private void writePage(Dictionary<string, string> divHTML, string boxCSS)
         {
             I project = theProject;
-            string sourceDir = project.projectDirectory + StringTable.Get(1484);
             bool compress = project.publishingSite && project.compressCSSonPublish;
 
             // the stub holds the functions of the page's boxes, for the page and its ajax files
@@ -169,7 +174,7 @@ namespace A
             }
 
             // the page script: the template with each div's boxes at its marker
-            string script = fileDirIO.readFileStream(sourceDir + scriptFileName);
+            string script = fileDirIO.readFileStream(projectFile(scriptFileName));
             foreach (KeyValuePair<string, string> div in divHTML)
             {
                 script = script.Replace(StringTable.Get(1673) + div.Key + StringTable.Get(1963), div.Value);
@@ -183,16 +188,16 @@ namespace A
             fileDirIO.writeFileStream(previewFile(Name + project.publishEXT), php + script);
 
             // the page's script and style files, at the places the template links them
-            string js = fileDirIO.readFileStream(sourceDir + scriptJSFileName) + "\r\n" + sitePage.functionsJS + "\r\n" + sitePage.customJS + "\r\n";
+            string js = fileDirIO.readFileStream(projectFile(scriptJSFileName)) + "\r\n" + sitePage.functionsJS + "\r\n" + sitePage.customJS + "\r\n";
             if (sitePage.usingRTE)
             {
                 js += "document.addEventListener('DOMContentLoaded', function () {\r\n" + sitePage.rteMaxlenght + sitePage.rteRemove + "\r\n});\r\n";
             }
             js += "window.addEventListener('load', function () {\r\n" + sitePage.onLoadCustomJS + "\r\n});\r\n";
             fileDirIO.writeFileStream(previewFile(scriptJSFileName), js);
-            css += fileDirIO.readFileStream(sourceDir + scriptCSSFileName) + "\r\n" + boxCSS + sitePage.pluginCSS + "\r\n" + sitePage.overlaySize;
+            css += fileDirIO.readFileStream(projectFile(scriptCSSFileName)) + "\r\n" + boxCSS + sitePage.pluginCSS + "\r\n" + sitePage.overlaySize;
             fileDirIO.writeFileStream(previewFile(scriptCSSFileName), compress ? sitePage.compressCSS(css) : css);
-            fileDirIO.CopyAllFilesTo(new DirectoryInfo(sourceDir + scriptImageDir), previewFile(scriptImageDir), true);
+            fileDirIO.CopyAllFilesTo(new DirectoryInfo(projectFile(scriptImageDir)), previewFile(scriptImageDir), true);
         }
 
         private static string insertBefore(string script, string tag, string text)
