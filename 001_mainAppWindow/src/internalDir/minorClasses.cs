@@ -976,7 +976,7 @@ namespace mainAppWindow {
 				string uniqueFields = uniqueCheck;
 				uniqueCheck = "$uniqueQuery = \"SELECT * FROM " + theTable.Name + " WHERE " + uniqueCheck;
 				uniqueCheck += "\";\r\n$uniqueResult = runQuery($uniqueQuery);\r\n";
-				uniqueCheck = uniqueCheck + "if(rowCount($uniqueResult) > 0){ echo 'Duplicate value: " + uniqueFields + "'; exit; }\r\n";
+				uniqueCheck = uniqueCheck + "if(rowCount($uniqueResult) > 0){ echo \"Duplicate value: " + uniqueFields + "\"; exit; }\r\n";
 			}
 			formContents = formContents.Replace("[table_rows]", addCells);
 			formContents = formContents.Replace("[table_edit_rows]", editCells);

@@ -35,9 +35,16 @@ function qsEscape($value) {
 	return mysqli_real_escape_string($sqlcon, (string)$value);
 }
 
+/* the mysql_ functions PHP 7 dropped, for the code generated with them */
 if (!function_exists('mysql_real_escape_string')) {
 	function mysql_real_escape_string($value) {
 		return qsEscape($value);
+	}
+	function mysql_escape_string($value) {
+		return qsEscape($value);
+	}
+	function mysql_fetch_assoc($result) {
+		return $result ? mysqli_fetch_assoc($result) : false;
 	}
 }
 
@@ -400,6 +407,30 @@ function qsSort(name, column, dir) {
 	qsLoad(name, { qs_sort: column, qs_dir: dir || 'asc', qs_page: 1 });
 }
 
+/* the table headers' sort links and the filter inputs of the columns */
+function sortBy(column, dir, sortColumn, ajaxFile, formName) {
+	qsSort(qsBoxName(formName), column, String(dir).toLowerCase());
+	return false;
+}
+
+function setSortable(wrapper, selector, container, order) {
+}
+
+function qsFilter(field, ajaxFile) {
+	var cell = field && field.closest ? field.closest('td') : null;
+	var values = { qs_page: 1 };
+	if (cell && cell.id.indexOf('filterCell_') == 0) { values[cell.id.substring(11)] = field.value; }
+	qsLoad(qsBoxName(String(ajaxFile).replace(/^\.\//, '').replace(/_ajax\.php$/, '')), values);
+}
+
+function filterText(id, ajaxFile) {
+	qsFilter(document.getElementById(id), ajaxFile);
+}
+
+function filterList(select, id, ajaxFile) {
+	qsFilter(select, ajaxFile);
+}
+
 function qsSortColumn(formId) {
 	var form = document.getElementById(formId);
 	var select = form && form.parentNode ? form.parentNode.querySelector('select') : null;
@@ -451,7 +482,7 @@ function downonclick(id, displayAs, add) {
 /* a filter input in a result reloads its box */
 document.addEventListener('change', function (e) {
 	var place = e.target.closest ? e.target.closest('.qsResult') : null;
-	if (place && e.target.name && e.target.name.indexOf('[') == -1 && e.target.name != 'qs_sort_select') {
+	if (place && e.target.name && e.target.name.indexOf('[') == -1 && e.target.name != 'qs_sort_select' && !e.target.onchange && !e.target.onkeyup) {
 		qsLoad(place.id.replace(/_result$/, ''), { qs_page: 1 });
 	}
 });
