@@ -1,0 +1,162 @@
+namespace mainAppWindow
+{
+    using A;
+    using DBClassLibrary;
+    using helpers_extensions;
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Linq;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Xml.Linq;
+
+    /// <summary>
+    /// The "New project" dialog: the project's name, its MySQL database (002's MySQLdb and MySQLConfigure) and the boxes
+    /// to make for its tables and views. Gives theProject (name, connection, database) and projectXML, the project file
+    /// the main window loads (I.loadProject): the local and publish connections, the main page group, the tables and
+    /// their boxes as createProject makes them (as I.loadTables does for a new table), the views and their data boxes.
+    /// </summary>
+    public partial class newProject : Window
+    {
+        private List<tableBoxes> tables = new List<tableBoxes>();
+        private List<viewBoxes> views = new List<viewBoxes>();
+
+        public newProject()
+        {
+            this.InitializeComponent();
+            this.theProject = new I();
+        }
+
+        public I theProject { get; set; }
+
+        public XElement projectXML { get; set; }
+
+        private void _btnConnect_Click(object sender, RoutedEventArgs e)
+        {
+            MySQLdb database = new MySQLdb();
+            database.configureConnection();
+            if (!database.haveConnection)
+            {
+                return;
+            }
+            string dbName = database.genericDb.Name;
+            if (!database.buildGenericDatabase(dbName))
+            {
+                wpfMessageBox databaseMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, dbName + StringTable.Get(4238));
+                databaseMessage.ShowDialog();
+                return;
+            }
+            this.theProject.A = database;
+            this.theProject.dbName = dbName;
+            this._txtDatabase.Text = dbName;
+            this.tables = database.genericDb.dataBaseTables.Select(t => new tableBoxes(t.Name)).ToList();
+            this.views = database.genericDb.dataBaseViews.Select(v => new viewBoxes(v.Name)).ToList();
+            this._tablesGrid.ItemsSource = this.tables;
+            this._viewsGrid.ItemsSource = this.views;
+        }
+
+        private void _btnCreate_Click(object sender, RoutedEventArgs e)
+        {
+            string name = this._txtProjectName.Text;
+            XElement settings = logger.loadXML(fileDirIO.settingsDir + StringTable.Get(2846));
+            string validFolderRegex = (string)settings.Element(StringTable.Get(2892));
+            if (string.IsNullOrEmpty(name) || !name.compageRegex(validFolderRegex))
+            {
+                wpfMessageBox invalidName = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(61832) + validFolderRegex + StringTable.Get(288));
+                invalidName.ShowDialog();
+                return;
+            }
+            if (fileDirIO.checkDirExists(Path.Combine(fileDirIO.projectsDir, name)))
+            {
+                wpfMessageBox nameExists = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(61901) + name + StringTable.Get(61918));
+                nameExists.ShowDialog();
+                return;
+            }
+            if (this.theProject.A == null)
+            {
+                wpfMessageBox noDatabase = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, "Please choose the project's MySQL database.");
+                noDatabase.ShowDialog();
+                return;
+            }
+            this._tablesGrid.CommitEdit(DataGridEditingUnit.Row, true);
+            this._viewsGrid.CommitEdit(DataGridEditingUnit.Row, true);
+            this.theProject.Name = name;
+            this.projectXML = this.buildProjectXML();
+            this.DialogResult = true;
+        }
+
+        private XElement buildProjectXML()
+        {
+            MySQLdb database = (MySQLdb)this.theProject.A;
+            XElement localConnection = new XElement(StringTable.Get(4016),
+                new XElement("host", database.server),
+                new XElement("port"),
+                new XElement("user", database.UID),
+                new XElement("password", database.password),
+                new XElement(StringTable.Get(4047), this.theProject.dbName));
+            XElement project = new XElement(StringTable.Get(4759),
+                new XElement(StringTable.Get(596), this.theProject.Name),
+                localConnection,
+                new XElement(StringTable.Get(3936), localConnection.Elements()),
+                new XElement(StringTable.Get(3624), mainProject.secureLevelsList[0]),
+                new XElement(StringTable.Get(2343),
+                    new XElement(StringTable.Get(2356),
+                        new XElement(StringTable.Get(596), Constants.GROUP_WEBSITE),
+                        new XElement(StringTable.Get(605), Guid.NewGuid().ToString()))),
+                new XElement(StringTable.Get(2452)),
+                new XElement(StringTable.Get(4774)),
+                new XElement(StringTable.Get(4785)),
+                new XElement(StringTable.Get(2465)));
+            foreach (tableBoxes row in this.tables)
+            {
+                dataBaseTable table = database.genericDb.dataBaseTables.Find(t => t.Name == row.name);
+                XElement tableXml = new XElement(StringTable.Get(2439), new XElement(StringTable.Get(2452)), new XElement(StringTable.Get(2465)));
+                tableXml = createProject.createTable(tableXml, row.name, table);
+                foreach (XElement box in tableXml.Descendants(StringTable.Get(2476)).ToList())
+                {
+                    if (!boxWanted(row, (string)box.Attribute(StringTable.Get(587))))
+                    {
+                        string boxGUID = (string)box.Element(StringTable.Get(605));
+                        tableXml.Descendants(StringTable.Get(2396)).Descendants().Where(el => !el.HasElements && el.Value == boxGUID).Remove();
+                        box.Remove();
+                    }
+                }
+                project.Element(StringTable.Get(2452)).Add(tableXml.Descendants(StringTable.Get(2396)));
+                project.Element(StringTable.Get(2465)).Add(tableXml.Descendants(StringTable.Get(2476)));
+            }
+            foreach (viewBoxes row in this.views.Where(v => v.dataBox))
+            {
+                dataBaseTable viewTable = database.genericDb.dataBaseViews.Find(v => v.Name == row.name);
+                dbView view = new dbView();
+                view.Name = row.name;
+                view.GUID = Guid.NewGuid().ToString();
+                XElement viewBox = createProject.createBoxtable(viewTable, new XElement(StringTable.Get(2483)), StringTable.Get(2810), row.name, view.GUID);
+                view.dbTableBoxGUIDs.Add((string)viewBox.Element(StringTable.Get(605)));
+                project.Element(StringTable.Get(4774)).Add(view.saveView());
+                project.Element(StringTable.Get(2465)).Add(viewBox);
+            }
+            return project;
+        }
+
+        // a table box createProject made is kept when its type is ticked in the table's row
+        private static bool boxWanted(tableBoxes row, string boxType)
+        {
+            switch (boxType)
+            {
+                case Constants.BOX_TYPE_DATA:
+                    return row.dataBox;
+                case Constants.BOX_TYPE_ADD:
+                    return row.addBox;
+                case Constants.BOX_TYPE_EDIT:
+                    return row.editBox;
+                case Constants.BOX_TYPE_DETAIL:
+                    return row.detailBox;
+                case Constants.BOX_TYPE_DELETE:
+                    return row.deleteBox;
+                default:
+                    return true;
+            }
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System.Windows;
+using System.Windows.Controls;
+using A;
+
+namespace mainAppWindow
+{
+    /// <summary>
+    /// Interaction logic for treeItemQuery.xaml
+    /// </summary>
+    public partial class treeItemQuery : UserControl
+    {
+        public treeItemQuery(I p, mainProject m) {
+            theProject = p;
+            mainP = m;
+            InitializeComponent();
+        }
+        private mainProject _mainP;
+        private mainProject mainP {
+            get { return _mainP; }
+            set { _mainP = value; }
+        }
+
+        private I _theProject;
+        private I theProject {
+            get { return _theProject; }
+            set { _theProject = value; }
+        }
+
+        private TreeViewItem _treeNode;
+        public TreeViewItem treeNode {
+            get { return _treeNode; }
+            set { _treeNode = value; }
+        }
+
+        private void _cmnuNewQuery_Click(object sender, RoutedEventArgs e) {
+            addQuery(Constants.BOX_TYPE_QUERY);
+        }
+
+        private void _cmnuNewQueryDetail_Click(object sender, RoutedEventArgs e) {
+            addQuery(Constants.BOX_TYPE_QUERYDETAIL);
+        }
+
+        // newQuery checks and runs the query; FC makes the query box, its items and its tree node
+        private void addQuery(string boxType) {
+            newQuery newQ = new newQuery(theProject);
+            if (newQ.ShowDialog() == true) {
+                FC query = new FC();
+                TreeViewItem queryNode = query.createNodeFromString(boxType, newQ._txtBoxName.Text, newQ._QueryBoxMultiline.Text, theProject, mainP);
+                treeNode.Items.Add(queryNode);
+            }
+        }
+    }
+}

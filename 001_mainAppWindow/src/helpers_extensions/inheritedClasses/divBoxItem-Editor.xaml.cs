@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using A;
+
+namespace mainAppWindow
+{
+    /// <summary>
+    /// Interaction logic for divBoxItem-Editor.xaml: the link settings of an item of a box placed in a page div
+    /// (pageDivBoxItem), bound to it; the generator reads them (linkType, linkKey, linkPage, master*/map* GUIDs).
+    /// </summary>
+    public partial class divBoxItem_Editor : Window
+    {
+        private static readonly List<KeyValuePair<int, string>> linkTypes = new List<KeyValuePair<int, string>>
+        {
+            new KeyValuePair<int, string>(Constants.LINK_PAGE_NONE, "None"),
+            new KeyValuePair<int, string>(Constants.LINK_PAGE_MASTER, "Master table"),
+            new KeyValuePair<int, string>(Constants.LINK_MAP_DISPLAY, "Map display"),
+            new KeyValuePair<int, string>(Constants.LINK_TO_PAGE, "To page"),
+            new KeyValuePair<int, string>(Constants.LINK_IMAGE, "Image"),
+            new KeyValuePair<int, string>(Constants.LINK_EMAIL, "E-mail"),
+            new KeyValuePair<int, string>(Constants.LINK_FILE_DOWNLOAD, "File download"),
+            new KeyValuePair<int, string>(Constants.LINK_FTP_SERVER, "FTP server")
+        };
+
+        private pageDivBoxItem pdbi { get; set; }
+
+        public divBoxItem_Editor(pageDivBoxItem p)
+        {
+            InitializeComponent();
+            pdbi = p;
+            I project = p.parent.box.theProject;
+            _cmbLinkType.ItemsSource = linkTypes;
+            _cmbLinkKey.ItemsSource = p.parent.box.items.Select(item => item.Name).ToList();
+            List<string> pages = new List<string> { "" };
+            pages.AddRange(project.groups[0].PageList.Select(page => page.Name));
+            _cmbLinkPage.ItemsSource = pages;
+            _cmbMasterTable.ItemsSource = project.ba;
+            _cmbMapTable.ItemsSource = project.ba;
+            _cmbMasterItem.ItemsSource = tableItems(p.masterTableGUID);
+            _cmbMasterDisplayItem.ItemsSource = _cmbMasterItem.ItemsSource;
+            _cmbMapItem.ItemsSource = tableItems(p.mapDisplayTableGUID);
+            _cmbMapToItem.ItemsSource = _cmbMapItem.ItemsSource;
+            this.DataContext = p;
+        }
+
+        // the items of a table are those of its data box
+        private List<AC> tableItems(string tableGUID)
+        {
+            M dataBox = pdbi.parent.box.theProject.boxes.Find(b => b.sourceGUID == tableGUID && b.BoxType == Constants.BOX_TYPE_DATA);
+            return dataBox == null ? new List<AC>() : dataBox.items;
+        }
+
+        private void _cmbMasterTable_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            _cmbMasterItem.ItemsSource = tableItems((string)_cmbMasterTable.SelectedValue);
+            _cmbMasterDisplayItem.ItemsSource = _cmbMasterItem.ItemsSource;
+        }
+
+        private void _cmbMapTable_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            _cmbMapItem.ItemsSource = tableItems((string)_cmbMapTable.SelectedValue);
+            _cmbMapToItem.ItemsSource = _cmbMapItem.ItemsSource;
+        }
+
+        private void okButton_Click(object sender, RoutedEventArgs e)
+        {
+            this.DialogResult = true;
+        }
+    }
+}
