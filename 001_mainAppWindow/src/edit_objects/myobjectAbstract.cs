@@ -3,10 +3,11 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Windows.Controls;
 using mainAppWindow;
+using DBClassLibrary;
 
-namespace MeldaZa
+namespace A
 {
-    public abstract class myObject
+    public abstract class M : N
     {
         public bool boxFlag;
 
@@ -18,7 +19,7 @@ namespace MeldaZa
         private string _tableName;      // name of underlying table (for data boxes)
         private string _GUID;           // GUID to identify this item
         private string _sourceGUID;     // GUID of item this has been modified from
-        private projectPHP _theProject;  // reference to our project
+        private I _theProject;  // reference to our project
         private pageDivBox _theDivBox;   // reference to our corresponding Wpf div box;
         private bool _tableHasKey;       // true if key item exists 
         private AC _keyItem;         // the key item for this box
@@ -86,8 +87,8 @@ namespace MeldaZa
         private string _overlayWidth;   // should be [width, (prefix)percent, (suffix)%, empty(for auto)]
         private string _overlayMinHeight;   // shoud be [height, (prefix)percent, (suffix)%, empty(for auto)]
 
-        public abstract void saveLayouts(string layPath, pageDivBox owner);
-        public abstract void returnLayoutXML(XElement im);
+        public abstract void AE(string layPath, pageDivBox owner);
+        public abstract void BE(XElement im);
 
         // fields that may appear on the views that relate to them
         public List<XML_ItemProperty> formViewProps = new List<XML_ItemProperty>();
@@ -103,16 +104,16 @@ namespace MeldaZa
         public Dictionary<string, string> navViewValues = new Dictionary<string, string>();
 
         // login and reget password
-        public List<XML_ItemProperty> loginProps = new List<XML_ItemProperty>();
-        public Dictionary<string, string> loginValues = new Dictionary<string, string>();
+        public List<XML_ItemProperty> Data = new List<XML_ItemProperty>();
+        public Dictionary<string, string> newComboValues = new Dictionary<string, string>();
 
         // fields that may appear on the item edit forms
-        public List<AC> FormItems = new List<AC>();    // item components for Form like box;
-        public List<CustomCode> customCode = new List<CustomCode>();    // list of user code items that can be executed at render time
+        public List<AC> items = new List<AC>();    // item components for Form like box;
+        public List<CustomCode> bg = new List<CustomCode>();    // list of user code items that can be executed at render time
 
-        public myObject() { }
+        public M() { }
 
-        public myObject(XElement im, dbTable blh)
+        public M(XElement im, dbTable blh)
         {
 
             // if we get here something's gone horribly wrong!
@@ -120,7 +121,7 @@ namespace MeldaZa
             theMsg.ShowDialog();
         }
 
-        public myObject(XElement im, projectPHP proj)
+        public M(XElement im, I proj)
         {
             theProject = proj;
 
@@ -128,6 +129,7 @@ namespace MeldaZa
             BoxType = (string)im.Attribute(PHPConstants.z_typeAttribute);
             Name = (string)im.Element(PHPConstants.z_itemNameTag);
             localName = Name;      // table box local name pass through;
+            tableWrapperDivID = (Name ?? "").Replace(" ", "_").ToLower();
             GUID = (string)im.Element(PHPConstants.z_itemGUIDTag);
             sourceGUID = (string)im.Element(PHPConstants.z_itemSourceTag);
 
@@ -168,9 +170,10 @@ namespace MeldaZa
                 pagerDefaultItemsPerPage = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerDefaultTag);
 
             }
+            readViews(im);
         }
 
-        public myObject(XElement im, string sGUID, projectPHP proj)
+        public M(XElement im, string sGUID, I proj)
         {
             theProject = proj;
             dbTable localTable;
@@ -210,7 +213,7 @@ namespace MeldaZa
             overlayMinHeight = (im.Element(PHPConstants.z_itemOverlayMinHeightTag) == null ? "" : (string)im.Element(PHPConstants.z_itemOverlayMinHeightTag));
 
             // OK, now some things set up with a dbTable in mind
-            localTable = theProject.dbDefinedTables.Find(delegate (dbTable T) { return T.GUID == sourceGUID; });
+            localTable = theProject.ba.Find(delegate (dbTable T) { return T.GUID == sourceGUID; });
             tableName = localTable.Name;
 
             // names etc
@@ -239,6 +242,7 @@ namespace MeldaZa
 
 
             }
+            readViews(im);
         }
 
         // general properties
@@ -249,7 +253,7 @@ namespace MeldaZa
         public string tableName { get { return _tableName; } set { _tableName = value; } }
         public string GUID { get { return _GUID; } set { _GUID = value; } }
         public string sourceGUID { get { return _sourceGUID; } set { _sourceGUID = value; } }
-        public projectPHP theProject { get { return _theProject; } set { _theProject = value; } }
+        public I theProject { get { return _theProject; } set { _theProject = value; } }
         public pageDivBox theDivBox { get { return _theDivBox; } set { _theDivBox = value; } }
         public bool tableHasKey { get { return _tableHasKey; } set { _tableHasKey = value; } }
         public AC keyItem { get { return _keyItem; } set { _keyItem = value; } }
@@ -330,7 +334,7 @@ namespace MeldaZa
             htmlBox.Add(new XElement(PHPConstants.z_itemSourceTag, sourceGUID));
             htmlBox.Add(new XElement(PHPConstants.z_itemKeyGUIDTag, keyItemGUID));
             htmlBox.Add(new XElement(PHPConstants.z_itemNameTag, Name));
-            htmlBox.Add(new XElement(PHPConstants.z_itemLocalNameTag, sourceGUID));
+            htmlBox.Add(new XElement(PHPConstants.z_itemLocalNameTag, localName));
             htmlBox.Add(new XElement(PHPConstants.z_itemExistingTableLayoutTag, existingTableLayout));
             htmlBox.Add(new XElement(PHPConstants.z_itemNewTableLayoutTag, newTableLayout));
             htmlBox.Add(new XElement(PHPConstants.z_itemExistingCardLayoutTag, existingCardLayout));
@@ -382,7 +386,7 @@ namespace MeldaZa
             // for each item we use generated header and WriteXML 
             XElement htmlItems = new XElement(PHPConstants.z_itemsTag);
 
-            var orderedAC = FormItems.OrderBy(A => A.Index);
+            var orderedAC = items.OrderBy(A => A.Index);
             foreach (AC tmpAC in orderedAC)
             {
 
@@ -391,13 +395,13 @@ namespace MeldaZa
                 {
                     case PHPConstants.z_itemsBoxType:
                     case PHPConstants.z_formViewBoxType:
-                    case PHPConstants.z_signUpViewBoxType:
-                    case PHPConstants.z_editViewBoxType:
+                    case PHPConstants.z_queryViewBoxType:
+                    case PHPConstants.z_deleteViewBoxType:
                     case PHPConstants.z_detailViewBoxType:
-                        htmlItems.Add(tmpAC.genFormBoxWriteXML());
+                        htmlItems.Add(tmpAC.getItemXMLForCSV());
                         break;
                     default:
-                        htmlItems.Add(tmpAC.genTableBoxWriteXML());
+                        htmlItems.Add(tmpAC.getItemXML());
                         break;
 
 
@@ -487,7 +491,7 @@ namespace MeldaZa
                         });
 
             // now get and items for the login box
-            htmlLoginViewOptTag.Add(loginProps.Where(p => p.newValue != p.defaultValue).Select(p => new XElement(PHPConstants.z_optTag, new object[]{
+            htmlLoginViewOptTag.Add(Data.Where(p => p.newValue != p.defaultValue).Select(p => new XElement(PHPConstants.z_optTag, new object[]{
                         new XElement(PHPConstants.z_optTagTag,p.tag),
                         new XElement(PHPConstants.z_optParamTag,p.newValue)
                         })));
@@ -525,18 +529,130 @@ namespace MeldaZa
             return htmlFormViewOptTag;
         }
 
+        // what genXML writes beyond the general properties and the pager: read back so that a saved box loads with nothing lost
+        private void readViews(XElement im)
+        {
+            queryDetailsBoxName = (string)im.Element(PHPConstants.z_queryDetailTag);
+            if (im.Element(PHPConstants.z_itemChildHeightTag) != null)
+            {
+                childHeight = (string)im.Element(PHPConstants.z_itemChildHeightTag);
+            }
+            tableCaption = tableCaption ?? "";
+            tableEditCaption = (string)im.Element(PHPConstants.z_tabEditCaptionTag) ?? "";
+            readOptions(im.Element(PHPConstants.z_itemOptTag), formViewProps, formViewValues);
+            readOptions(im.Element(PHPConstants.z_signUpOptTag), formViewProps, formViewValues);
+            readOptions(im.Element(PHPConstants.z_queryViewOptTag), queryViewProps, queryViewValues);
+
+            XElement nav = im.Element(PHPConstants.z_itemsNavTag);
+            if (nav != null)
+            {
+                foreach (XElement navElement in nav.Elements(PHPConstants.z_navTag))
+                {
+                    navItem item = readNavItem(navElement, PHPConstants.z_root);
+                    foreach (XElement childElement in navElement.Elements(PHPConstants.z_navItemChildTag))
+                    {
+                        readNavItem(childElement, item.GUID);
+                    }
+                }
+                readOptions(nav, navViewProps, navViewValues);
+            }
+
+            XElement login = im.Element(PHPConstants.z_itemLoginTag);
+            if (login != null)
+            {
+                signinTable = (string)login.Element(PHPConstants.z_loginUserFileTag);
+                signinUserCol = (string)login.Element(PHPConstants.z_loginUserNameTag);
+                signinPasswordCol = (string)login.Element(PHPConstants.z_loginPasswordTag);
+                signinSecureCol = (string)login.Element(PHPConstants.z_loginSecureTag);
+                signinEmailCol = (string)login.Element(PHPConstants.z_loginEmailAddressTag);
+                signinEncodedMD5 = (bool)login.Element(PHPConstants.z_loginEncodedMD5Tag);
+                signinPage = (string)login.Element(PHPConstants.z_loginOntoPage);
+                signoutPage = (string)login.Element(PHPConstants.z_loginOutPage);
+                usingResetPassword = (bool)login.Element(PHPConstants.z_loginUsePasswordReset);
+                emailSubjectTxt = (string)login.Element(PHPConstants.z_loginEmailSubjectTxt);
+                resetPasswordLength = (string)login.Element(PHPConstants.z_loginEmailLengthPasswordTxt);
+                resetPasswordUseHTML = (bool)login.Element(PHPConstants.z_loginEmailHTMLTxt);
+                readOptions(login, Data, newComboValues);
+            }
+            enterEmailTxt = login == null ? "" : (string)login.Element(PHPConstants.z_loginNoEmailTxt);
+            emailNotFoundTxt = login == null ? "" : (string)login.Element(PHPConstants.z_loginEmailNotFoundTxt);
+            passwordEmailReplyTxt = login == null ? "" : (string)login.Element(PHPConstants.z_loginEmailReplyTxt);
+            emailSuccessTxt = login == null ? "" : (string)login.Element(PHPConstants.z_loginEmailReplySuccessTxt);
+            emailFailedTxt = login == null ? "" : (string)login.Element(PHPConstants.z_loginEmailReplyFailedTxt);
+        }
+
+        // the changed layout settings (opt elements): their values, and a property for each so that the next save writes them again
+        private void readOptions(XElement parent, List<XML_ItemProperty> props, Dictionary<string, string> values)
+        {
+            if (parent == null)
+            {
+                return;
+            }
+            foreach (XElement opt in parent.Elements(PHPConstants.z_optTag))
+            {
+                string tag = (string)opt.Element(PHPConstants.z_optTagTag);
+                values[tag] = (string)opt.Element(PHPConstants.z_optParamTag);
+                props.Add(new XML_ItemProperty(new XElement("property", new XElement("tag", tag)), values));
+            }
+        }
+
+        private navItem readNavItem(XElement navElement, string parent)
+        {
+            navItem item = new navItem();
+            item.GUID = System.Guid.NewGuid().ToString();
+            item.parent = parent;
+            item.page = (string)navElement.Element(PHPConstants.z_navItemPageTag);
+            item.title = (string)navElement.Element(PHPConstants.z_navItemCaptionTag);
+            item.HTMLtitle = (string)navElement.Element(PHPConstants.z_navItemHTMLTitleTag);
+            item.index = (int)navElement.Element(PHPConstants.z_navItemIndexTag);
+            item.URL = (string)navElement.Element(PHPConstants.z_navItemUrlTag);
+            item.target = (string)navElement.Element(PHPConstants.z_navItemTargetTag);
+            navItems.Add(item);
+            return item;
+        }
+
+        // image folders of the project as the box's images ("images_sub" is the folder images/sub, as imageManagerUC lists them)
+        public List<imageItem> imagesList
+        {
+            get { return theProject.imageFolders.Select(f => new imageItem { Name = f, imagePath = f.Replace("_", "/") }).ToList(); }
+        }
+
+        // items of a box element (element name and item loading as TableBox does); with columns every column item must match a column of the table
+        protected void loadItems(XElement im, List<DBClassLibrary.dataBaseColumn> columns)
+        {
+            foreach (XElement itemElement in im.Descendants(PHPConstants.z_itemsTag).Descendants(StringTable.Get(578)))
+            {
+                AC item = new AC(itemElement, this);
+                if (columns != null && item.dbColType)
+                {
+                    item.dbColumn = columns.Find(column => column.Name == item.Name);
+                    if (item.dbColumn == null)
+                    {
+                        theProject.reloadReset = true;
+                        continue;
+                    }
+                }
+                items.Add(item);
+            }
+        }
+
+        public void addItem(XElement itemXml)
+        {
+            items.Add(new AC(itemXml, this));
+        }
+
         public void searchkeyItem() { //- will find keyDB item if available or set no key
             tableHasKey = true;
-            keyItem = FormItems.FirstOrDefault(p => p.GUID == keyItemGUID);
-            if ((keyItem == null) || (!keyItem.dbColumn.isKey))
+            keyItem = items.FirstOrDefault(p => p.GUID == keyItemGUID);
+            if ((keyItem == null) || (!keyItem.dbColType) || (!keyItem.dbColumn.isKey))
             {
-                keyItem = FormItems.FirstOrDefault(p => p.dbColType == true && p.dbColumn.isKey == true);
+                keyItem = items.FirstOrDefault(p => p.dbColType == true && p.dbColumn.isKey == true);
                 if (keyItem == null)
                 {
-                    keyItem = FormItems.FirstOrDefault(p => p.dbColType == true && p.dbColumn.isUnique == true);
+                    keyItem = items.FirstOrDefault(p => p.dbColType == true && p.dbColumn.isUnique == true);
                     if (keyItem == null)
                     {
-                        keyItem = FormItems.First();
+                        keyItem = items.First();
                         tableHasKey = false;
                     }
                 }
