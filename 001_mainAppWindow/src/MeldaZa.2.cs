@@ -63,7 +63,7 @@ namespace mainAppWindow
             logger.logInfo(StringTable.Get(66913) + fileDirIO.appDir);
             itemDataBoxEditor = new EditItemDataBox();
             logger.logInfo(StringTable.Get(66956) + fileDirIO.appDir);
-            menuBoxEditor = new menuBoxEditor_UC();
+            menuBoxEditor = new menuEditor();
             menuEditorGrid.Children.Add(menuBoxEditor);
             logger.logInfo(StringTable.Get(67001) + fileDirIO.appDir);
             signinBoxEditor = new signinBoxEditor_UC();
@@ -121,7 +121,7 @@ namespace mainAppWindow
 
         private EditItemDataBox itemDataBoxEditor { get; set; }
 
-        private menuBoxEditor_UC menuBoxEditor { get; set; }
+        private menuEditor menuBoxEditor { get; set; }
 
         private signinBoxEditor_UC signinBoxEditor { get; set; }
 
@@ -1494,8 +1494,8 @@ namespace mainAppWindow
             imageEditorGrid.Children.Clear();
             imageEditorGrid.Children.Add(imageManager);
             treeItemImageFolder rootFolderHeader = new treeItemImageFolder(imageManager);
-            rootFolderHeader.folderActions.Visibility = Visibility.Collapsed;
-            rootFolderHeader.folderName.Text = StringTable.Get(11633);
+            rootFolderHeader._removeFolder.Visibility = Visibility.Collapsed;
+            rootFolderHeader._imageFolderFN.Text = StringTable.Get(11633);
             imageManager.currentDir = StringTable.Get(11633);
             TreeViewItem rootFolderNode = new TreeViewItem();
             rootFolderNode.Header = rootFolderHeader;

@@ -42,16 +42,16 @@ namespace mainAppWindow
 
             if (newS.ShowDialog() == true) {
                 var setup = new signinSetup();
-                setup.table = newS._cbx_Tables.SelectionBoxItem.ToString();
-                setup.userCol = newS._cbx_userCol.SelectionBoxItem.ToString();
-                setup.passCol = newS._cbx_passCol.SelectionBoxItem.ToString();
-                setup.secureCol = newS._cbx_secure.SelectionBoxItem.ToString();
+                setup.table = newS._cmbDBTables.SelectionBoxItem.ToString();
+                setup.userCol = newS._cmbDBColumns.SelectionBoxItem.ToString();
+                setup.passCol = newS._cmbPWColumn.SelectionBoxItem.ToString();
+                setup.secureCol = newS._cmbMatchColumn.SelectionBoxItem.ToString();
                 setup.MD5encoded = newS._cbx_passMD5.IsChecked.Value;
-                setup.signinPage = (string)newS._cbx_Pages.SelectedValue;
+                setup.signinPage = (string)newS._cmbDestQS.SelectedValue;
                 setup.signoutPage = (string)newS._cbx_Pages2.SelectedValue;
 
                 signinSetup retS = setup;
-                XElement newSigninBox = createProject.createBox(StringTable.Get(2692), newS._txtSigninName.Text);
+                XElement newSigninBox = createProject.createBox(StringTable.Get(2692), newS._txtMPName.Text);
                 OB Signin = new OB(newSigninBox, theProject);
                 Signin.QF(retS);
                 theProject.boxes.Add(Signin);

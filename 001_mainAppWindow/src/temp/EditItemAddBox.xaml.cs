@@ -19,7 +19,7 @@ namespace mainAppWindow
     public partial class EditItemAddBox : System.Windows.Controls.UserControl
     {
         private bool inProgress = false;
-        public List<string> itemTypeList = new List<string> { "SECTION", "TEXT", "TEXTBOX", "UPLOAD", "RADIO", "CHECKBOX", "PASSWORD", "LIST", "DATE" };
+        public List<string> itemTypeList = new List<string> { Constants.ITEM_TYPE_READONLY, Constants.ITEM_TYPE_TEXT, Constants.ITEM_TYPE_TEXTBOX, Constants.ITEM_TYPE_FILEUPLOAD, Constants.ITEM_TYPE_RADIOBUTTON, Constants.ITEM_TYPE_CHECKBOX, Constants.ITEM_TYPE_PASSWORD, Constants.ITEM_TYPE_LISTMENU, Constants.ITEM_TYPE_DATE };
         public List<string> validationList = new List<string> { "NONE", "NUMBER", "TEXT", "EMAIL", "REGEXP" };
         public List<string> textItemValueList = new List<string>();
         public List<string> checkboxItemValueList = new List<string>();
@@ -333,7 +333,7 @@ namespace mainAppWindow
 
         private void TestRegexp_Click(object sender, RoutedEventArgs e)
         {
-            if (ExtesionMethods.compageRegex(_txtRegExp.Text, _txtSample.Text))
+            if (ExtesionMethods.compageRegex(_txtSample.Text, _txtRegExp.Text))
             {
                 _txtTestResult.Text = _txtRegExp.Text + " matches for ";
             }
@@ -356,39 +356,39 @@ namespace mainAppWindow
             _datePanel.IsEnabled = false;
             switch (itemType)
             {
-                case "SECTION":
+                case Constants.ITEM_TYPE_READONLY:
                     _sectionTypePanel.IsEnabled = true;
                     _sectionTypePanel.IsSelected = true;
                     break;
-                case "TEXT":
+                case Constants.ITEM_TYPE_TEXT:
                     _textTypePanel.IsEnabled = true;
                     _textTypePanel.IsSelected = true;
                     break;
-                case "TEXTBOX":
+                case Constants.ITEM_TYPE_TEXTBOX:
                     _textBoxPanel.IsEnabled = true;
                     _textBoxPanel.IsSelected = true;
                     break;
-                case "UPLOAD":
+                case Constants.ITEM_TYPE_FILEUPLOAD:
                     _uploadTypeTab.IsEnabled = true;
                     _uploadTypeTab.IsSelected = true;
                     break;
-                case "RADIO":
+                case Constants.ITEM_TYPE_RADIOBUTTON:
                     _radioTab.IsEnabled = true;
                     _radioTab.IsSelected = true;
                     break;
-                case "CHECKBOX":
+                case Constants.ITEM_TYPE_CHECKBOX:
                     _checkBoxPanel.IsEnabled = true;
                     _checkBoxPanel.IsSelected = true;
                     break;
-                case "PASSWORD":
+                case Constants.ITEM_TYPE_PASSWORD:
                     _passwordPanel.IsEnabled = true;
                     _passwordPanel.IsSelected = true;
                     break;
-                case "LIST":
+                case Constants.ITEM_TYPE_LISTMENU:
                     _listTab.IsEnabled = true;
                     _listTab.IsSelected = true;
                     break;
-                case "DATE":
+                case Constants.ITEM_TYPE_DATE:
                     _datePanel.IsEnabled = true;
                     _datePanel.IsSelected = true;
                     break;
@@ -532,17 +532,18 @@ namespace mainAppWindow
             jsonString = jsonString.Replace("<!--IMAGEFORMAT-->", es);
 
             fileDirIO.writeFileStream(theItem.Parent.theProject.previewImagePath + @"\ImageEditor\imageEditor.html", jsonString);
-            if (!refreshB || (string)theItem.Parent.theProject.appWindow._theEditor.Tag != "image")
+            if (!refreshB || (string)theItem.Parent.theProject.appWindow.previewBrowser.Tag != "image")
             {
-                Uri baseUri = new Uri(@"Preview\ImageEditor\imageEditor.html", UriKind.Absolute);
-                theItem.Parent.theProject.appWindow._theEditor.Navigate(baseUri);
+                Uri baseUri = new Uri(theItem.Parent.theProject.previewImagePath + @"\ImageEditor\imageEditor.html", UriKind.Absolute);
+                theItem.Parent.theProject.appWindow.previewBrowser.Navigate(baseUri);
                 refreshB = true;
             }
             else
             {
-                theItem.Parent.theProject.appWindow._theEditor.Refresh(true);
+                theItem.Parent.theProject.appWindow.previewBrowser.Refresh(true);
             }
-            theItem.Parent.theProject.appWindow._theEditor.Tag = "image";
+            theItem.Parent.theProject.appWindow.previewBrowser.Tag = "image";
+            theItem.Parent.theProject.appWindow.previewTab.IsSelected = true;
         }
 
         private void _selectTest_Click(object sender, RoutedEventArgs e)

@@ -102,6 +102,8 @@ namespace mainAppWindow
             }
             txtItemName.Text = theItem.Name;
             txtUserExpression.Text = item.userExpression;
+            txtPayPalName.Text = item.paypalName;
+            txtGoogleName.Text = item.googleName;
             txtItemName.IsEnabled = false;
             isEditing = true;
             cmbItemTypeList.DataContext = theItem;

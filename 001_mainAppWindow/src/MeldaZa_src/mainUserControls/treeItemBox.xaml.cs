@@ -19,38 +19,38 @@ namespace mainAppWindow
             this.DataContext = b;
             switch (b.BoxType)
             {
-                case "csvList" :
+                case Constants.BOX_TYPE_DATA :
                     txt_localname.Text = lb.builderBoxType;
                     cmnuNewTB.Visibility = Visibility.Visible;
                     txt_tablename.Text = b.tableName;
                     break;
-                case "singleField":
+                case Constants.BOX_TYPE_DETAIL:
                     cmnuNewTB.Visibility = Visibility.Visible;
                     txt_localname.Text = lb.builderBoxField;
                     txt_tablename.Text = b.tableName;
                     break;
-                case "formField" :
+                case Constants.BOX_TYPE_ADD :
                     cmnuNewTB.Visibility = Visibility.Visible;
                     txt_localname.Text = lb.builderBoxInputField;
                     txt_tablename.Text = b.localName;
                     break;
-                case "addRecord":
+                case Constants.BOX_TYPE_MENU:
                     cmnuDeleteBox.Visibility = Visibility.Visible;
-                    txt_localname.Text = lb.builderBoxAddRecord;
+                    txt_localname.Text = lb.builderBoxMenu;
                     txt_tablename.Text = b.localName;
                     break;
-                case "updateRecord":
+                case Constants.BOX_TYPE_SIGNIN:
                     cmnuDeleteBox.Visibility = Visibility.Visible;
+                    txt_localname.Text = lb.builderBoxSignin;
+                    txt_tablename.Text = b.localName;
+                    break;
+                case Constants.BOX_TYPE_EDIT:
+                    cmnuNewTB.Visibility = Visibility.Visible;
                     txt_localname.Text = lb.builderBoxEditRecord;
                     txt_tablename.Text = b.localName;
                     break;
-                case "deleteRecord":
-                    cmnuDeleteBox.Visibility = Visibility.Visible;
-                    txt_localname.Text = lb.builderBoxDeleteRecord;
-                    txt_tablename.Text = b.localName;
-                    break;
-                case "crossTable" :
-                case "pagedGridQuery" :
+                case Constants.BOX_TYPE_QUERY :
+                case Constants.BOX_TYPE_QUERYDETAIL :
                     txt_localname.Text = lb.builderBoxQuery;
                     txt_tablename.Text = b.tableName;
                     break;
@@ -78,6 +78,16 @@ namespace mainAppWindow
             newUserItem p = new newUserItem();
             p.setUpNew(theBox);
             bool? x = p.ShowDialog();
+            if (x == true && theBox.boxNode != null)
+            {
+                // the item newUserItem added to the box gets its node under the box
+                treeItemItem itemHeader = new treeItemItem();
+                itemHeader.DataContext = theBox.items.Last();
+                TreeViewItem itemNode = new TreeViewItem();
+                itemNode.Header = itemHeader;
+                itemNode.Selected += new RoutedEventHandler(theBox.theProject.appWindow.trvItem_Selected);
+                theBox.boxNode.Items.Add(itemNode);
+            }
         }
 
         private void _cmnuDeleteBox_Click(object sender, RoutedEventArgs e)

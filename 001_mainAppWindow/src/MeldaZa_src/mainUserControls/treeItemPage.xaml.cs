@@ -1,4 +1,5 @@
 using A;
+using DBClassLibrary;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,7 +25,7 @@ namespace mainAppWindow
         private qsPage thePage;
         private void _cmnDeletePage_Click(object sender, RoutedEventArgs e)
         {
-            wpfMessageBox wpfMsg = new wpfMessageBox(lb.builderDeletePage,
+            wpfMessageBox wpfMsg = new wpfMessageBox(StringTable.Get(11654),
                 wpfMessageBoxImage.Question, lb.builderDeletePageQuestion1);
             bool? result = wpfMsg.ShowDialog();
             if (wpfMsg.result == true)

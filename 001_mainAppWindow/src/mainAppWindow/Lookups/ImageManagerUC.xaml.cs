@@ -190,7 +190,7 @@ namespace mainAppWindow
                     if (copy)
                     {
                         TreeViewItem trvItem = currentTrvItem;
-                        if (currentTrvItem.Header.GetType().Name == "TextBlock")
+                        if (currentTrvItem.Header is treeItemImage)
                         {
                             trvItem = currentTrvItem.Parent as TreeViewItem;
                         }
@@ -237,7 +237,7 @@ namespace mainAppWindow
             bool? result = newFolder.ShowDialog();
             if (result.HasValue && result.Value)
             {
-                string folderName = newFolder._newFolder.Text;
+                string folderName = newFolder.txtFolderName.Text;
 
                 if (!ExtesionMethods.compageRegex(folderName, project.validFolderRegex))
                 {
@@ -246,7 +246,7 @@ namespace mainAppWindow
                     return;
                 }
                 TreeViewItem trvItem = currentTrvItem;
-                if (currentTrvItem.Header.GetType().Name == "TextBlock")
+                if (currentTrvItem.Header is treeItemImage)
                 {
                     trvItem = currentTrvItem.Parent as TreeViewItem;
                 }

@@ -53,7 +53,7 @@ namespace mainAppWindow
           layoutList.SelectedItem = theLayout;
           layoutList.ScrollIntoView(theLayout);
           }
-        description.Text = theLayout.description;
+        description.Text = theLayout == null ? "" : theLayout.description;
 
         List<string> lAllFields = new List<string>() { StringTable.Get(20833) };
         qsGroup g = this.boxData.theProject.groups.First();

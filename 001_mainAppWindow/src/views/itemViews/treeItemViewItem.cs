@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Linq;
+using A;
 
 namespace mainAppWindow
 {
@@ -19,7 +20,7 @@ namespace mainAppWindow
         {
             // make sure that the right info is being edited
             MenuItem _sender = sender as MenuItem;
-            TIVI_Item_ItemDetails _item = (TIVI_Item_ItemDetails)_sender.DataContext;
+            AC _item = (AC)_sender.DataContext;
             // instantiate edit box
             EditItemDataBox _eib = new EditItemDataBox();
             // set data context for edit box
@@ -28,7 +29,7 @@ namespace mainAppWindow
             _eib.setUpEditorBox(_item);
             
             // set saved item
-            savedItem = _item.computeArchetype();
+            savedItem = _item.getItemXML();
         }
     }
 }

@@ -9,6 +9,7 @@ using System.IO;
 using System.Xml.Linq;
 using System.Diagnostics;
 using helpers_extensions;
+using DBClassLibrary;
 
 namespace mainAppWindow
 {
@@ -43,7 +44,7 @@ namespace mainAppWindow
             _optionalAdditionalWhereClause.DataContext = boxData;
             if (boxData.theProject.genBrowser.Parent != null)
             {
-                Grid parentGrid = generalHelpers.getParentOfType(boxData.theProject.genBrowser, "parentBrowser") as Grid; // need to remove the gen browser from its current parent before adding it to the addbox
+                Grid parentGrid = generalHelpers.getParentOfType(boxData.theProject.genBrowser, StringTable.Get(20874)) as Grid; // need to remove the gen browser from its current parent before adding it to the addbox
                 parentGrid.Children.Remove(boxData.theProject.genBrowser);
             }
             _imagesGrid.Children.Add(boxData.theProject.genBrowser);
@@ -101,7 +102,8 @@ namespace mainAppWindow
         {          
             sitePage.resetSitePage();
             boxData.AE(@"genBrowser", new pageDivBox());
-            Uri u = new Uri("amazonStyle.html", UriKind.Absolute); // the tempalte page used to generate the styled box
+            fileDirIO.writeFileStream(fileDirIO.templateEditDir + @"amazonStyle.html", "<style>" + sitePage.CSS + "</style>" + sitePage.HTML);
+            Uri u = new Uri(fileDirIO.templateEditDir + @"amazonStyle.html", UriKind.Absolute); // the tempalte page used to generate the styled box
             boxData.theProject.genBrowser.Navigate(u);
             
             if (genBrowserPage)

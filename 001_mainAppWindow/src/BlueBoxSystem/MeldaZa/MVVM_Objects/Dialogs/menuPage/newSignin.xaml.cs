@@ -2,6 +2,7 @@ using A;
 namespace mainAppWindow
 {
     using helpers_extensions;
+    using DBClassLibrary;
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows;
@@ -27,6 +28,7 @@ namespace mainAppWindow
             }
 
             this._cmbDestQS.ItemsSource = minPages;
+            this._cbx_Pages2.ItemsSource = minPages;
         }
 
         private I theProject { get; set; }
@@ -58,14 +60,14 @@ namespace mainAppWindow
 
             if (this._cmbDBColumns.SelectedIndex == -1 || this._cmbPWColumn.SelectedIndex == -1 || this._cmbMatchColumn.SelectedIndex == -1)
             {
-                wpfMessageBox mError1 = new wpfMessageBox("Error", wpfMessageBoxImage.Error, "Please select a User Database Table, a source item for the username/password and a matching item for the Username.");
+                wpfMessageBox mError1 = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, "Please select a User Database Table, a source item for the username/password and an item for the security level.");
                 mError1.ShowDialog();
                 return;
             }
 
-            if (this._cmbDestQS.SelectedIndex == -1 || this._cmbInReplace.SelectedIndex == -1)
+            if (this._cmbDestQS.SelectedIndex == -1 || this._cbx_Pages2.SelectedIndex == -1)
             {
-                wpfMessageBox mError1 = new wpfMessageBox("Error", wpfMessageBoxImage.Error, "Please select a QS destination page and a location to load the QS page (IN or Replace)");
+                wpfMessageBox mError1 = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, "Please select a sign-in page and a sign-out page");
                 mError1.ShowDialog();
                 return;
             }

@@ -14,8 +14,9 @@ namespace mainAppWindow
     /// <summary>
     /// The "New project" dialog: the project's name, its MySQL database (002's MySQLdb and MySQLConfigure) and the boxes
     /// to make for its tables and views. Gives theProject (name, connection, database) and projectXML, the project file
-    /// the main window loads (I.loadProject): the local and publish connections, the main page group, the tables and
-    /// their boxes as createProject makes them (as I.loadTables does for a new table), the views and their data boxes.
+    /// the main window loads (I.loadProject): the local and publish connections, the main page group, the tables with
+    /// the boxes ticked for them (createProject.createTableBoxes, as I.loadTables makes a new table), the views ticked
+    /// with their data boxes.
     /// </summary>
     public partial class newProject : Window
     {
@@ -90,10 +91,10 @@ namespace mainAppWindow
         {
             MySQLdb database = (MySQLdb)this.theProject.A;
             XElement localConnection = new XElement(StringTable.Get(4016),
-                new XElement("host", database.server),
-                new XElement("port"),
-                new XElement("user", database.UID),
-                new XElement("password", database.password),
+                new XElement(StringTable.Get(26481), database.server),
+                new XElement(StringTable.Get(26490), database.UID),
+                new XElement(StringTable.Get(10047), database.password),
+                new XElement(StringTable.Get(26507), database.port),
                 new XElement(StringTable.Get(4047), this.theProject.dbName));
             XElement project = new XElement(StringTable.Get(4759),
                 new XElement(StringTable.Get(596), this.theProject.Name),
@@ -111,19 +112,7 @@ namespace mainAppWindow
             foreach (tableBoxes row in this.tables)
             {
                 dataBaseTable table = database.genericDb.dataBaseTables.Find(t => t.Name == row.name);
-                XElement tableXml = new XElement(StringTable.Get(2439), new XElement(StringTable.Get(2452)), new XElement(StringTable.Get(2465)));
-                tableXml = createProject.createTable(tableXml, row.name, table);
-                foreach (XElement box in tableXml.Descendants(StringTable.Get(2476)).ToList())
-                {
-                    if (!boxWanted(row, (string)box.Attribute(StringTable.Get(587))))
-                    {
-                        string boxGUID = (string)box.Element(StringTable.Get(605));
-                        tableXml.Descendants(StringTable.Get(2396)).Descendants().Where(el => !el.HasElements && el.Value == boxGUID).Remove();
-                        box.Remove();
-                    }
-                }
-                project.Element(StringTable.Get(2452)).Add(tableXml.Descendants(StringTable.Get(2396)));
-                project.Element(StringTable.Get(2465)).Add(tableXml.Descendants(StringTable.Get(2476)));
+                createProject.createTableBoxes(project, row.name, table, boxTypes(row));
             }
             foreach (viewBoxes row in this.views.Where(v => v.dataBox))
             {
@@ -131,7 +120,7 @@ namespace mainAppWindow
                 dbView view = new dbView();
                 view.Name = row.name;
                 view.GUID = Guid.NewGuid().ToString();
-                XElement viewBox = createProject.createBoxtable(viewTable, new XElement(StringTable.Get(2483)), StringTable.Get(2810), row.name, view.GUID);
+                XElement viewBox = createProject.createBox(viewTable.dataBaseColumns.Select(c => c.Name).ToList(), StringTable.Get(2810), row.name, view.GUID);
                 view.dbTableBoxGUIDs.Add((string)viewBox.Element(StringTable.Get(605)));
                 project.Element(StringTable.Get(4774)).Add(view.saveView());
                 project.Element(StringTable.Get(2465)).Add(viewBox);
@@ -139,24 +128,31 @@ namespace mainAppWindow
             return project;
         }
 
-        // a table box createProject made is kept when its type is ticked in the table's row
-        private static bool boxWanted(tableBoxes row, string boxType)
+        // the boxes ticked in a table's row; none ticked gives the table the boxes every new table gets
+        private static string[] boxTypes(tableBoxes row)
         {
-            switch (boxType)
+            List<string> types = new List<string>();
+            if (row.dataBox)
             {
-                case Constants.BOX_TYPE_DATA:
-                    return row.dataBox;
-                case Constants.BOX_TYPE_ADD:
-                    return row.addBox;
-                case Constants.BOX_TYPE_EDIT:
-                    return row.editBox;
-                case Constants.BOX_TYPE_DETAIL:
-                    return row.detailBox;
-                case Constants.BOX_TYPE_DELETE:
-                    return row.deleteBox;
-                default:
-                    return true;
+                types.Add(Constants.BOX_TYPE_DATA);
             }
+            if (row.addBox)
+            {
+                types.Add(Constants.BOX_TYPE_ADD);
+            }
+            if (row.editBox)
+            {
+                types.Add(Constants.BOX_TYPE_EDIT);
+            }
+            if (row.detailBox)
+            {
+                types.Add(Constants.BOX_TYPE_DETAIL);
+            }
+            if (row.deleteBox)
+            {
+                types.Add(Constants.BOX_TYPE_DELETE);
+            }
+            return types.ToArray();
         }
     }
 }
