@@ -1327,19 +1327,19 @@ namespace mainAppWindow {
 		public override void generateConfigFile(XElement conn, string outPHPfile, bool withEditor) {
 			string config = helpers_extensions.fileDirIO.readFileStream(helpers_extensions.fileDirIO.phpSnippetDir + "config.php");
 			string port = "";
-			if ( !conn.Element("port").IsEmpty ) {
-				port = ":" + (string)conn.Element("port");
+			if ( !conn.Element("Port").IsEmpty ) {
+				port = ":" + (string)conn.Element("Port");
 			}
 			if ( outPHPfile.IndexOf("editor") == -1 ) {
 				config = config.Replace("[include_path]", "include_once('functions.php');");
 			} else {
 				config = config.Replace("[include_path]", "include_once('../functions.php');");
 			}
-			config = config.Replace("[db_host]", (string)conn.Element("host"));
+			config = config.Replace("[db_host]", (string)conn.Element("Host"));
 			config = config.Replace("[db_port]", port);
-			config = config.Replace("[db_name]", (string)conn.Element("database"));
-			config = config.Replace("[db_user]", (string)conn.Element("user"));
-			config = config.Replace("[db_password]", (string)conn.Element("password"));
+			config = config.Replace("[db_name]", (string)conn.Element("Database"));
+			config = config.Replace("[db_user]", (string)conn.Element("Username"));
+			config = config.Replace("[db_password]", (string)conn.Element("Password"));
 			helpers_extensions.fileDirIO.writeFileStream(previewProjectFolder + "/" + outPHPfile, config);
 			if ( withEditor ) {
 				config = "<?php\r\n" + config.getStrBetweenTags("[editor_config_start]", "[editor_config_end]", false) + "\r\n?>";
