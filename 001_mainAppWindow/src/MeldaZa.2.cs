@@ -194,15 +194,15 @@ namespace mainAppWindow
         private void checkLicense()
         {
             isOpen = false;
-            licenseManager license = new licenseManager();
-            license.licenseFile = licenseFile;
-            license.storageMode = licenseStorageMode.Registry;
-            if (!license.load())
+            A.TF license = new A.TF();
+            license.OG = licenseFile;
+            license.GG = A.PF.C;
+            if (!license.OC())
             {
-                license.licenseCode = StringTable.Get(60035);
+                license.WC = StringTable.Get(60035);
                 license.save();
             }
-            license.validationKey = StringTable.Get(60205);
+            license.YC = StringTable.Get(60205);
             licenseRequest request = new licenseRequest(license);
             request.productId = StringTable.Get(60318);
             request.serviceUrl = StringTable.Get(60367);
@@ -211,15 +211,15 @@ namespace mainAppWindow
                 MessageBox.Show(StringTable.Get(60446));
                 exitApp();
             }
-            else if (license.isFreeVersion())
+            else if (license.QG())
             {
                 isOpen = true;
             }
-            else if (license.status == licenseStatus.Valid)
+            else if (license.JC == A.QC.A)
             {
                 license.save();
             }
-            license.dispose();
+            license.CC();
         }
 
         private void extractDefaultFiles()
@@ -1431,11 +1431,11 @@ namespace mainAppWindow
             }
             projectNode.Items.Add(signinsNode);
 
-            licenseManager license = new licenseManager();
-            license.licenseFile = licenseFile;
-            license.storageMode = licenseStorageMode.Registry;
-            license.load();
-            if (!license.isFreeVersion())
+            A.TF license = new A.TF();
+            license.OG = licenseFile;
+            license.GG = A.PF.C;
+            license.OC();
+            if (!license.QG())
             {
                 treeItemPlugIns plugInsHeader = new treeItemPlugIns();
                 TreeViewItem plugInsNode = new TreeViewItem();
@@ -1454,7 +1454,7 @@ namespace mainAppWindow
                 }
                 projectNode.Items.Add(plugInsNode);
             }
-            license.dispose();
+            license.CC();
 
             TreeViewItem separatorNode = new TreeViewItem();
             separatorNode.Header = StringTable.Get(65973);

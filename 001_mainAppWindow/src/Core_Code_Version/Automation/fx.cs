@@ -329,7 +329,7 @@ namespace A
                         return null;
                     }
 
-                    if (MG.K(owner.WC))
+                    if (LicenseUtilities.IsNullOrEmpty(owner.WC))
                     {
                         owner.OC();
                     }
@@ -341,7 +341,7 @@ namespace A
 
                 string savedLicenseKey = context.GetSavedLicenseKey(type, null);
 
-                if (!MG.K(savedLicenseKey))
+                if (!LicenseUtilities.IsNullOrEmpty(savedLicenseKey))
                 {
                     owner.WC = savedLicenseKey;
                 }
@@ -367,7 +367,7 @@ namespace A
                                 {
                                     Hashtable hashtable = (Hashtable)array[1];
                                     savedLicenseKey = hashtable[type.AssemblyQualifiedName] as string;
-                                    if (!MG.K(savedLicenseKey))
+                                    if (!LicenseUtilities.IsNullOrEmpty(savedLicenseKey))
                                     {
                                         owner.WC = savedLicenseKey;
                                     }
@@ -779,7 +779,7 @@ namespace A
                 if (num3 == -1)
                 {
                     string rest = text.Substring(num, text.Length - num);
-                    rest = MG.NB(rest);
+                    rest = LicenseUtilities.UnescapeReserved(rest);
                     int index = arrayList.Add(rest);
                     break;
                 }
@@ -797,7 +797,7 @@ namespace A
                     else
                     {
                         string text2 = text.Substring(num2, num3 - num2);
-                        text2 = MG.NB(text2);
+                        text2 = LicenseUtilities.UnescapeReserved(text2);
                         if (text2 == StringTable.Get(100853))
                         {
                             text2 = string.Empty;
@@ -965,7 +965,7 @@ namespace A
         {
             this.stream = new MemoryStream();
         }
-        static byte[] separator = System.Text.Encoding.UTF8.GetBytes(MG.G);
+        static byte[] separator = System.Text.Encoding.UTF8.GetBytes(LicenseUtilities.ReservedText);
         static byte[] emptyMarker = System.Text.Encoding.UTF8.GetBytes(StringTable.Get(100853));
         internal void Write(string value)
         {
@@ -984,7 +984,7 @@ namespace A
             {
                 value = StringTable.Get(100856);
             }
-            value = MG.MB(value);
+            value = LicenseUtilities.EscapeReserved(value);
             int byteCount = System.Text.Encoding.UTF8.GetByteCount(value);
             if (byteCount > this.buffer.Length)
             {
