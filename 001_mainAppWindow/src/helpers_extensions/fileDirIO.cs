@@ -8,8 +8,9 @@ namespace helpers_extensions
 {
     /// <summary>
     /// The program's folders and the file, folder and file-dialog operations the program uses.
-    /// baseDir and projectsDir end without a separator (callers append "\name"); every other folder ends with one
-    /// (callers append a bare file name).
+    /// baseDir and projectsDir end without a separator (callers append "\name"); every other folder ends with one, since
+    /// callers append bare file names to them (callers that append "\name" there give a doubled separator, which Windows
+    /// paths accept).
     /// </summary>
     public static class fileDirIO
     {
@@ -45,9 +46,9 @@ namespace helpers_extensions
             templatesDir = baseDir + sep + "templates" + sep;
             templateBoxesDir = templatesDir + "boxes" + sep;
             templatePagesDir = templatesDir + "pages" + sep;
-            templateSigninDir = templatesDir + "signin" + sep;
-            templateDetailsDir = templatesDir + "details" + sep;
-            templateEditDir = templatesDir + "edit" + sep;
+            templateSigninDir = templateBoxesDir + "signin" + sep;
+            templateDetailsDir = templateBoxesDir + "details" + sep;
+            templateEditDir = templateBoxesDir + "edit" + sep;
             commonDir = templatesDir + "common" + sep;
             phpSnippetDir = templatesDir + "snippets" + sep + "php" + sep;
             htmlSnippetDir = templatesDir + "snippets" + sep + "html" + sep;
@@ -189,19 +190,21 @@ namespace helpers_extensions
         }
 
         /// <summary>
-        /// Asks for one file of type *.ext in baseDir\folder; returns its name (or full path with fullPath), "" when cancelled.
+        /// Asks for a file of type *.ext, opening in baseDir\folder; returns the (first) file's name without its folder,
+        /// "" when cancelled.
         /// </summary>
-        public static string openFileDialog(string folder, string filterName, string ext, bool fullPath, string title)
+        public static string openFileDialog(string folder, string filterName, string ext, bool multiSelect, string title)
         {
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.Title = title;
             dialog.InitialDirectory = Path.Combine(baseDir, folder);
             dialog.Filter = filterName + " (*." + ext + ")|*." + ext;
+            dialog.Multiselect = multiSelect;
             if (dialog.ShowDialog() != true)
             {
                 return "";
             }
-            return fullPath ? dialog.FileName : Path.GetFileName(dialog.FileName);
+            return Path.GetFileName(dialog.FileName);
         }
 
         private const string imageFilter = "Images (*.png;*.jpg;*.gif)|*.png;*.jpg;*.gif";
