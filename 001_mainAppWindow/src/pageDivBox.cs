@@ -51,6 +51,7 @@ namespace mainAppWindow
 
         public pageDivBox()
         {
+            pageDivBoxItemList = new List<pageDivBoxItem>();
         }
 
         public pageDivBox(M b, bool disAsTab)
@@ -83,7 +84,7 @@ namespace mainAppWindow
 
             pageDivBoxItemList = new List<pageDivBoxItem>();
 
-            foreach (AC f in b.K.OrderBy(field => field.Index))
+            foreach (AC f in b.items.OrderBy(field => field.Index))
             {
                 pageDivBoxItemList.Add(new pageDivBoxItem(f, this));
             }
@@ -108,6 +109,7 @@ namespace mainAppWindow
             isSigninType = (bool)bXML.Element(StringTable.Get(68194));
             useSignOut = (bool)bXML.Element(StringTable.Get(68219));
             useMultiSelect = (bool)bXML.Element(StringTable.Get(68360));
+            useInpageDetails = bXML.Element(StringTable.Get(68327)) != null && (bool)bXML.Element(StringTable.Get(68327));
             captionOverride = (string)bXML.Element(StringTable.Get(68389));
             additionalWhereClause = (string)bXML.Element(StringTable.Get(68420));
             index = (int)bXML.Element(StringTable.Get(652));
@@ -115,7 +117,7 @@ namespace mainAppWindow
             foreach (XElement item in bXML.Descendants(StringTable.Get(68463)).OrderBy(element => (int)element.Element(StringTable.Get(652))))
             {
                 string itemGUID = (string)item.Element(StringTable.Get(605));
-                AC aC = b.K.Find(
+                AC aC = b.items.Find(
                     delegate (AC field) { return field.GUID == itemGUID; });
                 if (aC != null)
                 {

@@ -1,3 +1,4 @@
+using A;
 using DBClassLibrary;
 using helpers_extensions;
 using System;
@@ -18,7 +19,7 @@ namespace mainAppWindow
     public partial class EditItemAddBox : System.Windows.Controls.UserControl
     {
         private bool inProgress = false;
-        public List<string> itemTypeList = new List<string> { "SECTION", "TEXT", "TEXTBOX", "UPLOAD", "RADIO", "CHECKBOX", "PASSWORD", "LIST", "DATE" };
+        public List<string> itemTypeList = new List<string> { Constants.ITEM_TYPE_READONLY, Constants.ITEM_TYPE_TEXT, Constants.ITEM_TYPE_TEXTBOX, Constants.ITEM_TYPE_FILEUPLOAD, Constants.ITEM_TYPE_RADIOBUTTON, Constants.ITEM_TYPE_CHECKBOX, Constants.ITEM_TYPE_PASSWORD, Constants.ITEM_TYPE_LISTMENU, Constants.ITEM_TYPE_DATE };
         public List<string> validationList = new List<string> { "NONE", "NUMBER", "TEXT", "EMAIL", "REGEXP" };
         public List<string> textItemValueList = new List<string>();
         public List<string> checkboxItemValueList = new List<string>();
@@ -27,7 +28,7 @@ namespace mainAppWindow
         private RelayCommand _cmdCloseCommand;
         private string dbFileName = "";
         public string testFileName { get; set; }
-        public clsAddBoxItem theItem { get; set; }
+        public AC theItem { get; set; }
         public string temp { get; set; }
         private string watermarkPreview { get; set; }
         private bool refreshB {get; set;}
@@ -48,7 +49,7 @@ namespace mainAppWindow
             ect.CloseCIWDF();
         }
 
-        public void setUpEditorBox(clsAddBoxItem I)
+        public void setUpEditorBox(AC I)
         {
             inProgress = false;
             refreshB = false;
@@ -73,7 +74,7 @@ namespace mainAppWindow
             loadListPanel();
             List<string> validSelEls = new List<string>();
             validSelEls.Add("NONE");
-            validSelEls.AddRange(theItem.Parent.theListOfElements.Where(m => m.itemType == "SECTION" && m.Name != theItem.Name).Select(m => m.Name));
+            validSelEls.AddRange(theItem.Parent.items.Where(m => m.itemType == "SECTION" && m.Name != theItem.Name).Select(m => m.Name));
             _cmbValidationElements.ItemsSource = validSelEls;
             _cmbFileType.ItemsSource = fileFormatTypes;
             _watermarkFile.Text = theItem.watermarkFile;
@@ -142,7 +143,7 @@ namespace mainAppWindow
                 string temp = (string)e.AddedItems[0];
                 if (temp != theItem.itemType)
                 {
-                    theItem.changeItemType(temp);
+                    theItem.ChangeItemType(temp);
                     showTypePanel(theItem.itemType);
                 }
             }
@@ -156,11 +157,11 @@ namespace mainAppWindow
                 {
                     listOfTableColumns.Add("NONE");
                 }
-            List<string> availTables = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Select(m => m.Name).ToList();
+            List<string> availTables = theItem.Parent.theProject.A.genericDb.dataBaseTables.Select(m => m.Name).ToList();
             listOfTableColumns.AddRange(availTables);
             _lstRadioTableList.ItemsSource = listOfTableColumns;
 
-            dataBaseTable dis = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == theItem.radioSelectedTable);
+            dataBaseTable dis = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == theItem.radioSelectedTable);
             
                 List<string> loadList = new List<string>();
                 loadList.Add("NONE");
@@ -207,7 +208,7 @@ namespace mainAppWindow
         {
             if (inProgress)
             {
-                dataBaseTable tabe = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
+                dataBaseTable tabe = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
                 List<string> userList = new List<string>();
                 userList.Add("NONE");
                 if (tabe != null)
@@ -242,11 +243,11 @@ namespace mainAppWindow
             {
                 listOfTableColumns.Add("NONE");
             }
-            List<string> availTables = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Select(m => m.Name).ToList();
+            List<string> availTables = theItem.Parent.theProject.A.genericDb.dataBaseTables.Select(m => m.Name).ToList();
             listOfTableColumns.AddRange(availTables);
             _listTableList.ItemsSource = listOfTableColumns;
 
-            dataBaseTable dis = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == theItem.listSelectedTable);
+            dataBaseTable dis = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == theItem.listSelectedTable);
 
             List<string> loadList = new List<string>();
             loadList.Add("NONE");
@@ -290,7 +291,7 @@ namespace mainAppWindow
         {
             if (inProgress)
             {
-                dataBaseTable tabe = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
+                dataBaseTable tabe = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
                 List<string> userList = new List<string>();
                 userList.Add("NONE");
                 if (tabe != null)
@@ -332,7 +333,7 @@ namespace mainAppWindow
 
         private void TestRegexp_Click(object sender, RoutedEventArgs e)
         {
-            if (ExtesionMethods.compageRegex(_txtRegExp.Text, _txtSample.Text))
+            if (ExtesionMethods.compageRegex(_txtSample.Text, _txtRegExp.Text))
             {
                 _txtTestResult.Text = _txtRegExp.Text + " matches for ";
             }
@@ -355,39 +356,39 @@ namespace mainAppWindow
             _datePanel.IsEnabled = false;
             switch (itemType)
             {
-                case "SECTION":
+                case Constants.ITEM_TYPE_READONLY:
                     _sectionTypePanel.IsEnabled = true;
                     _sectionTypePanel.IsSelected = true;
                     break;
-                case "TEXT":
+                case Constants.ITEM_TYPE_TEXT:
                     _textTypePanel.IsEnabled = true;
                     _textTypePanel.IsSelected = true;
                     break;
-                case "TEXTBOX":
+                case Constants.ITEM_TYPE_TEXTBOX:
                     _textBoxPanel.IsEnabled = true;
                     _textBoxPanel.IsSelected = true;
                     break;
-                case "UPLOAD":
+                case Constants.ITEM_TYPE_FILEUPLOAD:
                     _uploadTypeTab.IsEnabled = true;
                     _uploadTypeTab.IsSelected = true;
                     break;
-                case "RADIO":
+                case Constants.ITEM_TYPE_RADIOBUTTON:
                     _radioTab.IsEnabled = true;
                     _radioTab.IsSelected = true;
                     break;
-                case "CHECKBOX":
+                case Constants.ITEM_TYPE_CHECKBOX:
                     _checkBoxPanel.IsEnabled = true;
                     _checkBoxPanel.IsSelected = true;
                     break;
-                case "PASSWORD":
+                case Constants.ITEM_TYPE_PASSWORD:
                     _passwordPanel.IsEnabled = true;
                     _passwordPanel.IsSelected = true;
                     break;
-                case "LIST":
+                case Constants.ITEM_TYPE_LISTMENU:
                     _listTab.IsEnabled = true;
                     _listTab.IsSelected = true;
                     break;
-                case "DATE":
+                case Constants.ITEM_TYPE_DATE:
                     _datePanel.IsEnabled = true;
                     _datePanel.IsSelected = true;
                     break;
@@ -531,17 +532,18 @@ namespace mainAppWindow
             jsonString = jsonString.Replace("<!--IMAGEFORMAT-->", es);
 
             fileDirIO.writeFileStream(theItem.Parent.theProject.previewImagePath + @"\ImageEditor\imageEditor.html", jsonString);
-            if (!refreshB || (string)theItem.Parent.theProject.appWindow._theEditor.Tag != "image")
+            if (!refreshB || (string)theItem.Parent.theProject.appWindow.previewBrowser.Tag != "image")
             {
-                Uri baseUri = new Uri(@"Preview\ImageEditor\imageEditor.html", UriKind.Absolute);
-                theItem.Parent.theProject.appWindow._theEditor.Navigate(baseUri);
+                Uri baseUri = new Uri(theItem.Parent.theProject.previewImagePath + @"\ImageEditor\imageEditor.html", UriKind.Absolute);
+                theItem.Parent.theProject.appWindow.previewBrowser.Navigate(baseUri);
                 refreshB = true;
             }
             else
             {
-                theItem.Parent.theProject.appWindow._theEditor.Refresh(true);
+                theItem.Parent.theProject.appWindow.previewBrowser.Refresh(true);
             }
-            theItem.Parent.theProject.appWindow._theEditor.Tag = "image";
+            theItem.Parent.theProject.appWindow.previewBrowser.Tag = "image";
+            theItem.Parent.theProject.appWindow.previewTab.IsSelected = true;
         }
 
         private void _selectTest_Click(object sender, RoutedEventArgs e)

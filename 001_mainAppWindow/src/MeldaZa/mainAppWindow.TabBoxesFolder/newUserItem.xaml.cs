@@ -1,3 +1,4 @@
+using A;
 using DBClassLibrary;
 using System;
 using System.Collections.Generic;
@@ -19,33 +20,33 @@ namespace mainAppWindow
         {
             InitializeComponent();
             cmbItemTypeList.ItemsSource = itemTypes;
-            SettingsStore store = new SettingsStore();
-            store.keyName = settingsKey;
-            store.root = StoreRoot.CurrentUser;
-            store.open();
-            if (store.isRestricted())
+            TF store = new TF();
+            store.OG = settingsKey;
+            store.GG = PF.C;
+            store.OC();
+            if (store.QG())
             {
                 itemTypes.Clear();
                 itemTypes.Add(StringTable.Get(126));
             }
-            store.close();
+            store.CC();
         }
 
-        private TabBox theBox { get; set; }
+        private M theBox { get; set; }
 
-        private BoxItem theItem { get; set; }
+        private AC theItem { get; set; }
 
         private bool isEditing { get; set; }
 
         private bool itemLoaded { get; set; }
 
-        public void setUpNew(TabBox box)
+        public void setUpNew(M box)
         {
             itemLoaded = false;
             theBox = box;
-            theItem = new BoxItem(createItemXml("", StringTable.Get(126)), theBox);
+            theItem = new AC(createItemXml("", StringTable.Get(126)), theBox);
             gridItem.DataContext = theItem;
-            lstItems.ItemsSource = box.Items
+            lstItems.ItemsSource = box.items
                 .Where(x => x.dbColType && !x.isUserItem)
                 .Select(x => StringTable.Get(1168) + x.VarName + StringTable.Get(1171))
                 .ToList();
@@ -54,7 +55,7 @@ namespace mainAppWindow
             cmbPayPalColumn.ItemsSource = lstItems.ItemsSource;
             lstGoogleItems.ItemsSource = lstItems.ItemsSource;
             cmbGoogleColumn.ItemsSource = lstItems.ItemsSource;
-            cmbGoogleImage.ItemsSource = box.Items
+            cmbGoogleImage.ItemsSource = box.items
                 .Where(x => x.dbColType && !x.isUserItem && x.itemType == StringTable.Get(1174))
                 .Select(x => StringTable.Get(1168) + x.VarName + StringTable.Get(1171))
                 .ToList();
@@ -64,13 +65,13 @@ namespace mainAppWindow
             itemLoaded = true;
         }
 
-        public void setUpEdit(BoxItem item)
+        public void setUpEdit(AC item)
         {
             itemLoaded = false;
             theItem = item;
             gridItem.DataContext = theItem;
             theBox = item.Parent;
-            lstItems.ItemsSource = theBox.Items
+            lstItems.ItemsSource = theBox.items
                 .Where(x => x.dbColType && !x.isUserItem)
                 .Select(x => StringTable.Get(1168) + x.VarName + StringTable.Get(1171))
                 .ToList();
@@ -87,7 +88,7 @@ namespace mainAppWindow
             }
             lstGoogleItems.ItemsSource = lstItems.ItemsSource;
             cmbGoogleColumn.ItemsSource = lstItems.ItemsSource;
-            cmbGoogleImage.ItemsSource = theBox.Items
+            cmbGoogleImage.ItemsSource = theBox.items
                 .Where(x => x.dbColType && !x.isUserItem && x.itemType == StringTable.Get(1174))
                 .Select(x => StringTable.Get(1168) + x.VarName + StringTable.Get(1171))
                 .ToList();
@@ -101,6 +102,8 @@ namespace mainAppWindow
             }
             txtItemName.Text = theItem.Name;
             txtUserExpression.Text = item.userExpression;
+            txtPayPalName.Text = item.paypalName;
+            txtGoogleName.Text = item.googleName;
             txtItemName.IsEnabled = false;
             isEditing = true;
             cmbItemTypeList.DataContext = theItem;
@@ -132,7 +135,7 @@ namespace mainAppWindow
                 invalidName.ShowDialog();
                 return;
             }
-            BoxItem existing = theBox.Items.Find(x => x.Name.ToLower() == itemName.ToLower());
+            AC existing = theBox.items.Find(x => x.Name.ToLower() == itemName.ToLower());
             if (existing != null && !isEditing)
             {
                 wpfMessageBox duplicateName = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(311));
@@ -325,7 +328,7 @@ namespace mainAppWindow
         {
             if (itemLoaded)
             {
-                theItem.applyItemType(theItem.itemType);
+                theItem.ChangeItemType(theItem.itemType);
                 showItemTypeTab(theItem.itemType);
             }
         }

@@ -1,3 +1,4 @@
+using A;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -10,46 +11,46 @@ namespace mainAppWindow
     public partial class treeItemBox : UserControl
     {
 
-        private pageBox _theBox;
-        public treeItemBox(pageBox b)
+        private M _theBox;
+        public treeItemBox(M b)
         {
             InitializeComponent();
             theBox = b;
             this.DataContext = b;
             switch (b.BoxType)
             {
-                case "csvList" :
+                case Constants.BOX_TYPE_DATA :
                     txt_localname.Text = lb.builderBoxType;
                     cmnuNewTB.Visibility = Visibility.Visible;
                     txt_tablename.Text = b.tableName;
                     break;
-                case "singleField":
+                case Constants.BOX_TYPE_DETAIL:
                     cmnuNewTB.Visibility = Visibility.Visible;
                     txt_localname.Text = lb.builderBoxField;
                     txt_tablename.Text = b.tableName;
                     break;
-                case "formField" :
+                case Constants.BOX_TYPE_ADD :
                     cmnuNewTB.Visibility = Visibility.Visible;
                     txt_localname.Text = lb.builderBoxInputField;
                     txt_tablename.Text = b.localName;
                     break;
-                case "addRecord":
+                case Constants.BOX_TYPE_MENU:
                     cmnuDeleteBox.Visibility = Visibility.Visible;
-                    txt_localname.Text = lb.builderBoxAddRecord;
+                    txt_localname.Text = lb.builderBoxMenu;
                     txt_tablename.Text = b.localName;
                     break;
-                case "updateRecord":
+                case Constants.BOX_TYPE_SIGNIN:
                     cmnuDeleteBox.Visibility = Visibility.Visible;
+                    txt_localname.Text = lb.builderBoxSignin;
+                    txt_tablename.Text = b.localName;
+                    break;
+                case Constants.BOX_TYPE_EDIT:
+                    cmnuNewTB.Visibility = Visibility.Visible;
                     txt_localname.Text = lb.builderBoxEditRecord;
                     txt_tablename.Text = b.localName;
                     break;
-                case "deleteRecord":
-                    cmnuDeleteBox.Visibility = Visibility.Visible;
-                    txt_localname.Text = lb.builderBoxDeleteRecord;
-                    txt_tablename.Text = b.localName;
-                    break;
-                case "crossTable" :
-                case "pagedGridQuery" :
+                case Constants.BOX_TYPE_QUERY :
+                case Constants.BOX_TYPE_QUERYDETAIL :
                     txt_localname.Text = lb.builderBoxQuery;
                     txt_tablename.Text = b.tableName;
                     break;
@@ -66,7 +67,7 @@ namespace mainAppWindow
             }
 
         }
-        private pageBox theBox
+        private M theBox
         {
             get { return _theBox; }
             set { _theBox = value; }
@@ -77,6 +78,16 @@ namespace mainAppWindow
             newUserItem p = new newUserItem();
             p.setUpNew(theBox);
             bool? x = p.ShowDialog();
+            if (x == true && theBox.boxNode != null)
+            {
+                // the item newUserItem added to the box gets its node under the box
+                treeItemItem itemHeader = new treeItemItem();
+                itemHeader.DataContext = theBox.items.Last();
+                TreeViewItem itemNode = new TreeViewItem();
+                itemNode.Header = itemHeader;
+                itemNode.Selected += new RoutedEventHandler(theBox.theProject.appWindow.trvItem_Selected);
+                theBox.boxNode.Items.Add(itemNode);
+            }
         }
 
         private void _cmnuDeleteBox_Click(object sender, RoutedEventArgs e)
@@ -85,19 +96,19 @@ namespace mainAppWindow
             TreeViewItem tvi = generalHelpers.getParentOfType(this, "TreeViewItem") as TreeViewItem;
             TreeViewItem theParent = tvi.Parent as TreeViewItem;
 
-            bool x = theBox.theProject.thePageBoxList.Remove(theBox);
+            bool x = theBox.theProject.boxes.Remove(theBox);
             theParent.Items.Remove(tvi);
             // remove from page boxlist
-            qsGroup theGroup = theBox.theProject.qsGroups.First(g => g.Name == "Site");
+            qsGroup theGroup = theBox.theProject.groups.First(g => g.Name == Constants.GROUP_WEBSITE);
             foreach (qsPage thePage in theGroup.PageList)
             {
-                foreach (sitePage theSitePage in thePage.sitePages)
+                foreach (pageDiv theSitePage in thePage.divs)
                 {
 
-                    pageDivBox theBox1 = theSitePage.pageDivBoxes.FirstOrDefault(d => d.box.GUID == theBox.GUID);
+                    pageDivBox theBox1 = theSitePage.divBoxes.FirstOrDefault(d => d.box.GUID == theBox.GUID);
                     if (theBox1 != null)
                     {
-                        bool c = theSitePage.pageDivBoxes.Remove(theBox1);
+                        bool c = theSitePage.divBoxes.Remove(theBox1);
                         TreeViewItem t = theBox1.thisNode.Parent as TreeViewItem;
                         t.Items.Remove(theBox1.thisNode);
                     }

@@ -1,3 +1,5 @@
+using A;
+using DBClassLibrary;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,13 +25,13 @@ namespace mainAppWindow
         private qsPage thePage;
         private void _cmnDeletePage_Click(object sender, RoutedEventArgs e)
         {
-            wpfMessageBox wpfMsg = new wpfMessageBox(lb.builderDeletePage,
+            wpfMessageBox wpfMsg = new wpfMessageBox(StringTable.Get(11654),
                 wpfMessageBoxImage.Question, lb.builderDeletePageQuestion1);
             bool? result = wpfMsg.ShowDialog();
             if (wpfMsg.result == true)
             {
                 TreeViewItem tvi = generalHelpers.getParentOfType(this, "TreeViewItem") as TreeViewItem;
-                qsGroup theGroup = thePage.theProject.qsGroups.First(g => g.Name == "Site");
+                qsGroup theGroup = thePage.theProject.groups.First(g => g.Name == Constants.GROUP_WEBSITE);
                 theGroup.treeNode.Items.Remove(tvi);
                 bool d = theGroup.PageList.Remove(thePage);
             }
@@ -86,7 +88,7 @@ namespace mainAppWindow
             MenuItem mnu = sender as MenuItem;
             qsPage thePage = (qsPage)mnu.DataContext;
 
-            thePage.makeItAPage(false);
+            thePage.buildPage(false);
         }
 
 

@@ -9,7 +9,7 @@ using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using System.IO;
 using helpers_extensions;
-using MeldaZa;
+using A;
 
 namespace mainAppWindow
 {
@@ -17,12 +17,12 @@ namespace mainAppWindow
     {
         const string lockedFolderMarker = "LOCKED_FOLDER_MARKER";
 
-        MeldaZa.project project { get; set; }
+        I project { get; set; }
         public string currentDir { get; set;}
         string currentImage { get; set; }
         TreeViewItem currentTrvItem { get; set; }
 
-		public imageManagerUC(MeldaZa.project p)
+		public imageManagerUC(I p)
 		{
 			this.project = p;
 			this.InitializeComponent();
@@ -190,7 +190,7 @@ namespace mainAppWindow
                     if (copy)
                     {
                         TreeViewItem trvItem = currentTrvItem;
-                        if (currentTrvItem.Header.GetType().Name == "TextBlock")
+                        if (currentTrvItem.Header is treeItemImage)
                         {
                             trvItem = currentTrvItem.Parent as TreeViewItem;
                         }
@@ -237,7 +237,7 @@ namespace mainAppWindow
             bool? result = newFolder.ShowDialog();
             if (result.HasValue && result.Value)
             {
-                string folderName = newFolder._newFolder.Text;
+                string folderName = newFolder.txtFolderName.Text;
 
                 if (!ExtesionMethods.compageRegex(folderName, project.validFolderRegex))
                 {
@@ -246,7 +246,7 @@ namespace mainAppWindow
                     return;
                 }
                 TreeViewItem trvItem = currentTrvItem;
-                if (currentTrvItem.Header.GetType().Name == "TextBlock")
+                if (currentTrvItem.Header is treeItemImage)
                 {
                     trvItem = currentTrvItem.Parent as TreeViewItem;
                 }

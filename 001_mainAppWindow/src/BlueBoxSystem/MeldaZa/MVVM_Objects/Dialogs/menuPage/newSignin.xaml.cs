@@ -1,6 +1,8 @@
+using A;
 namespace mainAppWindow
 {
     using helpers_extensions;
+    using DBClassLibrary;
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows;
@@ -10,15 +12,15 @@ namespace mainAppWindow
     {
         public bool canceled = true;
 
-        public newSignin(MainWindow p)
+        public newSignin(I p)
         {
             this.theProject = p;
             this.InitializeComponent();
-            this._cmbDBTables.ItemsSource = this.theProject.dbInfo.dataBaseList.First().dataBaseTables;
+            this._cmbDBTables.ItemsSource = this.theProject.A.dataBaseList.First().dataBaseTables;
 
             List<string> minPages = new List<string> { "NONE" };
 
-            qsGroup qsHomePage = this.theProject.qsContainer.First();
+            qsGroup qsHomePage = this.theProject.groups.First();
 
             foreach (qsPage mP in qsHomePage.PageList)
             {
@@ -26,9 +28,10 @@ namespace mainAppWindow
             }
 
             this._cmbDestQS.ItemsSource = minPages;
+            this._cbx_Pages2.ItemsSource = minPages;
         }
 
-        private MainWindow theProject { get; set; }
+        private I theProject { get; set; }
 
         private void _signinBoxEditorVHelp_Click(object sender, RoutedEventArgs e)
         {
@@ -46,7 +49,7 @@ namespace mainAppWindow
                 return;
             }
 
-            MenuPage menPage = this.theProject.MenuPages.Find(m => m.Name == name);
+            M menPage = this.theProject.boxes.Find(m => m.Name == name);
 
             if (menPage != null) // make sure the page name doesn't already exxist
             {
@@ -57,14 +60,14 @@ namespace mainAppWindow
 
             if (this._cmbDBColumns.SelectedIndex == -1 || this._cmbPWColumn.SelectedIndex == -1 || this._cmbMatchColumn.SelectedIndex == -1)
             {
-                wpfMessageBox mError1 = new wpfMessageBox("Error", wpfMessageBoxImage.Error, "Please select a User Database Table, a source item for the username/password and a matching item for the Username.");
+                wpfMessageBox mError1 = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, "Please select a User Database Table, a source item for the username/password and an item for the security level.");
                 mError1.ShowDialog();
                 return;
             }
 
-            if (this._cmbDestQS.SelectedIndex == -1 || this._cmbInReplace.SelectedIndex == -1)
+            if (this._cmbDestQS.SelectedIndex == -1 || this._cbx_Pages2.SelectedIndex == -1)
             {
-                wpfMessageBox mError1 = new wpfMessageBox("Error", wpfMessageBoxImage.Error, "Please select a QS destination page and a location to load the QS page (IN or Replace)");
+                wpfMessageBox mError1 = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, "Please select a sign-in page and a sign-out page");
                 mError1.ShowDialog();
                 return;
             }
