@@ -1,7 +1,8 @@
 // Stand-in for the outside commercial licensing component the program was built with (an RSA licence library; no
-// package registry serves it). Only the members the program calls: the licence object TF (MeldaZa.2.cs, I.cs, fx.cs,
-// ZG.cs, NG.cs, vs.cs), its status QC, the request licenseRequest, the generator's licenseValidator with licenseMode and
-// licenseState, and the helpers the library's internals in the tree name (AH, BH, XG, WG; PF and SF are in CDE.cs).
+// package registry serves it). Only the members the program calls: the licence object TF (MeldaZa.2.cs, I.cs,
+// newUserItem, clsAddBoxHelper, fx.cs, ZG.cs, NG.cs, vs.cs), its status QC, the request licenseRequest, the generator's
+// licenseValidator with licenseMode and licenseState, and the helpers the library's internals in the tree name (AH, BH,
+// XG, WG; PF and SF are in CDE.cs).
 // The check stays in force: no licence code or key exists here, nothing is stored (loading finds nothing), and the
 // licence service that validation asks always refuses, so nothing passes and the program exits at start.
 using System;
