@@ -6,7 +6,7 @@ namespace MeldaZa.Tests
 {
 	public class StringTableTests
 	{
-		// the program reads its strings by offset from the table embedded in MeldaZa.exe
+		// the program reads its strings by offset from the table embedded in the program (mainAppWindow.exe)
 		[Fact]
 		public void ReadsTheProgramsStringsBackByOffset()
 		{
