@@ -20,16 +20,16 @@ namespace mainAppWindow
         {
             InitializeComponent();
             cmbItemTypeList.ItemsSource = itemTypes;
-            SettingsStore store = new SettingsStore();
-            store.keyName = settingsKey;
-            store.root = StoreRoot.CurrentUser;
-            store.open();
-            if (store.isRestricted())
+            TF store = new TF();
+            store.OG = settingsKey;
+            store.GG = PF.C;
+            store.OC();
+            if (store.QG())
             {
                 itemTypes.Clear();
                 itemTypes.Add(StringTable.Get(126));
             }
-            store.close();
+            store.CC();
         }
 
         private M theBox { get; set; }
