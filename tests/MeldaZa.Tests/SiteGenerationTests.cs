@@ -1,7 +1,10 @@
 using System.IO;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Xml.Linq;
 using A;
+using DBClassLibrary;
+using helpers_extensions;
 using mainAppWindow;
 using Xunit;
 
@@ -20,15 +23,65 @@ namespace MeldaZa.Tests
 			return Path.Combine(dir, path);
 		}
 
+		// a project as loadProject leaves it (its constructor makes the preview's WebBrowser, which does not run here)
+		static I NewProject(string root)
+		{
+			fileDirIO.setDirectories(RepoFile("001_mainAppWindow/defaultFiles"));
+			I project = (I)RuntimeHelpers.GetUninitializedObject(typeof(I));
+			project.Name = "shop";
+			project.publishEXT = ".php";
+			project.PreviewDirPath = Path.Combine(root, "preview");
+			project.projectDirectory = Path.Combine(root, "project");
+			project.smtp = "mail.test";
+			project.smtpPort = "25";
+			project.localConnectionXML = XElement.Parse("<connection><Host>127.0.0.1</Host><Port>3306</Port><Database>shop</Database><Username>web</Username><Password>pw</Password></connection>");
+			project.B = new PHP { previewProjectFolder = project.PreviewDirPath, previewEditorPath = Path.Combine(root, "editor") };
+			project.boxes = new System.Collections.Generic.List<M>();
+			project.groups = new System.Collections.Generic.List<qsGroup> { new qsGroup(new XElement("group",
+				new XElement(StringTable.Get(596), Constants.GROUP_WEBSITE), new XElement("page", new XElement(StringTable.Get(596), "home"))), project) };
+			return project;
+		}
+
+		static string TempDir()
+		{
+			string dir = Path.Combine(System.AppContext.BaseDirectory, "sites", System.Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+
+		static qsPlugIn PlugIn(string folder, I project)
+		{
+			qsPlugIn plugIn = new qsPlugIn { pluginXML = XElement.Load(RepoFile(folder + "/plugin.xml")), GUID = "plugin_" + folder };
+			typeof(qsPlugIn).GetProperty("theProject", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(plugIn, project);
+			return plugIn;
+		}
+
+		static ND Menu(I project)
+		{
+			XElement nav = new XElement(PHPConstants.z_navTag,
+				new XElement(PHPConstants.z_navItemPageTag, "about"), new XElement(PHPConstants.z_navItemCaptionTag, "About"),
+				new XElement(PHPConstants.z_navItemIndexTag, 1),
+				new XElement(PHPConstants.z_navItemChildTag,
+					new XElement(PHPConstants.z_navItemPageTag, ""), new XElement(PHPConstants.z_navItemCaptionTag, "Contact"),
+					new XElement(PHPConstants.z_navItemIndexTag, 0), new XElement(PHPConstants.z_navItemUrlTag, "contact.php")));
+			XElement home = new XElement(PHPConstants.z_navTag,
+				new XElement(PHPConstants.z_navItemPageTag, "home"), new XElement(PHPConstants.z_navItemCaptionTag, "Home"),
+				new XElement(PHPConstants.z_navItemIndexTag, 0));
+			return new ND(new XElement("box", new XAttribute(PHPConstants.z_typeAttribute, Constants.BOX_TYPE_MENU),
+				new XElement(PHPConstants.z_itemNameTag, "Top Menu"), new XElement(PHPConstants.z_itemsNavTag, nav, home)), project);
+		}
+
 		// each plug-in's plugin.xml: the settings saved for the div, or the defaults, land where the page builder reads them
 		[Theory]
 		[InlineData("003_HelloWorld", "<response><paypal_email>shop@example.test</paypal_email></response>")]
 		[InlineData("004_GoogleAnalytics", "<empty/>")]
 		[InlineData("006_Controls", "<response><merchant_ID>1234</merchant_ID></response>")]
 		[InlineData("007_part", "<empty/>")]
+		[InlineData("005_part", "<response><recipient_email_address>owner@example.test</recipient_email_address></response>")]
 		public void PlugInOutputGoesToThePlacesItsXmlNames(string folder, string response)
 		{
-			qsPlugIn plugIn = new qsPlugIn { pluginXML = XElement.Load(RepoFile(folder + "/plugin.xml")) };
+			I project = NewProject(TempDir());
+			qsPlugIn plugIn = PlugIn(folder, project);
 			sitePage.resetSitePage();
 			plugIn.generatePlugin(XElement.Parse(response));
 			string output = sitePage.HTML + sitePage.additionalHEAD + sitePage.additionalHTML + sitePage.pluginCSS;
@@ -51,6 +104,12 @@ namespace MeldaZa.Tests
 					Assert.Equal("", sitePage.HTML);
 					Assert.Equal("<!-- no WibiyaToolbar script found -->", sitePage.additionalHTML);
 					break;
+				case "005_part":
+					Assert.Contains("<a href=\"#\" class=\"contact_form_01_link\"", sitePage.HTML);
+					string mailer = File.ReadAllText(Path.Combine(project.PreviewDirPath, "contact_form_01.php"));
+					Assert.Contains("ini_set(\"SMTP\", \"mail.test\"); ini_set(\"smtp_port\", \"25\");", mailer);
+					Assert.Contains("mail('owner@example.test', 'Contact form'", mailer);
+					break;
 			}
 		}
 
@@ -66,26 +125,73 @@ namespace MeldaZa.Tests
 		[Fact]
 		public void MenuBoxListsItsItemsNestedAndMarksTheCurrentPage()
 		{
-			I project = (I)RuntimeHelpers.GetUninitializedObject(typeof(I));
-			project.publishEXT = ".php";
-			XElement nav = new XElement(PHPConstants.z_navTag,
-				new XElement(PHPConstants.z_navItemPageTag, "about"), new XElement(PHPConstants.z_navItemCaptionTag, "About"),
-				new XElement(PHPConstants.z_navItemIndexTag, 1),
-				new XElement(PHPConstants.z_navItemChildTag,
-					new XElement(PHPConstants.z_navItemPageTag, ""), new XElement(PHPConstants.z_navItemCaptionTag, "Contact"),
-					new XElement(PHPConstants.z_navItemIndexTag, 0), new XElement(PHPConstants.z_navItemUrlTag, "contact.php")));
-			XElement home = new XElement(PHPConstants.z_navTag,
-				new XElement(PHPConstants.z_navItemPageTag, "home"), new XElement(PHPConstants.z_navItemCaptionTag, "Home"),
-				new XElement(PHPConstants.z_navItemIndexTag, 0));
-			XElement boxXml = new XElement("box", new XAttribute(PHPConstants.z_typeAttribute, Constants.BOX_TYPE_MENU),
-				new XElement(PHPConstants.z_itemNameTag, "Top Menu"), new XElement(PHPConstants.z_itemsNavTag, nav, home));
-			ND menu = new ND(boxXml, project);
+			ND menu = Menu(NewProject(TempDir()));
 			sitePage.resetSitePage();
 			sitePage.pagename = "home";
 			new PHP().getMenuBox(menu, "home", new pageDivBox());
 			Assert.Equal("<ul class=\"qsMenu \" id=\"top_menu\">"
 				+ "<li><a href=\"home.php\" title=\"\" class=\"current\">Home</a></li>"
 				+ "<li><a href=\"about.php\" title=\"\">About</a><ul><li><a href=\"contact.php\" title=\"\">Contact</a></li></ul></li></ul>", sitePage.HTML);
+		}
+
+		// a sign-in box read from the project file: its layout's form with the settings saved for it, the greeting once signed in,
+		// and the page's call that signs in against the box's user table and goes on to the page set for it
+		[Fact]
+		public void SigninBoxWritesItsLayoutAndThePagesSigninCall()
+		{
+			I project = NewProject(TempDir());
+			XElement login = new XElement(PHPConstants.z_itemLoginTag,
+				new XElement(PHPConstants.z_loginUserFileTag, "users"), new XElement(PHPConstants.z_loginUserNameTag, "user"),
+				new XElement(PHPConstants.z_loginPasswordTag, "pass"), new XElement(PHPConstants.z_loginSecureTag, "level"),
+				new XElement(PHPConstants.z_loginEncodedMD5Tag, true), new XElement(PHPConstants.z_loginOntoPage, "home"),
+				new XElement(PHPConstants.z_loginOutPage, StringTable.Get(20833)), new XElement(PHPConstants.z_loginUsePasswordReset, false),
+				new XElement(PHPConstants.z_loginEmailHTMLTxt, false),
+				new XElement(PHPConstants.z_optTag, new XElement(PHPConstants.z_optTagTag, "button_text"), new XElement(PHPConstants.z_optParamTag, "Log in")));
+			OB signin = new OB(new XElement("box", new XAttribute(PHPConstants.z_typeAttribute, Constants.BOX_TYPE_SIGNIN),
+				new XElement(PHPConstants.z_itemNameTag, "members"), login), project);
+			sitePage.resetSitePage();
+			new PHP().getSigninBox(signin, "home", new pageDivBox());
+			Assert.Contains("<input type=\"submit\" value=\"Log in\" />", sitePage.HTML);
+			Assert.Contains("<label>User name <input type=\"text\" name=\"qs_user\" /></label>", sitePage.HTML);
+			Assert.StartsWith("<?php if (qsSignedIn('members')) { ?><div class=\"members\">Welcome <?php echo htmlspecialchars($_SESSION['sGroup_members']); ?>", sitePage.HTML);
+			Assert.Contains(".members { border", sitePage.CSS);
+			Assert.Equal("$signinMessage_members = signin('members', 'users', 'user', 'pass', 'level', true, 'home.php', '');\r\n", sitePage.pluginPHPActions);
+		}
+
+		// the page builder: each div's boxes and plug-ins at the div's marker in the page script, the runtime and the site's styles
+		// in its head, the box functions in the page's stub, config.php loading the preview's connection, the boxes' styles in the page's
+		[Fact]
+		public void BuildPageWritesThePageWithEachDivsContentAtItsMarker()
+		{
+			string root = TempDir();
+			I project = NewProject(root);
+			string template = File.ReadAllText(RepoFile("001_mainAppWindow/defaultFiles/templates/pages/default/index.php"))
+				.Replace("[SCRIPTCSS]", "home\\home.css").Replace("[SCRIPTJS]", "home\\home.js");
+			string pageDir = Path.Combine(project.projectDirectory, StringTable.Get(1484).Trim('\\'), "home");
+			Directory.CreateDirectory(pageDir);
+			File.WriteAllText(Path.Combine(pageDir, "home.php"), template);
+			File.WriteAllText(Path.Combine(pageDir, "home.css"), "body { color: #333; }");
+			qsPage page = project.groups[0].PageList[0];
+			page.scriptFileName = "home\\home.php";
+			page.scriptJSFileName = "home\\home.js";
+			page.scriptCSSFileName = "home\\home.css";
+			page.scriptImageDir = "home\\images";
+			page.SB(template);
+			ND menu = Menu(project);
+			page.addBox(menu, page.divs.Find(d => d.ID == "menu"));
+			page.addPlugIn(PlugIn("003_HelloWorld", project), page.divs.Find(d => d.ID == "footer")).response = XElement.Parse("<response><paypal_email>shop@example.test</paypal_email></response>");
+
+			page.buildPage(true);
+
+			string built = File.ReadAllText(Path.Combine(project.PreviewDirPath, "home.php"));
+			Assert.DoesNotContain(StringTable.Get(1673), built);
+			Assert.Contains("<div id=\"menu\"><ul class=\"qsMenu \" id=\"top_menu\"><li><a href=\"home.php\"", built);
+			Assert.Contains("<div id=\"footer\"><form class=\"paypal_cart\"", built);
+			Assert.Contains("<head>\r\n<script type=\"text/javascript\" src=\"includes/sitewide_functions.php?js\"></script>\r\n<link rel=\"stylesheet\" type=\"text/css\" href=\"styles/reset.css\" />", built);
+			Assert.StartsWith("<?php\r\n$page = 'home';\r\ninclude_once('config.php');\r\ninclude_once('pageStub/home_stub.php');", built);
+			Assert.True(File.Exists(Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php")));
+			Assert.Contains("include_once('config/config.php');", File.ReadAllText(Path.Combine(project.PreviewDirPath, "config.php")));
+			Assert.Contains("#top_menu a.current { font-weight: bold; }", File.ReadAllText(Path.Combine(project.PreviewDirPath, "home", "home.css")));
 		}
 	}
 }

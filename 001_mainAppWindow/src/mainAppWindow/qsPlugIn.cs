@@ -239,7 +239,7 @@ namespace mainAppWindow
                     codeStr = codeStr.ReplaceFirst("//[[STMP_settings]]", "ini_set(\"SMTP\", \"" + theProject.smtp + "\"); ini_set(\"smtp_port\", \"" + theProject.smtpPort + "\");");
                 }
 
-                fileDirIO.writeFileStream(theProject.PreviewDirPath + "\\" + fileName, codeStr);
+                fileDirIO.writeFileStream(Path.Combine(theProject.PreviewDirPath, fileName), codeStr);
             }
 
             htmlNode = pluginXML.Element("pluginCSS");
