@@ -1594,7 +1594,7 @@ namespace mainAppWindow
 
         private void syncPageDivs(qsPage page)
         {
-            string script = fileDirIO.readFileStream(QSProject.projectDirectory + StringTable.Get(1484) + page.scriptFileName);
+            string script = fileDirIO.readFileStream(QSProject.projectDirectory + "\\" + page.scriptFileName);
             int index = 0;
             List<string> divIDs = new List<string>();
             while (script.IndexOf(StringTable.Get(1673)) != -1)

@@ -166,16 +166,16 @@ namespace MeldaZa.Tests
 			string root = TempDir();
 			I project = NewProject(root);
 			string template = File.ReadAllText(RepoFile("001_mainAppWindow/defaultFiles/templates/pages/default/index.php"))
-				.Replace("[SCRIPTCSS]", "home\\home.css").Replace("[SCRIPTJS]", "home\\home.js");
+				.Replace("[SCRIPTCSS]", "Website\\home\\home.css").Replace("[SCRIPTJS]", "Website\\home\\home.js");
 			string pageDir = Path.Combine(project.projectDirectory, StringTable.Get(1484).Trim('\\'), "home");
 			Directory.CreateDirectory(pageDir);
 			File.WriteAllText(Path.Combine(pageDir, "home.php"), template);
 			File.WriteAllText(Path.Combine(pageDir, "home.css"), "body { color: #333; }");
 			qsPage page = project.groups[0].PageList[0];
-			page.scriptFileName = "home\\home.php";
-			page.scriptJSFileName = "home\\home.js";
-			page.scriptCSSFileName = "home\\home.css";
-			page.scriptImageDir = "home\\images";
+			page.scriptFileName = "Website\\home\\home.php";
+			page.scriptJSFileName = "Website\\home\\home.js";
+			page.scriptCSSFileName = "Website\\home\\home.css";
+			page.scriptImageDir = "Website\\home\\images";
 			page.SB(template);
 			ND menu = Menu(project);
 			page.addBox(menu, page.divs.Find(d => d.ID == "menu"));
@@ -191,7 +191,7 @@ namespace MeldaZa.Tests
 			Assert.StartsWith("<?php\r\n$page = 'home';\r\ninclude_once('config.php');\r\ninclude_once('pageStub/home_stub.php');", built);
 			Assert.True(File.Exists(Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php")));
 			Assert.Contains("include_once('config/config.php');", File.ReadAllText(Path.Combine(project.PreviewDirPath, "config.php")));
-			Assert.Contains("#top_menu a.current { font-weight: bold; }", File.ReadAllText(Path.Combine(project.PreviewDirPath, "home", "home.css")));
+			Assert.Contains("#top_menu a.current { font-weight: bold; }", File.ReadAllText(Path.Combine(project.PreviewDirPath, "Website", "home", "home.css")));
 		}
 	}
 }

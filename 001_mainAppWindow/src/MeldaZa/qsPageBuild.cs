@@ -110,10 +110,10 @@ namespace A
             sitePage.core = sitePage.core.Insert(sitePage.core.IndexOf("?>"), "\r\n?><?php\r\n" + php + "\r\n");
         }
 
-        // the page's own files, where syncPageDivs reads the page script
+        // the page's own files, where treeItemGroup writes them (their names start with the group's folder) and syncPageDivs reads them
         private string projectFile(string name)
         {
-            return (theProject.projectDirectory + StringTable.Get(1484) + name).Replace('\\', Path.DirectorySeparatorChar);
+            return (theProject.projectDirectory + "\\" + name).Replace('\\', Path.DirectorySeparatorChar);
         }
 
         private string previewFile(string name)
