@@ -20,9 +20,6 @@ namespace A
             else
                 theProject.B.getdbCardDataBox(this, name, divBox);
         }
-        public override void BE(XElement element)
-        {
-        }
     }
 
     internal class RB : M, N    // Add box
@@ -38,9 +35,6 @@ namespace A
             theProject.B.getAddEditBox(this);
             if (divBox.box == null)    // the add-box editor's preview; on a page the box keeps its own style
                 theProject.B.generateEditorConfigBox(this);
-        }
-        public override void BE(XElement element)
-        {
         }
     }
 
@@ -58,9 +52,6 @@ namespace A
             if (divBox.box == null)    // the add-box editor's preview; on a page the box keeps its own style
                 theProject.B.generateEditorConfigBox(this);
         }
-        public override void BE(XElement element)
-        {
-        }
     }
 
     internal class FD : M, N    // Detail box
@@ -74,9 +65,6 @@ namespace A
         public override void AE(string name, pageDivBox divBox)
         {
             theProject.B.getDetailBox(this, name, divBox);
-        }
-        public override void BE(XElement element)
-        {
         }
     }
 
@@ -94,9 +82,6 @@ namespace A
             else
                 theProject.B.getdbQueryCardDataBox(this, name, divBox);
         }
-        public override void BE(XElement element)
-        {
-        }
     }
 
     internal class V : M, N    // QueryDetail box
@@ -110,9 +95,6 @@ namespace A
         {
             theProject.B.getQueryDetailBox(this, name, divBox);
         }
-        public override void BE(XElement element)
-        {
-        }
     }
 
     internal class ND : M, N    // Menu box
@@ -125,9 +107,6 @@ namespace A
         public override void AE(string name, pageDivBox divBox)
         {
             theProject.B.getMenuBox(this, name, divBox);
-        }
-        public override void BE(XElement element)
-        {
         }
     }
 
@@ -152,9 +131,6 @@ namespace A
         {
             theProject.B.getSigninBox(this, name, divBox);
         }
-        public override void BE(XElement element)
-        {
-        }
     }
 
     internal class c : M, N    // Data box on a database view
@@ -174,9 +150,6 @@ namespace A
                 theProject.B.getdbTableDataBox(this, name, divBox);
             else
                 theProject.B.getdbCardDataBox(this, name, divBox);
-        }
-        public override void BE(XElement element)
-        {
         }
     }
 }

@@ -11,20 +11,9 @@ namespace mainAppWindow
     {
         public treeItemQueryDetailBox(I p, mainProject m) {
             theProject = p;
-            mainP = m;
             InitializeComponent();
         }
-        private mainProject _mainP;
-        private mainProject mainP {
-            get { return _mainP; }
-            set { _mainP = value; }
-        }
-
-        private I _theProject;
-        private I theProject {
-            get { return _theProject; }
-            set { _theProject = value; }
-        }
+        private I theProject;
 
         // DataContext = a query detail box; newQuery edits the query it was made from
         private void _cmnuEditQuery_Click(object sender, RoutedEventArgs e) {

@@ -88,7 +88,7 @@ namespace A
         private string _overlayMinHeight;   // shoud be [height, (prefix)percent, (suffix)%, empty(for auto)]
 
         public abstract void AE(string layPath, pageDivBox owner);
-        public abstract void BE(XElement im);
+        public virtual void BE(XElement im) { }    // boxes that keep no layout XML of their own leave it
 
         // fields that may appear on the views that relate to them
         public List<XML_ItemProperty> formViewProps = new List<XML_ItemProperty>();
