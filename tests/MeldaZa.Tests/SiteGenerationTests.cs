@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -71,6 +73,23 @@ namespace MeldaZa.Tests
 				new XElement(PHPConstants.z_itemNameTag, "Top Menu"), new XElement(PHPConstants.z_itemsNavTag, nav, home)), project);
 		}
 
+		// an item as the model holds it (its constructor reaches ChangeItemType, whose MessageBox does not run here)
+		static AC Column(M box, string name, int index)
+		{
+			AC item = new AC { Parent = box, GUID = "item_" + name, Name = name, VarName = name, displayName = name.ToUpper(), Index = index, dbColType = true, isUsed = true, itemType = Constants.ITEM_TYPE_READONLY, cascadeItemName = StringTable.Get(12036) };
+			item.itemControl = new AB { theItem = item };
+			box.items.Add(item);
+			return item;
+		}
+
+		static void AssertPhpParses(string file)
+		{
+			Process php = Process.Start(new ProcessStartInfo("php", "-l \"" + file + "\"") { RedirectStandardOutput = true, RedirectStandardError = true });
+			string output = php.StandardOutput.ReadToEnd() + php.StandardError.ReadToEnd();
+			php.WaitForExit();
+			Assert.True(php.ExitCode == 0, output);
+		}
+
 		// each plug-in's plugin.xml: the settings saved for the div, or the defaults, land where the page builder reads them
 		[Theory]
 		[InlineData("003_HelloWorld", "<response><paypal_email>shop@example.test</paypal_email></response>")]
@@ -118,7 +137,7 @@ namespace MeldaZa.Tests
 		public void ParseExpressionClosesTheColumnsOfABracedExpression()
 		{
 			string parsed = sitePage.parseExpression("{round([qty])}", "php");
-			Assert.Contains("round(php['qty'])", parsed);
+			Assert.Contains("round( $php['qty'])", parsed);
 		}
 
 		// a menu box read from the project file lists its items, the children of an item nested under it, the page being built marked
@@ -192,6 +211,57 @@ namespace MeldaZa.Tests
 			Assert.True(File.Exists(Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php")));
 			Assert.Contains("include_once('config/config.php');", File.ReadAllText(Path.Combine(project.PreviewDirPath, "config.php")));
 			Assert.Contains("#top_menu a.current { font-weight: bold; }", File.ReadAllText(Path.Combine(project.PreviewDirPath, "Website", "home", "home.css")));
+		}
+
+		// a Data box with a text filter, a list filter and a sortable column: its page, stub and ajax file are PHP that parses, the
+		// filters are statements that set the $filter the runtime ANDs into the query, and the box script holds no single quote
+		[Fact]
+		public void DataBoxWithFiltersAndSortingWritesValidPhp()
+		{
+			I project = NewProject(TempDir());
+			project.ba = new List<dbTable> { new dbTable(new XElement("table", new XElement("name", "orders"), new XElement("theItemGUID", "table_orders"))) };
+			Q box = (Q)RuntimeHelpers.GetUninitializedObject(typeof(Q));
+			box.items = new List<AC>();
+			box.theProject = project;
+			box.BoxType = Constants.BOX_TYPE_DATA;
+			box.Name = box.localName = "list";
+			box.sourceGUID = "table_orders";
+			box.tableWrapperDivID = "orders_list";
+			box.existingTableLayout = box.newTableLayout = "default";
+			box.pagerPlacement = "bottom";
+			box.pagerMidRange = "5";
+			box.pagerDefaultItemsPerPage = "10";
+			Column(box, "id", 0).sortByColumn = true;
+			AC customer = Column(box, "customer", 1);
+			customer.filterByColumn = customer.filterByText = true;
+			AC status = Column(box, "status", 2);
+			status.filterByColumn = status.listIsUnique = true;
+			status.listSelectedTable = "orders";
+			status.listSelectedColumn = "status";
+			status.listDisplayColumn = status.listOrderbyColumn = StringTable.Get(9836);
+			qsPage page = project.groups[0].PageList[0];
+			string pageDir = Path.Combine(project.projectDirectory, "Website", "home");
+			Directory.CreateDirectory(pageDir);
+			File.WriteAllText(Path.Combine(pageDir, "home.php"), File.ReadAllText(RepoFile("001_mainAppWindow/defaultFiles/templates/pages/default/index.php")));
+			File.WriteAllText(Path.Combine(pageDir, "home.css"), "");
+			page.scriptFileName = "Website\\home\\home.php";
+			page.scriptJSFileName = "Website\\home\\home.js";
+			page.scriptCSSFileName = "Website\\home\\home.css";
+			page.scriptImageDir = "Website\\home\\images";
+			page.SB(File.ReadAllText(Path.Combine(pageDir, "home.php")));
+			page.addBox(box, page.divs.Find(d => d.ID == "content"));
+
+			page.buildPage(true);
+
+			string ajax = Path.Combine(project.PreviewDirPath, "home_orders_list_ajax.php");
+			foreach (string file in new[] { ajax, Path.Combine(project.PreviewDirPath, "home.php"), Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php") })
+			{
+				AssertPhpParses(file);
+			}
+			Assert.Contains("$filter['customer'] =", File.ReadAllText(ajax));
+			Assert.Contains("$filter['status'] =", File.ReadAllText(ajax));
+			Assert.DoesNotContain("'", sitePage.filterInputs);
+			Assert.Contains("<td class='filterCell' id='filterCell_status'><select name=\"orders_status\"", File.ReadAllText(Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php")));
 		}
 	}
 }

@@ -2471,7 +2471,7 @@ namespace A
             result = result + StringTable.Get(40870) + this.listSelectedTable + StringTable.Get(27678);     //'select column
             if (!string.IsNullOrEmpty(this.listWhereClause))
             {
-                result = result + StringTable.Get(40885) + this.listWhereClause + StringTable.Get(27678);
+                result = result + StringTable.Get(40885) + this.listWhereClause;
             }
             if ((this.cascadeItemName != StringTable.Get(12036)))                          // ' cascades off depTable
             {
@@ -2543,7 +2543,7 @@ namespace A
             result = result + StringTable.Get(40870) + this.listSelectedTable + StringTable.Get(27678);     //'select column
             if (!string.IsNullOrEmpty(this.listWhereClause))
             {
-                result = result + StringTable.Get(40885) + this.listWhereClause + StringTable.Get(27678);
+                result = result + StringTable.Get(40885) + this.listWhereClause;
             }
             if ((this.cascadeItemName != StringTable.Get(12036)))                          // ' cascades off depTable
             {

@@ -230,7 +230,7 @@ namespace mainAppWindow
                     {
                         if (openParseExp)
                         {
-                            temporaryTransformer = temporaryTransformer + phpVar + "['" + temporaryFunction.Substring(1, temporaryFunction.Length - 2) + "']";
+                            temporaryTransformer = temporaryTransformer + StringTable.Get(19954) + phpVar + "['" + temporaryFunction.Substring(1, temporaryFunction.Length - 2) + StringTable.Get(19959);
                         }
                         else
                         {
@@ -252,7 +252,7 @@ namespace mainAppWindow
 
                     if (closeTrans)
                     {
-                        applicated += StringTable.Get(19954) + temporaryTransformer.Substring(1, temporaryTransformer.Length - 2) + StringTable.Get(19959);
+                        applicated += temporaryTransformer.Substring(1, temporaryTransformer.Length - 2);
 
                         openParseExp = false;
                         temporaryTransformer = "";
