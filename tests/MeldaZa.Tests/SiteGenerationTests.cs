@@ -39,6 +39,7 @@ namespace MeldaZa.Tests
 			project.localConnectionXML = XElement.Parse("<connection><Host>127.0.0.1</Host><Port>3306</Port><Database>shop</Database><Username>web</Username><Password>pw</Password></connection>");
 			project.B = new PHP { previewProjectFolder = project.PreviewDirPath, previewEditorPath = Path.Combine(root, "editor") };
 			project.boxes = new System.Collections.Generic.List<M>();
+			project.bb = new List<dbView>();
 			project.groups = new System.Collections.Generic.List<qsGroup> { new qsGroup(new XElement("group",
 				new XElement(StringTable.Get(596), Constants.GROUP_WEBSITE), new XElement("page", new XElement(StringTable.Get(596), "home"))), project) };
 			return project;
@@ -213,32 +214,26 @@ namespace MeldaZa.Tests
 			Assert.Contains("#top_menu a.current { font-weight: bold; }", File.ReadAllText(Path.Combine(project.PreviewDirPath, "Website", "home", "home.css")));
 		}
 
-		// a Data box with a text filter, a list filter and a sortable column: its page, stub and ajax file are PHP that parses, the
-		// filters are statements that set the $filter the runtime ANDs into the query, and the box script holds no single quote
-		[Fact]
-		public void DataBoxWithFiltersAndSortingWritesValidPhp()
+		// a box over a table or view as I.loadInterfaces leaves it (the model's constructors reach WPF)
+		static T DataBox<T>(I project, string source) where T : M
 		{
-			I project = NewProject(TempDir());
-			project.ba = new List<dbTable> { new dbTable(new XElement("table", new XElement("name", "orders"), new XElement("theItemGUID", "table_orders"))) };
-			Q box = (Q)RuntimeHelpers.GetUninitializedObject(typeof(Q));
+			T box = (T)RuntimeHelpers.GetUninitializedObject(typeof(T));
 			box.items = new List<AC>();
 			box.theProject = project;
 			box.BoxType = Constants.BOX_TYPE_DATA;
 			box.Name = box.localName = "list";
-			box.sourceGUID = "table_orders";
+			box.sourceGUID = source;
 			box.tableWrapperDivID = "orders_list";
 			box.existingTableLayout = box.newTableLayout = "default";
 			box.pagerPlacement = "bottom";
 			box.pagerMidRange = "5";
 			box.pagerDefaultItemsPerPage = "10";
-			Column(box, "id", 0).sortByColumn = true;
-			AC customer = Column(box, "customer", 1);
-			customer.filterByColumn = customer.filterByText = true;
-			AC status = Column(box, "status", 2);
-			status.filterByColumn = status.listIsUnique = true;
-			status.listSelectedTable = "orders";
-			status.listSelectedColumn = "status";
-			status.listDisplayColumn = status.listOrderbyColumn = StringTable.Get(9836);
+			return box;
+		}
+
+		// the box alone in the content div of the page "home" made from the default template, then the page built
+		static void BuildOnHomePage(I project, M box)
+		{
 			qsPage page = project.groups[0].PageList[0];
 			string pageDir = Path.Combine(project.projectDirectory, "Website", "home");
 			Directory.CreateDirectory(pageDir);
@@ -250,8 +245,32 @@ namespace MeldaZa.Tests
 			page.scriptImageDir = "Website\\home\\images";
 			page.SB(File.ReadAllText(Path.Combine(pageDir, "home.php")));
 			page.addBox(box, page.divs.Find(d => d.ID == "content"));
-
 			page.buildPage(true);
+		}
+
+		static dbTable Orders()
+		{
+			return new dbTable(new XElement("table", new XElement("name", "orders"), new XElement("theItemGUID", "table_orders")));
+		}
+
+		// a Data box with a text filter, a list filter and a sortable column: its page, stub and ajax file are PHP that parses, the
+		// filters are statements that set the $filter the runtime ANDs into the query, and the box script holds no single quote
+		[Fact]
+		public void DataBoxWithFiltersAndSortingWritesValidPhp()
+		{
+			I project = NewProject(TempDir());
+			project.ba = new List<dbTable> { Orders() };
+			Q box = DataBox<Q>(project, "table_orders");
+			Column(box, "id", 0).sortByColumn = true;
+			AC customer = Column(box, "customer", 1);
+			customer.filterByColumn = customer.filterByText = true;
+			AC status = Column(box, "status", 2);
+			status.filterByColumn = status.listIsUnique = true;
+			status.listSelectedTable = "orders";
+			status.listSelectedColumn = "status";
+			status.listDisplayColumn = status.listOrderbyColumn = StringTable.Get(9836);
+
+			BuildOnHomePage(project, box);
 
 			string ajax = Path.Combine(project.PreviewDirPath, "home_orders_list_ajax.php");
 			foreach (string file in new[] { ajax, Path.Combine(project.PreviewDirPath, "home.php"), Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php") })
@@ -262,6 +281,76 @@ namespace MeldaZa.Tests
 			Assert.Contains("$filter['status'] =", File.ReadAllText(ajax));
 			Assert.DoesNotContain("'", sitePage.filterInputs);
 			Assert.Contains("<td class='filterCell' id='filterCell_status'><select name=\"orders_status\"", File.ReadAllText(Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php")));
+		}
+
+		// a Data box on a database view (I.bb) writes like one on a table: it reads the view, each value in a cell of its row,
+		// and an expression over the row's columns reads them
+		[Fact]
+		public void DataBoxOnAViewReadsTheViewAndItsRowsExpressions()
+		{
+			I project = NewProject(TempDir());
+			project.ba = new List<dbTable> { Orders() };
+			project.bb = new List<dbView> { new dbView { Name = "cheap_orders", GUID = "view_cheap" } };
+			c box = DataBox<c>(project, "view_cheap");
+			Column(box, "id", 0);
+			AC total = Column(box, "total", 1);
+			total.isUserItem = true;
+			total.dbColType = false;
+			total.userExpression = "[qty]*[price]";
+
+			BuildOnHomePage(project, box);
+
+			string stub = File.ReadAllText(Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php"));
+			AssertPhpParses(Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php"));
+			Assert.Contains("$query = \"SELECT * FROM cheap_orders  WHERE 1=1\";", File.ReadAllText(Path.Combine(project.PreviewDirPath, "home_orders_list_ajax.php")));
+			Assert.Matches(@"\$php = \$row;\s+\$id = \$row\['id'\];\s+\$total =  \$php\['qty'\]\* \$php\['price'\];", stub);
+			Assert.Contains("<tr><td class='tdCell'><?php echo $id; ?></td><td class='tdCell'><?php echo $total; ?></td></tr>", stub);
+		}
+
+		// an add box's list and radio inputs over tables: the list's WHERE before its GROUP BY, a required radio marks the input
+		// required (its value stays the column's), and a fixed list's edit selects the row's [[value:]], not the option's label
+		[Fact]
+		public void AddBoxListInputsQueryAndSelectByValue()
+		{
+			I project = NewProject(TempDir());
+			project.ba = new List<dbTable> { Orders() };
+			RB box = DataBox<RB>(project, "table_orders");
+			box.tableWrapperDivID = "orders_add";
+			box.keyItem = Column(box, "id", 0);
+			box.keyItem.dbColumn = new dataBaseColumn { Name = "id", isKey = true, isAutoIncrement = true };
+			AC status = Column(box, "status", 1);
+			status.itemControl = new VD { theItem = status };
+			status.listSelectedTable = "statuses";
+			status.listSelectedColumn = status.listDisplayColumn = status.listOrderbyColumn = "code";
+			status.listIsUnique = true;
+			status.listWhereClause = "active = 1";
+			AC colour = Column(box, "colour", 2);
+			colour.itemControl = new VD { theItem = colour };
+			colour.listListType = true;
+			colour.listList = "Red [[value:r]]\r\nGreen [[value:g]]";
+			AC size = Column(box, "size", 3);
+			size.itemControl = new field_Radio { theItem = size };
+			size.radioSelectedTable = "sizes";
+			size.radioSelectedColumn = size.radioDisplayColumn = "code";
+			size.radioOrderbyColumn = StringTable.Get(9836);
+			size.radioIsUnique = size.required = true;
+			size.radioWhereClause = "active = 1";
+			foreach (AC item in box.items)
+			{
+				item.dbColumn = item.dbColumn ?? new dataBaseColumn { Name = item.Name };
+			}
+			sitePage.resetSitePage();
+			sitePage.pagename = "home";
+
+			project.B.getAddEditBox(box);
+
+			string file = Path.Combine(project.PreviewDirPath, "home_orders_add_ajax.php");
+			string form = File.ReadAllText(file);
+			AssertPhpParses(file);
+			Assert.Contains("SELECT code FROM statuses WHERE active = 1 GROUP BY code ORDER BY code ASC", form);
+			Assert.Contains("SELECT code FROM sizes WHERE active = 1 GROUP BY code\"", form);
+			Assert.Contains("value=\"'.htmlentities(  $r['code']) .'\" required=\"required'.'\"/>'", form);
+			Assert.Contains("<option value=\"g\"<?=     $row['colour']=='g'?", form);
 		}
 	}
 }

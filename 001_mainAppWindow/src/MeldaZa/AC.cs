@@ -2306,13 +2306,6 @@ namespace A
                     {
                         result = createJSfilterFromListTable(theTable, detailFile, successPage);
                     }
-                    if (this.securityLevel > 0)
-                    {
-                        string s = this.calculateMembershipSecurityString();
-                        string theInner = StringTable.Get(38066) + s + StringTable.Get(39604) + result + StringTable.Get(39611)
-                                                            + this.VarName + StringTable.Get(39716);
-                        result = theInner;
-                    }
                 }//'Add filter inputs
                 else if (surpressWhereClause)//' surpresWhereClause
                 {
@@ -2740,7 +2733,7 @@ namespace A
 
                 string[] theOptions = this.listList.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 
-                if (required)
+                // open the select, required or not
                 {
                     string s2 = result + StringTable.Get(41845) + theTable.Name + StringTable.Get(1347) + this.Name
                                                                     + StringTable.Get(40627) + theTable.Name + StringTable.Get(1347) + this.Name
@@ -2760,7 +2753,7 @@ namespace A
                     }
                     string s2 = result + StringTable.Get(42449) + optionDisplay.Trim() + StringTable.Get(42502)
                                                     + theTable.Name + StringTable.Get(1347) + this.Name + StringTable.Get(42876)
-                                                    + optionDisplay.Trim() + StringTable.Get(42654) + optionDisplay.Trim() + StringTable.Get(42683);
+                                                    + optionDisplay.Trim() + StringTable.Get(42654) + optionValue.Replace(StringTable.Get(42432) + optionDisplay + StringTable.Get(1963), "").Trim() + StringTable.Get(42683);
                     result = s2;
                 }
                 result = result + StringTable.Get(42989);
@@ -2933,9 +2926,9 @@ namespace A
             {
                 return getPhpVariable();
             }
-            if (what == "userVariableName")
+            if (what == "userVariableName")    // the row's variable, its name between ? and ? for ItemFieldText
             {
-                return "?" + VarName + "?";
+                return "$" + VarName + " = $row['" + Name + "']; // ?" + VarName + "?\r\n";
             }
             return "$" + VarName + "'";
         }

@@ -87,13 +87,13 @@ namespace mainAppWindow
                     html += StringTable.Get(5791) + theItem.radioDisplayColumn;
                 }
                 html += StringTable.Get(54042) + theItem.radioSelectedTable;
-                if (theItem.radioIsUnique)
-                {
-                    html += StringTable.Get(72717) + theItem.radioSelectedColumn;
-                }
                 if (!string.IsNullOrEmpty(theItem.radioWhereClause))
                 {
                     html += StringTable.Get(41876) + theItem.radioWhereClause;
+                }
+                if (theItem.radioIsUnique)
+                {
+                    html += StringTable.Get(72717) + theItem.radioSelectedColumn;
                 }
                 if (theItem.radioOrderbyColumn != StringTable.Get(9836))
                 {
@@ -122,7 +122,7 @@ namespace mainAppWindow
                     html += StringTable.Get(75431) + theItem.Name + StringTable.Get(75548) + theItem.radioSelectedColumn + StringTable.Get(75790);
                     if (theItem.required)
                     {
-                        html += StringTable.Get(75799);
+                        html += ".'\" required=\"required'";    // after the value: the echo's closing '"/>' ends the attribute
                     }
                     html += StringTable.Get(75824) + theItem.radioDisplayColumn + StringTable.Get(75847);
                     html += StringTable.Get(75898);

@@ -112,7 +112,7 @@ namespace mainAppWindow {
 		}
 #region table file
 		public override void getdbTableDataBox(M box, string pageName, pageDivBox divBox) {
-			dbTable theTable = box.theProject.ba.Find(x => x.GUID == box.sourceGUID);
+			dbTable theTable = box.theProject.ba.Concat(box.theProject.bb).FirstOrDefault(x => x.GUID == box.sourceGUID);
 			box.theDivBox = divBox;
 			box.boxImageDirName = theTable.Name.ToLower() + "_" + box.localName.ToLower();
 			var displayOrder = 
@@ -299,7 +299,7 @@ namespace mainAppWindow {
 			getGetResultAsTable( theTable.Name, box, pageName, sitePage.formName, getPagerClass(box), query, additionalWhereClause, "getSortFilterTable_" );
 		}
 		public override void getdbCardDataBox(M box, string pageName, pageDivBox divBox) {
-			dbTable theTable = box.theProject.ba.Find(x => x.GUID == box.sourceGUID);
+			dbTable theTable = box.theProject.ba.Concat(box.theProject.bb).FirstOrDefault(x => x.GUID == box.sourceGUID);
 			box.theDivBox = divBox;
 			box.boxImageDirName = theTable.Name.ToLower() + "_card_" + box.localName.ToLower();
 			XElement layout = copyCardLayoutAssets(box);

@@ -40,13 +40,13 @@ namespace mainAppWindow
                 string hackedVariable = "$" + itemName + " = " + sitePage.parseExpression(theItem.userExpression,itemName) + ";\r\n";
                 thePHPvariable = hackedVariable;
             }
-            string displayHTMLpart1 = "<div class='tdTxt' >" + itemDisplayName + itemName + "</div><div class='tdCell'>";
+            string displayHTMLpart1 = "<div class='tdTxt' >" + itemDisplayName + itemName + "</div><div class='tdCell'>#cf#</div>";
 
             if (theItem.dbColType)
             {
 
               if (theItem.securityLevel > 0) {
-                 displayHTMLpart1 = "<div class='tdTxt' >" + securityName + "<br/>" + itemDisplayName + itemName + "</div><div class='tdCell'>";
+                 displayHTMLpart1 = "<div class='tdTxt' >" + securityName + "<br/>" + itemDisplayName + itemName + "</div><div class='tdCell'>#cf#</div>";
               }
 
 
@@ -198,8 +198,9 @@ namespace mainAppWindow
                 }
             }
 
+            displayHTMLpart1 = displayHTMLpart1.Replace("#cf#", "<?php echo htmlspecialchars($" + itemName + ", ENT_QUOTES); ?>");    // no link or format set: the value itself
             sitePage.phpCoreVariables += thePHPvariable;
-            return displayHTMLpart1;
+            return "<td>" + displayHTMLpart1 + "</td>";
         }
 
         public override string getAdditionalItem()

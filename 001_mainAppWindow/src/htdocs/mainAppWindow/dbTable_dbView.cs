@@ -77,7 +77,7 @@ namespace mainAppWindow
             return xDS;
         }
     }
-    public class dbView
+    public class dbView : dbTable    // a view: a table the project only reads, kept in I.bb and saved as <view>
     {
         public dbView()
         { }
@@ -92,22 +92,6 @@ namespace mainAppWindow
                 dbTableBoxGUIDs.Add(el.Value);
             }
         }
-
-        private string _boxName;
-        public string Name
-        {
-            get { return this._boxName; }
-            set { this._boxName = value; }
-        }
-        private string _boxGUID;
-        public string GUID
-        {
-            get { return _boxGUID; }
-            set { _boxGUID = value; }
-        }
-
-		public List<string> dbTableBoxGUIDs = new List<string>();
-		public List<dataBaseColumn> genericDatasetList = new List<dataBaseColumn>();
 
         public XElement saveView()
         {

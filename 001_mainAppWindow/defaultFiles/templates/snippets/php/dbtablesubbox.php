@@ -9,6 +9,7 @@ function getResultAsTable_[unique_table_name]($result) {
 <tr>[table_headers]</tr>
 <?php
 	while ($row = mysqli_fetch_assoc($result)) {
+		$php = $row;
 [php_core_variables]
 [php_variables]
 ?>

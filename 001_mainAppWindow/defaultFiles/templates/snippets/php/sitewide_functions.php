@@ -203,6 +203,11 @@ function qsTrimQuery($query) {
 	return rtrim(trim($query), ';');
 }
 
+/* marks the option of a filter list that the box was filtered by (the ajax file gets the list's value posted) */
+function qsSel($field, $value) {
+	return (isset($_POST[$field]) && trim($_POST[$field]) == trim($value)) ? ' selected="selected"' : '';
+}
+
 /* the filter a box posts: its getFilter_<box>() (dbtablesubbox_filter.php) and what the ajax file put in $filter */
 function qsFilterWhere($box) {
 	global $filter;

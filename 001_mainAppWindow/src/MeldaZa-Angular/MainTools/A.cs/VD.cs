@@ -53,13 +53,13 @@ namespace A
 						str2 = string.Concat(str2, StringTable.Get(5791), theItem.listDisplayColumn);
 					}
 					str2 = string.Concat(str2, StringTable.Get(54042), theItem.listSelectedTable);
-					if (theItem.listIsUnique)
-					{
-						str2 = string.Concat(str2, StringTable.Get(72717), theItem.listSelectedColumn);
-					}
 					if (!string.IsNullOrEmpty(theItem.listWhereClause))
 					{
 						str2 = string.Concat(str2, StringTable.Get(41876), theItem.listWhereClause);
+					}
+					if (theItem.listIsUnique)
+					{
+						str2 = string.Concat(str2, StringTable.Get(72717), theItem.listSelectedColumn);
 					}
 					if (theItem.listOrderbyColumn != StringTable.Get(9836))
 					{
@@ -132,7 +132,7 @@ namespace A
 							str8 = str7.getStrBetweenTags(StringTable.Get(42432), StringTable.Get(1963), false);
 							str7 = str7.Replace(StringTable.Get(42432) + str8 + StringTable.Get(1963), "");
 						}
-						str2 = string.Concat(new string[] { str2, StringTable.Get(72212), str8.Trim(), StringTable.Get(72275), theItem.Name, StringTable.Get(72306), str7, StringTable.Get(72317), str7, StringTable.Get(72436) });
+						str2 = string.Concat(new string[] { str2, StringTable.Get(72212), str8.Trim(), StringTable.Get(72275), theItem.Name, StringTable.Get(72306), str8.Trim(), StringTable.Get(72317), str7, StringTable.Get(72436) });
 					}
 					str2 = str2 + StringTable.Get(72459);
 				}

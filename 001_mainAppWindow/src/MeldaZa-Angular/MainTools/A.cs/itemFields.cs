@@ -8,7 +8,7 @@ namespace A
 	{
 		public override string Display(int index)
 		{
-			return "<div class='tdCell'><?php echo $" + theItem.VarName + "; ?></div>";
+			return "<td class='tdCell'><?php echo $" + theItem.VarName + "; ?></td>";
 		}
 
 		public override string getAdditionalItem()
@@ -32,7 +32,7 @@ namespace A
 	{
 		public override string Display(int index)
 		{
-			return "<div class='tdCell'><?php echo $" + theItem.VarName + "; ?></div>";
+			return "<td class='tdCell'><?php echo $" + theItem.VarName + "; ?></td>";
 		}
 
 		public override string getAdditionalItem()
@@ -69,7 +69,7 @@ namespace A
 	{
 		public override string Display(int index)
 		{
-			return "<div class='tdCell'><a href='" + theItem.uploadFolder + "/<?php echo $" + theItem.VarName + "; ?>'><?php echo $" + theItem.VarName + "; ?></a></div>";
+			return "<td class='tdCell'><a href='" + theItem.uploadFolder + "/<?php echo $" + theItem.VarName + "; ?>'><?php echo $" + theItem.VarName + "; ?></a></td>";
 		}
 
 		public override string getAdditionalItem()
@@ -106,7 +106,7 @@ namespace A
 	{
 		public override string Display(int index)
 		{
-			return "<div class='tdCell'><a href='mailto:<?php echo $" + theItem.VarName + "; ?>'><?php echo $" + theItem.VarName + "; ?></a></div>";
+			return "<td class='tdCell'><a href='mailto:<?php echo $" + theItem.VarName + "; ?>'><?php echo $" + theItem.VarName + "; ?></a></td>";
 		}
 
 		public override string getAdditionalItem()
@@ -135,7 +135,7 @@ namespace A
 	{
 		public override string Display(int index)
 		{
-			return "<div class='tdCell'>" + getAdditionalItem() + "</div>";
+			return "<td class='tdCell'>" + getAdditionalItem() + "</td>";
 		}
 
 		// a PayPal add-to-cart button for the row's item, then the item's cart options
