@@ -352,5 +352,36 @@ namespace MeldaZa.Tests
 			Assert.Contains("value=\"'.htmlentities(  $r['code']) .'\" required=\"required'.'\"/>'", form);
 			Assert.Contains("<option value=\"g\"<?=     $row['colour']=='g'?", form);
 		}
+
+		// a detail box: its getDetail_ function, given the row, shows the row's text, image and an expression over its columns
+		[Fact]
+		public void DetailBoxFunctionShowsTheRowsValues()
+		{
+			I project = NewProject(TempDir());
+			project.ba = new List<dbTable> { Orders() };
+			FD box = DataBox<FD>(project, "table_orders");
+			box.tableWrapperDivID = "orders_detail";
+			box.existingCardLayout = box.newCardLayout = "default";
+			AC title = Column(box, "title", 0);
+			AC image = Column(box, "pic", 1);
+			AC total = Column(box, "total", 2);
+			title.itemType = total.itemType = Constants.ITEM_TYPE_TEXT;
+			image.itemType = Constants.ITEM_TYPE_IMAGE;
+			image.imagePath = "pics/";
+			total.isUserItem = true;
+			total.userExpression = "[qty]*[price]";
+			title.cardLayoutMapping = "title";
+			image.cardLayoutMapping = "image";
+			total.cardLayoutMapping = "text";
+
+			BuildOnHomePage(project, box);
+
+			string stub = Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php");
+			AssertPhpParses(stub);
+			Process php = Process.Start(new ProcessStartInfo("php", "-r \"include '" + stub + "'; getDetail_home_orders_detail(array('title' => 'Lamp', 'pic' => 'lamp.png', 'qty' => 2, 'price' => 3));\"") { RedirectStandardOutput = true, RedirectStandardError = true });
+			string output = php.StandardOutput.ReadToEnd() + php.StandardError.ReadToEnd();
+			php.WaitForExit();
+			Assert.Equal("<div class=\"orders_detail\">\n<h3>Lamp</h3>\n<img src=\"pics/lamp.png\" alt=\"\" />\n<p>6</p>\n<p></p>\n</div>", output.Replace("\r", ""));
+		}
 	}
 }

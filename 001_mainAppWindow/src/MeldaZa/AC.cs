@@ -2252,6 +2252,16 @@ namespace A
             return theNestSQ;
         }
 
+        // a row cell of this column, shown only to whom its header is shown (getTableHeader), so the row keeps its columns
+        public string getSecuredCell(string cell)
+        {
+            if (this.securityLevel > 0)
+            {
+                return StringTable.Get(38066) + this.calculateMembershipSecurityString() + StringTable.Get(38085).Replace(StringTable.Get(38041), cell);
+            }
+            return cell;
+        }
+
         public string getQueryHeader(FC theTable, string successPage, string detailFile)
         {
             string result = "";

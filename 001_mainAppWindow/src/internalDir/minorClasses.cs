@@ -215,6 +215,7 @@ namespace mainAppWindow {
 					}
 				}
 				if ( !string.IsNullOrEmpty(detail) ) {
+					detail = ac.getSecuredCell(detail);
 					rows += detail.Replace("[onItemClick]", dbidclick);
 				}
 				columnCount++;
@@ -611,6 +612,7 @@ namespace mainAppWindow {
 					}
 				}
 				if ( !string.IsNullOrEmpty(detail) ) {
+					detail = ac.getSecuredCell(detail);
 					rows += detail.Replace("[onItemClick]", dbidclick);
 				}
 				columnCount++;
@@ -1136,6 +1138,7 @@ namespace mainAppWindow {
 				detail = ac.itemControl.Display(columnCount);
 				dbidclick = " onclick=\"showDetail('" + ac.Name + "');\"";
 				if ( !string.IsNullOrEmpty(detail) ) {
+					detail = ac.getSecuredCell(detail);
 					rows += detail.Replace("[onItemClick]", dbidclick);
 				}
 				columnCount++;
@@ -1222,16 +1225,17 @@ namespace mainAppWindow {
 					detailHTML = detailHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 					continue;
 				}
-				switch ( ac.itemType ) {
+				switch ( ac.itemType.ToLower() ) {
 					case "text":
 						phpOutputs = phpOutputs + "\t" + ac.getOutputField("value");
 						string value = "<?php echo $" + ac.VarName + "; ?>";
 						if ( ac.isUserItem ) {
-							value = sitePage.parseExpression(ac.userExpression, "detail");
+							value = "<?php echo " + sitePage.parseExpression(ac.userExpression, "row") + "; ?>";
 						}
 						detailHTML = detailHTML.Replace(token, value);
 						break;
 					case "image":
+						phpOutputs = phpOutputs + "\t" + ac.getOutputField("value");
 						detailHTML = detailHTML.Replace(token, ac.imagePath + "<?php echo $" + ac.VarName + "; ?>");
 						break;
 					case "button":
@@ -1243,6 +1247,7 @@ namespace mainAppWindow {
 						break;
 				}
 			}
+			phpOutputs = "\t$php = $row;\r\n" + phpOutputs;    // the row the user items' expressions read (getPhpVariable)
 			string detailQuery = "$detailQuery = \"SELECT * FROM " + theTable.Name + " WHERE \".$_POST['detail_where'];\r\n$detailResult = getDetail($detailQuery, \"" + pageName + "_" + wrapperID + "\");\r\n";
 			if ( !sitePage.core.Contains("function getDetail_" + pageName + "_" + box.tableWrapperDivID) ) {
 				sitePage.tempDetailHTML = "function getDetail_" + pageName + "_" + box.tableWrapperDivID + "($row){\r\n" + phpOutputs + "\r\n?>" + detailHTML + "<?php\r\n}\r\n";
@@ -1294,16 +1299,16 @@ namespace mainAppWindow {
 					detailHTML = detailHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 					continue;
 				}
-				switch ( ac.itemType ) {
+				switch ( ac.itemType.ToLower() ) {
 					case "text":
 						string value = "<?php echo $row['" + ac.VarName + "']; ?>";
 						if ( ac.isUserItem ) {
-							value = sitePage.parseExpression(ac.userExpression, "detail");
+							value = "<?php echo " + sitePage.parseExpression(ac.userExpression, "row") + "; ?>";
 						}
 						detailHTML = detailHTML.Replace(token, value);
 						break;
 					case "image":
-						detailHTML = detailHTML.Replace(token, ac.imagePath + "<?php echo $" + ac.VarName + "; ?>");
+						detailHTML = detailHTML.Replace(token, ac.imagePath + "<?php echo $row['" + ac.VarName + "']; ?>");
 						break;
 					case "button":
 					case "additional":

@@ -55,14 +55,14 @@ namespace mainAppWindow
                 {
                     if (theItem.securityLevel > 0)
                     {
-                        conditionalformatting = " <?php if (" + theItem.conditionTest + ") { echo '" + itemName + "_" + theItem.conditionType.Substring(0, 2) + "=\"" + theItem.conditionClass + "\"'; } echo htmlspecialchars($" + itemName + ", ENT_QUOTES); ?> ";
+                        conditionalformatting = "<?php if ($" + itemName + " " + theItem.conditionType.Substring(0, 2) + " '" + theItem.conditionTest + "') { echo ' " + theItem.conditionClass + "'; } ?>";
                     }
                     else {
-                        conditionalformatting = "<?php if (" + theItem.conditionTest + ") { echo '" + itemName + "_" + theItem.conditionType.Substring(0, 2) + "=\"" + theItem.conditionClass + "\"'; } ?><?php echo htmlspecialchars($" + itemName + ", ENT_QUOTES); ?>";
+                        conditionalformatting = "<?php if ($" + itemName + " " + theItem.conditionType.Substring(0, 2) + " '" + theItem.conditionTest + "') { echo ' " + theItem.conditionClass + "'; } ?>";
                     }
                 }
                 if (! string.IsNullOrEmpty(conditionalformatting)) {
-                    displayHTMLpart1 = displayHTMLpart1.Replace("#cf#", conditionalformatting);
+                    displayHTMLpart1 = displayHTMLpart1.Replace("'tdCell'>", "'tdCell" + conditionalformatting + "'>");
                 }
                 string displayHTMLpart2 = "#cf#";
                 if (theItem.pdbi != null && !sitePage.gettingChildDetail)
@@ -92,7 +92,7 @@ namespace mainAppWindow
                             }
                             else
                             {
-                                displayHTMLpart2 = "<?php echo htmlspecialchars($" + itemName + ", ENT_QUOTES);?></div><div class='tdCell'><a href='update_" + td.Name + "_" + link.Name + ".php'>" + td.Name + "</a></div>";
+                                displayHTMLpart2 = "<?php echo htmlspecialchars($" + itemName + ", ENT_QUOTES);?></div><div class='tdCell'><a href='update_" + td.Name + "_" + link.Name + ".php'>" + td.Name + "</a>";
                             }
                             break;
                         case 2:// mapping
@@ -113,7 +113,7 @@ namespace mainAppWindow
                             break;
                         case 3:// simple overlay
                         case 6:
-                            displayHTMLpart2 = "<a href='<?php echo htmlspecialchars($" + itemName + ", ENT_QUOTES);?>' target='" + theItem.pdbi.linkTarget + "'>"; //direct link
+                            displayHTMLpart2 = "<a href='<?php echo htmlspecialchars($" + itemName + ", ENT_QUOTES);?>' target='" + theItem.pdbi.linkTarget + "'><?php echo htmlspecialchars($" + itemName + ", ENT_QUOTES);?></a>"; //direct link
                             break;
                         case 5: // nothing
                             displayHTMLpart2 = "<?php echo htmlspecialchars($" + itemName + ", ENT_QUOTES);?>";
