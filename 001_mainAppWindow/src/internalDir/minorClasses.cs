@@ -340,7 +340,7 @@ namespace mainAppWindow {
 						logger.logError(message);
 						messageBox.ShowDialog();
 					}
-					if ( ac.itemType == "text" ) {
+					if ( ac.itemType.ToLower() == "text" ) {
 						switch ( pdbi.linkType ) {
 							case 1:
 								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\">" + ac.displayName + "</a>");
@@ -356,7 +356,7 @@ namespace mainAppWindow {
 								cardHTML = cardHTML.Replace(token, "<!-- unknown link type in " + ac.Parent.Name + " -->");
 								break;
 						}
-					} else if ( ac.itemType == "image" ) {
+					} else if ( ac.itemType.ToLower() == "image" ) {
 						string imageTitle = ac.imageTitle;
 						if ( ac.imageTitleField != "(none)" && ac.imageTitleField != null ) {
 							AC titleItem = ac.Parent.items.FirstOrDefault(x => x.Name == ac.imageTitleField);
@@ -392,7 +392,7 @@ namespace mainAppWindow {
 					continue;
 				}
 				string varDecl;
-				switch ( ac.itemType ) {
+				switch ( ac.itemType.ToLower() ) {
 					case "text":
 						varDecl = "$" + ac.VarName + " = $row['" + ac.VarName + "'];\r\n";
 						if ( ac.isUserItem ) {
@@ -730,7 +730,7 @@ namespace mainAppWindow {
 					detailPage = detailPage.ToLower();
 					string detailImageDir = "./" + ac.Parent.boxImageDirName + "/";
 					string detailJS = detailQuery.Name + "_detail";
-					if ( ac.itemType == "text" ) {
+					if ( ac.itemType.ToLower() == "text" ) {
 						switch ( pdbi.linkType ) {
 							case 1:
 								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\">" + ac.displayName + "</a>");
@@ -753,7 +753,7 @@ namespace mainAppWindow {
 								cardHTML = cardHTML.Replace(token, "<!-- unknown query link type in " + ac.Parent.Name + " -->");
 								break;
 						}
-					} else if ( ac.itemType == "image" ) {
+					} else if ( ac.itemType.ToLower() == "image" ) {
 						string imageTitle = ac.imageTitle;
 						if ( ac.imageTitleField != "(none)" && ac.imageTitleField != null ) {
 							AC titleItem = ac.Parent.items.FirstOrDefault(x => x.Name == ac.imageTitleField);
@@ -796,7 +796,7 @@ namespace mainAppWindow {
 					continue;
 				}
 				string varDecl;
-				switch ( ac.itemType ) {
+				switch ( ac.itemType.ToLower() ) {
 					case "text":
 						varDecl = "$" + ac.VarName + " = $row['" + ac.VarName + "'];\r\n";
 						if ( ac.isUserItem ) {
