@@ -1594,26 +1594,7 @@ namespace mainAppWindow
 
         private void syncPageDivs(qsPage page)
         {
-            string script = fileDirIO.readFileStream(QSProject.projectDirectory + "\\" + page.scriptFileName);
-            int index = 0;
-            List<string> divIDs = new List<string>();
-            while (script.IndexOf(StringTable.Get(1673)) != -1)
-            {
-                string divID = ExtesionMethods.getStrBetweenTags(script, StringTable.Get(1673), StringTable.Get(1963), false);
-                pageDiv existingDiv = page.divs.Find(d => d.ID == divID);
-                if (existingDiv == null)
-                {
-                    pageDiv newDiv = new pageDiv();
-                    newDiv.ID = divID;
-                    newDiv.Index = index;
-                    newDiv.Active = true;
-                    newDiv.parent = page;
-                    page.divs.Add(newDiv);
-                }
-                divIDs.Add(divID);
-                index++;
-                script = ExtesionMethods.ReplaceFirst(script, StringTable.Get(1673), StringTable.Get(1951));
-            }
+            List<string> divIDs = page.SB(fileDirIO.readFileStream(QSProject.projectDirectory + "\\" + page.scriptFileName));
             List<pageDiv> removedDivs = new List<pageDiv>();
             foreach (pageDiv div in page.divs)
             {

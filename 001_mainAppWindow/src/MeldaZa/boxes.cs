@@ -38,19 +38,10 @@ namespace A
         }
     }
 
-    internal class HD : M, N    // Edit box
+    internal class HD : RB    // Edit box: generated as the add box is (getAddEditBox)
     {
-        public HD(XElement element, dbTable table, I project) : base(element, table.GUID, project)
+        public HD(XElement element, dbTable table, I project) : base(element, table, project)
         {
-            allowedToDrop = true;
-            loadItems(element, table.genericDatasetList);
-            searchkeyItem();
-        }
-        public override void AE(string name, pageDivBox divBox)
-        {
-            theProject.B.getAddEditBox(this);
-            if (divBox.box == null)    // the add-box editor's preview; on a page the box keeps its own style
-                theProject.B.generateEditorConfigBox(this);
         }
     }
 

@@ -97,9 +97,11 @@ namespace A
             return pageXml;
         }
 
-        // the divs of a page template: every id between the div markers syncPageDivs reads
-        public void SB(string templateText)
+        // the divs of a page template (the ids between its div markers, in their order): a div not yet on the page is added
+        // at the place of its marker; syncPageDivs then drops the divs the template no longer has
+        public List<string> SB(string templateText)
         {
+            List<string> divIDs = new List<string>();
             int start = templateText.IndexOf(StringTable.Get(1673));
             while (start != -1)
             {
@@ -112,10 +114,12 @@ namespace A
                 string divID = templateText.Substring(start, end - start);
                 if (divs.Find(d => d.ID == divID) == null)
                 {
-                    divs.Add(new pageDiv() { ID = divID, Index = divs.Count, Active = true, parent = this });
+                    divs.Add(new pageDiv() { ID = divID, Index = divIDs.Count, Active = true, parent = this });
                 }
+                divIDs.Add(divID);
                 start = templateText.IndexOf(StringTable.Get(1673), end);
             }
+            return divIDs;
         }
 
         public bool containsBox(string guid)

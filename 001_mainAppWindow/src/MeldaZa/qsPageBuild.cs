@@ -161,16 +161,13 @@ namespace A
                     head += "<link rel=\"stylesheet\" type=\"text/css\" href=\"" + styleFile.Replace('\\', '/') + "\" />\r\n";
                 }
             }
-            string jsDir = StringTable.Get(61210).TrimStart('\\') + "\\";
             if (!string.IsNullOrEmpty(sitePage.validatorJS))
             {
-                fileDirIO.writeFileStream(previewFile(jsDir + Name + StringTable.Get(63880)), "document.addEventListener('DOMContentLoaded', function () {\r\n" + sitePage.validatorJS + "\r\n});\r\n");
-                head += "<script type=\"text/javascript\" src=\"" + (jsDir + Name + StringTable.Get(63880)).Replace('\\', '/') + "\"></script>\r\n";
+                head += pageScript(StringTable.Get(63880), "document.addEventListener('DOMContentLoaded', function () {\r\n" + sitePage.validatorJS + "\r\n});\r\n");
             }
             if (!string.IsNullOrEmpty(sitePage.overlayCustomJS))
             {
-                fileDirIO.writeFileStream(previewFile(jsDir + Name + StringTable.Get(63905)), sitePage.overlayCustomJS);
-                head += "<script type=\"text/javascript\" src=\"" + (jsDir + Name + StringTable.Get(63905)).Replace('\\', '/') + "\"></script>\r\n";
+                head += pageScript(StringTable.Get(63905), sitePage.overlayCustomJS);
             }
 
             // the page script: the template with each div's boxes at its marker
@@ -198,6 +195,14 @@ namespace A
             css += fileDirIO.readFileStream(projectFile(scriptCSSFileName)) + "\r\n" + boxCSS + sitePage.pluginCSS + "\r\n" + sitePage.overlaySize;
             fileDirIO.writeFileStream(previewFile(scriptCSSFileName), compress ? sitePage.compressCSS(css) : css);
             fileDirIO.CopyAllFilesTo(new DirectoryInfo(projectFile(scriptImageDir)), previewFile(scriptImageDir), true);
+        }
+
+        // a script of the page's own in the site's script folder; the line that loads it in the page's head
+        private string pageScript(string suffix, string js)
+        {
+            string file = StringTable.Get(61210).TrimStart('\\') + "\\" + Name + suffix;
+            fileDirIO.writeFileStream(previewFile(file), js);
+            return "<script type=\"text/javascript\" src=\"" + file.Replace('\\', '/') + "\"></script>\r\n";
         }
 
         private static string insertBefore(string script, string tag, string text)

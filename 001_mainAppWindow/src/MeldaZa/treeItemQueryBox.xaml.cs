@@ -17,11 +17,18 @@ namespace mainAppWindow
 
         // DataContext = a query box; newQuery edits the query it was made from
         private void _cmnuEditQuery_Click(object sender, RoutedEventArgs e) {
-            M box = DataContext as M;
-            FC query = theProject.dbQueries.Find(q => q.boxGUID == box.GUID);
-            newQuery editQ = new newQuery(theProject);
+            editQuery(DataContext as M, theProject);
+        }
+
+        // newQuery edits the query the box was made from; its text binds to the query, so a cancelled edit puts the old text back
+        internal static void editQuery(M box, I project) {
+            FC query = project.dbQueries.Find(q => q.boxGUID == box.GUID);
+            string queryStr = query.queryStr;
+            newQuery editQ = new newQuery(project);
             editQ.setUp(query);
-            editQ.ShowDialog();
+            if (editQ.ShowDialog() != true) {
+                query.queryStr = queryStr;
+            }
         }
     }
 }

@@ -17,11 +17,7 @@ namespace mainAppWindow
 
         // DataContext = a query detail box; newQuery edits the query it was made from
         private void _cmnuEditQuery_Click(object sender, RoutedEventArgs e) {
-            M box = DataContext as M;
-            FC query = theProject.dbQueries.Find(q => q.boxGUID == box.GUID);
-            newQuery editQ = new newQuery(theProject);
-            editQ.setUp(query);
-            editQ.ShowDialog();
+            treeItemQueryBox.editQuery(DataContext as M, theProject);
         }
     }
 }

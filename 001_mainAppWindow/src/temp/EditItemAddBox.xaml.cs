@@ -74,7 +74,7 @@ namespace mainAppWindow
             loadListPanel();
             List<string> validSelEls = new List<string>();
             validSelEls.Add("NONE");
-            validSelEls.AddRange(theItem.Parent.items.Where(m => m.itemType == "SECTION" && m.Name != theItem.Name).Select(m => m.Name));
+            validSelEls.AddRange(theItem.Parent.items.Where(m => m.itemType == Constants.ITEM_TYPE_READONLY && m.Name != theItem.Name).Select(m => m.Name));
             _cmbValidationElements.ItemsSource = validSelEls;
             _cmbFileType.ItemsSource = fileFormatTypes;
             _watermarkFile.Text = theItem.watermarkFile;

@@ -31,8 +31,8 @@ namespace mainAppWindow
             List<string> queries = new List<string> { "" };
             queries.AddRange(box.theProject.dbQueries.Select(q => q.Name));
             _cmbDetailQuery.ItemsSource = queries;
+            this.DataContext = box;    // before boxData: the card layout's binding then fills no rows that loadCardItems fills again
             boxData = box;
-            this.DataContext = box;
             loadCardItems();
         }
 
