@@ -637,6 +637,19 @@ namespace mainAppWindow {
 			fileContents = fileContents.Replace("[php_variables]", phpVariables);
 			fileContents = fileContents.Replace("[table_headers]", headers);
 			fileContents = fileContents.Replace("[table_rows]", rows);
+			// the table snippet shows the box's sort list (getSortOptions_) and the runtime checks a posted sort with getSort_:
+			// a query box gets them from dbtablesubbox_sort.php as a data box does, over the query's columns; it has no multi-select
+			string querySortOptions = "<option value=\"\">Sort by</option>";
+			string querySortCases = "";
+			foreach ( AC ac in displayOrderList.Where(x => x.dbColType && !x.isUserItem) ) {
+				querySortOptions += "<option value=\"" + ac.VarName + "\">" + ac.displayName + "</option>";
+				querySortCases += "case '" + ac.VarName + "': break;";
+			}
+			string querySort = helpers_extensions.fileDirIO.readFileStream(helpers_extensions.fileDirIO.phpSnippetDir + "dbtablesubbox_sort.php");
+			querySort = querySort.Replace("[unique_table_name]", pageName + "_" + box.tableWrapperDivID).ReplaceFirst("[sort_options]", querySortOptions);
+			querySort = querySort.Replace("[php_core_variables_sort]", sitePage.phpCoreVariables).ReplaceFirst("[sort_cases]", querySortCases);
+			sitePage.core = sitePage.core.Insert( sitePage.core.IndexOf("?>"),querySort + "\r\n");
+			fileContents = fileContents.Replace("[multi_select_options]", "");
 			sitePage.core = sitePage.core.Insert( sitePage.core.IndexOf("?>"),fileContents + "\r\n");
 			sitePage.ajaxPHPFileName = pageName + "_" + box.tableWrapperDivID + "_ajax.php";
 			string securityBoxName = "";
