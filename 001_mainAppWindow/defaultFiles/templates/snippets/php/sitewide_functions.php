@@ -253,11 +253,16 @@ function getResultAsTable($query, $a = null, $b = null, $c = null) {
 	}
 	qsLoadPage();
 	$box = qsBoxName($name);
-	$sql = 'SELECT * FROM (' . qsTrimQuery($query) . ') AS qs_result' . qsFilterWhere($box) . qsSortOrder($box);
+	$sql = qsTrimQuery($query);
+	$added = qsFilterWhere($box) . qsSortOrder($box);
+	/* the query runs as written (a join may repeat a column name, which a derived table refuses); it is wrapped only
+	   when a filter or a sort is added, or when the page's LIMIT is added to a query that ends in a LIMIT of its own */
+	if ($added != '' || ($pager instanceof pager && preg_match('/\bLIMIT\s+\d+(\s*(,|OFFSET)\s*\d+)?$/i', $sql))) {
+		$sql = 'SELECT * FROM (' . $sql . ') AS qs_result' . $added;
+	}
 	$limit = '';
 	if ($pager instanceof pager) {
-		$count = runQuery('SELECT COUNT(*) FROM (' . $sql . ') AS qs_count');
-		$limit = $pager->limit($count ? (int)mysqli_fetch_row($count)[0] : 0);
+		$limit = $pager->limit(rowCount(runQuery($sql)));
 	}
 	$result = runQuery($sql . $limit);
 	if (!$result) {
