@@ -1173,6 +1173,19 @@ namespace mainAppWindow {
 			output = output + "<?php include('config.php'); $page = '" + sitePage.pagename + "';\r\n$query = \"SELECT * FROM " + theTable.Name + " WHERE \".$_POST['child_where'];\r\necho getResultAsTable($query, null, \"getChildTable_" + pageName + "_" + box.tableWrapperDivID + "\");\r\n?>";
 			helpers_extensions.fileDirIO.writeFileStream(box.theProject.PreviewDirPath + "/" + box.tableWrapperDivID.Replace("_box", "_child") + "_ajax.php", output);
 		}
+		// the $security a detail box's ajax file and page part set before getDetail checks it: the name its security level
+		// and sign-in box give, as a data box's ajax file sets it
+		private string detailSecurity(M box) {
+			string securityBoxName = "";
+			if ( box.securityLevel > 0 ) {
+				securityBoxName = "pageTable";
+				if ( !string.IsNullOrEmpty(box.securityBoxGUID) ) {
+					var theBox = box.theProject.boxes.First(x => x.GUID == box.securityBoxGUID);
+					securityBoxName = string.Concat(new object[] { "security_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_level_", box.securityLevel, "_check" });
+				}
+			}
+			return "$security = '" + securityBoxName + "';\r\n";
+		}
 		private void copyDetailLayoutAssets(M box) {
 			box.existingCardLayout = box.newCardLayout;
 			string divDir = Path.Combine(box.theProject.PreviewDirPath + "/" + box.boxImageDirName);
@@ -1262,6 +1275,7 @@ namespace mainAppWindow {
 			}
 			phpOutputs = "\t$php = $row;\r\n" + phpOutputs;    // the row the user items' expressions read (getPhpVariable)
 			string detailQuery = "$detailQuery = \"SELECT * FROM " + theTable.Name + " WHERE \".$_POST['detail_where'];\r\n$detailResult = getDetail($detailQuery, \"" + pageName + "_" + wrapperID + "\");\r\n";
+			detailQuery = detailSecurity(box) + detailQuery;
 			if ( !sitePage.core.Contains("function getDetail_" + pageName + "_" + box.tableWrapperDivID) ) {
 				sitePage.tempDetailHTML = "function getDetail_" + pageName + "_" + box.tableWrapperDivID + "($row){\r\n" + phpOutputs + "\r\n?>" + detailHTML + "<?php\r\n}\r\n";
 				string ajaxOutput = "<?php include('config.php'); $page = '" + sitePage.pagename + "';\r\n" + detailQuery + "?>";
@@ -1334,6 +1348,7 @@ namespace mainAppWindow {
 			}
 			string query = theQuery.queryStr;
 			string detailQuery = "$detailQuery = \"" + query + " \".$_POST['detail_where'];\r\n$detailResult = getDetail($detailQuery, \"" + pageName + "_" + box.tableWrapperDivID + "\");\r\n";
+			detailQuery = detailSecurity(box) + detailQuery;
 			if ( !sitePage.core.Contains("function getDetail_" + pageName + "_" + box.tableWrapperDivID) ) {
 				sitePage.tempDetailHTML = "function getDetail_" + pageName + "_" + box.tableWrapperDivID + "($row){\r\n?>" + detailHTML + "<?php\r\n}";
 				string ajaxOutput = "<?php include('config.php'); $page = '" + sitePage.pagename + "';\r\n" + detailQuery + "?>";

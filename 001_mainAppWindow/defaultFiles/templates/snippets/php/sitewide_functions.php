@@ -84,6 +84,12 @@ function checkSecurity($name) {
 
 $filterSecure = qsSignedIn();
 
+/* the check of the $security the box's ajax, export or page file set (none set: public) */
+function qsAllowed() {
+	global $security;
+	return checkSecurity(isset($security) ? $security : '');
+}
+
 /* a sign-in box: signs in on its form's post, signs out on ?signout=<box> */
 function signin($box, $table, $userCol, $passCol, $levelCol, $md5, $onPage, $outPage) {
 	if (isset($_GET['signout']) && $_GET['signout'] == $box) {
@@ -238,7 +244,6 @@ function qsSortOrder($box) {
 
 /* getResultAsTable($query, $pager, $name) for tables, getResultAsTable($query, $cards, $pager, $name) for cards */
 function getResultAsTable($query, $a = null, $b = null, $c = null) {
-	global $security;
 	if (func_num_args() > 3) {
 		$cards = $a;
 		$pager = $b;
@@ -248,7 +253,7 @@ function getResultAsTable($query, $a = null, $b = null, $c = null) {
 		$pager = $a;
 		$name = $b;
 	}
-	if (!checkSecurity(isset($security) ? $security : '')) {
+	if (!qsAllowed()) {
 		return '';
 	}
 	qsLoadPage();
@@ -286,7 +291,7 @@ function getResultAsTable($query, $a = null, $b = null, $c = null) {
 
 /* shows the first row of $query through getDetail_<name>($row) and returns the row */
 function getDetail($query, $name) {
-	if (preg_match('/\bWHERE\s*$/i', trim($query))) {
+	if (!qsAllowed() || preg_match('/\bWHERE\s*$/i', trim($query))) {
 		return null;
 	}
 	qsLoadPage();
@@ -301,6 +306,9 @@ function getDetail($query, $name) {
 }
 
 function exportCSV($query, $name) {
+	if (!qsAllowed()) {
+		return;
+	}
 	$result = runQuery(qsTrimQuery($query));
 	header('Content-Type: text/csv; charset=utf-8');
 	header('Content-Disposition: attachment; filename="' . $name . '.csv"');
@@ -317,6 +325,9 @@ function exportCSV($query, $name) {
 }
 
 function exportXML($query, $name) {
+	if (!qsAllowed()) {
+		return;
+	}
 	$result = runQuery(qsTrimQuery($query));
 	header('Content-Type: text/xml; charset=utf-8');
 	header('Content-Disposition: attachment; filename="' . $name . '.xml"');
