@@ -1010,6 +1010,8 @@ namespace mainAppWindow {
 			actionFile = actionFile.Replace("[page_name]", sitePage.pagename);
 			actionFile = actionFile.ReplaceFirst("[security_name]", securityBoxName);
 			actionFile = actionFile.Replace("[unique_table_name]", box.tableWrapperDivID.Replace("_edit", ""));
+			// the id the form checks of its items look their inputs up under (VD, WD: "#<wrapper, _box as _edit> [name=<item>]")
+			actionFile = actionFile.Replace("[holder_id]", box.tableWrapperDivID.Replace("_box", "_edit"));
 			actionFile = actionFile.Replace("[db_table_name]", theTable.Name);
 			actionFile = actionFile.Replace("[key_column]", box.keyItem.Name);
 			actionFile = actionFile.Replace("[insert_query]", uniqueCheck + insertQuery);

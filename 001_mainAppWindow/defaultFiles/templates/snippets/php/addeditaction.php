@@ -5,7 +5,7 @@ $security = '[security_name]';
 $key = isset($_REQUEST['key']) ? qsEscape($_REQUEST['key']) : '';
 $message = '';
 if (!checkSecurity($security)) {
-	echo '<div class="[unique_table_name]_holder">Please sign in to change [db_table_name].</div>';
+	echo '<div class="[unique_table_name]_holder" id="[holder_id]">Please sign in to change [db_table_name].</div>';
 	return;
 }
 $action = isset($_POST['qs_action']) ? $_POST['qs_action'] : '';
@@ -29,7 +29,7 @@ if ($action == 'add') {
 	}
 }
 ?>
-<div class="[unique_table_name]_holder">
+<div class="[unique_table_name]_holder" id="[holder_id]">
 <?php if ($message != '') { echo '<p class="qsMessage">' . htmlspecialchars($message) . '</p>'; } ?>
 [form_contents]
 </div>
