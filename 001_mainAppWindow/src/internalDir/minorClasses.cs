@@ -1017,7 +1017,6 @@ namespace mainAppWindow {
 			actionFile = actionFile.Replace("[insert_query]", uniqueCheck + insertQuery);
 			actionFile = actionFile.Replace("[update_query]", updateQuery);
 			actionFile = actionFile.Replace("[add_post_vars]", postVars);
-			actionFile = actionFile.Replace("[edit_post_vars]", postVars);
 			actionFile = actionFile.Replace("[add_upload_vars]", uploadAdd.Replace("[upload_post_vars]", ""));
 			actionFile = actionFile.Replace("[edit_upload_vars]", uploadEdit.Replace("[upload_post_vars]", ""));
 			actionFile = actionFile.Replace("[form_contents]", formContents);

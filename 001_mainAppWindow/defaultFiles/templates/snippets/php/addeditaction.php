@@ -8,12 +8,12 @@ if (!checkSecurity($security)) {
 	echo '<div class="[unique_table_name]_holder" id="[holder_id]">Please sign in to change [db_table_name].</div>';
 	return;
 }
+[add_post_vars]
 $action = isset($_POST['qs_action']) ? $_POST['qs_action'] : '';
 if (isset($_POST['add_as_new'])) {
 	$action = 'add';
 }
 if ($action == 'add') {
-[add_post_vars]
 [add_upload_vars]
 [insert_query]
 	if ($result) {
@@ -21,7 +21,6 @@ if ($action == 'add') {
 		$key = '';
 	}
 } elseif ($action == 'edit' && $key != '') {
-[edit_post_vars]
 [edit_upload_vars]
 [update_query]
 	if ($result) {
