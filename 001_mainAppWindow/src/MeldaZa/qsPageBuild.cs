@@ -17,7 +17,8 @@ namespace A
         {
             sitePage.resetSitePage();
             sitePage.pagename = Name;
-            sitePage.core = "<?php\r\n?>";
+            // the page's stub starts as Clean writes it (snippetPage.txt); the boxes' functions go in before its "?>"
+            sitePage.core = fileDirIO.readFileStream(fileDirIO.phpSnippetDir + StringTable.Get(1503)).Replace(StringTable.Get(1534), Name);
             string boxCSS = "";
             Dictionary<string, string> divHTML = new Dictionary<string, string>();
             foreach (pageDiv div in divs)
