@@ -1,8 +1,12 @@
 ?><?php
 function getResultAsTable_[unique_table_name]($result) {
-	$sort = isset($_REQUEST['qs_sort']) ? $_REQUEST['qs_sort'] : '';
-	$options = str_replace(' selected="selected"', '', getSortOptions_[unique_table_name]());
-	$options = str_replace('value="' . $sort . '"', 'value="' . $sort . '" selected="selected"', $options);
+	$sort = getSort_[unique_table_name](isset($_REQUEST['qs_sort']) ? $_REQUEST['qs_sort'] : '');
+	$options = getSortOptions_[unique_table_name]();
+	if ($sort != '') {
+		/* the list marks the column the rows are sorted by; the generator's mark stands for the default */
+		$options = str_replace(' selected="selected"', '', $options);
+		$options = str_replace('value="' . $sort . '"', 'value="' . $sort . '" selected="selected"', $options);
+	}
 ?>
 <div class="sortBox"><select name="qs_sort_select" onchange="qsSort('[unique_table_name]', this.value);"><?php echo $options; ?></select></div>
 <table class="[unique_table_name]">[table_caption]
