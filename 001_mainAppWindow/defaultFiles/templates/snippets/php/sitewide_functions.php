@@ -142,19 +142,17 @@ function qsBoxName($name) {
 	return preg_replace('/^(getSortFilterTable_|getSortFilterCards_|getSortFilterQueryCards_|getSortFilterQuery_|getChildTable_|getResultAsTable_)/', '', $name);
 }
 
+/* new pager(ajax file, form, form id, show all, mid range, prev text, next text[, extra]) as the generated files call it */
 class pager {
-	public $ajaxFile, $formName, $formId, $showAll, $midRange, $prevTxt, $nextTxt, $extra;
+	public $formId, $showAll, $midRange, $prevTxt, $nextTxt;
 	public $page = 1, $perPage = 10, $pages = 1, $total = 0, $all = false;
 
-	function __construct($ajaxFile, $formName, $formId, $showAll = 'False', $midRange = 5, $prevTxt = 'Prev', $nextTxt = 'Next', $extra = '') {
-		$this->ajaxFile = $ajaxFile;
-		$this->formName = $formName;
+	function __construct($ajaxFile, $formName, $formId, $showAll = 'False', $midRange = 5, $prevTxt = 'Prev', $nextTxt = 'Next') {
 		$this->formId = $formId;
 		$this->showAll = strtolower((string)$showAll) == 'true';
 		$this->midRange = max(1, (int)$midRange);
 		$this->prevTxt = $prevTxt;
 		$this->nextTxt = $nextTxt;
-		$this->extra = $extra;
 		foreach (array('items_per_page', 'cards_per_page') as $field) {
 			if (isset($_REQUEST[$field]) && (int)$_REQUEST[$field] > 0) {
 				$this->perPage = (int)$_REQUEST[$field];
@@ -196,13 +194,8 @@ class pager {
 	}
 }
 
+/* new cardPager(form[, filter inputs]): marks a card box's call of getResultAsTable */
 class cardPager {
-	public $formName, $filterInputs;
-
-	function __construct($formName, $filterInputs = '') {
-		$this->formName = $formName;
-		$this->filterInputs = $filterInputs;
-	}
 }
 
 function qsTrimQuery($query) {
@@ -354,20 +347,17 @@ if (isset($_GET['js']) && realpath($_SERVER['SCRIPT_FILENAME']) == __FILE__) {
 	}
 	echo 'var qsUser = ' . json_encode((object)$user) . ";\n";
 ?>
-var bodyHTML = '', runCount = 0, qsForms = {}, qsWaiting = [], qsState = {};
+var bodyHTML = '', runCount = 0, qsWaiting = [], qsState = {};
 
-function pager(ajaxFile, formName, formId, showAll, midRange, prevTxt, nextTxt, perPage, extra) {
-	this.ajaxFile = ajaxFile; this.formName = formName; this.formId = formId; this.showAll = showAll;
-	this.midRange = midRange; this.prevTxt = prevTxt; this.nextTxt = nextTxt; this.perPage = perPage; this.extra = extra;
+/* the box scripts make a pager and register their forms; the ajax file pages (pager in PHP) and each box loads itself */
+function pager() {
 }
 
 function qsBoxName(name) {
 	return String(name).replace(/\.php$/, '').replace(/^(getSortFilterTable_|getSortFilterCards_|getSortFilterQueryCards_|getSortFilterQuery_|getChildTable_|getResultAsTable_)/, '');
 }
 
-/* registerPager(form, wrapper) for lists; registerPager(form, 'detail' or 'querydetail', wrapper) for details */
-function registerPager(formName, kind, wrapper) {
-	qsForms[qsBoxName(formName)] = { kind: wrapper ? kind : 'list', wrapper: wrapper || kind };
+function registerPager() {
 }
 
 function checkSecurity(name) {
@@ -434,7 +424,8 @@ function sortBy(column, dir, sortColumn, ajaxFile, formName) {
 	return false;
 }
 
-function setSortable(wrapper, selector, container, order) {
+/* setSortable(wrapper, 'th.sortable', '#wrapper', '') for each sortable column: the header's sortBy link sorts */
+function setSortable() {
 }
 
 function qsFilter(field, ajaxFile) {
