@@ -1,6 +1,1 @@
-function getFilter_[unique_table_name]() {
-	$filter = array();
-	/* row values: [php_core_variables_sort] */
-	[sort_cases]
-	return $filter;
-}
+/* [unique_table_name]: its filter inputs post <table>_<column>; its ajax file reads them into $filter, which getResultAsTable applies */

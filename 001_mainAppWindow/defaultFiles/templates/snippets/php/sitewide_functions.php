@@ -207,15 +207,11 @@ function qsSel($field, $value) {
 	return (isset($_POST[$field]) && trim($_POST[$field]) == trim($value)) ? ' selected="selected"' : '';
 }
 
-/* the filter a box posts: its getFilter_<box>() (dbtablesubbox_filter.php) and what the ajax file put in $filter */
-function qsFilterWhere($box) {
+/* the filter a box posts: its ajax file reads the filter inputs (<table>_<column>) into $filter[<column>] */
+function qsFilterWhere() {
 	global $filter;
-	$filters = function_exists('getFilter_' . $box) ? call_user_func('getFilter_' . $box) : array();
-	if (is_array($filter)) {
-		$filters = array_merge($filter, $filters);
-	}
 	$where = array();
-	foreach ($filters as $column => $value) {
+	foreach (is_array($filter) ? $filter : array() as $column => $value) {
 		if ($value !== '' && $value !== null && preg_match('/^\w+$/', $column)) {
 			$where[] = '`' . $column . "` = '" . qsEscape($value) . "'";
 		}
@@ -252,7 +248,7 @@ function getResultAsTable($query, $a = null, $b = null, $c = null) {
 	qsLoadPage();
 	$box = qsBoxName($name);
 	$sql = qsTrimQuery($query);
-	$added = qsFilterWhere($box) . qsSortOrder($box);
+	$added = qsFilterWhere() . qsSortOrder($box);
 	/* the query runs as written (a join may repeat a column name, which a derived table refuses); it is wrapped only
 	   when a filter or a sort is added, or when the page's LIMIT is added to a query that ends in a LIMIT of its own */
 	if ($added != '' || ($pager instanceof pager && preg_match('/\bLIMIT\s+\d+(\s*(,|OFFSET)\s*\d+)?$/i', $sql))) {
@@ -428,19 +424,17 @@ function sortBy(column, dir, sortColumn, ajaxFile, formName) {
 function setSortable() {
 }
 
-function qsFilter(field, ajaxFile) {
-	var cell = field && field.closest ? field.closest('td') : null;
-	var values = { qs_page: 1 };
-	if (cell && cell.id.indexOf('filterCell_') == 0) { values[cell.id.substring(11)] = field.value; }
-	qsLoad(qsBoxName(String(ajaxFile).replace(/^\.\//, '').replace(/_ajax\.php$/, '')), values);
+/* the box reloads with the inputs of its result, the filter inputs among them, posted under their names */
+function qsFilter(ajaxFile) {
+	qsLoad(qsBoxName(String(ajaxFile).replace(/^\.\//, '').replace(/_ajax\.php$/, '')), { qs_page: 1 });
 }
 
 function filterText(id, ajaxFile) {
-	qsFilter(document.getElementById(id), ajaxFile);
+	qsFilter(ajaxFile);
 }
 
 function filterList(select, id, ajaxFile) {
-	qsFilter(select, ajaxFile);
+	qsFilter(ajaxFile);
 }
 
 function qsSortColumn(formId) {
