@@ -636,17 +636,18 @@ namespace mainAppWindow
                 {
                     pageFiles.Add(StringTable.Get(63800) + page.Name);
                 }
-                List<string> scriptFiles = fileDirIO.getAllFilenames(fileDirIO.currentProjectDir + StringTable.Get(61570), StringTable.Get(8853), false);
+                List<string> scriptFiles = fileDirIO.getDirectoriesList(fileDirIO.currentProjectDir + StringTable.Get(61570));
                 foreach (string scriptFile in scriptFiles)
                 {
-                    string match = pageFiles.FirstOrDefault(pf => pf + StringTable.Get(63824) == scriptFile);
+                    string match = pageFiles.FirstOrDefault(pf => pf == StringTable.Get(63800) + scriptFile);
                     if (string.IsNullOrEmpty(match))
                     {
                         fileDirIO.deleteFile(fileDirIO.currentProjectDir + StringTable.Get(1484) + scriptFile + StringTable.Get(28990));
                         fileDirIO.deleteFile(fileDirIO.currentProjectDir + StringTable.Get(1484) + scriptFile + StringTable.Get(15570));
                         fileDirIO.deleteFile(fileDirIO.currentProjectDir + StringTable.Get(1484) + scriptFile + StringTable.Get(63817));
                         fileDirIO.deleteFile(fileDirIO.currentProjectDir + StringTable.Get(1484) + scriptFile.Replace(StringTable.Get(63824), "") + StringTable.Get(1419));
-                        fileDirIO.deleteDir(fileDirIO.currentProjectDir + StringTable.Get(1484) + scriptFile.Replace(StringTable.Get(63824), StringTable.Get(1428)));
+                        fileDirIO.deleteDir(fileDirIO.currentProjectDir + StringTable.Get(1484) + scriptFile);
+                        fileDirIO.deleteDir(QSProject.PreviewDirPath + StringTable.Get(1484) + scriptFile);
                     }
                 }
                 setProgress(StringTable.Get(63839), 0.1);

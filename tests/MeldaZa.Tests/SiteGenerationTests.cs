@@ -277,7 +277,7 @@ namespace MeldaZa.Tests
 			{
 				AssertPhpParses(file);
 			}
-			Assert.Contains("$filter['customer'] =", File.ReadAllText(ajax));
+			Assert.Contains("$filter['customer'][] = (array)", File.ReadAllText(ajax));
 			Assert.Contains("$filter['status'] =", File.ReadAllText(ajax));
 			Assert.DoesNotContain("'", sitePage.filterInputs);
 			Assert.Contains("<td class='filterCell' id='filterCell_status'><select name=\"orders_status\"", File.ReadAllText(Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php")));

@@ -2432,7 +2432,7 @@ namespace A
                 if (this.filterByText)  //' filter as text
                 {
                     string fBy = StringTable.Get(40573) + theTable.Name + StringTable.Get(1347) + this.VarName + StringTable.Get(39901);
-                    string theAlt = fBy;
+                    string theAlt = StringTable.Get(8768) + fBy;
                     if (this.startsWithFilter)
                     {
                         theAlt = StringTable.Get(39878) + theTable.Name + StringTable.Get(1347) + this.VarName + StringTable.Get(39901);

@@ -193,7 +193,9 @@ namespace A
             }
             js += "window.addEventListener('load', function () {\r\n" + sitePage.onLoadCustomJS + "\r\n});\r\n";
             fileDirIO.writeFileStream(previewFile(scriptJSFileName), js);
-            css += fileDirIO.readFileStream(projectFile(scriptCSSFileName)) + "\r\n" + boxCSS + sitePage.pluginCSS + "\r\n" + sitePage.overlaySize;
+            // the boxes' layout images lie in the site's root (url(./<box>/...)): from the page's styles, up as many folders as it is deep
+            string up = string.Concat(Enumerable.Repeat("../", scriptCSSFileName.TrimStart('\\').Split('\\').Length - 1));
+            css += fileDirIO.readFileStream(projectFile(scriptCSSFileName)) + "\r\n" + boxCSS.Replace("url(./", "url(" + up) + sitePage.pluginCSS + "\r\n" + sitePage.overlaySize;
             fileDirIO.writeFileStream(previewFile(scriptCSSFileName), compress ? sitePage.compressCSS(css) : css);
             fileDirIO.CopyAllFilesTo(new DirectoryInfo(projectFile(scriptImageDir)), previewFile(scriptImageDir), true);
         }

@@ -12,6 +12,7 @@ namespace A
         // box types (the same strings as Constants and the string table)
         public const string z_itemsBoxType = Constants.BOX_TYPE_DATA;
         public const string z_formViewBoxType = Constants.BOX_TYPE_QUERY;
+        public const string z_dataViewBoxType = "DataView";    // a data box on a database view (string 2810)
         public const string z_queryViewBoxType = Constants.BOX_TYPE_QUERYDETAIL;
         public const string z_detailViewBoxType = Constants.BOX_TYPE_DETAIL;
         public const string z_deleteViewBoxType = Constants.BOX_TYPE_DELETE;
@@ -54,6 +55,10 @@ namespace A
         public const string z_pagerShowAllTag = "pagerAllowShowAll";
         public const string z_pagerValuesTag = "pagerItemsPerPageSet";
         public const string z_pagerDefaultTag = "pagerDefaultItemsPerPage";
+        public const string z_pagerNextTxtTag = "pagerNextTxt";
+        public const string z_pagerPreTxtTag = "pagerPreTxt";
+        public const string z_pagerPageTxtTag = "pagerPageTxt";
+        public const string z_pagerJumpTxtTag = "pagerJumpTxt";
         public const string z_defaultPagerAlignment = "center";
         public const string z_defaultPagerStyle = "default";
         public const string z_defaultChildHeight = "";

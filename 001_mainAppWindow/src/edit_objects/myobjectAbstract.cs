@@ -152,7 +152,7 @@ namespace A
             overlayWidth = (im.Element(PHPConstants.z_itemOverlayWidthTag) == null ? "" : (string)im.Element(PHPConstants.z_itemOverlayWidthTag));
             overlayMinHeight = (im.Element(PHPConstants.z_itemOverlayMinHeightTag) == null ? "" : (string)im.Element(PHPConstants.z_itemOverlayMinHeightTag));
 
-            if (BoxType == PHPConstants.z_formViewBoxType)
+            if (BoxType == PHPConstants.z_formViewBoxType || BoxType == PHPConstants.z_dataViewBoxType)
             {
                 pagerPlacement = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerPlacementTag);
                 pagerAlignment = ((string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerAlignmentTag) == null ? PHPConstants.z_defaultPagerAlignment : (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerAlignmentTag));
@@ -359,6 +359,7 @@ namespace A
             {
                 case PHPConstants.z_itemsBoxType:
                 case PHPConstants.z_formViewBoxType:
+                case PHPConstants.z_dataViewBoxType:
 
                     htmlBox.Add(fAviewGen());    // the Pager Part
                     htmlBox.Add(formViewGen());    // the fields for display when in view mode
@@ -423,7 +424,11 @@ namespace A
                     new XElement(PHPConstants.z_pagerJumpMenuTag, pagerDisplayJumpMenu),
                     new XElement(PHPConstants.z_pagerShowAllTag, pagerAllowShowAll),
                     new XElement(PHPConstants.z_pagerValuesTag, pagerItemsPerPageSet),
-                    new XElement(PHPConstants.z_pagerDefaultTag, pagerDefaultItemsPerPage)
+                    new XElement(PHPConstants.z_pagerDefaultTag, pagerDefaultItemsPerPage),
+                    new XElement(PHPConstants.z_pagerNextTxtTag, pagerNextTxt),
+                    new XElement(PHPConstants.z_pagerPreTxtTag, pagerPreTxt),
+                    new XElement(PHPConstants.z_pagerPageTxtTag, pagerPageTxt),
+                    new XElement(PHPConstants.z_pagerJumpTxtTag, pagerJumpTxt)
                         });
             return htmlPagerProps;
         }
@@ -539,6 +544,14 @@ namespace A
             }
             tableCaption = tableCaption ?? "";
             tableEditCaption = (string)im.Element(PHPConstants.z_tabEditCaptionTag) ?? "";
+            XElement pager = im.Element(PHPConstants.z_viewPagerTag);
+            if (pager != null)
+            {
+                pagerNextTxt = (string)pager.Element(PHPConstants.z_pagerNextTxtTag);
+                pagerPreTxt = (string)pager.Element(PHPConstants.z_pagerPreTxtTag);
+                pagerPageTxt = (string)pager.Element(PHPConstants.z_pagerPageTxtTag);
+                pagerJumpTxt = (string)pager.Element(PHPConstants.z_pagerJumpTxtTag);
+            }
             readOptions(im.Element(PHPConstants.z_itemOptTag), formViewProps, formViewValues);
             readOptions(im.Element(PHPConstants.z_signUpOptTag), formViewProps, formViewValues);
             readOptions(im.Element(PHPConstants.z_queryViewOptTag), queryViewProps, queryViewValues);

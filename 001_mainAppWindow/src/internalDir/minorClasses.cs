@@ -518,15 +518,11 @@ namespace mainAppWindow {
 				if ( box.pagerPlacement == "top" || box.pagerPlacement == "both" ) {
 					sitePage.HTML += pagerHtml;
 				}
-				sitePage.HTML = sitePage.HTML + "bodyHTML += '<div class=\"sortWrap\">" + sortHtml + "</div>';";
-				sitePage.HTML = sitePage.HTML + "bodyHTML += '<div class=\"filterWrap\">" + filterInputs + "</div>';";
 				sitePage.HTML = sitePage.HTML + "bodyHTML += getResultAsTable(\"" + query + "\", true, \"getSortFilterCards_" + pageName + "_" + box.tableWrapperDivID + "\");";
 				if ( box.pagerPlacement == "bottom" || box.pagerPlacement == "both" ) {
 					sitePage.HTML = sitePage.HTML + pagerHtml + "bodyHTML += '<br />';";
 				}
 			} else {
-				sitePage.HTML = sitePage.HTML + "bodyHTML += '<div class=\"sortWrap\">" + sortHtml + "</div>';";
-				sitePage.HTML = sitePage.HTML + "bodyHTML += '<div class=\"filterWrap\">" + filterInputs + "</div>';";
 				sitePage.HTML = sitePage.HTML + "bodyHTML += getResultAsTable(\"" + query + "\", false, \"getSortFilterCards_" + pageName + "_" + box.tableWrapperDivID + "\");";
 			}
 			sitePage.HTML += "bodyHTML += '</div>';";

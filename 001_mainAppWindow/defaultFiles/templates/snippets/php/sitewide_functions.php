@@ -207,20 +207,28 @@ function qsSel($field, $value) {
 	return (isset($_POST[$field]) && trim($_POST[$field]) == trim($value)) ? ' selected="selected"' : '';
 }
 
-/* the filter a box posts: its ajax file reads the filter inputs (<table>_<column>) into $filter[<column>] */
+/* the filter a box posts: its ajax file reads the filter inputs (<table>_<column>) into $filter[<column>]; a list's value
+   is matched whole, a text filter's comes in an array: the text the column starts with, or in an array of its own, a text it holds */
 function qsFilterWhere() {
 	global $filter;
 	$where = array();
 	foreach (is_array($filter) ? $filter : array() as $column => $value) {
-		if ($value !== '' && $value !== null && preg_match('/^\w+$/', $column)) {
-			$where[] = '`' . $column . "` = '" . qsEscape($value) . "'";
+		$before = null;		/* for a text filter: what may stand before its text */
+		if (is_array($value)) {
+			$value = reset($value);
+			$before = is_array($value) ? '%' : '';
+			$value = is_array($value) ? reset($value) : $value;
+		}
+		if ($value !== '' && $value !== null && $value !== false && preg_match('/^\w+$/', $column)) {
+			$where[] = '`' . $column . ($before === null ? "` = '" . qsEscape($value) : "` LIKE '" . $before . qsEscape(addcslashes($value, '%_\\')) . '%') . "'";
 		}
 	}
 	return count($where) ? ' WHERE ' . implode(' AND ', $where) : '';
 }
 
-/* the sort a box posts (qs_sort, qs_dir), checked by its getSort_<box>() (dbtablesubbox_sort.php) */
-function qsSortOrder($box) {
+/* the sort a box posts (qs_sort, qs_dir), checked by its getSort_<box>() (dbtablesubbox_sort.php); rows of one value are
+   ordered by all their columns, so that the pages of $query neither repeat nor skip one */
+function qsSortOrder($box, $query) {
 	$column = isset($_REQUEST['qs_sort']) ? $_REQUEST['qs_sort'] : '';
 	if (function_exists('getSort_' . $box)) {
 		$column = call_user_func('getSort_' . $box, $column);
@@ -228,7 +236,12 @@ function qsSortOrder($box) {
 	if ($column == '' || !preg_match('/^\w+$/', $column)) {
 		return '';
 	}
-	return ' ORDER BY `' . $column . '`' . ((isset($_REQUEST['qs_dir']) && $_REQUEST['qs_dir'] == 'desc') ? ' DESC' : '');
+	$order = ' ORDER BY `' . $column . '`' . ((isset($_REQUEST['qs_dir']) && $_REQUEST['qs_dir'] == 'desc') ? ' DESC' : '');
+	$result = runQuery('SELECT * FROM (' . $query . ') AS qs_result LIMIT 0');
+	foreach ($result ? mysqli_fetch_fields($result) : array() as $field) {
+		$order .= ', `' . $field->name . '`';
+	}
+	return $order;
 }
 
 /* getResultAsTable($query, $pager, $name) for tables, getResultAsTable($query, $cards, $pager, $name) for cards */
@@ -248,7 +261,7 @@ function getResultAsTable($query, $a = null, $b = null, $c = null) {
 	qsLoadPage();
 	$box = qsBoxName($name);
 	$sql = qsTrimQuery($query);
-	$added = qsFilterWhere() . qsSortOrder($box);
+	$added = qsFilterWhere() . qsSortOrder($box, $sql);
 	/* the query runs as written (a join may repeat a column name, which a derived table refuses); it is wrapped only
 	   when a filter or a sort is added, or when the page's LIMIT is added to a query that ends in a LIMIT of its own */
 	if ($added != '' || ($pager instanceof pager && preg_match('/\bLIMIT\s+\d+(\s*(,|OFFSET)\s*\d+)?$/i', $sql))) {

@@ -255,6 +255,8 @@ namespace mainAppWindow
                 new XElement(PHPConstants.z_itemGUIDTag, Guid.NewGuid().ToString()),
                 new XElement(PHPConstants.z_itemSourceTag, sourceGUID),
                 new XElement(PHPConstants.z_tabCaptionTag, ""),
+                new XElement(PHPConstants.z_itemNewTableLayoutTag, "default"),
+                new XElement(PHPConstants.z_itemNewCardLayoutTag, "default"),
                 new XElement(PHPConstants.z_viewPagerTag,
                     new XElement(PHPConstants.z_pagerPlacementTag, "bottom"),
                     new XElement(PHPConstants.z_pagerAlignmentTag, PHPConstants.z_defaultPagerAlignment),
@@ -264,7 +266,9 @@ namespace mainAppWindow
                     new XElement(PHPConstants.z_pagerJumpMenuTag, false),
                     new XElement(PHPConstants.z_pagerShowAllTag, false),
                     new XElement(PHPConstants.z_pagerValuesTag, "10,20,50"),
-                    new XElement(PHPConstants.z_pagerDefaultTag, "10")));
+                    new XElement(PHPConstants.z_pagerDefaultTag, "10"),
+                    new XElement(PHPConstants.z_pagerNextTxtTag, "Next"),
+                    new XElement(PHPConstants.z_pagerPreTxtTag, "Prev")));
             XElement items = new XElement(PHPConstants.z_itemsTag);
             int index = 0;
             foreach (string itemIn in itemsIn)
