@@ -1073,7 +1073,7 @@ namespace mainAppWindow
                 boxEditorTab.IsEnabled = true;
                 boxEditorTab.IsSelected = true;
             }
-            else if (boxType == StringTable.Get(2503) || boxType == StringTable.Get(2649) || boxType == StringTable.Get(2660) || boxType == StringTable.Get(2528))
+            else if (boxType == StringTable.Get(2503) || boxType == StringTable.Get(2649) || boxType == StringTable.Get(2660) || boxType == StringTable.Get(2528) || boxType == StringTable.Get(2810))
             {
                 boxEditorGrid.Children.Clear();
                 dataBoxEditor.setUp(box);
@@ -1116,7 +1116,7 @@ namespace mainAppWindow
                 itemAddBoxEditor.setUpEditorBox(item);
                 itemEditorGrid.Children.Add(itemAddBoxEditor);
             }
-            else if (boxType == StringTable.Get(2503) || boxType == StringTable.Get(2649) || boxType == StringTable.Get(2660) || boxType == StringTable.Get(2528))
+            else if (boxType == StringTable.Get(2503) || boxType == StringTable.Get(2649) || boxType == StringTable.Get(2660) || boxType == StringTable.Get(2528) || boxType == StringTable.Get(2810))
             {
                 itemDataBoxEditor.setUpEditorBox(item);
                 itemEditorGrid.Children.Add(itemDataBoxEditor);
@@ -1300,7 +1300,7 @@ namespace mainAppWindow
             TreeViewItem tablesNode = new TreeViewItem();
             tablesNode.Header = tablesHeader;
             tablesNode.IsExpanded = true;
-            foreach (dbTable table in QSProject.ba)
+            foreach (dbTable table in QSProject.ba.Concat(QSProject.bb))    // a view (I.bb) shows as a table does, with its data box
             {
                 logger.logInfo(StringTable.Get(65500) + table.Name);
                 treeItemTable tableHeader = new treeItemTable();

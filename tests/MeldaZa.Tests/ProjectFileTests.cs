@@ -208,6 +208,25 @@ namespace MeldaZa.Tests
 				b.Element(StringTable.Get(7055)).Elements(StringTable.Get(578)).Select(i => (string)i.Element(StringTable.Get(596)))));
 		}
 
+		// a table box's loader keeps its user items (newUserItem: dbColType and isUserItem, no column); its key stays a column:
+		// searchkeyItem takes the key column, else the first column item, never a user item (loadItems cannot run here: AC's
+		// XML constructor reaches ChangeItemType's MessageBox)
+		[Fact]
+		public void KeyItemIsNeverAUserItem()
+		{
+			M box = (M)RuntimeHelpers.GetUninitializedObject(typeof(Q));
+			AC total = new AC { Name = "total", GUID = "u1", dbColType = true, isUserItem = true };
+			AC price = new AC { Name = "price", GUID = "i2", dbColType = true, dbColumn = new dataBaseColumn { Name = "price" } };
+			AC id = new AC { Name = "id", GUID = "i1", dbColType = true, dbColumn = new dataBaseColumn { Name = "id", isKey = true } };
+			box.items = new List<AC> { total, price, id };
+			box.searchkeyItem();
+			Assert.Equal(("i1", true), (box.keyItemGUID, box.tableHasKey));
+
+			box.items.Remove(id);
+			box.searchkeyItem();
+			Assert.Equal(("i2", false), (box.keyItemGUID, box.tableHasKey));
+		}
+
 		// a div whose box was deleted or whose plug-in is no longer installed loads without it and marks the project to reload
 		[Fact]
 		public void DivDropsBoxesAndPlugInsThatAreGone()

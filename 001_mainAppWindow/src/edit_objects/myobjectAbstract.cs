@@ -623,7 +623,7 @@ namespace A
             foreach (XElement itemElement in im.Descendants(PHPConstants.z_itemsTag).Descendants(StringTable.Get(578)))
             {
                 AC item = new AC(itemElement, this);
-                if (columns != null && item.dbColType)
+                if (columns != null && item.dbColType && !item.isUserItem)    // a user item (newUserItem) names no column
                 {
                     item.dbColumn = columns.Find(column => column.Name == item.Name);
                     if (item.dbColumn == null)
@@ -646,13 +646,13 @@ namespace A
             keyItem = items.FirstOrDefault(p => p.GUID == keyItemGUID);
             if ((keyItem == null) || (!keyItem.dbColType) || (!keyItem.dbColumn.isKey))
             {
-                keyItem = items.FirstOrDefault(p => p.dbColType == true && p.dbColumn.isKey == true);
+                keyItem = items.FirstOrDefault(p => p.dbColType == true && !p.isUserItem && p.dbColumn.isKey == true);
                 if (keyItem == null)
                 {
-                    keyItem = items.FirstOrDefault(p => p.dbColType == true && p.dbColumn.isUnique == true);
+                    keyItem = items.FirstOrDefault(p => p.dbColType == true && !p.isUserItem && p.dbColumn.isUnique == true);
                     if (keyItem == null)
                     {
-                        keyItem = items.First();
+                        keyItem = items.First(p => !p.isUserItem);
                         tableHasKey = false;
                     }
                 }
