@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
 using Utils;
 
@@ -20,7 +21,7 @@ namespace mainAppWindow
     {
         private bool inProgress = false;
         public List<string> itemTypeList = new List<string> { Constants.ITEM_TYPE_READONLY, Constants.ITEM_TYPE_TEXT, Constants.ITEM_TYPE_TEXTBOX, Constants.ITEM_TYPE_FILEUPLOAD, Constants.ITEM_TYPE_RADIOBUTTON, Constants.ITEM_TYPE_CHECKBOX, Constants.ITEM_TYPE_PASSWORD, Constants.ITEM_TYPE_LISTMENU, Constants.ITEM_TYPE_DATE };
-        public List<string> validationList = new List<string> { "NONE", "NUMBER", "TEXT", "EMAIL", "REGEXP" };
+        public List<string> validationList = new List<string> { "none", "number", "text", "email", "regexp" }; // the values ItemFieldText generates from
         public List<string> textItemValueList = new List<string>();
         public List<string> checkboxItemValueList = new List<string>();
         public List<string> fileFormatTypes = new List<string> { "PNG", "JPG", "GIF" };
@@ -47,6 +48,24 @@ namespace mainAppWindow
                 _watermarkTypePanel.IsEnabled = false;
             }
             ect.CloseCIWDF();
+            // the controls that edit the item (the DataContext) itself
+            _chkItemOption.SetBinding(CheckBox.IsCheckedProperty, "required");
+            _chkSectionOption.SetBinding(CheckBox.IsCheckedProperty, "autoComplete");
+            _txtRegExp.SetBinding(TextBox.TextProperty, new Binding("validationPattern") { UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+            _radioFirstOption.SetBinding(CheckBox.IsCheckedProperty, "radioIsUnique");
+            _radioSecondOption.SetBinding(CheckBox.IsCheckedProperty, "radioDescending");
+            _radioExtraText.SetBinding(TextBox.TextProperty, new Binding("radioWhereClause") { UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+            _listFirstOption.SetBinding(CheckBox.IsCheckedProperty, "listIsUnique");
+            _listSecondOption.SetBinding(CheckBox.IsCheckedProperty, "listDescending");
+            _listExtraText.SetBinding(TextBox.TextProperty, new Binding("listWhereClause") { UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+            // the choices whose lists change with the item write through _itemChoice_SelectionChanged once the item is set up
+            _radioSelectedColumn.SelectionChanged += _itemChoice_SelectionChanged;
+            _radioDisplayColumnList.SelectionChanged += _itemChoice_SelectionChanged;
+            _radioOrderbyColumn.SelectionChanged += _itemChoice_SelectionChanged;
+            _listSelectedColumn.SelectionChanged += _itemChoice_SelectionChanged;
+            _listDisplayColumnList.SelectionChanged += _itemChoice_SelectionChanged;
+            _listOrderbyColumn.SelectionChanged += _itemChoice_SelectionChanged;
+            _cmbFileType.SelectionChanged += _itemChoice_SelectionChanged;
         }
 
         public void setUpEditorBox(AC I)
@@ -77,6 +96,7 @@ namespace mainAppWindow
             validSelEls.AddRange(theItem.Parent.items.Where(m => m.itemType == Constants.ITEM_TYPE_READONLY && m.Name != theItem.Name).Select(m => m.Name));
             _cmbValidationElements.ItemsSource = validSelEls;
             _cmbFileType.ItemsSource = fileFormatTypes;
+            _cmbFileType.SelectedItem = fileFormatTypes.Find(f => "." + f.ToLower() == theItem.fileTypes);
             _watermarkFile.Text = theItem.watermarkFile;
             inProgress = true;
         }
@@ -164,7 +184,7 @@ namespace mainAppWindow
             dataBaseTable dis = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == theItem.radioSelectedTable);
             
                 List<string> loadList = new List<string>();
-                loadList.Add("NONE");
+                loadList.Add(StringTable.Get(9836));
                 if (dis != null)
                 {
                     IEnumerable<string> availColumns = dis.dataBaseColumns.Select(m => m.Name);
@@ -183,6 +203,12 @@ namespace mainAppWindow
                     _radioDisplayColumnList.ItemsSource = loadList;
                     _radioOrderbyColumn.ItemsSource = loadList;
                 }
+            _lstRadioTableList.SelectedItem = theItem.radioSelectedTable;
+            _radioSelectedColumn.SelectedItem = theItem.radioSelectedColumn;
+            _radioDisplayColumnList.SelectedItem = theItem.radioDisplayColumn;
+            _radioOrderbyColumn.SelectedItem = theItem.radioOrderbyColumn;
+            _radioListType.IsChecked = theItem.radioListType;
+            _radioTableType.IsChecked = !theItem.radioListType;
         }
 
         private void _radioListType_Checked(object sender, RoutedEventArgs e)
@@ -208,9 +234,10 @@ namespace mainAppWindow
         {
             if (inProgress)
             {
+                theItem.radioSelectedTable = (string)e.AddedItems[0];
                 dataBaseTable tabe = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
                 List<string> userList = new List<string>();
-                userList.Add("NONE");
+                userList.Add(StringTable.Get(9836)); // the generator's "no column"
                 if (tabe != null)
                 {
                     IEnumerable<string> availColumns = tabe.dataBaseColumns.Select(m => m.Name);
@@ -219,10 +246,10 @@ namespace mainAppWindow
                     theItem.radioSelectedColumn = _radioSelectedColumn.Items[0].ToString();
                     _radioSelectedColumn.SelectedItem = theItem.radioSelectedColumn;
                     _radioDisplayColumnList.ItemsSource = userList;
-                    theItem.radioDisplayColumn = "NONE";
+                    theItem.radioDisplayColumn = StringTable.Get(9836);
                     _radioDisplayColumnList.SelectedItem = theItem.radioDisplayColumn;
                     _radioOrderbyColumn.ItemsSource = userList;
-                    theItem.radioOrderbyColumn = "NONE";
+                    theItem.radioOrderbyColumn = StringTable.Get(9836);
                     _radioOrderbyColumn.SelectedItem = theItem.radioOrderbyColumn;
                 }
                 else
@@ -250,7 +277,7 @@ namespace mainAppWindow
             dataBaseTable dis = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == theItem.listSelectedTable);
 
             List<string> loadList = new List<string>();
-            loadList.Add("NONE");
+            loadList.Add(StringTable.Get(9836));
             if (dis != null)
             {
                 IEnumerable<string> availColumns = dis.dataBaseColumns.Select(m => m.Name);
@@ -268,6 +295,12 @@ namespace mainAppWindow
                 _listDisplayColumnList.ItemsSource = loadList;
                 _listOrderbyColumn.ItemsSource = loadList;
             }
+            _listTableList.SelectedItem = theItem.listSelectedTable;
+            _listSelectedColumn.SelectedItem = theItem.listSelectedColumn;
+            _listDisplayColumnList.SelectedItem = theItem.listDisplayColumn;
+            _listOrderbyColumn.SelectedItem = theItem.listOrderbyColumn;
+            _listListType.IsChecked = theItem.listListType;
+            _listTableType.IsChecked = !theItem.listListType;
         }
 
         private void _listListType_Checked(object sender, RoutedEventArgs e)
@@ -291,9 +324,10 @@ namespace mainAppWindow
         {
             if (inProgress)
             {
+                theItem.listSelectedTable = (string)e.AddedItems[0];
                 dataBaseTable tabe = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
                 List<string> userList = new List<string>();
-                userList.Add("NONE");
+                userList.Add(StringTable.Get(9836)); // the generator's "no column"
                 if (tabe != null)
                 {
                     IEnumerable<string> availColumns = tabe.dataBaseColumns.Select(m => m.Name);
@@ -302,10 +336,10 @@ namespace mainAppWindow
                     theItem.listSelectedColumn = _listSelectedColumn.Items[0].ToString();
                     _listSelectedColumn.SelectedItem = theItem.listSelectedColumn;
                     _listDisplayColumnList.ItemsSource = userList;
-                    theItem.listDisplayColumn = "NONE";
+                    theItem.listDisplayColumn = StringTable.Get(9836);
                     _listDisplayColumnList.SelectedItem = theItem.listDisplayColumn;
                     _listOrderbyColumn.ItemsSource = userList;
-                    theItem.listOrderbyColumn = "NONE";
+                    theItem.listOrderbyColumn = StringTable.Get(9836);
                     _listOrderbyColumn.SelectedItem = theItem.listOrderbyColumn;
                 }
                 else
@@ -317,12 +351,37 @@ namespace mainAppWindow
             }
         }
         #endregion list settings
+        // the column choices of the radio and list panels, and the file type (fileTypes, the upload input's accept)
+        private void _itemChoice_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (inProgress && e.AddedItems.Count > 0)
+            {
+                string value = (string)e.AddedItems[0];
+                if (sender == _radioSelectedColumn)
+                    theItem.radioSelectedColumn = value;
+                else if (sender == _radioDisplayColumnList)
+                    theItem.radioDisplayColumn = value;
+                else if (sender == _radioOrderbyColumn)
+                    theItem.radioOrderbyColumn = value;
+                else if (sender == _listSelectedColumn)
+                    theItem.listSelectedColumn = value;
+                else if (sender == _listDisplayColumnList)
+                    theItem.listDisplayColumn = value;
+                else if (sender == _listOrderbyColumn)
+                    theItem.listOrderbyColumn = value;
+                else if (sender == _cmbFileType)
+                    theItem.fileTypes = "." + value.ToLower();
+            }
+        }
+
         private void _cmbValidation_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (e.AddedItems.Count == 0) // the item's validationType is not in the list
+                return;
             theItem.validationType = (string)e.AddedItems[0];
             switch(theItem.validationType)
             {
-                case "REGEXP":
+                case "regexp":
                     _regExpBorder.IsEnabled = true;
                     break;
                 default:

@@ -264,6 +264,7 @@ namespace mainAppWindow
             {
                 case "none":
                     break;                              
+                    case "regexp": // the editor's regular expression, tested like an email's pattern
                     case "email":
                     inputCell += " class='"+ theItem.validationType + "'";
                     if (!string.IsNullOrEmpty(theItem.validationPattern))

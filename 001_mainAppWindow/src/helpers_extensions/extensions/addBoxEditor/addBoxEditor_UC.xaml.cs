@@ -39,7 +39,7 @@ namespace mainAppWindow
             layout.DataContext = boxData;
             if (string.IsNullOrEmpty(boxData.newTableLayout))
                 boxData.newTableLayout = "lists/layout0";
-            _boxStyleSelectList.ItemsSource = fileDirIO.getDirectoriesList(fileDirIO.templateBoxesDir + @"\lists");
+            _boxStyleSelectList.ItemsSource = getStyleList();
             _boxStyleSelectList.SelectedItem = b.newTableLayout;
             _optionalAdditionalWhereClause.DataContext = boxData;
             if (boxData.theProject.genBrowser.Parent != null)
@@ -140,9 +140,17 @@ namespace mainAppWindow
             extProcess.WaitForExit();
             int result = extProcess.ExitCode;
             extProcess.Close();
-            List<string> dirs = fileDirIO.getDirectoriesList(fileDirIO.templateBoxesDir + @"\lists");
+            List<string> dirs = getStyleList();
+            loaded = false; // the refilled list must not change the box's style
             _boxStyleSelectList.ItemsSource = dirs;
             _boxStyleSelectList.SelectedItem = boxData.newTableLayout;
+            loaded = true;
+        }
+
+        // the add-form styles: each folder below templateEditDir with a layout.xml, named as the generator reads newTableLayout (lists/layout0)
+        private List<string> getStyleList()
+        {
+            return Directory.GetFiles(fileDirIO.templateEditDir, "layout.xml", SearchOption.AllDirectories).Select(f => System.IO.Path.GetDirectoryName(f).Substring(fileDirIO.templateEditDir.Length).Replace(@"\", "/")).OrderBy(n => n).ToList();
         }
     }
 }
