@@ -98,6 +98,7 @@ namespace MeldaZa.Tests
 			ND menu = new ND(createProject.createBox(Constants.BOX_TYPE_MENU, "mainMenu"), p);
 			menu.navItems.Add(new navItem { GUID = "n1", parent = PHPConstants.z_root, index = 0, page = "home", title = "Home", HTMLtitle = "Start", URL = "", target = "_self" });
 			menu.navItems.Add(new navItem { GUID = "n2", parent = "n1", index = 0, page = "about", title = "About us", HTMLtitle = "", URL = "", target = "_blank" });
+			menu.menuOrientation = "vertical";
 			OB signin = new OB(createProject.createBox(Constants.BOX_TYPE_SIGNIN, "login"), p);
 			signin.QF(new signinSetup { table = "users", userCol = "user", passCol = "pass", secureCol = "level", MD5encoded = true, signinPage = "home", signoutPage = "bye" });
 			signin.usingResetPassword = true;
@@ -162,6 +163,7 @@ namespace MeldaZa.Tests
 			Assert.False(p.reloadReset);
 			M menu = p.boxes[0];
 			Assert.Equal((Constants.BOX_TYPE_MENU, "mainMenu", saved.boxes[0].GUID), (menu.BoxType, menu.Name, menu.GUID));
+			Assert.Equal("vertical", menu.menuOrientation);
 			navItem home = Assert.Single(menu.navItems, n => n.parent == PHPConstants.z_root);
 			navItem about = Assert.Single(menu.navItems, n => n.parent == home.GUID);
 			Assert.Equal(("home", "Home", "Start", "_self"), (home.page, home.title, home.HTMLtitle, home.target));

@@ -75,6 +75,7 @@ namespace A
         public const string z_navItemUrlTag = "URL";
         public const string z_navItemTargetTag = "target";
         public const string z_root = "root";
+        public const string z_menuOrientationTag = "menuOrientation";
 
         public const string z_itemLoginTag = "signin";
         public const string z_loginUserFileTag = "signinTable";

@@ -366,6 +366,7 @@ namespace A
                     break;
                 case PHPConstants.z_navViewBoxType:
                     htmlBox.Add(navViewGen());
+                    htmlBox.Add(new XElement(PHPConstants.z_menuOrientationTag, menuOrientation));
                     break;
                 case PHPConstants.z_loginViewBoxType:
                     htmlBox.Add(loginViewGen());
@@ -556,6 +557,7 @@ namespace A
                 }
                 readOptions(nav, navViewProps, navViewValues);
             }
+            menuOrientation = (string)im.Element(PHPConstants.z_menuOrientationTag);
 
             XElement login = im.Element(PHPConstants.z_itemLoginTag);
             if (login != null)

@@ -69,6 +69,7 @@ namespace mainAppWindow
 			this.theOption = co;
 			base.DataContext = this.theOption;
 			this.setUp();
+			this._itemLoaded = true;
 		}
 
 		public void setUpEditing(AC I, M B, CartOption co)

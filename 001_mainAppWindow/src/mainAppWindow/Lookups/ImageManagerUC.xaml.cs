@@ -40,7 +40,7 @@ namespace mainAppWindow
             project.imageFolders.Clear();
             project.imageFolders.Add("images");
             List<string> files = new List<string>();
-            files = fileDirIO.getFilesWithMultipleExtensions(dirPath, ".png", ".jpg");
+            files = fileDirIO.getFilesWithMultipleExtensions(dirPath, ".png", ".jpg", ".gif");
             foreach (string file in files)
             {
                 string filename = file.Substring(file.LastIndexOf("\\") + 1, file.Length - file.LastIndexOf("\\") - 1);
@@ -63,9 +63,9 @@ namespace mainAppWindow
             {
                 foreach (string folder in folders)
                 {
-                    string folderTag = folder.getStrBetweenTags(project.PreviewDirPath + "/", "");
+                    string folderTag = folder.getStrBetweenTags(project.PreviewDirPath + "\\", "");
 
-                    project.imageFolders.Add(folderTag.Replace("/", "_"));
+                    project.imageFolders.Add(folderTag.Replace("\\", "_"));
                     bool opened = true;
                     if (folderTag.IndexOf(lockedFolderMarker) != -1)
                     {
@@ -83,7 +83,7 @@ namespace mainAppWindow
                     TreeViewItem trvItem = new TreeViewItem { Header = itemImg, Tag = folderTag, IsExpanded = opened }; 
                     trvItem.Selected += new System.Windows.RoutedEventHandler(folder_Selected);
                     List<string> files = new List<string>();
-                    files = fileDirIO.getFilesWithMultipleExtensions(folder, ".png", ".jpg");
+                    files = fileDirIO.getFilesWithMultipleExtensions(folder, ".png", ".jpg", ".gif");
                     foreach (string file in files)
                     {
                         string filename = file.Substring(file.LastIndexOf("\\") + 1, file.Length - file.LastIndexOf("\\") - 1);
@@ -216,7 +216,7 @@ namespace mainAppWindow
         public void deleteImage()
         {
             string s = "";
-            s += @"Would you like to delete '" + ExtesionMethods.getStrBetweenTags(currentImage, project.PreviewDirPath + "/", "") + "' image file.";
+            s += @"Would you like to delete '" + ExtesionMethods.getStrBetweenTags(currentImage, project.PreviewDirPath + "\\", "") + "' image file.";
 
             wpfMessageBox messageBox = new wpfMessageBox("", wpfMessageBoxImage.Question, s);
             messageBox.ShowDialog();
@@ -269,7 +269,7 @@ namespace mainAppWindow
                 int ix = trvItem.Items.Add(trvItem1);
 
                 string folderTag = (string)trvItem1.Tag;
-                project.imageFolders.Add(folderTag.Replace("/", "_"));
+                project.imageFolders.Add(folderTag.Replace("\\", "_"));
 
             }
         }
@@ -284,7 +284,7 @@ namespace mainAppWindow
             if (messageBox.result)
             {
                 string folder = System.IO.Path.Combine(project.PreviewDirPath, currentDir);
-                string folderTag = currentDir.Replace("/", "_");
+                string folderTag = currentDir.Replace("\\", "_");
                 TreeViewItem p = currentTrvItem.Parent as TreeViewItem;
                 p.Items.Remove(currentTrvItem);
                 fileDirIO.deleteDir(folder);

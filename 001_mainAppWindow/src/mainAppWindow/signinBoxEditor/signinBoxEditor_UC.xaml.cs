@@ -68,6 +68,10 @@ namespace mainAppWindow
         loadLayoutParams();
 
         cmbDBTables.ItemsSource = this.boxData.theProject.A.dataBaseList.First().dataBaseTables;
+        cmbDBTables.SelectedValue = this.boxData.signinTable;
+        cmbDBColumns.SelectedValue = this.boxData.signinUserCol;
+        cmbDBOption1.SelectedValue = this.boxData.signinPasswordCol;
+        cmbDBOption2.SelectedValue = this.boxData.signinSecureCol;
 
         signinBoxGrid.DataContext = boxData1;
 
@@ -133,7 +137,22 @@ namespace mainAppWindow
         {
         dataBaseTable o = (dataBaseTable)e.AddedItems[0];
         cmbDBColumns.ItemsSource = o.dataBaseColumns;
+        cmbDBOption1.ItemsSource = o.dataBaseColumns;
+        cmbDBOption2.ItemsSource = o.dataBaseColumns;
         } 
+      _cmbDBColumns_SelectionChanged(sender, e);
+      }
+
+    // the user table and its user name, password and security level columns that the page's signin() reads
+    private void _cmbDBColumns_SelectionChanged(object sender, SelectionChangedEventArgs e)
+      {
+      if (IsSetup)
+        {
+        boxData.signinTable = (string)cmbDBTables.SelectedValue;
+        boxData.signinUserCol = (string)cmbDBColumns.SelectedValue;
+        boxData.signinPasswordCol = (string)cmbDBOption1.SelectedValue;
+        boxData.signinSecureCol = (string)cmbDBOption2.SelectedValue;
+        }
       }
 
     private void _btnChangeImage_Click(object sender, RoutedEventArgs e)
