@@ -178,7 +178,7 @@ namespace mainAppWindow
 
         public static bool IsConnected()
         {
-            Uri checkUri = new Uri(StringTable.Get(59986));
+            Uri checkUri = new Uri(StringTable.Get(59663));
             WebRequest request = WebRequest.Create(checkUri);
             try
             {
