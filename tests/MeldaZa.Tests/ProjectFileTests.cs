@@ -104,8 +104,12 @@ namespace MeldaZa.Tests
 			signin.usingResetPassword = true;
 			signin.emailSubjectTxt = "Your password";
 			signin.emailNotFoundTxt = "No such <b>address</b>";
+			PD query = new PD(createProject.createBox(Constants.BOX_TYPE_QUERY, "topSellersBox"), p);
+			query.pagerNextTxt = "More";
+			query.pagerPageTxt = "Page";
 			p.boxes.Add(menu);
 			p.boxes.Add(signin);
+			p.boxes.Add(query);
 			p.be.Add(new qsPlugIn { GUID = "plugin_contact" });
 
 			qsGroup group = new qsGroup(new XElement(StringTable.Get(2356), new XElement(StringTable.Get(596), Constants.GROUP_WEBSITE), new XElement(StringTable.Get(605), "g1")), p);
@@ -156,7 +160,7 @@ namespace MeldaZa.Tests
 			foreach (XElement boxXml in file.Element(StringTable.Get(2465)).Elements(StringTable.Get(2476)))
 			{
 				string type = (string)boxXml.Attribute(StringTable.Get(587));
-				p.boxes.Add(type == StringTable.Get(2683) ? new ND(boxXml, p) : new OB(boxXml, p));
+				p.boxes.Add(type == StringTable.Get(2683) ? new ND(boxXml, p) : type == Constants.BOX_TYPE_QUERY ? new PD(boxXml, p) : new OB(boxXml, p));
 			}
 			load(p, file, "loadGroups");
 
@@ -172,6 +176,7 @@ namespace MeldaZa.Tests
 			Assert.Equal((Constants.BOX_TYPE_SIGNIN, "users", "user", "pass", "level"), (signin.BoxType, signin.signinTable, signin.signinUserCol, signin.signinPasswordCol, signin.signinSecureCol));
 			Assert.Equal((true, "home", "bye", true), (signin.signinEncodedMD5, signin.signinPage, signin.signoutPage, signin.usingResetPassword));
 			Assert.Equal(("Your password", "No such <b>address</b>"), (signin.emailSubjectTxt, signin.emailNotFoundTxt));
+			Assert.Equal(("More", "Prev", "Page"), (p.boxes[2].pagerNextTxt, p.boxes[2].pagerPreTxt, p.boxes[2].pagerPageTxt));
 
 			qsGroup group = Assert.Single(p.groups);
 			Assert.Equal((Constants.GROUP_WEBSITE, "g1"), (group.Name, group.GUID));

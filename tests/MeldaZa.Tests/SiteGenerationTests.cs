@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Xml.Linq;
@@ -9,6 +10,9 @@ using DBClassLibrary;
 using helpers_extensions;
 using mainAppWindow;
 using Xunit;
+
+// the test classes share static state (fileDirIO's folders, sitePage): they run one at a time
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace MeldaZa.Tests
 {
@@ -214,20 +218,15 @@ namespace MeldaZa.Tests
 			Assert.Contains("#top_menu a.current { font-weight: bold; }", File.ReadAllText(Path.Combine(project.PreviewDirPath, "Website", "home", "home.css")));
 		}
 
-		// a box over a table or view as I.loadInterfaces leaves it (the model's constructors reach WPF)
-		static T DataBox<T>(I project, string source) where T : M
+		// a box over a table or view as New Project makes it (createProject.createBox), read by M's constructor as the box's own
+		// constructor reads it; the test adds its items (their constructor reaches WPF)
+		static T DataBox<T>(I project, string source, string type = Constants.BOX_TYPE_DATA) where T : M
 		{
 			T box = (T)RuntimeHelpers.GetUninitializedObject(typeof(T));
-			box.items = new List<AC>();
-			box.theProject = project;
-			box.BoxType = Constants.BOX_TYPE_DATA;
-			box.Name = box.localName = "list";
-			box.sourceGUID = source;
+			XElement xml = createProject.createBox(new List<string>(), type, "list", source);
+			object[] args = project.ba.Exists(t => t.GUID == source) ? new object[] { xml, source, project } : new object[] { xml, project };
+			typeof(M).GetConstructor(args.Select(a => a.GetType()).ToArray()).Invoke(box, args);
 			box.tableWrapperDivID = "orders_list";
-			box.existingTableLayout = box.newTableLayout = "default";
-			box.pagerPlacement = "bottom";
-			box.pagerMidRange = "5";
-			box.pagerDefaultItemsPerPage = "10";
 			return box;
 		}
 
@@ -259,6 +258,25 @@ namespace MeldaZa.Tests
 		public void DataBoxWithFiltersAndSortingWritesValidPhp()
 		{
 			I project = NewProject(TempDir());
+			BuildOnHomePage(project, FilteredOrders(project));
+
+			string ajax = Path.Combine(project.PreviewDirPath, "home_orders_list_ajax.php");
+			foreach (string file in new[] { ajax, Path.Combine(project.PreviewDirPath, "home.php"), Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php") })
+			{
+				AssertPhpParses(file);
+			}
+			Assert.Contains("$filter['customer'][] = (array)", File.ReadAllText(ajax));
+			Assert.Contains("$filter['status'] =", File.ReadAllText(ajax));
+			Assert.Contains(",'Prev','Next');", File.ReadAllText(ajax));
+			Assert.Contains("th { background: #dde url(../../orders_list/header.gif)", File.ReadAllText(Path.Combine(project.PreviewDirPath, "Website", "home", "home.css")));
+			Assert.True(File.Exists(Path.Combine(project.PreviewDirPath, "orders_list", "header.gif")));
+			Assert.DoesNotContain("'", sitePage.filterInputs);
+			Assert.Contains("<td class='filterCell' id='filterCell_status'><select name=\"orders_status\"", File.ReadAllText(Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php")));
+		}
+
+		// the orders Data box: sorts on id, a text filter on customer, a list filter on status
+		static Q FilteredOrders(I project)
+		{
 			project.ba = new List<dbTable> { Orders() };
 			Q box = DataBox<Q>(project, "table_orders");
 			Column(box, "id", 0).sortByColumn = true;
@@ -269,18 +287,58 @@ namespace MeldaZa.Tests
 			status.listSelectedTable = "orders";
 			status.listSelectedColumn = "status";
 			status.listDisplayColumn = status.listOrderbyColumn = StringTable.Get(9836);
+			return box;
+		}
 
+		// runs PHP in the preview folder: the code, or the box's ajax file as its page posts to it (post: a query string)
+		static string RunPhp(I project, string code, string post = "")
+		{
+			ProcessStartInfo start = new ProcessStartInfo("php") { RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = project.PreviewDirPath };
+			start.ArgumentList.Add("-r");
+			start.ArgumentList.Add("parse_str('" + post + "', $_POST); $_REQUEST = $_POST; " + code);
+			Process php = Process.Start(start);
+			string output = php.StandardOutput.ReadToEnd() + php.StandardError.ReadToEnd();
+			php.WaitForExit();
+			return output;
+		}
+
+		static string DbSetting(string name, string fallback)
+		{
+			return System.Environment.GetEnvironmentVariable("MELDAZA_DB_" + name) ?? fallback;
+		}
+
+		// the orders box on the test's MariaDB (the README's MELDAZA_DB_* settings), its preview laid out as Clean lays it out:
+		// every row shows once over the pages in each sort (the status column repeats values), a text filter finds part of a
+		// name, or its start with startsWithFilter, and a list filter the whole value
+		[Fact]
+		public void DataBoxListsEachRowOnceOverItsPagesAndFiltersOnTheDatabase()
+		{
+			I project = NewProject(TempDir());
+			project.localConnectionXML = new XElement("connection", new XElement("Host", DbSetting("HOST", "127.0.0.1")), new XElement("Port", DbSetting("PORT", "33306")),
+				new XElement("Database", DbSetting("NAME", "meldatest")), new XElement("Username", DbSetting("USER", "meldaza")), new XElement("Password", DbSetting("PASSWORD", "meldaza")));
+			Q box = FilteredOrders(project);
 			BuildOnHomePage(project, box);
+			Directory.CreateDirectory(Path.Combine(project.PreviewDirPath, "includes"));
+			File.Copy(fileDirIO.phpSnippetDir + "sitewide_functions.php", Path.Combine(project.PreviewDirPath, "includes", "sitewide_functions.php"));
+			Directory.CreateDirectory(Path.Combine(project.PreviewDirPath, "config"));
+			File.Copy(Path.Combine(project.PreviewDirPath, "config\\config.php"), Path.Combine(project.PreviewDirPath, "config", "config.php"));    // the folder it names on Windows
+			Assert.Equal("", RunPhp(project, "include 'config.php'; runQuery('DROP TABLE IF EXISTS orders'); runQuery('CREATE TABLE orders (id INT AUTO_INCREMENT PRIMARY KEY, customer VARCHAR(20), status VARCHAR(10))');"
+				+ "runQuery(\"INSERT INTO orders (customer, status) VALUES ('Ann', 'new'), ('Joanna', 'new'), ('Bob', 'new'), ('Annabel', 'paid'), ('Dan', 'paid'), ('Bob', 'paid'),"
+				+ "('Ann', 'paid'), ('Eve', 'sent'), ('Al', 'sent'), ('Cy', 'sent'), ('Ed', 'sent'), ('Flo', 'sent')\");"));
+			string list = "include 'home_orders_list_ajax.php';";
+			System.Func<string, string> ids = html => string.Join(" ", System.Text.RegularExpressions.Regex.Matches(html, "<tr><td class='tdCell'>(\\d+)<").Select(m => m.Groups[1].Value));
 
-			string ajax = Path.Combine(project.PreviewDirPath, "home_orders_list_ajax.php");
-			foreach (string file in new[] { ajax, Path.Combine(project.PreviewDirPath, "home.php"), Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php") })
+			foreach (string sort in new[] { "", "status&qs_dir=desc", "customer" })
 			{
-				AssertPhpParses(file);
+				string shown = string.Join(" ", new[] { 1, 2, 3 }.Select(page => ids(RunPhp(project, list, "items_per_page=5&qs_page=" + page + "&qs_sort=" + sort))));
+				Assert.Equal("1 2 3 4 5 6 7 8 9 10 11 12", string.Join(" ", shown.Split(' ').OrderBy(int.Parse)));
 			}
-			Assert.Contains("$filter['customer'][] = (array)", File.ReadAllText(ajax));
-			Assert.Contains("$filter['status'] =", File.ReadAllText(ajax));
-			Assert.DoesNotContain("'", sitePage.filterInputs);
-			Assert.Contains("<td class='filterCell' id='filterCell_status'><select name=\"orders_status\"", File.ReadAllText(Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php")));
+			Assert.Equal("1 2 4 7", ids(RunPhp(project, list, "qs_sort=id&orders_customer=ANN&items_per_page=20")));
+			Assert.Equal("1 2 3", ids(RunPhp(project, list, "qs_sort=id&orders_status=new")));
+			Assert.Equal("", ids(RunPhp(project, list, "orders_status=ne")));
+			box.items[1].startsWithFilter = true;
+			project.groups[0].PageList[0].buildPage(true);
+			Assert.Equal("1 4 7", ids(RunPhp(project, list, "qs_sort=id&orders_customer=ann")));
 		}
 
 		// a Data box on a database view (I.bb) writes like one on a table: it reads the view, each value in a cell of its row,
@@ -291,7 +349,7 @@ namespace MeldaZa.Tests
 			I project = NewProject(TempDir());
 			project.ba = new List<dbTable> { Orders() };
 			project.bb = new List<dbView> { new dbView { Name = "cheap_orders", GUID = "view_cheap" } };
-			c box = DataBox<c>(project, "view_cheap");
+			c box = DataBox<c>(project, "view_cheap", PHPConstants.z_dataViewBoxType);
 			Column(box, "id", 0);
 			AC total = Column(box, "total", 1);
 			total.isUserItem = true;
@@ -361,7 +419,6 @@ namespace MeldaZa.Tests
 			project.ba = new List<dbTable> { Orders() };
 			FD box = DataBox<FD>(project, "table_orders");
 			box.tableWrapperDivID = "orders_detail";
-			box.existingCardLayout = box.newCardLayout = "default";
 			AC title = Column(box, "title", 0);
 			AC image = Column(box, "pic", 1);
 			AC total = Column(box, "total", 2);

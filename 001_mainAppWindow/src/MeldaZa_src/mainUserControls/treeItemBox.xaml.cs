@@ -19,7 +19,7 @@ namespace mainAppWindow
             this.DataContext = b;
             switch (b.BoxType)
             {
-                case "DataView":    // a view's data box (I.loadInterfaces)
+                case PHPConstants.z_dataViewBoxType:    // a view's data box (I.loadInterfaces)
                 case Constants.BOX_TYPE_DATA :
                     txt_localname.Text = lb.builderBoxType;
                     cmnuNewTB.Visibility = Visibility.Visible;
