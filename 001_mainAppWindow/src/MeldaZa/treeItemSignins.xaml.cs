@@ -54,7 +54,6 @@ namespace mainAppWindow
                 XElement newSigninBox = createProject.createBox(StringTable.Get(2692), newS._txtMPName.Text);
                 OB Signin = new OB(newSigninBox, theProject);
                 Signin.QF(retS);
-                Signin.newCardLayout = fileDirIO.getDirectoriesList(fileDirIO.templateSigninDir)[0];
                 theProject.boxes.Add(Signin);
 
                 var treeItemItem = new treeItemBox(Signin);
