@@ -642,10 +642,6 @@ namespace mainAppWindow
                     string match = pageFiles.FirstOrDefault(pf => pf == StringTable.Get(63800) + scriptFile);
                     if (string.IsNullOrEmpty(match))
                     {
-                        fileDirIO.deleteFile(fileDirIO.currentProjectDir + StringTable.Get(1484) + scriptFile + StringTable.Get(28990));
-                        fileDirIO.deleteFile(fileDirIO.currentProjectDir + StringTable.Get(1484) + scriptFile + StringTable.Get(15570));
-                        fileDirIO.deleteFile(fileDirIO.currentProjectDir + StringTable.Get(1484) + scriptFile + StringTable.Get(63817));
-                        fileDirIO.deleteFile(fileDirIO.currentProjectDir + StringTable.Get(1484) + scriptFile.Replace(StringTable.Get(63824), "") + StringTable.Get(1419));
                         fileDirIO.deleteDir(fileDirIO.currentProjectDir + StringTable.Get(1484) + scriptFile);
                         fileDirIO.deleteDir(QSProject.PreviewDirPath + StringTable.Get(1484) + scriptFile);
                     }
