@@ -435,9 +435,7 @@ namespace MeldaZa.Tests
 
 			string stub = Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php");
 			AssertPhpParses(stub);
-			Process php = Process.Start(new ProcessStartInfo("php", "-r \"include '" + stub + "'; getDetail_home_orders_detail(array('title' => 'Lamp', 'pic' => 'lamp.png', 'qty' => 2, 'price' => 3));\"") { RedirectStandardOutput = true, RedirectStandardError = true });
-			string output = php.StandardOutput.ReadToEnd() + php.StandardError.ReadToEnd();
-			php.WaitForExit();
+			string output = RunPhp(project, "include 'pageStub/home_stub.php'; getDetail_home_orders_detail(array('title' => 'Lamp', 'pic' => 'lamp.png', 'qty' => 2, 'price' => 3));");
 			Assert.Equal("<div class=\"orders_detail\">\n<h3>Lamp</h3>\n<img src=\"pics/lamp.png\" alt=\"\" />\n<p>6</p>\n<p></p>\n</div>", output.Replace("\r", ""));
 		}
 	}
