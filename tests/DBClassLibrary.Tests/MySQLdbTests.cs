@@ -70,6 +70,11 @@ namespace DBClassLibrary.Tests
 			Assert.True(mysql.runQuery(db, "SELECT * FROM products"));
 			Assert.Contains("FieldCount: 3", mysql.queryBackMsg);
 			Assert.Contains("Query has returned records", mysql.queryBackMsg);
+			// each run gives its connection back: more runs than the connection pool holds (100) all go through
+			for (int i = 0; i < 120; i++)
+			{
+				Assert.True(mysql.runQuery(db, "SELECT * FROM products"), mysql.queryBackMsg);
+			}
 		}
 
 		[Fact]

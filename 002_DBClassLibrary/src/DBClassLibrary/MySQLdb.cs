@@ -168,6 +168,10 @@ namespace DBClassLibrary
 				mySQLdb.queryBackMsg = "An error occurred creating new user.\nError: " + ex.Message + "\nSource: " + ex.Source;
 				result2 = result;
 			}
+			finally
+			{
+				this.closeConnection();
+			}
 			return result2;
 		}
 
@@ -202,6 +206,7 @@ namespace DBClassLibrary
 					{
 						mySQLdb.queryBackMsg += "\nNo records outputted from this query.";
 					}
+					this.dataReader.Close();
 					result = true;
 				}
 				result2 = result;
@@ -210,6 +215,10 @@ namespace DBClassLibrary
 			{
 				mySQLdb.queryBackMsg = "\nError has occurred.\nException: " + ex.Message + "\nSource: " + ex.Source + "\nQuery: " + Query;
 				result2 = result;
+			}
+			finally
+			{
+				this.closeConnection();
 			}
 			return result2;
 		}
@@ -234,6 +243,10 @@ namespace DBClassLibrary
 			{
 				mySQLdb.queryBackMsg = "\nError has occurred.\nException: " + ex.Message + "\nSource: " + ex.Source;
 				result2 = result;
+			}
+			finally
+			{
+				this.closeConnection();
 			}
 			return result2;
 		}
@@ -265,6 +278,10 @@ namespace DBClassLibrary
 			catch (Exception ex)
 			{
 				DialogResult dialogResult = MessageBox.Show("DB returned error on Query: " + ex.Message + "\r\n Source: " + ex.Source);
+			}
+			finally
+			{
+				this.closeConnection();
 			}
 			return dataSet;
 		}
@@ -393,32 +410,46 @@ namespace DBClassLibrary
             XElement xElement = new XElement("mySqlTableSchema");
             if (this.runConnectionTest("SERVER=" + this.server + ";Database=" + db + ";UID=" + this.UID + ";PASSWORD=" + this.password))
             {
-                this.queryDB("SELECT * FROM " + "`" + (tableName ?? "").Replace("`", "``") + "`" + " LIMIT 0;");
                 xElement.Add(new XElement("Name", tableName));
-                foreach (DataRow dataRow in this.dataReader.GetSchemaTable().Rows)
+                try
                 {
-                    int num = 0;
-                    XElement xElement2 = new XElement("mySqlColumnSchema");
-                    foreach (DataColumn dataColumn in this.dataReader.GetSchemaTable().Columns)
+                    this.queryDB("SELECT * FROM " + "`" + (tableName ?? "").Replace("`", "``") + "`" + " LIMIT 0;");
+                    foreach (DataRow dataRow in this.dataReader.GetSchemaTable().Rows)
                     {
-                        xElement2.Add( new XElement(dataColumn.ColumnName, string.Format("{0}", dataRow[num])));
-                        num++;
+                        int num = 0;
+                        XElement xElement2 = new XElement("mySqlColumnSchema");
+                        foreach (DataColumn dataColumn in this.dataReader.GetSchemaTable().Columns)
+                        {
+                            xElement2.Add( new XElement(dataColumn.ColumnName, string.Format("{0}", dataRow[num])));
+                            num++;
+                        }
+                        xElement.Add(xElement2);
                     }
-                    xElement.Add(xElement2);
+                    this.dataReader.Close();
                 }
-                this.dataReader.Close();
-                this.closeConnection();
+                catch (Exception ex)
+                {
+                    DialogResult dialogResult = MessageBox.Show("DB returned error on TableSchemaQuery: " + ex.Message);
+                }
+                finally
+                {
+                    this.closeConnection();
+                }
             }
             return xElement;
         }
 
         public override bool testDBConnection(string conStr)
         {
-            return this.runConnectionTest(conStr);
+            bool result = this.runConnectionTest(conStr);
+            this.closeConnection();
+            return result;
         }
 
         public override void dataBaseBackup(string projectDir, string dbName)
         {
+            StreamWriter streamWriter = null;
+            Process process = null;
             try
             {
                 DateTime now = System.DateTime.Now;
@@ -431,7 +462,7 @@ namespace DBClassLibrary
                 int millisecond = now.Millisecond;
                 string path = now.ToString();
                 path = projectDir + "\\" + dbName + "_" + year + "_" + month + "_" + day + "_" + hour + "_" + minute + "_" + second + ".cdbb";
-                StreamWriter streamWriter = new StreamWriter(path);
+                streamWriter = new StreamWriter(path);
                 ProcessStartInfo startInfo = new ProcessStartInfo();
                 string arguments = string.Format(StringTable.Get(1166), StringTable.Get(1201), StringTable.Get(1210), dbName);
                 startInfo.FileName = this.mysqldumpPath + StringTable.Get(1229);
@@ -439,7 +470,7 @@ namespace DBClassLibrary
                 startInfo.RedirectStandardOutput = true;
                 startInfo.Arguments = arguments;
                 startInfo.UseShellExecute = false;
-                Process process = Process.Start(startInfo);
+                process = Process.Start(startInfo);
                 string value = process.StandardOutput.ReadToEnd();
                 streamWriter.WriteLine(value);
                 process.WaitForExit();
@@ -447,9 +478,14 @@ namespace DBClassLibrary
                 process.Close();
                 streamWriter.Close();
             }
-            catch (IOException)
+            catch (Exception)
             {
                 DialogResult dialogResult = MessageBox.Show("Error , unable to backup!");
+            }
+            finally
+            {
+                process?.Close();
+                streamWriter?.Close();
             }
         }
 
@@ -472,7 +508,7 @@ namespace DBClassLibrary
 
 		private void closeConnection()
 		{
-			this.connection.Close();
+			this.connection?.Close();
 		}
 
 		private void queryDB(string queryString)
@@ -494,6 +530,7 @@ namespace DBClassLibrary
 			catch (Exception ex)
 			{
 				this.queryBackMsg = "querydb error: " + ex.Message + "\r\n Source: " + ex.Source;
+				throw;
 			}
 		}
 
@@ -504,6 +541,7 @@ namespace DBClassLibrary
 			{
 				this.connection = new MySql.Data.MySqlClient.MySqlConnection(conStr + ";PORT=" + this.port);
 				this.connection.Open();
+				this.connection.Close();
 				result = true;
 			}
 			catch (Exception ex)
