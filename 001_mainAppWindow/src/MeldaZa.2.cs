@@ -809,7 +809,7 @@ namespace mainAppWindow
             {
                 TreeViewItem target = (TreeViewItem)generalHelpers.getParentOfType((DependencyObject)e.Source, StringTable.Get(2115));
                 TreeViewItem dragged = e.Data.GetData(typeof(TreeViewItem)) as TreeViewItem;
-                if (target != dragged)
+                if (dragged != null && target != dragged)
                 {
                     TreeViewItem targetParent = target.Parent as TreeViewItem;
                     TreeViewItem draggedParent = dragged.Parent as TreeViewItem;
@@ -825,12 +825,9 @@ namespace mainAppWindow
                         targetParent.Items.Insert(index, dragged);
                         foreach (TreeViewItem node in targetParent.Items)
                         {
-                            if (targetParent.Items.IndexOf(node) != 0)
-                            {
-                                treeItemItem itemHeader = (treeItemItem)node.Header;
-                                AC item = (AC)itemHeader.DataContext;
-                                item.Index = targetParent.Items.IndexOf(node);
-                            }
+                            treeItemItem itemHeader = (treeItemItem)node.Header;
+                            AC item = (AC)itemHeader.DataContext;
+                            item.Index = targetParent.Items.IndexOf(node);
                         }
                     }
                     else if (dragged.Header is treeItemBox || dragged.Header is treeItemQueryBox || dragged.Header is treeItemQueryDetailBox)

@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Xml.Linq;
@@ -253,12 +256,16 @@ namespace MeldaZa.Tests
 		}
 
 		// a Data box with a text filter, a list filter and a sortable column: its page, stub and ajax file are PHP that parses, the
-		// filters are statements that set the $filter the runtime ANDs into the query, and the box script holds no single quote
+		// filters are statements that set the $filter the runtime ANDs into the query, and the box script holds no single quote;
+		// secured by a sign-in box since deleted, it is shown to any signed-in user
 		[Fact]
 		public void DataBoxWithFiltersAndSortingWritesValidPhp()
 		{
 			I project = NewProject(TempDir());
-			BuildOnHomePage(project, FilteredOrders(project));
+			Q box = FilteredOrders(project);
+			box.securityLevel = 1;
+			box.securityBoxGUID = "signin_deleted";
+			BuildOnHomePage(project, box);
 
 			string ajax = Path.Combine(project.PreviewDirPath, "home_orders_list_ajax.php");
 			foreach (string file in new[] { ajax, Path.Combine(project.PreviewDirPath, "home.php"), Path.Combine(project.PreviewDirPath, "pageStub", "home_stub.php") })
@@ -267,6 +274,7 @@ namespace MeldaZa.Tests
 			}
 			Assert.Contains("$filter['customer'][] = (array)", File.ReadAllText(ajax));
 			Assert.Contains("$filter['status'] =", File.ReadAllText(ajax));
+			Assert.Contains("$security = 'pageTable';", File.ReadAllText(ajax));
 			Assert.Contains(",'Prev','Next');", File.ReadAllText(ajax));
 			Assert.Contains("th { background: #dde url(../../orders_list/header.gif)", File.ReadAllText(Path.Combine(project.PreviewDirPath, "Website", "home", "home.css")));
 			Assert.True(File.Exists(Path.Combine(project.PreviewDirPath, "orders_list", "header.gif")));
@@ -310,18 +318,30 @@ namespace MeldaZa.Tests
 		// the orders box on the test's MariaDB (the README's MELDAZA_DB_* settings), its preview laid out as Clean lays it out:
 		// every row shows once over the pages in each sort (the status column repeats values), a text filter finds part of a
 		// name, or its start with startsWithFilter, and a list filter the whole value
-		[Fact]
-		public void DataBoxListsEachRowOnceOverItsPagesAndFiltersOnTheDatabase()
+		// the project's connection: the test's MariaDB (the README's MELDAZA_DB_* settings)
+		static void UseTestDatabase(I project)
 		{
-			I project = NewProject(TempDir());
 			project.localConnectionXML = new XElement("connection", new XElement("Host", DbSetting("HOST", "127.0.0.1")), new XElement("Port", DbSetting("PORT", "33306")),
 				new XElement("Database", DbSetting("NAME", "meldatest")), new XElement("Username", DbSetting("USER", "meldaza")), new XElement("Password", DbSetting("PASSWORD", "meldaza")));
-			Q box = FilteredOrders(project);
-			BuildOnHomePage(project, box);
+		}
+
+		// the built preview laid out as Clean lays it out: the runtime in includes/, the connection in config/
+		static void AddRuntime(I project)
+		{
 			Directory.CreateDirectory(Path.Combine(project.PreviewDirPath, "includes"));
 			File.Copy(fileDirIO.phpSnippetDir + "sitewide_functions.php", Path.Combine(project.PreviewDirPath, "includes", "sitewide_functions.php"));
 			Directory.CreateDirectory(Path.Combine(project.PreviewDirPath, "config"));
 			File.Copy(Path.Combine(project.PreviewDirPath, "config\\config.php"), Path.Combine(project.PreviewDirPath, "config", "config.php"));    // the folder it names on Windows
+		}
+
+		[Fact]
+		public void DataBoxListsEachRowOnceOverItsPagesAndFiltersOnTheDatabase()
+		{
+			I project = NewProject(TempDir());
+			UseTestDatabase(project);
+			Q box = FilteredOrders(project);
+			BuildOnHomePage(project, box);
+			AddRuntime(project);
 			Assert.Equal("", RunPhp(project, "include 'config.php'; runQuery('DROP TABLE IF EXISTS orders'); runQuery('CREATE TABLE orders (id INT AUTO_INCREMENT PRIMARY KEY, customer VARCHAR(20), status VARCHAR(10))');"
 				+ "runQuery(\"INSERT INTO orders (customer, status) VALUES ('Ann', 'new'), ('Joanna', 'new'), ('Bob', 'new'), ('Annabel', 'paid'), ('Dan', 'paid'), ('Bob', 'paid'),"
 				+ "('Ann', 'paid'), ('Eve', 'sent'), ('Al', 'sent'), ('Cy', 'sent'), ('Ed', 'sent'), ('Flo', 'sent')\");"));
@@ -365,17 +385,25 @@ namespace MeldaZa.Tests
 			Assert.Contains("<tr><td class='tdCell'><?php echo $id; ?></td><td class='tdCell'><?php echo $total; ?></td></tr>", stub);
 		}
 
-		// an add box's list and radio inputs over tables: the list's WHERE before its GROUP BY, a required radio marks the input
-		// required (its value stays the column's), and a fixed list's edit selects the row's [[value:]], not the option's label
-		[Fact]
-		public void AddBoxListInputsQueryAndSelectByValue()
+		// the orders Add box with its key, the auto-increment id
+		static RB OrdersAddBox(I project)
 		{
-			I project = NewProject(TempDir());
 			project.ba = new List<dbTable> { Orders() };
 			RB box = DataBox<RB>(project, "table_orders");
 			box.tableWrapperDivID = "orders_add";
 			box.keyItem = Column(box, "id", 0);
 			box.keyItem.dbColumn = new dataBaseColumn { Name = "id", isKey = true, isAutoIncrement = true };
+			return box;
+		}
+
+		// an add box's list and radio inputs over tables: the list's WHERE before its GROUP BY, a required radio marks the input
+		// required (its value stays the column's), a fixed list's edit selects the row's [[value:]], not the option's label, and
+		// a text box's edit shows the row's value
+		[Fact]
+		public void AddBoxListInputsQueryAndSelectByValue()
+		{
+			I project = NewProject(TempDir());
+			RB box = OrdersAddBox(project);
 			AC status = Column(box, "status", 1);
 			status.itemControl = new VD { theItem = status };
 			status.listSelectedTable = "statuses";
@@ -393,6 +421,9 @@ namespace MeldaZa.Tests
 			size.radioOrderbyColumn = StringTable.Get(9836);
 			size.radioIsUnique = size.required = true;
 			size.radioWhereClause = "active = 1";
+			AC note = Column(box, "note", 4);
+			note.itemControl = new Field_Select { theItem = note };
+			note.textareaMaxInputLength = "";
 			foreach (AC item in box.items)
 			{
 				item.dbColumn = item.dbColumn ?? new dataBaseColumn { Name = item.Name };
@@ -409,13 +440,69 @@ namespace MeldaZa.Tests
 			Assert.Contains("SELECT code FROM sizes WHERE active = 1 GROUP BY code\"", form);
 			Assert.Contains("value=\"'.htmlentities(  $r['code']) .'\" required=\"required'.'\"/>'", form);
 			Assert.Contains("<option value=\"g\"<?=     $row['colour']=='g'?", form);
+			Assert.Contains(" value='<?php echo htmlspecialchars($row['note'], ENT_QUOTES);?>'></div>", form);
 		}
 
-		// a detail box: its getDetail_ function, given the row, shows the row's text, image and an expression over its columns
+		// an add box's upload item, its form posted to a web server: a file of the item's type is stored in its folder, a file
+		// of another type is not
+		[Fact]
+		public void AddBoxStoresAnUploadOfTheItemsFileTypeOnly()
+		{
+			I project = NewProject(TempDir());
+			UseTestDatabase(project);
+			RB box = OrdersAddBox(project);
+			AC pic = Column(box, "pic", 1);
+			pic.itemControl = new BC { theItem = pic };
+			pic.itemType = Constants.ITEM_TYPE_FILEUPLOAD;
+			pic.uploadFolder = "uploads";
+			pic.fileTypes = ".png";
+			pic.dbColumn = new dataBaseColumn { Name = "pic" };
+			BuildOnHomePage(project, box);
+			AddRuntime(project);
+			Directory.CreateDirectory(Path.Combine(project.PreviewDirPath, "uploads"));
+			Assert.Equal("", RunPhp(project, "include 'config.php'; runQuery('DROP TABLE IF EXISTS orders'); runQuery('CREATE TABLE orders (id INT AUTO_INCREMENT PRIMARY KEY, pic VARCHAR(40))');"));
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			Process server = Process.Start(new ProcessStartInfo("php", "-S 127.0.0.1:" + port) { WorkingDirectory = project.PreviewDirPath, RedirectStandardError = true, RedirectStandardOutput = true });
+			try
+			{
+				bool listening = false;
+				for (int tries = 0; !listening && tries < 50; tries++)
+				{
+					try
+					{
+						new TcpClient("127.0.0.1", port).Dispose();
+						listening = true;
+					}
+					catch (SocketException)
+					{
+						System.Threading.Thread.Sleep(100);
+					}
+				}
+				using HttpClient client = new HttpClient();
+				foreach (string file in new[] { "photo.png", "notes.txt" })
+				{
+					MultipartFormDataContent form = new MultipartFormDataContent { { new StringContent("add"), "qs_action" }, { new ByteArrayContent(new byte[] { 1, 2, 3 }), "pic", file } };
+					client.PostAsync("http://127.0.0.1:" + port + "/home_orders_add_ajax.php", form).Result.EnsureSuccessStatusCode();
+				}
+			}
+			finally
+			{
+				server.Kill();
+			}
+			Assert.True(File.Exists(Path.Combine(project.PreviewDirPath, "uploads", "photo.png")));
+			Assert.False(File.Exists(Path.Combine(project.PreviewDirPath, "uploads", "notes.txt")));
+		}
+
+		// a detail box: its getDetail_ function, given the row, shows the row's text, image and an expression over its columns;
+		// its ajax file, on the database, reads the row of the column and value that showDetail posts
 		[Fact]
 		public void DetailBoxFunctionShowsTheRowsValues()
 		{
 			I project = NewProject(TempDir());
+			UseTestDatabase(project);
 			project.ba = new List<dbTable> { Orders() };
 			FD box = DataBox<FD>(project, "table_orders");
 			box.tableWrapperDivID = "orders_detail";
@@ -437,6 +524,11 @@ namespace MeldaZa.Tests
 			AssertPhpParses(stub);
 			string output = RunPhp(project, "include 'pageStub/home_stub.php'; getDetail_home_orders_detail(array('title' => 'Lamp', 'pic' => 'lamp.png', 'qty' => 2, 'price' => 3));");
 			Assert.Equal("<div class=\"orders_detail\">\n<h3>Lamp</h3>\n<img src=\"pics/lamp.png\" alt=\"\" />\n<p>6</p>\n<p></p>\n</div>", output.Replace("\r", ""));
+
+			AddRuntime(project);
+			Assert.Equal("", RunPhp(project, "include 'config.php'; runQuery('DROP TABLE IF EXISTS orders'); runQuery('CREATE TABLE orders (id INT AUTO_INCREMENT PRIMARY KEY, title VARCHAR(20))');"
+				+ "runQuery(\"INSERT INTO orders (title) VALUES ('Lamp'), ('O\\\\'Neil\\\\'s lamp')\");"));
+			Assert.EndsWith("|2", RunPhp(project, "include 'home_orders_detail_ajax.php'; echo '|' . $detailResult['id'];", "detail_where=title%3DO%27Neil%27s+lamp"));
 		}
 	}
 }

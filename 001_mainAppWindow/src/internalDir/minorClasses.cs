@@ -22,7 +22,7 @@ namespace mainAppWindow {
 			string securityBoxName = "";
 			if ( box.securityLevel > 0 ) {
 				securityBoxName = "pageTable";
-				if ( !string.IsNullOrEmpty(box.securityBoxGUID) ) {
+				if ( !string.IsNullOrEmpty(box.securityBoxGUID) && box.theProject.boxes.Exists(x => x.GUID == box.securityBoxGUID) ) {
 					var theBox = box.theProject.boxes.First(x => x.GUID == box.securityBoxGUID);
 					securityBoxName = string.Concat(new object[] { "security_js_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_jslevel_", box.securityLevel });
 				}
@@ -262,7 +262,7 @@ namespace mainAppWindow {
 			string securityBoxName = "";
 			if ( box.securityLevel > 0 ) {
 				securityBoxName = "pageTable";
-				if ( !string.IsNullOrEmpty(box.securityBoxGUID) ) {
+				if ( !string.IsNullOrEmpty(box.securityBoxGUID) && box.theProject.boxes.Exists(x => x.GUID == box.securityBoxGUID) ) {
 					var theBox = box.theProject.boxes.First(x => x.GUID == box.securityBoxGUID);
 					securityBoxName = string.Concat(new object[] { "security_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_level_", box.securityLevel, "_check" });
 				}
@@ -454,7 +454,7 @@ namespace mainAppWindow {
 			string securityBoxName = "";
 			if ( box.securityLevel > 0 ) {
 				securityBoxName = "pageTable";
-				if ( !string.IsNullOrEmpty(box.securityBoxGUID) ) {
+				if ( !string.IsNullOrEmpty(box.securityBoxGUID) && box.theProject.boxes.Exists(x => x.GUID == box.securityBoxGUID) ) {
 					var theBox = box.theProject.boxes.First(x => x.GUID == box.securityBoxGUID);
 					securityBoxName = string.Concat(new object[] { "security_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_level_", box.securityLevel, "_check" });
 				}
@@ -502,7 +502,7 @@ namespace mainAppWindow {
 			securityBoxName = "";
 			if ( box.securityLevel > 0 ) {
 				securityBoxName = "pageTable";
-				if ( !string.IsNullOrEmpty(box.securityBoxGUID) ) {
+				if ( !string.IsNullOrEmpty(box.securityBoxGUID) && box.theProject.boxes.Exists(x => x.GUID == box.securityBoxGUID) ) {
 					var theBox = box.theProject.boxes.First(x => x.GUID == box.securityBoxGUID);
 					securityBoxName = string.Concat(new object[] { "security_js_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_jslevel_", box.securityLevel });
 				}
@@ -551,10 +551,10 @@ namespace mainAppWindow {
 			copyTableLayoutAssets(box);
 			var fileContents = helpers_extensions.fileDirIO.readFileStream(helpers_extensions.fileDirIO.phpSnippetDir + "dbtablesubbox.php");
 			fileContents = fileContents.Replace("[unique_table_name]", pageName + "_" + box.tableWrapperDivID);
-			if ( string.IsNullOrEmpty(box.tableCaption) ) {
-				fileContents = fileContents.Replace("[table_caption]", "");
-			} else if ( !string.IsNullOrEmpty(divBox.captionOverride) ) {
+			if ( !string.IsNullOrEmpty(divBox.captionOverride) ) {
 				fileContents = fileContents.Replace("[table_caption]", "<caption>" + divBox.captionOverride + "</caption>");
+			} else if ( string.IsNullOrEmpty(box.tableCaption) ) {
+				fileContents = fileContents.Replace("[table_caption]", "");
 			} else {
 				fileContents = fileContents.Replace("[table_caption]", "<caption>" + box.tableCaption + "</caption>");
 			}
@@ -651,7 +651,7 @@ namespace mainAppWindow {
 			string securityBoxName = "";
 			if ( box.securityLevel > 0 ) {
 				securityBoxName = "pageTable";
-				if ( !string.IsNullOrEmpty(box.securityBoxGUID) ) {
+				if ( !string.IsNullOrEmpty(box.securityBoxGUID) && box.theProject.boxes.Exists(x => x.GUID == box.securityBoxGUID) ) {
 					var theBox = box.theProject.boxes.First(x => x.GUID == box.securityBoxGUID);
 					securityBoxName = string.Concat(new object[] { "security_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_level_", box.securityLevel, "_check" });
 				}
@@ -844,7 +844,7 @@ namespace mainAppWindow {
 			string securityBoxName = "";
 			if ( box.securityLevel > 0 ) {
 				securityBoxName = "pageTable";
-				if ( !string.IsNullOrEmpty(box.securityBoxGUID) ) {
+				if ( !string.IsNullOrEmpty(box.securityBoxGUID) && box.theProject.boxes.Exists(x => x.GUID == box.securityBoxGUID) ) {
 					var theBox = box.theProject.boxes.First(x => x.GUID == box.securityBoxGUID);
 					securityBoxName = string.Concat(new object[] { "security_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_level_", box.securityLevel, "_check" });
 				}
@@ -996,7 +996,7 @@ namespace mainAppWindow {
 			if ( tableBox != null ) {
 				if ( tableBox.securityLevel > 0 ) {
 					securityBoxName = "pageTable";
-					if ( !string.IsNullOrEmpty(tableBox.securityBoxGUID) ) {
+					if ( !string.IsNullOrEmpty(tableBox.securityBoxGUID) && tableBox.theProject.boxes.Exists(x => x.GUID == tableBox.securityBoxGUID) ) {
 						var theBox = tableBox.theProject.boxes.First(x => x.GUID == tableBox.securityBoxGUID);
 						securityBoxName = string.Concat(new object[] { "security_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_level_", tableBox.securityLevel, "_check" });
 					}
@@ -1107,7 +1107,7 @@ namespace mainAppWindow {
 			if ( tableBox != null ) {
 				if ( tableBox.securityLevel > 0 ) {
 					securityBoxName = "pageTable";
-					if ( !string.IsNullOrEmpty(tableBox.securityBoxGUID) ) {
+					if ( !string.IsNullOrEmpty(tableBox.securityBoxGUID) && tableBox.theProject.boxes.Exists(x => x.GUID == tableBox.securityBoxGUID) ) {
 						var theBox = tableBox.theProject.boxes.First(x => x.GUID == tableBox.securityBoxGUID);
 						securityBoxName = string.Concat(new object[] { "security_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_level_", tableBox.securityLevel, "_check" });
 					}
@@ -1167,7 +1167,7 @@ namespace mainAppWindow {
 				output += "<!-- unlicensed -->";
 			}
 			validator.close();
-			output = output + "<?php include('config.php'); $page = '" + sitePage.pagename + "';\r\n$query = \"SELECT * FROM " + theTable.Name + " WHERE \".$_POST['child_where'];\r\necho getResultAsTable($query, null, \"getChildTable_" + pageName + "_" + box.tableWrapperDivID + "\");\r\n?>";
+			output = output + "<?php include('config.php'); $page = '" + sitePage.pagename + "';\r\n$query = \"SELECT * FROM " + theTable.Name + " WHERE \".qsWhere('child_where', $childParams);\r\necho getResultAsTable($query, null, \"getChildTable_" + pageName + "_" + box.tableWrapperDivID + "\", $childParams);\r\n?>";
 			helpers_extensions.fileDirIO.writeFileStream(box.theProject.PreviewDirPath + "/" + box.tableWrapperDivID.Replace("_box", "_child") + "_ajax.php", output);
 		}
 		// the $security a detail box's ajax file and page part set before getDetail checks it: the name its security level
@@ -1176,7 +1176,7 @@ namespace mainAppWindow {
 			string securityBoxName = "";
 			if ( box.securityLevel > 0 ) {
 				securityBoxName = "pageTable";
-				if ( !string.IsNullOrEmpty(box.securityBoxGUID) ) {
+				if ( !string.IsNullOrEmpty(box.securityBoxGUID) && box.theProject.boxes.Exists(x => x.GUID == box.securityBoxGUID) ) {
 					var theBox = box.theProject.boxes.First(x => x.GUID == box.securityBoxGUID);
 					securityBoxName = string.Concat(new object[] { "security_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_level_", box.securityLevel, "_check" });
 				}
@@ -1271,7 +1271,7 @@ namespace mainAppWindow {
 				}
 			}
 			phpOutputs = "\t$php = $row;\r\n" + phpOutputs;    // the row the user items' expressions read (getPhpVariable)
-			string detailQuery = "$detailQuery = \"SELECT * FROM " + theTable.Name + " WHERE \".$_POST['detail_where'];\r\n$detailResult = getDetail($detailQuery, \"" + pageName + "_" + wrapperID + "\");\r\n";
+			string detailQuery = "$detailQuery = \"SELECT * FROM " + theTable.Name + " WHERE \".qsWhere('detail_where', $detailParams);\r\n$detailResult = getDetail($detailQuery, \"" + pageName + "_" + wrapperID + "\", $detailParams);\r\n";
 			detailQuery = detailSecurity(box) + detailQuery;
 			if ( !sitePage.core.Contains("function getDetail_" + pageName + "_" + box.tableWrapperDivID) ) {
 				sitePage.tempDetailHTML = "function getDetail_" + pageName + "_" + box.tableWrapperDivID + "($row){\r\n" + phpOutputs + "\r\n?>" + detailHTML + "<?php\r\n}\r\n";
@@ -1344,7 +1344,7 @@ namespace mainAppWindow {
 				}
 			}
 			string query = theQuery.queryStr;
-			string detailQuery = "$detailQuery = \"" + query + " \".$_POST['detail_where'];\r\n$detailResult = getDetail($detailQuery, \"" + pageName + "_" + box.tableWrapperDivID + "\");\r\n";
+			string detailQuery = "$detailQuery = \"" + query + " \".qsWhere('detail_where', $detailParams);\r\n$detailResult = getDetail($detailQuery, \"" + pageName + "_" + box.tableWrapperDivID + "\", $detailParams);\r\n";
 			detailQuery = detailSecurity(box) + detailQuery;
 			if ( !sitePage.core.Contains("function getDetail_" + pageName + "_" + box.tableWrapperDivID) ) {
 				sitePage.tempDetailHTML = "function getDetail_" + pageName + "_" + box.tableWrapperDivID + "($row){\r\n?>" + detailHTML + "<?php\r\n}";

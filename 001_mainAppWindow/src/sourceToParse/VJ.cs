@@ -46,21 +46,23 @@ namespace A
                                 {
                                     if (strName == myResources[j+1])
                                     {
-                                        Stream myStream = ab.GetManifestResourceStream(strName);
-                                        byte[] buffer = StreamHelper.ReadAll(myStream);
-
-                                        using (FileStream fsOut = new FileStream(fileMid, FileMode.Create, FileAccess.Write))
+                                        using (Stream myStream = ab.GetManifestResourceStream(strName))
                                         {
-                                            fsOut.Write(buffer, 0, buffer.Length);
+                                            byte[] buffer = StreamHelper.ReadAll(myStream);
+
+                                            using (FileStream fsOut = new FileStream(fileMid, FileMode.Create, FileAccess.Write))
+                                            {
+                                                fsOut.Write(buffer, 0, buffer.Length);
+                                            }
                                         }
-                                        myStream.Close();
                                     }
                                 }
                                     
                             }
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            mainAppWindow.logger.logError(myResources[j] + ": " + ex.Message);
                         }
                     }
                     else
@@ -75,70 +77,77 @@ namespace A
         }
 
 		static private Assembly SecureEventHandler(Object sender, ResolveEventArgs args) {
-			Assembly assObj = null;
-			String AssName = args.Name;
-			string strAssName = string.Empty;
+			lock (Secure01) {
+				Assembly assObj = null;
+				String AssName = args.Name;
+				string strAssName = string.Empty;
 
-			foreach(String strKey in Secure00.Keys) {
-				if(strKey.StartsWith(AssName)) {
-					assObj = Secure01[strKey] as Assembly;
-					if(assObj != null) {
-						return assObj;
-					}
-					else {
-						strAssName = Secure00[strKey] as string;
-						break;
+				foreach(String strKey in Secure00.Keys) {
+					if(strKey.StartsWith(AssName)) {
+						assObj = Secure01[strKey] as Assembly;
+						if(assObj != null) {
+							return assObj;
+						}
+						else {
+							strAssName = Secure00[strKey] as string;
+							AssName = strKey;    // the assembly is kept under the key it is looked up by
+							break;
+						}
 					}
 				}
-			}
-			if(strAssName.Length == 0) {
-				return null;
-			}
+				if(strAssName.Length == 0) {
+					return null;
+				}
 
-			Assembly a = System.Reflection.Assembly.GetExecutingAssembly();
+				Assembly a = System.Reflection.Assembly.GetExecutingAssembly();
 
-			foreach (string strName in a.GetManifestResourceNames())
-			{
-				if (strName == strAssName)
+				foreach (string strName in a.GetManifestResourceNames())
 				{
-					Stream myStream = a.GetManifestResourceStream(strName);
-					byte[] buffer = StreamHelper.ReadAll(myStream);
+					if (strName == strAssName)
+					{
+						byte[] buffer;
+						using (Stream myStream = a.GetManifestResourceStream(strName)) {
+							buffer = StreamHelper.ReadAll(myStream);
+						}
 
-                    byte[] buffer2 = null;
-                    try
-                    {
-                        String secName = strAssName + StringTable.Get(34443);
-                        foreach (string strName2 in a.GetManifestResourceNames())
-                        {
-                            if (strName2 == secName)
-                            {
-                                Stream myStream2 = a.GetManifestResourceStream(strName2);
-                                buffer2 = StreamHelper.ReadAll(myStream2);
-                            }
-                        }
-                    }
-                    catch (Exception)
-                    {
-                    }
-
-					if(buffer2 == null) {
-						assObj = System.Reflection.Assembly.Load(buffer);
-					}
-					else {
+                        byte[] buffer2 = null;
                         try
                         {
-                            assObj = System.Reflection.Assembly.Load(buffer, buffer2);
+                            String secName = strAssName + StringTable.Get(34443);
+                            foreach (string strName2 in a.GetManifestResourceNames())
+                            {
+                                if (strName2 == secName)
+                                {
+                                    using (Stream myStream2 = a.GetManifestResourceStream(strName2))
+                                    {
+                                        buffer2 = StreamHelper.ReadAll(myStream2);
+                                    }
+                                }
+                            }
                         }
                         catch (Exception)
                         {
-                            assObj = System.Reflection.Assembly.Load(buffer);
                         }
+
+						if(buffer2 == null) {
+							assObj = System.Reflection.Assembly.Load(buffer);
+						}
+						else {
+                            try
+                            {
+                                assObj = System.Reflection.Assembly.Load(buffer, buffer2);
+                            }
+                            catch (Exception)
+                            {
+                                assObj = System.Reflection.Assembly.Load(buffer);
+                            }
+						}
+						Secure01[AssName] = assObj;
+						return assObj;
 					}
-					Secure01[AssName] = assObj;
-					return assObj;
 				}
+				return null;
 			}
-			return null;
 		}
 
 		readonly private static Hashtable Secure01 = new Hashtable();

@@ -257,6 +257,9 @@ namespace mainAppWindow
                     theItem.radioSelectedColumn = "NONE";
                     theItem.radioDisplayColumn = "NONE";
                     theItem.radioOrderbyColumn = "NONE";
+                    _radioSelectedColumn.ItemsSource = userList;
+                    _radioDisplayColumnList.ItemsSource = userList;
+                    _radioOrderbyColumn.ItemsSource = userList;
                 }
             }
         }
@@ -347,6 +350,9 @@ namespace mainAppWindow
                     theItem.listSelectedColumn = "NONE";
                     theItem.listDisplayColumn = "NONE";
                     theItem.listOrderbyColumn = "NONE";
+                    _listSelectedColumn.ItemsSource = userList;
+                    _listDisplayColumnList.ItemsSource = userList;
+                    _listOrderbyColumn.ItemsSource = userList;
                 }
             }
         }
@@ -561,14 +567,14 @@ namespace mainAppWindow
 
             if (theItem.addCopyright)
             {
-                JSONSettings += "\"copyright\": true,\"copyrightString\":\"" + theItem.copyrightText + "\",\"copyrightMarginRight\":" + theItem.copyrightXpos + ",\"copyrightMarginBottom\":" + theItem.copyrightYpos + ",\"copyrightFontContext\":\"Arial Black\",\"copyrightFontSize\":" + theItem.copyrightFontSize + ",\"copyrightColor\":\"" + theItem.copyrightFontColor + "\",";
+                JSONSettings += "\"copyright\": true,\"copyrightString\":\"" + theItem.copyrightText.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",\"copyrightMarginRight\":" + theItem.copyrightXpos + ",\"copyrightMarginBottom\":" + theItem.copyrightYpos + ",\"copyrightFontContext\":\"Arial Black\",\"copyrightFontSize\":" + theItem.copyrightFontSize + ",\"copyrightColor\":\"" + theItem.copyrightFontColor + "\",";
 
             }
 
             if (theItem.addWatermark)
             {
                 string thisDir = Path.Combine(theItem.Parent.theProject.PreviewDirPath, theItem.watermarkFile.Replace(@"/", @"\"));
-                JSONSettings += "\"watermark\":\"" + thisDir + "\",\"watermarkMarginRight\":" + theItem.watermarkXpos + ",\"watermarkMarginBottom\":" + theItem.watermarkYpos + ",\"transparency\":" + theItem.watermarkTrans + ",";
+                JSONSettings += "\"watermark\":\"" + thisDir.Replace("\\", "\\\\") + "\",\"watermarkMarginRight\":" + theItem.watermarkXpos + ",\"watermarkMarginBottom\":" + theItem.watermarkYpos + ",\"transparency\":" + theItem.watermarkTrans + ",";
                 
             }
 
@@ -590,10 +596,11 @@ namespace mainAppWindow
             jsonString = jsonString.Replace("<!--OTHERSETTINGS-->", JSONSettings);
             jsonString = jsonString.Replace("<!--IMAGEFORMAT-->", es);
 
-            fileDirIO.writeFileStream(theItem.Parent.theProject.previewImagePath + @"\ImageEditor\imageEditor.html", jsonString);
+            // the filled page goes beside the template, which keeps its placeholders for the next test
+            fileDirIO.writeFileStream(theItem.Parent.theProject.previewImagePath + @"\ImageEditor\imageEditorTest.html", jsonString);
             if (!refreshB || (string)theItem.Parent.theProject.appWindow.previewBrowser.Tag != "image")
             {
-                Uri baseUri = new Uri(theItem.Parent.theProject.previewImagePath + @"\ImageEditor\imageEditor.html", UriKind.Absolute);
+                Uri baseUri = new Uri(theItem.Parent.theProject.previewImagePath + @"\ImageEditor\imageEditorTest.html", UriKind.Absolute);
                 theItem.Parent.theProject.appWindow.previewBrowser.Navigate(baseUri);
                 refreshB = true;
             }

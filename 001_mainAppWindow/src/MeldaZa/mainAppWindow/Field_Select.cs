@@ -25,7 +25,7 @@ namespace mainAppWindow
             string theScript = "";
             string divId = theItem.Parent.tableWrapperDivID.Replace("wrapperdiv", "textBoxDiv") + "_" + theItem.Name;
             if (forEdit)
-                theScript = "$('#" + theItem.Name + "')";
+                theScript = "<?php echo htmlspecialchars($row['" + theItem.Name + "'], ENT_QUOTES);?>";
 
             string html = @"<div class='post_tb element'>
 	<label class='lbl_left'>" + theItem.displayName + @"</label>

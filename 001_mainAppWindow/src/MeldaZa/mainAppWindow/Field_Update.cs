@@ -22,7 +22,7 @@ namespace mainAppWindow
         public override string addInputCell(bool forEdit)
         {
             string theScript = "";
-            string theScript2 = "$('#" + theItem.Name + "')";
+            string theScript2 = "<?php echo htmlspecialchars($row['" + theItem.Name + "'], ENT_QUOTES);?>";
             if (!forEdit)
             {
                 if (theItem.defaultValue == "")
@@ -32,7 +32,7 @@ namespace mainAppWindow
                 string defNull = theItem.defaultValue.Replace("'", "");
                 defNull = defNull.Replace("\\", "");
                 string html = "<input class='textInput' type='text' style='width:220px; height:30px; color:#999;' name='" + theItem.Name +
-                    "' onfocus=\"ClearField(this,'" + theItem.defaultValue + "')\">";
+                    "' onfocus=\"ClearField(this,'" + defNull + "')\">";
                 theScript = html;
             }
             else

@@ -227,8 +227,15 @@ namespace mainAppWindow
                 string securityName = blankStrings.blankString;
                 if (!string.IsNullOrEmpty(theItem.securityBoxGUID))
                 {
-                    M secureBox = theItem.Parent.theProject.boxes.First(n => n.GUID == theItem.securityBoxGUID);
-                    securityName = "[" + secureBox.Name + "].[" + secureBox.Name + "]." + secureBox.signinSecureCol + " = " + theItem.securityLevel;
+                    M secureBox = theItem.Parent.theProject.boxes.FirstOrDefault(n => n.GUID == theItem.securityBoxGUID);
+                    if (secureBox != null)
+                    {
+                        securityName = "[" + secureBox.Name + "].[" + secureBox.Name + "]." + secureBox.signinSecureCol + " = " + theItem.securityLevel;
+                    }
+                    else
+                    {
+                        logger.logError("item [" + theItem.Name + "] has no security lockout, this may be an error");
+                    }
                 }
                 reply = "<!-- security wrapper item " + securityName + " -->" + reply + "<!-- end security wrapper -->";
             }

@@ -121,8 +121,9 @@ namespace mainAppWindow
                             Process pr1 = Process.Start(pr);
                             pr = null;
                         }
-                        catch (Exception)
+                        catch (Exception ex2)
                         {
+                            logger.logError("The page could not be shown in a browser: " + ex2.Message);
                         }
                     }
                 }

@@ -34,7 +34,7 @@ namespace mainAppWindow
             s += @"<div class=""rinp"" id=""wrap_" + theItem.Name + @"""><input type=""date"" id=""" + theItem.Name + @""" name=""" + theItem.Name + @""" class=""rinp"" value=""";
             if (forEdit)
             {
-                s += " <%=" + theItem.Name + "%>";
+                s += "<%=" + theItem.Name + "%>";
             }
             else
             {
@@ -46,7 +46,7 @@ namespace mainAppWindow
 
         public override string getPostVar()
         {
-            string s = @"DateTime " + theItem.Name + @" = Convert.ToDateTime(HttpContext.Current.Request.Form[""" + theItem.Name + @"""]);
+            string s = @"DateTime? " + theItem.Name + @" = string.IsNullOrEmpty(HttpContext.Current.Request.Form[""" + theItem.Name + @"""]) ? (DateTime?)null : Convert.ToDateTime(HttpContext.Current.Request.Form[""" + theItem.Name + @"""]);
 ";
 
             return s;

@@ -33,7 +33,7 @@ namespace mainAppWindow
             s += @"<input type=""text"" id=""" + theItem.Name +  @""" name=""" + theItem.Name + @""" class=""rinp"" value=""";
             if (forEdit)
             {
-                s += " <%=" + theItem.Name + "%>";
+                s += "<%=" + theItem.Name + "%>";
             }
             else
             {
@@ -52,7 +52,7 @@ namespace mainAppWindow
 
         public override string getPostVar()
         {
-            string s = @"int " + theItem.Name + @" = Convert.ToInt32(HttpContext.Current.Request.Form[""" + theItem.Name + @"""]);
+            string s = @"int? " + theItem.Name + @" = string.IsNullOrEmpty(HttpContext.Current.Request.Form[""" + theItem.Name + @"""]) ? (int?)null : Convert.ToInt32(HttpContext.Current.Request.Form[""" + theItem.Name + @"""]);
 ";
 
             return s;

@@ -34,7 +34,7 @@ namespace mainAppWindow
             s += @"<div class=""rinp""><input type=""text"" id=""" + theItem.Name + @""" name=""" + theItem.Name + @""" class=""rinp"" value=""";
             if (forEdit)
             {
-                s += " <%=" + theItem.Name + "%>";
+                s += "<%=" + theItem.Name + "%>";
             }
             else
             {

@@ -22,12 +22,19 @@ namespace mainAppWindow
                 label = "Email";
             }
 
-            string defValue = "label";
+            string defValue = theItem.defaultValue;
 
             if (!string.IsNullOrEmpty(this.theItem.securityBoxGUID))
             {
-                M m = this.theItem.Parent.theProject.boxes.First(c => c.GUID == this.theItem.securityBoxGUID);
-                defValue = "Select a value from your " + m.Name + " / " + m.Name + "." + m.signinSecureCol + " column, you can usually use email address, should match the column Default field. Was " + theItem.securityLevel;
+                M m = this.theItem.Parent.theProject.boxes.FirstOrDefault(c => c.GUID == this.theItem.securityBoxGUID);
+                if (m != null)
+                {
+                    defValue = "Select a value from your " + m.Name + " / " + m.Name + "." + m.signinSecureCol + " column, you can usually use email address, should match the column Default field. Was " + theItem.securityLevel;
+                }
+                else
+                {
+                    logger.logError("item [" + theItem.Name + "] has no security lockout, this may be an error");
+                }
             }
 
             string item = "<div>" + label + "<div  > <input  type = 'email'   name='" + "$VAR" + "'/>" + "$pattern" + "</div></div>";
@@ -59,6 +66,10 @@ namespace mainAppWindow
             if (image != null)
             {
                 imageName = image.imagePath + "/";
+            }
+            else
+            {
+                imageName = "";     // a bracketed name that is no image of the box is a column, which the expression reads
             }
             htmlTemplateCartText = htmlTemplateCartText.Replace("$imagePath", imageName + mainAppWindow.sitePage.parseExpression(theItem.googleImage, options));
 

@@ -72,7 +72,7 @@ namespace mainAppWindow
 			{
 				if (theItem.securityLevel > 0)
 				{
-					printValue = "if(userLevel(" + droidLock + ")){ " + imgString + varName + " = \"<img src=\\\"" + path + "\" . $img . \"\\\" alt=\\\"" + theItem.imageAlt + "\\\" title=\\\"" + theItem.imageTitle + "\\\"" + extra + "></img>\"; } else {$pc = \"\";}";
+					printValue = "if(userLevel(" + droidLock + ")){ " + imgString + varName + " = \"<img src=\\\"" + path + "\" . $img . \"\\\" alt=\\\"" + theItem.imageAlt + "\\\" title=\\\"" + useTitleField + "\\\"" + imgStr + "></img>\"; } else {$pc = \"\";}";
 				}
 			}
 			else
@@ -182,8 +182,15 @@ namespace mainAppWindow
 				string pL = "$filterSecure";
 				if(!String.IsNullOrEmpty(theItem.securityBoxGUID))
 				{
-					var bx  = theItem.Parent.theProject.boxes.First(A => A.GUID == theItem.securityBoxGUID);
-					pL = "isset($_SESSION[\"sGroup_" + bx.Name + "\"]) and $_SESSION[\"sGroup_" + bx.Name + "_" + bx.signinSecureCol + "\"] <= " + theItem.securityLevel;
+					var bx  = theItem.Parent.theProject.boxes.FirstOrDefault(A => A.GUID == theItem.securityBoxGUID);
+					if (bx != null)
+					{
+						pL = "isset($_SESSION[\"sGroup_" + bx.Name + "\"]) and $_SESSION[\"sGroup_" + bx.Name + "_" + bx.signinSecureCol + "\"] <= " + theItem.securityLevel;
+					}
+					else
+					{
+						logger.logError("cannot find box for security filter in " + theItem.Name);
+					}
 				}
 				string pvx = "if(userLevel(" + pL + ")){ " + printValue + " }";
 				printValue = pvx;

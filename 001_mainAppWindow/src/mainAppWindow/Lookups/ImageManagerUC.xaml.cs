@@ -290,7 +290,7 @@ namespace mainAppWindow
                 fileDirIO.deleteDir(folder);
 
                 var markFieldSQL = from sql in project.imageFolders
-                                   where sql.Contains(folderTag)
+                                   where sql == folderTag || sql.StartsWith(folderTag + "_")
                                    select sql;
 
                 foreach (string s in markFieldSQL.ToList())

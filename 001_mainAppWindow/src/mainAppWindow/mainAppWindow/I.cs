@@ -657,6 +657,8 @@ namespace A
             this.jqueryPublishRemote = projectXml.Element(StringTable.Get(3799)) != null && (bool)projectXml.Element(StringTable.Get(3799));
             this.jqueryToolsPreviewRemote = projectXml.Element(StringTable.Get(3838)) != null && (bool)projectXml.Element(StringTable.Get(3838));
             this.jqueryToolsPublishRemote = projectXml.Element(StringTable.Get(3887)) != null && (bool)projectXml.Element(StringTable.Get(3887));
+            this.jqueryUIPreviewRemote = projectXml.Element("jqueryUIPreviewRemote") != null && (bool)projectXml.Element("jqueryUIPreviewRemote");
+            this.jqueryUIPublishRemote = projectXml.Element("jqueryUIPublishRemote") != null && (bool)projectXml.Element("jqueryUIPublishRemote");
             publishConnectionXML = projectXml.Element(StringTable.Get(3936));
             this.B.generateConfigFile(publishConnectionXML, StringTable.Get(3971), false);
             localConnectionXML = projectXml.Element(StringTable.Get(4016));
@@ -743,6 +745,8 @@ namespace A
             projectElement.Add(new XElement(StringTable.Get(3799), jqueryPublishRemote));
             projectElement.Add(new XElement(StringTable.Get(3838), jqueryToolsPreviewRemote));
             projectElement.Add(new XElement(StringTable.Get(3887), jqueryToolsPublishRemote));
+            projectElement.Add(new XElement("jqueryUIPreviewRemote", jqueryUIPreviewRemote));
+            projectElement.Add(new XElement("jqueryUIPublishRemote", jqueryUIPublishRemote));
             projectElement.Add(new XElement(StringTable.Get(3727), useRelativeLinks));
             projectElement.Add(new XElement(StringTable.Get(3656), publishEXT));
             projectElement.Add(new XElement(StringTable.Get(3686), compressCSSonPublish));

@@ -63,7 +63,7 @@ namespace mainAppWindow
             {
                 string addr_from = "support@builder-maker.example";
                 string addr_to = "support@client-company.example";
-                MailMessage mess = new MailMessage(addr_to, addr_from);
+                MailMessage mess = new MailMessage(addr_from, addr_to);
                 try
                 {
                     mess.Subject = "Obneria Plug & Play Builder";

@@ -30,6 +30,13 @@ namespace mainAppWindow
             
             // set saved item
             savedItem = _item.getItemXML();
+
+            // show it where the main window shows an item's editor
+            mainProject appWindow = _item.Parent.theProject.appWindow;
+            appWindow.itemEditorTab.IsEnabled = true;
+            appWindow.itemEditorTab.IsSelected = true;
+            appWindow.itemEditorGrid.Children.Clear();
+            appWindow.itemEditorGrid.Children.Add(_eib);
         }
     }
 }

@@ -9,11 +9,17 @@ if (session_status() == PHP_SESSION_NONE && !headers_sent()) {
 
 /* ---- database ---- */
 
-function runQuery($query) {
+/* $params: the values of the query's ?s (qsWhere), bound as parameters */
+function runQuery($query, $params = array()) {
 	global $sqlcon;
-	$result = mysqli_query($sqlcon, $query);
+	$statement = count($params) ? mysqli_prepare($sqlcon, $query) : null;
+	if ($statement === null) {
+		$result = mysqli_query($sqlcon, $query);
+	} else {
+		$result = $statement && mysqli_stmt_bind_param($statement, str_repeat('s', count($params)), ...$params) && mysqli_stmt_execute($statement) ? mysqli_stmt_get_result($statement) : false;
+	}
 	if ($result === false) {
-		echo presentError(mysqli_error($sqlcon));
+		echo presentError($statement ? mysqli_stmt_error($statement) : mysqli_error($sqlcon));
 	}
 	return $result;
 }
@@ -28,6 +34,14 @@ function rowCount($result) {
 
 function presentError($message) {
 	return '<div class="qsError">' . htmlspecialchars($message, ENT_QUOTES) . '</div>';
+}
+
+/* a posted 'column=value' (showDetail's detail_where, a child box's child_where): the condition on the column, with
+   its value in $params for the query's ?; nothing when no column is posted */
+function qsWhere($field, &$params) {
+	$where = explode('=', isset($_POST[$field]) ? $_POST[$field] : '', 2);
+	$params = (count($where) == 2 && preg_match('/^\w+$/', $where[0])) ? array($where[1]) : array();
+	return count($params) ? '`' . $where[0] . '` = ?' : '';
 }
 
 function qsEscape($value) {
@@ -228,7 +242,7 @@ function qsFilterWhere() {
 
 /* the sort a box posts (qs_sort, qs_dir), checked by its getSort_<box>() (dbtablesubbox_sort.php); rows of one value are
    ordered by all their columns, so that the pages of $query neither repeat nor skip one */
-function qsSortOrder($box, $query) {
+function qsSortOrder($box, $query, $params = array()) {
 	$column = isset($_REQUEST['qs_sort']) ? $_REQUEST['qs_sort'] : '';
 	if (function_exists('getSort_' . $box)) {
 		$column = call_user_func('getSort_' . $box, $column);
@@ -237,16 +251,17 @@ function qsSortOrder($box, $query) {
 		return '';
 	}
 	$order = ' ORDER BY `' . $column . '`' . ((isset($_REQUEST['qs_dir']) && $_REQUEST['qs_dir'] == 'desc') ? ' DESC' : '');
-	$result = runQuery('SELECT * FROM (' . $query . ') AS qs_result LIMIT 0');
+	$result = runQuery('SELECT * FROM (' . $query . ') AS qs_result LIMIT 0', $params);
 	foreach ($result ? mysqli_fetch_fields($result) : array() as $field) {
 		$order .= ', `' . $field->name . '`';
 	}
 	return $order;
 }
 
-/* getResultAsTable($query, $pager, $name) for tables, getResultAsTable($query, $cards, $pager, $name) for cards */
+/* getResultAsTable($query, $pager, $name[, $params]) for tables, getResultAsTable($query, $cards, $pager, $name) for cards */
 function getResultAsTable($query, $a = null, $b = null, $c = null) {
-	if (func_num_args() > 3) {
+	$params = array();
+	if (func_num_args() > 3 && !is_array($c)) {
 		$cards = $a;
 		$pager = $b;
 		$name = $c;
@@ -254,6 +269,7 @@ function getResultAsTable($query, $a = null, $b = null, $c = null) {
 		$cards = null;
 		$pager = $a;
 		$name = $b;
+		$params = is_array($c) ? $c : array();
 	}
 	if (!qsAllowed()) {
 		return '';
@@ -261,7 +277,7 @@ function getResultAsTable($query, $a = null, $b = null, $c = null) {
 	qsLoadPage();
 	$box = qsBoxName($name);
 	$sql = qsTrimQuery($query);
-	$added = qsFilterWhere() . qsSortOrder($box, $sql);
+	$added = qsFilterWhere() . qsSortOrder($box, $sql, $params);
 	/* the query runs as written (a join may repeat a column name, which a derived table refuses); it is wrapped only
 	   when a filter or a sort is added, or when the page's LIMIT is added to a query that ends in a LIMIT of its own */
 	if ($added != '' || ($pager instanceof pager && preg_match('/\bLIMIT\s+\d+(\s*(,|OFFSET)\s*\d+)?$/i', $sql))) {
@@ -269,9 +285,9 @@ function getResultAsTable($query, $a = null, $b = null, $c = null) {
 	}
 	$limit = '';
 	if ($pager instanceof pager) {
-		$limit = $pager->limit(rowCount(runQuery($sql)));
+		$limit = $pager->limit(rowCount(runQuery($sql, $params)));
 	}
-	$result = runQuery($sql . $limit);
+	$result = runQuery($sql . $limit, $params);
 	if (!$result) {
 		return '';
 	}
@@ -291,13 +307,13 @@ function getResultAsTable($query, $a = null, $b = null, $c = null) {
 	return ob_get_clean();
 }
 
-/* shows the first row of $query through getDetail_<name>($row) and returns the row */
-function getDetail($query, $name) {
+/* shows the first row of $query (its ?s bound to $params) through getDetail_<name>($row) and returns the row */
+function getDetail($query, $name, $params = array()) {
 	if (!qsAllowed() || preg_match('/\bWHERE\s*$/i', trim($query))) {
 		return null;
 	}
 	qsLoadPage();
-	$result = runQuery($query);
+	$result = runQuery($query, $params);
 	$row = $result ? mysqli_fetch_assoc($result) : null;
 	if ($row && function_exists('getDetail_' . $name)) {
 		call_user_func('getDetail_' . $name, $row);
@@ -464,12 +480,13 @@ function sortCardsDesc(ajaxFile, formName, formId) {
 	qsSort(qsBoxName(formName), qsSortColumn(formId), 'desc');
 }
 
-/* showDetail(detail page, 'key=value') shows <detail page>_ajax.php in an overlay */
+/* showDetail(detail page, 'key=value') shows <detail page>_ajax.php in an overlay; it posts the column and the value
+   (detail_where: 'column=value'), which the ajax file's qsWhere makes the query's condition */
 function showDetail(detailPage, where) {
 	if (!where || String(where).indexOf('=') == -1) { return; }
 	var at = where.indexOf('=');
 	var data = new FormData();
-	data.append('detail_where', where.substring(0, at) + " = '" + decodeURIComponent(where.substring(at + 1)).replace(/'/g, "''") + "'");
+	data.append('detail_where', where.substring(0, at) + '=' + decodeURIComponent(where.substring(at + 1)));
 	qsPost(qsBoxName(detailPage) + '_ajax.php', data, function (html) {
 		var overlay = document.getElementById('qsDetailOverlay');
 		if (!overlay) {

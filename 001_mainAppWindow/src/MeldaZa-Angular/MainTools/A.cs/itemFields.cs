@@ -91,11 +91,13 @@ namespace A
 			return html + " /></td>";
 		}
 
-		// the uploaded file goes into uploadFolder; the column keeps its file name
+		// the uploaded file goes into uploadFolder when it is of the item's file type (fileTypes, else one of the image types the
+		// editor offers); the column keeps its file name
 		public override string getPostVar()
 		{
 			string name = theItem.fileUnique ? "uniqid() . '_' . basename($_FILES['" + theItem.Name + "']['name'])" : "basename($_FILES['" + theItem.Name + "']['name'])";
-			return "\nif (isset($_FILES['" + theItem.Name + "']) && $_FILES['" + theItem.Name + "']['error'] == UPLOAD_ERR_OK) {\n" +
+			string types = string.IsNullOrEmpty(theItem.fileTypes) ? ".png,.jpg,.gif" : theItem.fileTypes;
+			return "\nif (isset($_FILES['" + theItem.Name + "']) && $_FILES['" + theItem.Name + "']['error'] == UPLOAD_ERR_OK && in_array(strtolower(strrchr($_FILES['" + theItem.Name + "']['name'], '.')), explode(',', '" + types + "'))) {\n" +
 				"\t$" + theItem.Name + " = " + name + ";\n" +
 				"\tmove_uploaded_file($_FILES['" + theItem.Name + "']['tmp_name'], '" + theItem.uploadFolder + "/' . $" + theItem.Name + ");\n" +
 				"} else {\n\t$" + theItem.Name + " = isset($row['" + theItem.Name + "']) ? $row['" + theItem.Name + "'] : '';\n}\n";

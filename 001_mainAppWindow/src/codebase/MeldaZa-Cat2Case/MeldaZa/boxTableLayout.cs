@@ -49,7 +49,7 @@ namespace mainAppWindow
             {
                 System.IO.FileInfo _newFileInfo = new System.IO.FileInfo(iPath);
 
-                switch (_newFileInfo.Extension)
+                switch (_newFileInfo.Extension.ToLower())
                 {
                     case ".xml":
                         System.Xml.Linq.XElement iXML = logger.loadXML(iPath);
