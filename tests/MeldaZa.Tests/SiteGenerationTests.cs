@@ -315,9 +315,6 @@ namespace MeldaZa.Tests
 			return System.Environment.GetEnvironmentVariable("MELDAZA_DB_" + name) ?? fallback;
 		}
 
-		// the orders box on the test's MariaDB (the README's MELDAZA_DB_* settings), its preview laid out as Clean lays it out:
-		// every row shows once over the pages in each sort (the status column repeats values), a text filter finds part of a
-		// name, or its start with startsWithFilter, and a list filter the whole value
 		// the project's connection: the test's MariaDB (the README's MELDAZA_DB_* settings)
 		static void UseTestDatabase(I project)
 		{
@@ -334,6 +331,9 @@ namespace MeldaZa.Tests
 			File.Copy(Path.Combine(project.PreviewDirPath, "config\\config.php"), Path.Combine(project.PreviewDirPath, "config", "config.php"));    // the folder it names on Windows
 		}
 
+		// the orders box on the test's MariaDB (the README's MELDAZA_DB_* settings), its preview laid out as Clean lays it out:
+		// every row shows once over the pages in each sort (the status column repeats values), a text filter finds part of a
+		// name, or its start with startsWithFilter, and a list filter the whole value
 		[Fact]
 		public void DataBoxListsEachRowOnceOverItsPagesAndFiltersOnTheDatabase()
 		{

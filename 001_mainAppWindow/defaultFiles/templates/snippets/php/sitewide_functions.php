@@ -260,7 +260,7 @@ function qsSortOrder($box, $query, $params = array()) {
 
 /* getResultAsTable($query, $pager, $name[, $params]) for tables, getResultAsTable($query, $cards, $pager, $name) for cards */
 function getResultAsTable($query, $a = null, $b = null, $c = null) {
-	$params = array();
+	$params = is_array($c) ? $c : array();
 	if (func_num_args() > 3 && !is_array($c)) {
 		$cards = $a;
 		$pager = $b;
@@ -269,7 +269,6 @@ function getResultAsTable($query, $a = null, $b = null, $c = null) {
 		$cards = null;
 		$pager = $a;
 		$name = $b;
-		$params = is_array($c) ? $c : array();
 	}
 	if (!qsAllowed()) {
 		return '';
