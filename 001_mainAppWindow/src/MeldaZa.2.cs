@@ -47,7 +47,7 @@ namespace mainAppWindow
             fileDirIO.setDirectories(StringTable.Get(27375));
             logger.logInfo(StringTable.Get(66628));
             extractDefaultFiles();
-            QSProject = new I();
+            QSProject = new qsProject();
             QSProject.appWindow = this;
             logger.logInfo(StringTable.Get(66665));
             IBChecker.BrowserDeserialization(out browserList);
@@ -105,7 +105,7 @@ namespace mainAppWindow
 
         public string projectName { get; set; }
 
-        public I QSProject { get; set; }
+        public qsProject QSProject { get; set; }
 
         private TreeView projectTree { get; set; }
 
@@ -622,11 +622,11 @@ namespace mainAppWindow
             startProgress();
             if (QSProject.publishingSite)
             {
-                QSProject.B.generateConfigFile(QSProject.publishConnectionXML, StringTable.Get(3971), false);
+                QSProject.language.generateConfigFile(QSProject.publishConnectionXML, StringTable.Get(3971), false);
             }
             else
             {
-                QSProject.B.generateConfigFile(QSProject.localConnectionXML, StringTable.Get(4588), true);
+                QSProject.language.generateConfigFile(QSProject.localConnectionXML, StringTable.Get(4588), true);
             }
             qsGroup mainGroup = QSProject.groups[0];
             List<string> pageFiles = new List<string>();
@@ -671,7 +671,7 @@ namespace mainAppWindow
                 fileDirIO.createDir(QSProject.PreviewDirPath + StringTable.Get(61359));
                 fileDirIO.copyFileTo(fileDirIO.phpSnippetDir + StringTable.Get(61378), QSProject.PreviewDirPath + StringTable.Get(61423));
                 List<string> styleDirs = fileDirIO.getDirectoriesList(QSProject.PreviewDirPath + StringTable.Get(63969));
-                foreach (M box in QSProject.boxes)
+                foreach (qsBox box in QSProject.boxes)
                 {
                     box.existingCardLayout = "";
                     box.existingTableLayout = "";
@@ -826,7 +826,7 @@ namespace mainAppWindow
                         foreach (TreeViewItem node in targetParent.Items)
                         {
                             treeItemItem itemHeader = (treeItemItem)node.Header;
-                            AC item = (AC)itemHeader.DataContext;
+                            qsItem item = (qsItem)itemHeader.DataContext;
                             item.Index = targetParent.Items.IndexOf(node);
                         }
                     }
@@ -846,7 +846,7 @@ namespace mainAppWindow
                             TreeViewItem groupNode = targetParent.Parent as TreeViewItem;
                             qsGroup group = QSProject.groups.Find(grp => grp.GUID == (string)groupNode.Tag);
                             qsPage page = group.PageList.Find(pg => pg.GUID == (string)targetParent.Tag);
-                            M box = QSProject.boxes.Find(bx => bx.GUID == (string)dragged.Tag);
+                            qsBox box = QSProject.boxes.Find(bx => bx.GUID == (string)dragged.Tag);
                             if (!page.containsBox(box.GUID) && box.allowedToDrop)
                             {
                                 treeItemDiv divHeader = (treeItemDiv)target.Header;
@@ -902,7 +902,7 @@ namespace mainAppWindow
                             TreeViewItem groupNode = targetParent.Parent as TreeViewItem;
                             qsGroup group = QSProject.groups.Find(grp => grp.GUID == (string)groupNode.Tag);
                             qsPage page = group.PageList.Find(pg => pg.GUID == (string)targetParent.Tag);
-                            qsPlugIn plugIn = QSProject.be.Find(pl => pl.GUID == (string)dragged.Tag);
+                            qsPlugIn plugIn = QSProject.plugIns.Find(pl => pl.GUID == (string)dragged.Tag);
                             if (!page.containsPlugIn(plugIn.GUID))
                             {
                                 treeItemDiv divHeader = (treeItemDiv)target.Header;
@@ -1057,7 +1057,7 @@ namespace mainAppWindow
             disableEditorTabs();
             TreeViewItem node = sender as TreeViewItem;
             string boxGuid = node.Tag as string;
-            M box = QSProject.boxes.Find(bx => boxGuid == bx.GUID);
+            qsBox box = QSProject.boxes.Find(bx => boxGuid == bx.GUID);
             string boxType = box.BoxType;
             if (boxType == StringTable.Get(2512))
             {
@@ -1099,11 +1099,11 @@ namespace mainAppWindow
             disableEditorTabs();
             TreeViewItem node = sender as TreeViewItem;
             treeItemItem itemHeader = node.Header as treeItemItem;
-            AC item = itemHeader.DataContext as AC;
+            qsItem item = itemHeader.DataContext as qsItem;
             itemEditorTab.IsEnabled = true;
             itemEditorTab.IsSelected = true;
             itemEditorGrid.Children.Clear();
-            M box = item.Parent;
+            qsBox box = item.Parent;
             string boxType = box.BoxType;
             if (boxType == StringTable.Get(2512))
             {
@@ -1294,7 +1294,7 @@ namespace mainAppWindow
             TreeViewItem tablesNode = new TreeViewItem();
             tablesNode.Header = tablesHeader;
             tablesNode.IsExpanded = true;
-            foreach (dbTable table in QSProject.ba.Concat(QSProject.bb))    // a view (I.bb) shows as a table does, with its data box
+            foreach (dbTable table in QSProject.dbTables.Concat(QSProject.dbViews))    // a view (qsProject.dbViews) shows as a table does, with its data box
             {
                 logger.logInfo(StringTable.Get(65500) + table.Name);
                 treeItemTable tableHeader = new treeItemTable();
@@ -1304,15 +1304,15 @@ namespace mainAppWindow
                 tableNode.Tag = table.GUID;
                 foreach (string boxGuid in table.dbTableBoxGUIDs)
                 {
-                    M box = QSProject.boxes.Find(bx => bx.GUID == boxGuid);
+                    qsBox box = QSProject.boxes.Find(bx => bx.GUID == boxGuid);
                     logger.logInfo(StringTable.Get(65533) + box.Name);
                     foreach (dataSetClass dataSet in table.tableDataSetList)
                     {
-                        AC existingItem = box.items.Find(it => it.Name == dataSet.Name);
+                        qsItem existingItem = box.items.Find(it => it.Name == dataSet.Name);
                         if (existingItem == null)
                         {
                             XElement itemXML = createProject.createBoxItem(dataSet.Name, true, false);
-                            box.items.Add(new AC(itemXML, box) { dbColumn = dataSet.genericColumn });
+                            box.items.Add(new qsItem(itemXML, box) { dbColumn = dataSet.genericColumn });
                             QSProject.reloadReset = true;
                             logger.logInfo(StringTable.Get(65564) + (string)itemXML.Element(StringTable.Get(596)));
                         }
@@ -1325,7 +1325,7 @@ namespace mainAppWindow
                         boxNode.Tag = box.GUID;
                         box.boxNode = boxNode;
                         boxNode.Selected += new RoutedEventHandler(trvBox_Selected);
-                        foreach (AC item in box.items)
+                        foreach (qsItem item in box.items)
                         {
                             logger.logInfo(StringTable.Get(65609) + item.Name);
                             treeItemItem itemHeader = new treeItemItem();
@@ -1350,9 +1350,9 @@ namespace mainAppWindow
             queriesNode.IsExpanded = true;
             queriesHeader.treeNode = queriesNode;
             queriesNode.Selected += new RoutedEventHandler(trvQueries_Selected);
-            foreach (FC query in QSProject.dbQueries)
+            foreach (qsQuery query in QSProject.dbQueries)
             {
-                M box = QSProject.boxes.Find(bx => bx.GUID == query.boxGUID);
+                qsBox box = QSProject.boxes.Find(bx => bx.GUID == query.boxGUID);
                 TreeViewItem boxNode;
                 if (box.BoxType == StringTable.Get(2649))
                 {
@@ -1374,7 +1374,7 @@ namespace mainAppWindow
                 }
                 box.boxNode = boxNode;
                 boxNode.Selected += new RoutedEventHandler(trvBox_Selected);
-                foreach (AC item in box.items)
+                foreach (qsItem item in box.items)
                 {
                     logger.logInfo(StringTable.Get(65817) + query.Name);
                     treeItemItem itemHeader = new treeItemItem();
@@ -1394,7 +1394,7 @@ namespace mainAppWindow
             menusNode.IsExpanded = true;
             menusHeader.treeNode = menusNode;
             menusNode.Selected += new RoutedEventHandler(trvMenus_Selected);
-            foreach (M box in QSProject.boxes.Where(bx => bx.BoxType == StringTable.Get(2683)))
+            foreach (qsBox box in QSProject.boxes.Where(bx => bx.BoxType == StringTable.Get(2683)))
             {
                 logger.logInfo(StringTable.Get(65870) + box.Name);
                 treeItemBox boxHeader = new treeItemBox(box);
@@ -1413,7 +1413,7 @@ namespace mainAppWindow
             signinsNode.IsExpanded = true;
             signinsHeader.treeNode = signinsNode;
             signinsNode.Selected += new RoutedEventHandler(trvSignins_Selected);
-            foreach (M box in QSProject.boxes.Where(bx => bx.BoxType == StringTable.Get(2692)))
+            foreach (qsBox box in QSProject.boxes.Where(bx => bx.BoxType == StringTable.Get(2692)))
             {
                 logger.logInfo(StringTable.Get(65901) + box.Name);
                 treeItemBox boxHeader = new treeItemBox(box);
@@ -1437,7 +1437,7 @@ namespace mainAppWindow
                 plugInsNode.Header = plugInsHeader;
                 plugInsNode.IsExpanded = false;
                 plugInsNode.Selected += new RoutedEventHandler(trvStop_Selected);
-                foreach (qsPlugIn plugIn in QSProject.be)
+                foreach (qsPlugIn plugIn in QSProject.plugIns)
                 {
                     logger.logInfo(StringTable.Get(65938) + plugIn.Name);
                     treeItemPlugIn plugInHeader = new treeItemPlugIn(plugIn);
@@ -1556,7 +1556,7 @@ namespace mainAppWindow
                             boxNode.Tag = divBox.box.GUID;
                             boxNode.Selected += new RoutedEventHandler(trvStop_Selected);
                             divBox.thisNode = boxNode;
-                            foreach (AC item in divBox.box.items)
+                            foreach (qsItem item in divBox.box.items)
                             {
                                 pageDivBoxItem existingItem = divBox.pageDivBoxItemList.Find(di => di.Name == item.Name);
                                 if (existingItem == null)
@@ -1588,7 +1588,7 @@ namespace mainAppWindow
 
         private void syncPageDivs(qsPage page)
         {
-            List<string> divIDs = page.SB(fileDirIO.readFileStream(QSProject.projectDirectory + "\\" + page.scriptFileName));
+            List<string> divIDs = page.readTemplateDivs(fileDirIO.readFileStream(QSProject.projectDirectory + "\\" + page.scriptFileName));
             List<pageDiv> removedDivs = new List<pageDiv>();
             foreach (pageDiv div in page.divs)
             {

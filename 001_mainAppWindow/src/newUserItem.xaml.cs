@@ -23,7 +23,7 @@ namespace mainAppWindow
         private void _cmnuRemove_Click(object sender, RoutedEventArgs e)
         {
 
-            var thisTreeItemItem = (DataContext as AC);
+            var thisTreeItemItem = (DataContext as qsItem);
             var thePageItem = thisTreeItemItem.Parent;
             TreeViewItem parentNode = (generalHelpers.getParentOfType(this, typeof(TreeViewItem).Name) as TreeViewItem);
             TreeViewItem parentParentNode = (parentNode.Parent as TreeViewItem);
@@ -53,12 +53,12 @@ namespace mainAppWindow
                     }
                 }
             }
-            bool removedUser = (DataContext as AC).Parent.items.Remove(thisTreeItemItem);
+            bool removedUser = (DataContext as qsItem).Parent.items.Remove(thisTreeItemItem);
         }
 
         private void _cmnuEdit_Click(object sender, RoutedEventArgs e)
         {
-            var thisTreeItemItem = (DataContext as AC);
+            var thisTreeItemItem = (DataContext as qsItem);
             newUserItem f = new newUserItem();
             f.Title = "Edit " + thisTreeItemItem.Name;
             f.setUpEdit(thisTreeItemItem);

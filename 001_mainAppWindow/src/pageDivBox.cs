@@ -17,7 +17,7 @@ namespace mainAppWindow
 
         #region Private Fields
 
-        private M _box;
+        private qsBox _box;
 
         private int _index;
 
@@ -54,7 +54,7 @@ namespace mainAppWindow
             pageDivBoxItemList = new List<pageDivBoxItem>();
         }
 
-        public pageDivBox(M b, bool disAsTab)
+        public pageDivBox(qsBox b, bool disAsTab)
         {
             box = b;
             isDataType = true;
@@ -84,13 +84,13 @@ namespace mainAppWindow
 
             pageDivBoxItemList = new List<pageDivBoxItem>();
 
-            foreach (AC f in b.items.OrderBy(field => field.Index))
+            foreach (qsItem f in b.items.OrderBy(field => field.Index))
             {
                 pageDivBoxItemList.Add(new pageDivBoxItem(f, this));
             }
         }
 
-        public pageDivBox(M b, XElement bXML)
+        public pageDivBox(qsBox b, XElement bXML)
         {
             box = b;
             isDataType = true;
@@ -117,8 +117,8 @@ namespace mainAppWindow
             foreach (XElement item in bXML.Descendants(StringTable.Get(68463)).OrderBy(element => (int)element.Element(StringTable.Get(652))))
             {
                 string itemGUID = (string)item.Element(StringTable.Get(605));
-                AC aC = b.items.Find(
-                    delegate (AC field) { return field.GUID == itemGUID; });
+                qsItem aC = b.items.Find(
+                    delegate (qsItem field) { return field.GUID == itemGUID; });
                 if (aC != null)
                 {
                     pageDivBoxItemList.Add(new pageDivBoxItem(item, this));
@@ -134,7 +134,7 @@ namespace mainAppWindow
 
         #region Public Properties
 
-        public M box
+        public qsBox box
         {
             get { return _box; }
             set
@@ -321,7 +321,7 @@ namespace mainAppWindow
             masterOverlay = i.Element(StringTable.Get(68762)) != null && (bool)i.Element(StringTable.Get(68762));
         }
 
-        public pageDivBoxItem(AC i, pageDivBox p)
+        public pageDivBoxItem(qsItem i, pageDivBox p)
         {
             parent = p;
             Name = i.Name;

@@ -33,10 +33,10 @@ namespace MeldaZa.Tests
 		}
 
 		// a project as loadProject leaves it (its constructor makes the preview's WebBrowser, which does not run here)
-		static I NewProject(string root)
+		static qsProject NewProject(string root)
 		{
 			fileDirIO.setDirectories(RepoFile("001_mainAppWindow/defaultFiles"));
-			I project = (I)RuntimeHelpers.GetUninitializedObject(typeof(I));
+			qsProject project = (qsProject)RuntimeHelpers.GetUninitializedObject(typeof(qsProject));
 			project.Name = "shop";
 			project.publishEXT = ".php";
 			project.PreviewDirPath = Path.Combine(root, "preview");
@@ -44,9 +44,9 @@ namespace MeldaZa.Tests
 			project.smtp = "mail.test";
 			project.smtpPort = "25";
 			project.localConnectionXML = XElement.Parse("<connection><Host>127.0.0.1</Host><Port>3306</Port><Database>shop</Database><Username>web</Username><Password>pw</Password></connection>");
-			project.B = new PHP { previewProjectFolder = project.PreviewDirPath, previewEditorPath = Path.Combine(root, "editor") };
-			project.boxes = new System.Collections.Generic.List<M>();
-			project.bb = new List<dbView>();
+			project.language = new PHP { previewProjectFolder = project.PreviewDirPath, previewEditorPath = Path.Combine(root, "editor") };
+			project.boxes = new System.Collections.Generic.List<qsBox>();
+			project.dbViews = new List<dbView>();
 			project.groups = new System.Collections.Generic.List<qsGroup> { new qsGroup(new XElement("group",
 				new XElement(StringTable.Get(596), Constants.GROUP_WEBSITE), new XElement("page", new XElement(StringTable.Get(596), "home"))), project) };
 			return project;
@@ -59,14 +59,14 @@ namespace MeldaZa.Tests
 			return dir;
 		}
 
-		static qsPlugIn PlugIn(string folder, I project)
+		static qsPlugIn PlugIn(string folder, qsProject project)
 		{
 			qsPlugIn plugIn = new qsPlugIn { pluginXML = XElement.Load(RepoFile(folder + "/plugin.xml")), GUID = "plugin_" + folder };
 			typeof(qsPlugIn).GetProperty("theProject", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(plugIn, project);
 			return plugIn;
 		}
 
-		static ND Menu(I project)
+		static MenuBox Menu(qsProject project)
 		{
 			XElement nav = new XElement(PHPConstants.z_navTag,
 				new XElement(PHPConstants.z_navItemPageTag, "about"), new XElement(PHPConstants.z_navItemCaptionTag, "About"),
@@ -77,15 +77,15 @@ namespace MeldaZa.Tests
 			XElement home = new XElement(PHPConstants.z_navTag,
 				new XElement(PHPConstants.z_navItemPageTag, "home"), new XElement(PHPConstants.z_navItemCaptionTag, "Home"),
 				new XElement(PHPConstants.z_navItemIndexTag, 0));
-			return new ND(new XElement("box", new XAttribute(PHPConstants.z_typeAttribute, Constants.BOX_TYPE_MENU),
+			return new MenuBox(new XElement("box", new XAttribute(PHPConstants.z_typeAttribute, Constants.BOX_TYPE_MENU),
 				new XElement(PHPConstants.z_itemNameTag, "Top Menu"), new XElement(PHPConstants.z_itemsNavTag, nav, home)), project);
 		}
 
 		// an item as the model holds it (its constructor reaches ChangeItemType, whose MessageBox does not run here)
-		static AC Column(M box, string name, int index)
+		static qsItem Column(qsBox box, string name, int index)
 		{
-			AC item = new AC { Parent = box, GUID = "item_" + name, Name = name, VarName = name, displayName = name.ToUpper(), Index = index, dbColType = true, isUsed = true, itemType = Constants.ITEM_TYPE_READONLY, cascadeItemName = StringTable.Get(12036) };
-			item.itemControl = new AB { theItem = item };
+			qsItem item = new qsItem { Parent = box, GUID = "item_" + name, Name = name, VarName = name, displayName = name.ToUpper(), Index = index, dbColType = true, isUsed = true, itemType = Constants.ITEM_TYPE_READONLY, cascadeItemName = StringTable.Get(12036) };
+			item.itemControl = new ReadOnlyField { theItem = item };
 			box.items.Add(item);
 			return item;
 		}
@@ -107,7 +107,7 @@ namespace MeldaZa.Tests
 		[InlineData("005_part", "<response><recipient_email_address>owner@example.test</recipient_email_address></response>")]
 		public void PlugInOutputGoesToThePlacesItsXmlNames(string folder, string response)
 		{
-			I project = NewProject(TempDir());
+			qsProject project = NewProject(TempDir());
 			qsPlugIn plugIn = PlugIn(folder, project);
 			sitePage.resetSitePage();
 			plugIn.generatePlugin(XElement.Parse(response));
@@ -152,7 +152,7 @@ namespace MeldaZa.Tests
 		[Fact]
 		public void MenuBoxListsItsItemsNestedAndMarksTheCurrentPage()
 		{
-			ND menu = Menu(NewProject(TempDir()));
+			MenuBox menu = Menu(NewProject(TempDir()));
 			sitePage.resetSitePage();
 			sitePage.pagename = "home";
 			new PHP().getMenuBox(menu, "home", new pageDivBox());
@@ -166,7 +166,7 @@ namespace MeldaZa.Tests
 		[Fact]
 		public void SigninBoxWritesItsLayoutAndThePagesSigninCall()
 		{
-			I project = NewProject(TempDir());
+			qsProject project = NewProject(TempDir());
 			XElement login = new XElement(PHPConstants.z_itemLoginTag,
 				new XElement(PHPConstants.z_loginUserFileTag, "users"), new XElement(PHPConstants.z_loginUserNameTag, "user"),
 				new XElement(PHPConstants.z_loginPasswordTag, "pass"), new XElement(PHPConstants.z_loginSecureTag, "level"),
@@ -174,7 +174,7 @@ namespace MeldaZa.Tests
 				new XElement(PHPConstants.z_loginOutPage, StringTable.Get(20833)), new XElement(PHPConstants.z_loginUsePasswordReset, false),
 				new XElement(PHPConstants.z_loginEmailHTMLTxt, false),
 				new XElement(PHPConstants.z_optTag, new XElement(PHPConstants.z_optTagTag, "button_text"), new XElement(PHPConstants.z_optParamTag, "Log in")));
-			OB signin = new OB(new XElement("box", new XAttribute(PHPConstants.z_typeAttribute, Constants.BOX_TYPE_SIGNIN),
+			SigninBox signin = new SigninBox(new XElement("box", new XAttribute(PHPConstants.z_typeAttribute, Constants.BOX_TYPE_SIGNIN),
 				new XElement(PHPConstants.z_itemNameTag, "members"), login), project);
 			sitePage.resetSitePage();
 			new PHP().getSigninBox(signin, "home", new pageDivBox());
@@ -191,7 +191,7 @@ namespace MeldaZa.Tests
 		public void BuildPageWritesThePageWithEachDivsContentAtItsMarker()
 		{
 			string root = TempDir();
-			I project = NewProject(root);
+			qsProject project = NewProject(root);
 			string template = File.ReadAllText(RepoFile("001_mainAppWindow/defaultFiles/templates/pages/default/index.php"))
 				.Replace("[SCRIPTCSS]", "Website\\home\\home.css").Replace("[SCRIPTJS]", "Website\\home\\home.js");
 			string pageDir = Path.Combine(project.projectDirectory, StringTable.Get(1484).Trim('\\'), "home");
@@ -203,8 +203,8 @@ namespace MeldaZa.Tests
 			page.scriptJSFileName = "Website\\home\\home.js";
 			page.scriptCSSFileName = "Website\\home\\home.css";
 			page.scriptImageDir = "Website\\home\\images";
-			page.SB(template);
-			ND menu = Menu(project);
+			page.readTemplateDivs(template);
+			MenuBox menu = Menu(project);
 			page.addBox(menu, page.divs.Find(d => d.ID == "menu"));
 			page.addPlugIn(PlugIn("003_HelloWorld", project), page.divs.Find(d => d.ID == "footer")).response = XElement.Parse("<response><paypal_email>shop@example.test</paypal_email></response>");
 
@@ -221,20 +221,20 @@ namespace MeldaZa.Tests
 			Assert.Contains("#top_menu a.current { font-weight: bold; }", File.ReadAllText(Path.Combine(project.PreviewDirPath, "Website", "home", "home.css")));
 		}
 
-		// a box over a table or view as New Project makes it (createProject.createBox), read by M's constructor as the box's own
+		// a box over a table or view as New Project makes it (createProject.createBox), read by qsBox's constructor as the box's own
 		// constructor reads it; the test adds its items (their constructor reaches WPF)
-		static T DataBox<T>(I project, string source, string type = Constants.BOX_TYPE_DATA) where T : M
+		static T DataBox<T>(qsProject project, string source, string type = Constants.BOX_TYPE_DATA) where T : qsBox
 		{
 			T box = (T)RuntimeHelpers.GetUninitializedObject(typeof(T));
 			XElement xml = createProject.createBox(new List<string>(), type, "list", source);
-			object[] args = project.ba.Exists(t => t.GUID == source) ? new object[] { xml, source, project } : new object[] { xml, project };
-			typeof(M).GetConstructor(args.Select(a => a.GetType()).ToArray()).Invoke(box, args);
+			object[] args = project.dbTables.Exists(t => t.GUID == source) ? new object[] { xml, source, project } : new object[] { xml, project };
+			typeof(qsBox).GetConstructor(args.Select(a => a.GetType()).ToArray()).Invoke(box, args);
 			box.tableWrapperDivID = "orders_list";
 			return box;
 		}
 
 		// the box alone in the content div of the page "home" made from the default template, then the page built
-		static void BuildOnHomePage(I project, M box)
+		static void BuildOnHomePage(qsProject project, qsBox box)
 		{
 			qsPage page = project.groups[0].PageList[0];
 			string pageDir = Path.Combine(project.projectDirectory, "Website", "home");
@@ -245,7 +245,7 @@ namespace MeldaZa.Tests
 			page.scriptJSFileName = "Website\\home\\home.js";
 			page.scriptCSSFileName = "Website\\home\\home.css";
 			page.scriptImageDir = "Website\\home\\images";
-			page.SB(File.ReadAllText(Path.Combine(pageDir, "home.php")));
+			page.readTemplateDivs(File.ReadAllText(Path.Combine(pageDir, "home.php")));
 			page.addBox(box, page.divs.Find(d => d.ID == "content"));
 			page.buildPage(true);
 		}
@@ -261,8 +261,8 @@ namespace MeldaZa.Tests
 		[Fact]
 		public void DataBoxWithFiltersAndSortingWritesValidPhp()
 		{
-			I project = NewProject(TempDir());
-			Q box = FilteredOrders(project);
+			qsProject project = NewProject(TempDir());
+			DataBox box = FilteredOrders(project);
 			box.securityLevel = 1;
 			box.securityBoxGUID = "signin_deleted";
 			BuildOnHomePage(project, box);
@@ -283,14 +283,14 @@ namespace MeldaZa.Tests
 		}
 
 		// the orders Data box: sorts on id, a text filter on customer, a list filter on status
-		static Q FilteredOrders(I project)
+		static DataBox FilteredOrders(qsProject project)
 		{
-			project.ba = new List<dbTable> { Orders() };
-			Q box = DataBox<Q>(project, "table_orders");
+			project.dbTables = new List<dbTable> { Orders() };
+			DataBox box = DataBox<DataBox>(project, "table_orders");
 			Column(box, "id", 0).sortByColumn = true;
-			AC customer = Column(box, "customer", 1);
+			qsItem customer = Column(box, "customer", 1);
 			customer.filterByColumn = customer.filterByText = true;
-			AC status = Column(box, "status", 2);
+			qsItem status = Column(box, "status", 2);
 			status.filterByColumn = status.listIsUnique = true;
 			status.listSelectedTable = "orders";
 			status.listSelectedColumn = "status";
@@ -299,7 +299,7 @@ namespace MeldaZa.Tests
 		}
 
 		// runs PHP in the preview folder: the code, or the box's ajax file as its page posts to it (post: a query string)
-		static string RunPhp(I project, string code, string post = "")
+		static string RunPhp(qsProject project, string code, string post = "")
 		{
 			ProcessStartInfo start = new ProcessStartInfo("php") { RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = project.PreviewDirPath };
 			start.ArgumentList.Add("-r");
@@ -316,14 +316,14 @@ namespace MeldaZa.Tests
 		}
 
 		// the project's connection: the test's MariaDB (the README's MELDAZA_DB_* settings)
-		static void UseTestDatabase(I project)
+		static void UseTestDatabase(qsProject project)
 		{
 			project.localConnectionXML = new XElement("connection", new XElement("Host", DbSetting("HOST", "127.0.0.1")), new XElement("Port", DbSetting("PORT", "33306")),
 				new XElement("Database", DbSetting("NAME", "meldatest")), new XElement("Username", DbSetting("USER", "meldaza")), new XElement("Password", DbSetting("PASSWORD", "meldaza")));
 		}
 
 		// the built preview laid out as Clean lays it out: the runtime in includes/, the connection in config/
-		static void AddRuntime(I project)
+		static void AddRuntime(qsProject project)
 		{
 			Directory.CreateDirectory(Path.Combine(project.PreviewDirPath, "includes"));
 			File.Copy(fileDirIO.phpSnippetDir + "sitewide_functions.php", Path.Combine(project.PreviewDirPath, "includes", "sitewide_functions.php"));
@@ -337,9 +337,9 @@ namespace MeldaZa.Tests
 		[Fact]
 		public void DataBoxListsEachRowOnceOverItsPagesAndFiltersOnTheDatabase()
 		{
-			I project = NewProject(TempDir());
+			qsProject project = NewProject(TempDir());
 			UseTestDatabase(project);
-			Q box = FilteredOrders(project);
+			DataBox box = FilteredOrders(project);
 			BuildOnHomePage(project, box);
 			AddRuntime(project);
 			Assert.Equal("", RunPhp(project, "include 'config.php'; runQuery('DROP TABLE IF EXISTS orders'); runQuery('CREATE TABLE orders (id INT AUTO_INCREMENT PRIMARY KEY, customer VARCHAR(20), status VARCHAR(10))');"
@@ -361,17 +361,17 @@ namespace MeldaZa.Tests
 			Assert.Equal("1 4 7", ids(RunPhp(project, list, "qs_sort=id&orders_customer=ann")));
 		}
 
-		// a Data box on a database view (I.bb) writes like one on a table: it reads the view, each value in a cell of its row,
+		// a Data box on a database view (qsProject.dbViews) writes like one on a table: it reads the view, each value in a cell of its row,
 		// and an expression over the row's columns reads them
 		[Fact]
 		public void DataBoxOnAViewReadsTheViewAndItsRowsExpressions()
 		{
-			I project = NewProject(TempDir());
-			project.ba = new List<dbTable> { Orders() };
-			project.bb = new List<dbView> { new dbView { Name = "cheap_orders", GUID = "view_cheap" } };
-			c box = DataBox<c>(project, "view_cheap", PHPConstants.z_dataViewBoxType);
+			qsProject project = NewProject(TempDir());
+			project.dbTables = new List<dbTable> { Orders() };
+			project.dbViews = new List<dbView> { new dbView { Name = "cheap_orders", GUID = "view_cheap" } };
+			ViewDataBox box = DataBox<ViewDataBox>(project, "view_cheap", PHPConstants.z_dataViewBoxType);
 			Column(box, "id", 0);
-			AC total = Column(box, "total", 1);
+			qsItem total = Column(box, "total", 1);
 			total.isUserItem = true;
 			total.dbColType = false;
 			total.userExpression = "[qty]*[price]";
@@ -386,10 +386,10 @@ namespace MeldaZa.Tests
 		}
 
 		// the orders Add box with its key, the auto-increment id
-		static RB OrdersAddBox(I project)
+		static AddBox OrdersAddBox(qsProject project)
 		{
-			project.ba = new List<dbTable> { Orders() };
-			RB box = DataBox<RB>(project, "table_orders");
+			project.dbTables = new List<dbTable> { Orders() };
+			AddBox box = DataBox<AddBox>(project, "table_orders");
 			box.tableWrapperDivID = "orders_add";
 			box.keyItem = Column(box, "id", 0);
 			box.keyItem.dbColumn = new dataBaseColumn { Name = "id", isKey = true, isAutoIncrement = true };
@@ -402,36 +402,36 @@ namespace MeldaZa.Tests
 		[Fact]
 		public void AddBoxListInputsQueryAndSelectByValue()
 		{
-			I project = NewProject(TempDir());
-			RB box = OrdersAddBox(project);
-			AC status = Column(box, "status", 1);
-			status.itemControl = new VD { theItem = status };
+			qsProject project = NewProject(TempDir());
+			AddBox box = OrdersAddBox(project);
+			qsItem status = Column(box, "status", 1);
+			status.itemControl = new ListMenuField { theItem = status };
 			status.listSelectedTable = "statuses";
 			status.listSelectedColumn = status.listDisplayColumn = status.listOrderbyColumn = "code";
 			status.listIsUnique = true;
 			status.listWhereClause = "active = 1";
-			AC colour = Column(box, "colour", 2);
-			colour.itemControl = new VD { theItem = colour };
+			qsItem colour = Column(box, "colour", 2);
+			colour.itemControl = new ListMenuField { theItem = colour };
 			colour.listListType = true;
 			colour.listList = "Red [[value:r]]\r\nGreen [[value:g]]";
-			AC size = Column(box, "size", 3);
+			qsItem size = Column(box, "size", 3);
 			size.itemControl = new field_Radio { theItem = size };
 			size.radioSelectedTable = "sizes";
 			size.radioSelectedColumn = size.radioDisplayColumn = "code";
 			size.radioOrderbyColumn = StringTable.Get(9836);
 			size.radioIsUnique = size.required = true;
 			size.radioWhereClause = "active = 1";
-			AC note = Column(box, "note", 4);
-			note.itemControl = new Field_Select { theItem = note };
+			qsItem note = Column(box, "note", 4);
+			note.itemControl = new TextBoxField { theItem = note };
 			note.textareaMaxInputLength = "";
-			foreach (AC item in box.items)
+			foreach (qsItem item in box.items)
 			{
 				item.dbColumn = item.dbColumn ?? new dataBaseColumn { Name = item.Name };
 			}
 			sitePage.resetSitePage();
 			sitePage.pagename = "home";
 
-			project.B.getAddEditBox(box);
+			project.language.getAddEditBox(box);
 
 			string file = Path.Combine(project.PreviewDirPath, "home_orders_add_ajax.php");
 			string form = File.ReadAllText(file);
@@ -448,11 +448,11 @@ namespace MeldaZa.Tests
 		[Fact]
 		public void AddBoxStoresAnUploadOfTheItemsFileTypeOnly()
 		{
-			I project = NewProject(TempDir());
+			qsProject project = NewProject(TempDir());
 			UseTestDatabase(project);
-			RB box = OrdersAddBox(project);
-			AC pic = Column(box, "pic", 1);
-			pic.itemControl = new BC { theItem = pic };
+			AddBox box = OrdersAddBox(project);
+			qsItem pic = Column(box, "pic", 1);
+			pic.itemControl = new FileUploadField { theItem = pic };
 			pic.itemType = Constants.ITEM_TYPE_FILEUPLOAD;
 			pic.uploadFolder = "uploads";
 			pic.fileTypes = ".png";
@@ -501,14 +501,14 @@ namespace MeldaZa.Tests
 		[Fact]
 		public void DetailBoxFunctionShowsTheRowsValues()
 		{
-			I project = NewProject(TempDir());
+			qsProject project = NewProject(TempDir());
 			UseTestDatabase(project);
-			project.ba = new List<dbTable> { Orders() };
-			FD box = DataBox<FD>(project, "table_orders");
+			project.dbTables = new List<dbTable> { Orders() };
+			DetailBox box = DataBox<DetailBox>(project, "table_orders");
 			box.tableWrapperDivID = "orders_detail";
-			AC title = Column(box, "title", 0);
-			AC image = Column(box, "pic", 1);
-			AC total = Column(box, "total", 2);
+			qsItem title = Column(box, "title", 0);
+			qsItem image = Column(box, "pic", 1);
+			qsItem total = Column(box, "total", 2);
 			title.itemType = total.itemType = Constants.ITEM_TYPE_TEXT;
 			image.itemType = Constants.ITEM_TYPE_IMAGE;
 			image.imagePath = "pics/";

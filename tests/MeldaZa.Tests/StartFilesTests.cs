@@ -14,7 +14,7 @@ namespace MeldaZa.Tests
 {
 	// the start finds every file it reads: mainProject unpacks setupFiles/*.zip from the program's folder into the user's
 	// data folder (extractDefaultFiles), then reads the settings, browsers, recent-projects and help files where fileDirIO
-	// puts them; I.loadProject reads the settings file again
+	// puts them; qsProject.loadProject reads the settings file again
 	public class StartFilesTests
 	{
 		// the program's build output (this test project's output holds a copy of the program, not its setupFiles)
@@ -66,7 +66,7 @@ namespace MeldaZa.Tests
 			XElement settings = xml(fileDirIO.settingsDir + StringTable.Get(2846));
 			Assert.True((bool)settings.Element(StringTable.Get(60747)));
 			Assert.Contains(unpacked.Keys, k => k.StartsWith(unpackedPath(fileDirIO.baseDir + StringTable.Get(60764)) + "/"));
-			// I.loadProject: the preview web root, the name rules (each a regular expression) and the jQuery libraries
+			// qsProject.loadProject: the preview web root, the name rules (each a regular expression) and the jQuery libraries
 			Assert.EndsWith("\\", (string)settings.Element(StringTable.Get(3455)));
 			foreach (int rule in new[] { 2892, 2925, 2954, 2991, 3030, 3073, 3110 })
 			{

@@ -10,11 +10,11 @@ using DBClassLibrary;
 
 namespace A
 {
-    public class AC
+    public class qsItem
     {
         public ItemField itemControl;
         private string _GUID;
-        private M _parent;
+        private qsBox _parent;
         private string _itemType;
         private bool _dbColType;
         private bool _isUserItem;
@@ -139,11 +139,11 @@ namespace A
         public List<CartOption> cartOptions = new List<CartOption>();
 
         
-        public AC()
+        public qsItem()
         {
      
         }
-        public AC(XElement theXML, M theM)
+        public qsItem(XElement theXML, qsBox theM)
         {
             this.userExpression = "";
             this.Parent = theM;
@@ -395,7 +395,7 @@ namespace A
             }
         }
 
-        public M Parent
+        public qsBox Parent
         {
             get
             {
@@ -2074,61 +2074,61 @@ namespace A
         public void ChangeItemType(string newType)
         {
             this.itemType = newType;
-            if (newType == StringTable.Get(126))  // 'fields that are all text and use the textarea properties
+            if (newType == StringTable.Get(126))  // Text
             {
                 itemControl = new ItemFieldText();
             }
-            else if (newType == StringTable.Get(9928))   // 'Password
+            else if (newType == StringTable.Get(9928))   // TextBox
             {
-                itemControl = new Field_Select();
+                itemControl = new TextBoxField();
             }
-            else if (newType == StringTable.Get(9943))  // 'Date
+            else if (newType == StringTable.Get(9943))  // ReadOnly
             {
-                itemControl = new A.AB();
+                itemControl = new ReadOnlyField();
             }
-            else if (newType == StringTable.Get(9960))   // 'Checkbox
+            else if (newType == StringTable.Get(9960))   // RadioButton
             {
                 itemControl = new field_Radio();
             }
-            else if (newType == StringTable.Get(9983))  // 'RadioButton List
+            else if (newType == StringTable.Get(9983))  // ListMenu
             {
-                itemControl = new A.VD();
+                itemControl = new ListMenuField();
             }
-            else if (newType == StringTable.Get(10000)) // 'Select box
+            else if (newType == StringTable.Get(10000)) // Date
             {
-                itemControl = new A.TD();
+                itemControl = new DateField();
             }
-            else if (newType == StringTable.Get(10009)) // 'Non DB column image upload
+            else if (newType == StringTable.Get(10009)) // CheckBox
             {
                 itemControl = new CheckboxField();
             }
-            else if (newType == StringTable.Get(10026)) // 'Secure folder login
+            else if (newType == StringTable.Get(10026)) // FileUpload
             {
-                itemControl = new A.BC();
+                itemControl = new FileUploadField();
             }
-            else if (newType == StringTable.Get(10047)) // 'User control for File upload
+            else if (newType == StringTable.Get(10047)) // Password
             {
-                itemControl = new A.WD();
+                itemControl = new PasswordField();
             }
-            else if (newType == StringTable.Get(1174))  // 'displayed as an image
+            else if (newType == StringTable.Get(1174))  // Image
             {
                 itemControl = new ItemFieldImage();
             }
-            else if (newType == StringTable.Get(11924)) // 'Paypal button
+            else if (newType == StringTable.Get(11924)) // Email
             {
-                itemControl = new A.DE();
+                itemControl = new EmailField();
             }
-            else if (newType == StringTable.Get(997)) //'Google button
+            else if (newType == StringTable.Get(997)) // PayPal Cart
             {
-                itemControl = new A.UD();
+                itemControl = new PayPalCartField();
             }
-            else if (newType == StringTable.Get(1020)) //'Product Option
+            else if (newType == StringTable.Get(1020)) // Google Cart
             {
                 itemControl = new EmailCapture();
             }
             else
             {
-                MessageBoxResult r = MessageBox.Show(StringTable.Get(37666) + newType);
+                MessageBox.Show(StringTable.Get(37666) + newType);
                 itemControl = new ItemFieldText();
             }
             this.itemControl.theItem = this;
@@ -2262,7 +2262,7 @@ namespace A
             return cell;
         }
 
-        public string getQueryHeader(FC theTable, string successPage, string detailFile)
+        public string getQueryHeader(qsQuery theTable, string successPage, string detailFile)
         {
             string result = "";
             string theNestSQ = StringTable.Get(38041);
@@ -2522,7 +2522,7 @@ namespace A
             result = result + StringTable.Get(41757);
             return result;
         }
-        public string createJSfilterFromListTable(FC theTable, string detailPage, string successPageFileName)
+        public string createJSfilterFromListTable(qsQuery theTable, string detailPage, string successPageFileName)
         {
             string result = StringTable.Get(39134) + this.Name + StringTable.Get(17110); //' initialize form objects
             if (this.listDisplayColumn == StringTable.Get(9836))    // ' displayColumn not set use the selectedColumn
@@ -2840,7 +2840,7 @@ namespace A
             string result = StringTable.Get(6413) + VarName + StringTable.Get(43272) + SortClause + StringTable.Get(19949) + VarName + StringTable.Get(43281);
             if ((!(this.dbColumn.dataType == null)) && (this.dbColType==true)) //'needs to be decimal type
             {
-                dbTable sourceTable = Parent.theProject.ba.Find(t => t.GUID == Parent.sourceGUID);
+                dbTable sourceTable = Parent.theProject.dbTables.Find(t => t.GUID == Parent.sourceGUID);
                 dataSetClass theDataSet = sourceTable.tableDataSetList.Find(d => d.Name == this.Name);
                 string theDataType = this.dbColumn.dataType;
 

@@ -3,20 +3,20 @@ namespace A {
   using System.Collections.Generic;
   using System.Xml.Linq;
   using mainAppWindow;
-  internal interface CC {
-    void getdbCardDataBox(M box, string pageName, mainAppWindow.pageDivBox divBox);
-    void getdbTableDataBox(M box, string pageName, mainAppWindow.pageDivBox divBox);
-    void getdbTableChildDataBox(M box, string pageName);
-    void getdbQueryDataBox(M box, string pageName, mainAppWindow.pageDivBox divBox);
-    void getdbQueryCardDataBox(M box, string pageName, mainAppWindow.pageDivBox divBox);
-    void getAddEditBox(M box);
-    void generateEditorConfigBox(M box);
-    void getDeleteBox(M box);
-    void getDetailBox(M box, string pageName, mainAppWindow.pageDivBox divBox);
-    void getQueryDetailBox(M box, string pageName, mainAppWindow.pageDivBox divBox);
+  internal interface ILanguageOutput {
+    void getdbCardDataBox(qsBox box, string pageName, mainAppWindow.pageDivBox divBox);
+    void getdbTableDataBox(qsBox box, string pageName, mainAppWindow.pageDivBox divBox);
+    void getdbTableChildDataBox(qsBox box, string pageName);
+    void getdbQueryDataBox(qsBox box, string pageName, mainAppWindow.pageDivBox divBox);
+    void getdbQueryCardDataBox(qsBox box, string pageName, mainAppWindow.pageDivBox divBox);
+    void getAddEditBox(qsBox box);
+    void generateEditorConfigBox(qsBox box);
+    void getDeleteBox(qsBox box);
+    void getDetailBox(qsBox box, string pageName, mainAppWindow.pageDivBox divBox);
+    void getQueryDetailBox(qsBox box, string pageName, mainAppWindow.pageDivBox divBox);
     void generateConfigFile(XElement conn, string outPHPfile, bool withEditor);
-    void getMenuBox(M box, string pageName, mainAppWindow.pageDivBox divBox);
-    void getSigninBox(M box, string pageName, mainAppWindow.pageDivBox divBox);
+    void getMenuBox(qsBox box, string pageName, mainAppWindow.pageDivBox divBox);
+    void getSigninBox(qsBox box, string pageName, mainAppWindow.pageDivBox divBox);
   }
   internal delegate void CH(IntPtr lpParameter, int TimerOrWaitFired);
   internal class FF {
@@ -32,7 +32,7 @@ namespace A {
     internal static Dictionary<string, int> J;
     internal static Dictionary<string, int> K;
   }
-  internal interface J {
+  internal interface IItemField {
     string Display(int index);
     string getAdditionalItem();
     string addInputCell(bool forEdit);
@@ -87,9 +87,9 @@ namespace A {
     IB = 641728512,
     JB = 33685760,
   }
-  internal interface N {
-    void AE(string tab, pageDivBox divBox);
-    void BE(XElement element);
+  internal interface IBoxLayout {
+    void saveLayouts(string tab, pageDivBox divBox);
+    void returnLayoutXML(XElement element);
   }
   [Flags]
   internal enum NF : int {

@@ -11,13 +11,13 @@ using mainAppWindow;
 
 namespace A
 {
-    public class FC
+    public class qsQuery
     {
-        public FC() {
+        public qsQuery() {
             GUID = StringTable.Get(54078) + Guid.NewGuid().ToString();
         }
 
-        public FC(XElement element) {
+        public qsQuery(XElement element) {
             Name = (string)element.Element(StringTable.Get(596));
             GUID  = (string)element.Element(StringTable.Get(53995));
             boxGUID = (string)element.Element(StringTable.Get(6571));
@@ -58,7 +58,7 @@ namespace A
             return element;
         }
 
-        public TreeViewItem createNodeFromString(string type, string name, string queryStr, I project, mainProject actions) {
+        public TreeViewItem createNodeFromString(string type, string name, string queryStr, qsProject project, mainProject actions) {
             this.Name = name;
             
             this.queryStr = Regex.Replace(queryStr, StringTable.Get(19964), StringTable.Get(8317));
@@ -131,7 +131,7 @@ namespace A
                 var itemDefaultElement = new XElement(createProject.createBoxItem(StringTable.Get(2528), false, false));
                 itemDefaultElement.Element(StringTable.Get(718)).Value = StringTable.Get(23598);
                 queryBoxElement.Element(StringTable.Get(7055)).Add(itemDefaultElement);
-                var queryBox = new PD(queryBoxElement, project);
+                var queryBox = new QueryBox(queryBoxElement, project);
                 boxGUID = queryBox.GUID;
 
                 project.dbQueries.Add(this);
@@ -146,7 +146,7 @@ namespace A
                 
                 retItem.Selected += actions.trvBox_Selected;
                 
-                foreach (AC item in queryBox.items) {
+                foreach (qsItem item in queryBox.items) {
                     
                     var itemHeaderS = new treeItemItem();
                     itemHeaderS.DataContext = item;
@@ -160,7 +160,7 @@ namespace A
 
             else {
                 var queryBoxElement = mainAppWindow.createProject.createBox(tempList, StringTable.Get(2660), Name, GUID);
-                var queryBox = new V(queryBoxElement, project);
+                var queryBox = new QueryDetailBox(queryBoxElement, project);
                 boxGUID = queryBox.GUID;
 
                 project.dbQueries.Add(this);
@@ -175,7 +175,7 @@ namespace A
 
                 retItem.Selected += actions.trvBox_Selected;
 
-                foreach (AC item in queryBox.items) {
+                foreach (qsItem item in queryBox.items) {
                     var itemHeaderD = new treeItemItem();
                     itemHeaderD.DataContext = item;
                     var newItemD = new TreeViewItem();

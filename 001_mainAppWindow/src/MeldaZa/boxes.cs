@@ -4,111 +4,111 @@ using System.Xml.Linq;
 
 namespace A
 {
-    // the boxes I.loadInterfaces, FC, treeItemMenus and treeItemSignins create by type; each writes itself through the project's LanguageBase
-    internal class Q : M, N    // Data box
+    // the boxes qsProject.loadInterfaces, qsQuery, treeItemMenus and treeItemSignins create by type; each writes itself through the project's LanguageBase
+    internal class DataBox : qsBox, IBoxLayout    // Data box
     {
-        public Q(XElement element, dbTable table, I project) : base(element, table.GUID, project)
+        public DataBox(XElement element, dbTable table, qsProject project) : base(element, table.GUID, project)
         {
             allowedToDrop = true;
             loadItems(element, table.genericDatasetList);
             searchkeyItem();
         }
-        public override void AE(string name, pageDivBox divBox)
+        public override void saveLayouts(string name, pageDivBox divBox)
         {
             if (divBox.displayAsTable)
-                theProject.B.getdbTableDataBox(this, name, divBox);
+                theProject.language.getdbTableDataBox(this, name, divBox);
             else
-                theProject.B.getdbCardDataBox(this, name, divBox);
+                theProject.language.getdbCardDataBox(this, name, divBox);
         }
     }
 
-    internal class RB : M, N    // Add box
+    internal class AddBox : qsBox, IBoxLayout    // Add box
     {
-        public RB(XElement element, dbTable table, I project) : base(element, table.GUID, project)
+        public AddBox(XElement element, dbTable table, qsProject project) : base(element, table.GUID, project)
         {
             allowedToDrop = true;
             loadItems(element, table.genericDatasetList);
             searchkeyItem();
         }
-        public override void AE(string name, pageDivBox divBox)
+        public override void saveLayouts(string name, pageDivBox divBox)
         {
-            theProject.B.getAddEditBox(this);
+            theProject.language.getAddEditBox(this);
             if (divBox.box == null)    // the add-box editor's preview; on a page the box keeps its own style
-                theProject.B.generateEditorConfigBox(this);
+                theProject.language.generateEditorConfigBox(this);
         }
     }
 
-    internal class HD : RB    // Edit box: generated as the add box is (getAddEditBox)
+    internal class EditBox : AddBox    // Edit box: generated as the add box is (getAddEditBox)
     {
-        public HD(XElement element, dbTable table, I project) : base(element, table, project)
+        public EditBox(XElement element, dbTable table, qsProject project) : base(element, table, project)
         {
         }
     }
 
-    internal class FD : M, N    // Detail box
+    internal class DetailBox : qsBox, IBoxLayout    // Detail box
     {
-        public FD(XElement element, dbTable table, I project) : base(element, table.GUID, project)
+        public DetailBox(XElement element, dbTable table, qsProject project) : base(element, table.GUID, project)
         {
             allowedToDrop = true;
             loadItems(element, table.genericDatasetList);
             searchkeyItem();
         }
-        public override void AE(string name, pageDivBox divBox)
+        public override void saveLayouts(string name, pageDivBox divBox)
         {
-            theProject.B.getDetailBox(this, name, divBox);
+            theProject.language.getDetailBox(this, name, divBox);
         }
     }
 
-    internal class PD : M, N    // Query box
+    internal class QueryBox : qsBox, IBoxLayout    // Query box
     {
-        public PD(XElement element, I project) : base(element, project)
+        public QueryBox(XElement element, qsProject project) : base(element, project)
         {
             allowedToDrop = true;
             loadItems(element, null);
         }
-        public override void AE(string name, pageDivBox divBox)
+        public override void saveLayouts(string name, pageDivBox divBox)
         {
             if (divBox.displayAsTable)
-                theProject.B.getdbQueryDataBox(this, name, divBox);
+                theProject.language.getdbQueryDataBox(this, name, divBox);
             else
-                theProject.B.getdbQueryCardDataBox(this, name, divBox);
+                theProject.language.getdbQueryCardDataBox(this, name, divBox);
         }
     }
 
-    internal class V : M, N    // QueryDetail box
+    internal class QueryDetailBox : qsBox, IBoxLayout    // QueryDetail box
     {
-        public V(XElement element, I project) : base(element, project)
+        public QueryDetailBox(XElement element, qsProject project) : base(element, project)
         {
             allowedToDrop = true;
             loadItems(element, null);
         }
-        public override void AE(string name, pageDivBox divBox)
+        public override void saveLayouts(string name, pageDivBox divBox)
         {
-            theProject.B.getQueryDetailBox(this, name, divBox);
+            theProject.language.getQueryDetailBox(this, name, divBox);
         }
     }
 
-    internal class ND : M, N    // Menu box
+    internal class MenuBox : qsBox, IBoxLayout    // Menu box
     {
-        public ND(XElement element, I project) : base(element, project)
+        public MenuBox(XElement element, qsProject project) : base(element, project)
         {
             allowedToDrop = true;
             loadItems(element, null);
         }
-        public override void AE(string name, pageDivBox divBox)
+        public override void saveLayouts(string name, pageDivBox divBox)
         {
-            theProject.B.getMenuBox(this, name, divBox);
+            theProject.language.getMenuBox(this, name, divBox);
         }
     }
 
-    internal class OB : M, N    // Signin box
+    internal class SigninBox : qsBox, IBoxLayout    // Signin box
     {
-        public OB(XElement element, I project) : base(element, project)
+        public SigninBox(XElement element, qsProject project) : base(element, project)
         {
             allowedToDrop = true;
             loadItems(element, null);
         }
-        public void QF(signinSetup setup)
+        public void applySetup(signinSetup setup)
         {
             signinTable = setup.table;
             signinUserCol = setup.userCol;
@@ -118,15 +118,15 @@ namespace A
             signinPage = setup.signinPage;
             signoutPage = setup.signoutPage;
         }
-        public override void AE(string name, pageDivBox divBox)
+        public override void saveLayouts(string name, pageDivBox divBox)
         {
-            theProject.B.getSigninBox(this, name, divBox);
+            theProject.language.getSigninBox(this, name, divBox);
         }
     }
 
-    internal class c : M, N    // Data box on a database view
+    internal class ViewDataBox : qsBox, IBoxLayout    // Data box on a database view
     {
-        public c(XElement element, dbView view, I project) : base(element, project)
+        public ViewDataBox(XElement element, dbView view, qsProject project) : base(element, project)
         {
             allowedToDrop = true;
             sourceGUID = view.GUID;
@@ -135,12 +135,12 @@ namespace A
             loadItems(element, view.genericDatasetList);
             searchkeyItem();
         }
-        public override void AE(string name, pageDivBox divBox)
+        public override void saveLayouts(string name, pageDivBox divBox)
         {
             if (divBox.displayAsTable)
-                theProject.B.getdbTableDataBox(this, name, divBox);
+                theProject.language.getdbTableDataBox(this, name, divBox);
             else
-                theProject.B.getdbCardDataBox(this, name, divBox);
+                theProject.language.getdbCardDataBox(this, name, divBox);
         }
     }
 }

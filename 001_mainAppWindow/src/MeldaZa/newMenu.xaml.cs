@@ -11,12 +11,12 @@ namespace mainAppWindow
     /// </summary>
     public partial class newMenu : Window
     {
-        public newMenu(I p) {
+        public newMenu(qsProject p) {
             theProject = p;
             InitializeComponent();
         }
-        private I _theProject;
-        private I theProject {
+        private qsProject _theProject;
+        private qsProject theProject {
             get { return _theProject; }
             set { _theProject = value; }
         }
@@ -30,7 +30,7 @@ namespace mainAppWindow
                 return;
             }
 
-            M result = theProject.boxes.Find(item => item.Name == name);
+            qsBox result = theProject.boxes.Find(item => item.Name == name);
             if (result != null) {
                 wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54229));
                 bool? e2 = testDb.ShowDialog();

@@ -12,14 +12,14 @@ namespace mainAppWindow
     /// </summary>
     public partial class newQuery : Window
     {
-        public newQuery(I p) {
+        public newQuery(qsProject p) {
             theProject = p;
             InitializeComponent();
             _btnAddQuery.Content = StringTable.Get(55615);
             editing = false;
         }
-        private I _theProject;
-        private I theProject {
+        private qsProject _theProject;
+        private qsProject theProject {
             get { return _theProject; }
             set { _theProject = value; }
         }
@@ -30,7 +30,7 @@ namespace mainAppWindow
             set { _editing = value; }
         }
 
-        public void setUp(FC query) {
+        public void setUp(qsQuery query) {
             DataContext = query;
             _btnAddQuery.Content = StringTable.Get(54469);
             this._txtBoxName.IsEnabled = false;
@@ -49,7 +49,7 @@ namespace mainAppWindow
                 testDb.ShowDialog();
                 return;
             }
-            FC result = theProject.dbQueries.Find(item => item.Name == name);
+            qsQuery result = theProject.dbQueries.Find(item => item.Name == name);
             if (result != null) {
                 if (!editing) {
                     wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54590));
@@ -94,8 +94,8 @@ namespace mainAppWindow
                 }
             }
 
-            if (!this.theProject.A.runQuery(this.theProject.dbName, query)) {
-                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, this.theProject.A.queryBackMsg);
+            if (!this.theProject.projectDb.runQuery(this.theProject.dbName, query)) {
+                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, this.theProject.projectDb.queryBackMsg);
                 bool? e2 = testDb.ShowDialog();
                 return;
             }
@@ -104,12 +104,12 @@ namespace mainAppWindow
 
         private void _btntestQuery_Click(object sender, RoutedEventArgs e) {
             string query = _QueryBoxMultiline.Text;
-            if (theProject.A.runQuery(theProject.dbName, query)) {
-                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Information, this.theProject.A.queryBackMsg);
+            if (theProject.projectDb.runQuery(theProject.dbName, query)) {
+                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Information, this.theProject.projectDb.queryBackMsg);
                 bool? e2 = testDb.ShowDialog();
                 return;
             }
-            wpfMessageBox testDb1 = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, this.theProject.A.queryBackMsg);
+            wpfMessageBox testDb1 = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, this.theProject.projectDb.queryBackMsg);
             bool? e1 = testDb1.ShowDialog();
         }
     }

@@ -16,7 +16,7 @@ namespace A
         public List<qsPage> PageList = new List<qsPage>();
         public TreeViewItem treeNode { get; set; }
 
-        public qsGroup(XElement groupXml, I project)
+        public qsGroup(XElement groupXml, qsProject project)
         {
             Name = (string)groupXml.Element(StringTable.Get(596));
             GUID = (string)groupXml.Element(StringTable.Get(605));
@@ -42,7 +42,7 @@ namespace A
     // a page of a group: its script files and the divs of its template, each holding boxes and plug-ins
     public partial class qsPage
     {
-        public I theProject { get; set; }
+        public qsProject theProject { get; set; }
         public string Name { get; set; }
         public string GUID { get; set; }
         public string templateFileName { get; set; }
@@ -54,13 +54,13 @@ namespace A
         public bool robotsDisallow { get; set; }
         public List<pageDiv> divs = new List<pageDiv>();
 
-        public qsPage(I project)
+        public qsPage(qsProject project)
         {
             theProject = project;
             GUID = Guid.NewGuid().ToString();
         }
 
-        public qsPage(XElement pageXml, I project)
+        public qsPage(XElement pageXml, qsProject project)
         {
             theProject = project;
             Name = (string)pageXml.Element(StringTable.Get(596));
@@ -99,7 +99,7 @@ namespace A
 
         // the divs of a page template (the ids between its div markers, in their order): a div not yet on the page is added
         // at the place of its marker; syncPageDivs then drops the divs the template no longer has
-        public List<string> SB(string templateText)
+        public List<string> readTemplateDivs(string templateText)
         {
             List<string> divIDs = new List<string>();
             int start = templateText.IndexOf(StringTable.Get(1673));
@@ -127,7 +127,7 @@ namespace A
             return divs.Any(d => d.divBoxes.Any(db => db.box.GUID == guid));
         }
 
-        public pageDivBox addBox(M box, pageDiv div)
+        public pageDivBox addBox(qsBox box, pageDiv div)
         {
             pageDivBox divBox = new pageDivBox(box, true);
             divBox.index = div.divBoxes.Count + div.divPlugIns.Count;
@@ -172,7 +172,7 @@ namespace A
             Active = (bool)divXml.Element("Active");
             foreach (XElement boxXml in divXml.Elements(StringTable.Get(19917)))
             {
-                M box = page.theProject.boxes.Find(b => b.GUID == (string)boxXml.Attribute(StringTable.Get(15437)));
+                qsBox box = page.theProject.boxes.Find(b => b.GUID == (string)boxXml.Attribute(StringTable.Get(15437)));
                 if (box == null)
                 {
                     page.theProject.reloadReset = true;
@@ -182,7 +182,7 @@ namespace A
             }
             foreach (XElement plugInXml in divXml.Elements("plugIn"))
             {
-                qsPlugIn plugIn = page.theProject.be.Find(p => p.GUID == (string)plugInXml.Element(StringTable.Get(605)));
+                qsPlugIn plugIn = page.theProject.plugIns.Find(p => p.GUID == (string)plugInXml.Element(StringTable.Get(605)));
                 if (plugIn == null)
                 {
                     page.theProject.reloadReset = true;

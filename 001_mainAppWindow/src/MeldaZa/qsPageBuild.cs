@@ -46,10 +46,10 @@ namespace A
                 divHTML[div.ID] = html;
             }
             // the master boxes shown over a column that links to them
-            foreach (M child in sitePage.childList.Distinct().ToList())
+            foreach (qsBox child in sitePage.childList.Distinct().ToList())
             {
                 startBox();
-                theProject.B.getdbTableChildDataBox(child, Name);
+                theProject.language.getdbTableChildDataBox(child, Name);
             }
             writePage(divHTML, boxCSS);
             if (!batch)
@@ -70,9 +70,9 @@ namespace A
         // the box's content for its div; its ajax and export files
         private string buildBox(pageDivBox divBox)
         {
-            M box = divBox.box;
+            qsBox box = divBox.box;
             string actionFile = Name + "_" + box.tableWrapperDivID + "_ajax.php";
-            box.AE(Name, divBox);
+            box.saveLayouts(Name, divBox);
             if (!string.IsNullOrEmpty(sitePage.tempDetailHTML))
             {
                 addToCore(sitePage.tempDetailHTML);
@@ -125,7 +125,7 @@ namespace A
         // the page, its stub, config, script, styles and images in the preview folder
         private void writePage(Dictionary<string, string> divHTML, string boxCSS)
         {
-            I project = theProject;
+            qsProject project = theProject;
             bool compress = project.publishingSite && project.compressCSSonPublish;
 
             // the stub holds the functions of the page's boxes, for the page and its ajax files
@@ -140,7 +140,7 @@ namespace A
             string config = StringTable.Get(project.publishingSite ? 3971 : 4588);
             if (!fileDirIO.checkFileExists(previewFile(config)))
             {
-                project.B.generateConfigFile(project.publishingSite ? project.publishConnectionXML : project.localConnectionXML, config, !project.publishingSite);
+                project.language.generateConfigFile(project.publishingSite ? project.publishConnectionXML : project.localConnectionXML, config, !project.publishingSite);
             }
             if (config != "config.php")
             {

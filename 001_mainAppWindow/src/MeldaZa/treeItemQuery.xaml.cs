@@ -9,7 +9,7 @@ namespace mainAppWindow
     /// </summary>
     public partial class treeItemQuery : UserControl
     {
-        public treeItemQuery(I p, mainProject m) {
+        public treeItemQuery(qsProject p, mainProject m) {
             theProject = p;
             mainP = m;
             InitializeComponent();
@@ -20,8 +20,8 @@ namespace mainAppWindow
             set { _mainP = value; }
         }
 
-        private I _theProject;
-        private I theProject {
+        private qsProject _theProject;
+        private qsProject theProject {
             get { return _theProject; }
             set { _theProject = value; }
         }
@@ -40,11 +40,11 @@ namespace mainAppWindow
             addQuery(Constants.BOX_TYPE_QUERYDETAIL);
         }
 
-        // newQuery checks and runs the query; FC makes the query box, its items and its tree node
+        // newQuery checks and runs the query; qsQuery makes the query box, its items and its tree node
         private void addQuery(string boxType) {
             newQuery newQ = new newQuery(theProject);
             if (newQ.ShowDialog() == true) {
-                FC query = new FC();
+                qsQuery query = new qsQuery();
                 TreeViewItem queryNode = query.createNodeFromString(boxType, newQ._txtBoxName.Text, newQ._QueryBoxMultiline.Text, theProject, mainP);
                 treeNode.Items.Add(queryNode);
             }

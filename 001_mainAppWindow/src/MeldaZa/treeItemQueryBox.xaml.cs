@@ -9,20 +9,20 @@ namespace mainAppWindow
     /// </summary>
     public partial class treeItemQueryBox : UserControl
     {
-        public treeItemQueryBox(I p, mainProject m) {
+        public treeItemQueryBox(qsProject p, mainProject m) {
             theProject = p;
             InitializeComponent();
         }
-        private I theProject;
+        private qsProject theProject;
 
         // DataContext = a query box; newQuery edits the query it was made from
         private void _cmnuEditQuery_Click(object sender, RoutedEventArgs e) {
-            editQuery(DataContext as M, theProject);
+            editQuery(DataContext as qsBox, theProject);
         }
 
         // newQuery edits the query the box was made from; its text binds to the query, so a cancelled edit puts the old text back
-        internal static void editQuery(M box, I project) {
-            FC query = project.dbQueries.Find(q => q.boxGUID == box.GUID);
+        internal static void editQuery(qsBox box, qsProject project) {
+            qsQuery query = project.dbQueries.Find(q => q.boxGUID == box.GUID);
             string queryStr = query.queryStr;
             newQuery editQ = new newQuery(project);
             editQ.setUp(query);

@@ -9,15 +9,15 @@ namespace mainAppWindow
     /// </summary>
     public partial class treeItemQueryDetailBox : UserControl
     {
-        public treeItemQueryDetailBox(I p, mainProject m) {
+        public treeItemQueryDetailBox(qsProject p, mainProject m) {
             theProject = p;
             InitializeComponent();
         }
-        private I theProject;
+        private qsProject theProject;
 
         // DataContext = a query detail box; newQuery edits the query it was made from
         private void _cmnuEditQuery_Click(object sender, RoutedEventArgs e) {
-            treeItemQueryBox.editQuery(DataContext as M, theProject);
+            treeItemQueryBox.editQuery(DataContext as qsBox, theProject);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace mainAppWindow
     /// </summary>
     public partial class treeItemSignins : UserControl
     {
-        public treeItemSignins(I p,mainProject m)
+        public treeItemSignins(qsProject p,mainProject m)
         {
             InitializeComponent();
             theProject = p;
@@ -25,8 +25,8 @@ namespace mainAppWindow
             set { _mainP = value; }
         }
 
-        private I _theProject;
-        private I theProject {
+        private qsProject _theProject;
+        private qsProject theProject {
             get { return _theProject; }
             set { _theProject = value; }
         }
@@ -52,8 +52,8 @@ namespace mainAppWindow
 
                 signinSetup retS = setup;
                 XElement newSigninBox = createProject.createBox(StringTable.Get(2692), newS._txtMPName.Text);
-                OB Signin = new OB(newSigninBox, theProject);
-                Signin.QF(retS);
+                SigninBox Signin = new SigninBox(newSigninBox, theProject);
+                Signin.applySetup(retS);
                 theProject.boxes.Add(Signin);
 
                 var treeItemItem = new treeItemBox(Signin);

@@ -6,7 +6,7 @@ using mainAppWindow;
 
 namespace A
 {
-    // names M reads and writes in the project file; those other readers share (I.loadInterfaces, TableBox, FC, AC) come from the string table
+    // names qsBox reads and writes in the project file; those other readers share (qsProject.loadInterfaces, DeleteBox, qsQuery, qsItem) come from the string table
     public static class PHPConstants
     {
         // box types (the same strings as Constants and the string table)

@@ -7,7 +7,7 @@ using DBClassLibrary;
 
 namespace A
 {
-    public abstract class M : N
+    public abstract class qsBox : IBoxLayout
     {
         public bool boxFlag;
 
@@ -19,10 +19,10 @@ namespace A
         private string _tableName;      // name of underlying table (for data boxes)
         private string _GUID;           // GUID to identify this item
         private string _sourceGUID;     // GUID of item this has been modified from
-        private I _theProject;  // reference to our project
+        private qsProject _theProject;  // reference to our project
         private pageDivBox _theDivBox;   // reference to our corresponding Wpf div box;
         private bool _tableHasKey;       // true if key item exists 
-        private AC _keyItem;         // the key item for this box
+        private qsItem _keyItem;         // the key item for this box
         private string _keyItemGUID; // the key of the key item for this box
         private bool _allowedToDrop;
         private bool _boxHasBeenProcessed;
@@ -87,8 +87,8 @@ namespace A
         private string _overlayWidth;   // should be [width, (prefix)percent, (suffix)%, empty(for auto)]
         private string _overlayMinHeight;   // shoud be [height, (prefix)percent, (suffix)%, empty(for auto)]
 
-        public abstract void AE(string layPath, pageDivBox owner);
-        public virtual void BE(XElement im) { }    // boxes that keep no layout XML of their own leave it
+        public abstract void saveLayouts(string layPath, pageDivBox owner);
+        public virtual void returnLayoutXML(XElement im) { }    // boxes that keep no layout XML of their own leave it
 
         // fields that may appear on the views that relate to them
         public List<XML_ItemProperty> formViewProps = new List<XML_ItemProperty>();
@@ -104,16 +104,16 @@ namespace A
         public Dictionary<string, string> navViewValues = new Dictionary<string, string>();
 
         // login and reget password
-        public List<XML_ItemProperty> Data = new List<XML_ItemProperty>();
-        public Dictionary<string, string> newComboValues = new Dictionary<string, string>();
+        public List<XML_ItemProperty> loginProps = new List<XML_ItemProperty>();
+        public Dictionary<string, string> loginValues = new Dictionary<string, string>();
 
         // fields that may appear on the item edit forms
-        public List<AC> items = new List<AC>();    // item components for Form like box;
-        public List<CustomCode> bg = new List<CustomCode>();    // list of user code items that can be executed at render time
+        public List<qsItem> items = new List<qsItem>();    // item components for Form like box;
+        public List<CustomCode> customCode = new List<CustomCode>();    // list of user code items that can be executed at render time
 
-        public M() { }
+        public qsBox() { }
 
-        public M(XElement im, dbTable blh)
+        public qsBox(XElement im, dbTable blh)
         {
 
             // if we get here something's gone horribly wrong!
@@ -121,7 +121,7 @@ namespace A
             theMsg.ShowDialog();
         }
 
-        public M(XElement im, I proj)
+        public qsBox(XElement im, qsProject proj)
         {
             theProject = proj;
 
@@ -173,7 +173,7 @@ namespace A
             readViews(im);
         }
 
-        public M(XElement im, string sGUID, I proj)
+        public qsBox(XElement im, string sGUID, qsProject proj)
         {
             theProject = proj;
             dbTable localTable;
@@ -213,7 +213,7 @@ namespace A
             overlayMinHeight = (im.Element(PHPConstants.z_itemOverlayMinHeightTag) == null ? "" : (string)im.Element(PHPConstants.z_itemOverlayMinHeightTag));
 
             // OK, now some things set up with a dbTable in mind
-            localTable = theProject.ba.Find(delegate (dbTable T) { return T.GUID == sourceGUID; });
+            localTable = theProject.dbTables.Find(delegate (dbTable T) { return T.GUID == sourceGUID; });
             tableName = localTable.Name;
 
             // names etc
@@ -253,10 +253,10 @@ namespace A
         public string tableName { get { return _tableName; } set { _tableName = value; } }
         public string GUID { get { return _GUID; } set { _GUID = value; } }
         public string sourceGUID { get { return _sourceGUID; } set { _sourceGUID = value; } }
-        public I theProject { get { return _theProject; } set { _theProject = value; } }
+        public qsProject theProject { get { return _theProject; } set { _theProject = value; } }
         public pageDivBox theDivBox { get { return _theDivBox; } set { _theDivBox = value; } }
         public bool tableHasKey { get { return _tableHasKey; } set { _tableHasKey = value; } }
-        public AC keyItem { get { return _keyItem; } set { _keyItem = value; } }
+        public qsItem keyItem { get { return _keyItem; } set { _keyItem = value; } }
         public string keyItemGUID { get { return _keyItemGUID; } set { _keyItemGUID = value; } }
         public bool allowedToDrop { get { return _allowedToDrop; } set { _allowedToDrop = value; } }
         public bool boxHasBeenProcessed { get { return _boxHasBeenProcessed; } set { _boxHasBeenProcessed = value; } }
@@ -389,7 +389,7 @@ namespace A
             XElement htmlItems = new XElement(PHPConstants.z_itemsTag);
 
             var orderedAC = items.OrderBy(A => A.Index);
-            foreach (AC tmpAC in orderedAC)
+            foreach (qsItem tmpAC in orderedAC)
             {
 
                 htmlItems.Add(new XComment("Start of Component " + tmpAC.Name + " Setup"));
@@ -497,7 +497,7 @@ namespace A
                         });
 
             // now get and items for the login box
-            htmlLoginViewOptTag.Add(Data.Where(p => p.newValue != p.defaultValue).Select(p => new XElement(PHPConstants.z_optTag, new object[]{
+            htmlLoginViewOptTag.Add(loginProps.Where(p => p.newValue != p.defaultValue).Select(p => new XElement(PHPConstants.z_optTag, new object[]{
                         new XElement(PHPConstants.z_optTagTag,p.tag),
                         new XElement(PHPConstants.z_optParamTag,p.newValue)
                         })));
@@ -587,7 +587,7 @@ namespace A
                 emailSubjectTxt = (string)login.Element(PHPConstants.z_loginEmailSubjectTxt);
                 resetPasswordLength = (string)login.Element(PHPConstants.z_loginEmailLengthPasswordTxt);
                 resetPasswordUseHTML = (bool)login.Element(PHPConstants.z_loginEmailHTMLTxt);
-                readOptions(login, Data, newComboValues);
+                readOptions(login, loginProps, loginValues);
             }
             enterEmailTxt = login == null ? "" : (string)login.Element(PHPConstants.z_loginNoEmailTxt);
             emailNotFoundTxt = login == null ? "" : (string)login.Element(PHPConstants.z_loginEmailNotFoundTxt);
@@ -632,12 +632,12 @@ namespace A
             get { return theProject.imageFolders.Select(f => new imageItem { Name = f, imagePath = f.Replace("_", "/") }).ToList(); }
         }
 
-        // items of a box element (element name and item loading as TableBox does); with columns every column item must match a column of the table
+        // items of a box element (element name and item loading as DeleteBox does); with columns every column item must match a column of the table
         protected void loadItems(XElement im, List<DBClassLibrary.dataBaseColumn> columns)
         {
             foreach (XElement itemElement in im.Descendants(PHPConstants.z_itemsTag).Descendants(StringTable.Get(578)))
             {
-                AC item = new AC(itemElement, this);
+                qsItem item = new qsItem(itemElement, this);
                 if (columns != null && item.dbColType && !item.isUserItem)    // a user item (newUserItem) names no column
                 {
                     item.dbColumn = columns.Find(column => column.Name == item.Name);
@@ -653,7 +653,7 @@ namespace A
 
         public void addItem(XElement itemXml)
         {
-            items.Add(new AC(itemXml, this));
+            items.Add(new qsItem(itemXml, this));
         }
 
         public void searchkeyItem() { //- will find keyDB item if available or set no key

@@ -69,7 +69,7 @@ namespace mainAppWindow
                 }
                 else
                 {
-                    dbTable source = theItem.Parent.theProject.ba.Find(t => t.GUID == theItem.Parent.sourceGUID);
+                    dbTable source = theItem.Parent.theProject.dbTables.Find(t => t.GUID == theItem.Parent.sourceGUID);
                     html += StringTable.Get(75332) + source.Name + StringTable.Get(72632) + theItem.Name + StringTable.Get(72671);
                 }
             }
@@ -130,7 +130,7 @@ namespace mainAppWindow
             }
             else
             {
-                dbTable source = theItem.Parent.theProject.ba.Find(t => t.GUID == theItem.Parent.sourceGUID);
+                dbTable source = theItem.Parent.theProject.dbTables.Find(t => t.GUID == theItem.Parent.sourceGUID);
                 html += StringTable.Get(75941) + source.Name + StringTable.Get(72632) + theItem.Name + StringTable.Get(72671);
             }
 

@@ -7,7 +7,7 @@ using System.Xml.Linq;
 using System.IO;
 using helpers_extensions;
 namespace mainAppWindow {
-	public partial class PHP : LanguageBase, CC {
+	public partial class PHP : LanguageBase, ILanguageOutput {
 		private string AJAXrunFilterFile = "filtersqlTable.php";
 		private string pageXML = "pages.xml", connectionsXML = "connections.xml";
 		public PHP() {
@@ -16,7 +16,7 @@ namespace mainAppWindow {
 			string retVal = "array($_GET[\"" + inVar + "\"], $_POST[\"" + inVar + "\"], $_REQUEST[\"" + inVar + "\"]);\r\n";
 			return retVal;
 		}
-		void getGetResultAsTable(string tableName, M box, string pageName, string formName, string pagerPos, string query, string whereClause = "", string functionPrefix = "getResultAsTable_") {
+		void getGetResultAsTable(string tableName, qsBox box, string pageName, string formName, string pagerPos, string query, string whereClause = "", string functionPrefix = "getResultAsTable_") {
 			string jumpEntry = "";
 			sitePage.HTML = "if(typeof(evalResult)=='undefined' || runCount > 10){";
 			string securityBoxName = "";
@@ -60,7 +60,7 @@ namespace mainAppWindow {
 			}
 			sitePage.HTML += "}";
 		}
-		private void copyTableLayoutAssets(M box) {
+		private void copyTableLayoutAssets(qsBox box) {
 			if ( box.existingTableLayout != box.newTableLayout ) {
 				box.existingTableLayout = box.newTableLayout;
 				string divDir = box.theProject.PreviewDirPath + "/" + box.boxImageDirName;
@@ -79,7 +79,7 @@ namespace mainAppWindow {
 			css = css.Replace("[image_dir]", "./" + box.boxImageDirName + "/");
 			sitePage.CSS = css.Replace("[unique_table_name]", box.tableWrapperDivID);
 		}
-		private XElement copyCardLayoutAssets(M box) {
+		private XElement copyCardLayoutAssets(qsBox box) {
 			if ( box.existingCardLayout != box.newCardLayout ) {
 				box.existingCardLayout = box.newCardLayout;
 				string divDir = Path.Combine(box.theProject.PreviewDirPath + "/" + box.boxImageDirName);
@@ -99,7 +99,7 @@ namespace mainAppWindow {
 			sitePage.CSS = css.Replace("[unique_table_name]", box.tableWrapperDivID);
 			return layout;
 		}
-		private string getPagerClass(M box) {
+		private string getPagerClass(qsBox box) {
 			string pagerClass = "pagerNone";
 			if ( box.pagerDisplayItemsPerPage && box.pagerDisplayJumpMenu ) {
 				pagerClass = "pagerItemsAndJump";
@@ -111,8 +111,8 @@ namespace mainAppWindow {
 			return pagerClass;
 		}
 #region table file
-		public override void getdbTableDataBox(M box, string pageName, pageDivBox divBox) {
-			dbTable theTable = box.theProject.ba.Concat(box.theProject.bb).FirstOrDefault(x => x.GUID == box.sourceGUID);
+		public override void getdbTableDataBox(qsBox box, string pageName, pageDivBox divBox) {
+			dbTable theTable = box.theProject.dbTables.Concat(box.theProject.dbViews).FirstOrDefault(x => x.GUID == box.sourceGUID);
 			box.theDivBox = divBox;
 			box.boxImageDirName = theTable.Name.ToLower() + "_" + box.localName.ToLower();
 			var displayOrder = 
@@ -121,9 +121,9 @@ namespace mainAppWindow {
 				where n.Name == it.Name
 				orderby n.index
 				select it;
-			List<AC> displayOrderList = displayOrder.ToList();
+			List<qsItem> displayOrderList = displayOrder.ToList();
 			bool showFiltering = false;
-			foreach (AC ac in displayOrderList){
+			foreach (qsItem ac in displayOrderList){
 				showFiltering |= ac.filterByColumn;
 			}
 			string query = "select * from " + theTable.Name + " ";
@@ -161,7 +161,7 @@ namespace mainAppWindow {
 			string filterCases = "";
 			int columnCount = 0;
 			sitePage.inlineDetails = "";
-			foreach (AC ac in displayOrderList) {
+			foreach (qsItem ac in displayOrderList) {
 				css = css + "." + box.tableWrapperDivID + "_col_" + ac.Name + "{" + ac.getCss() + "}";
 				if ( ac.Name != "Record_Count" && ac.Name != "Theme_Drop" && ac.Name != "Export_Data" ) {
 					phpVariables += ac.getPhpVariable();
@@ -299,8 +299,8 @@ namespace mainAppWindow {
 			sitePage.ajaxPHP += "\r\n?>";
 			getGetResultAsTable( theTable.Name, box, pageName, sitePage.formName, getPagerClass(box), query, additionalWhereClause, "getSortFilterTable_" );
 		}
-		public override void getdbCardDataBox(M box, string pageName, pageDivBox divBox) {
-			dbTable theTable = box.theProject.ba.Concat(box.theProject.bb).FirstOrDefault(x => x.GUID == box.sourceGUID);
+		public override void getdbCardDataBox(qsBox box, string pageName, pageDivBox divBox) {
+			dbTable theTable = box.theProject.dbTables.Concat(box.theProject.dbViews).FirstOrDefault(x => x.GUID == box.sourceGUID);
 			box.theDivBox = divBox;
 			box.boxImageDirName = theTable.Name.ToLower() + "_card_" + box.localName.ToLower();
 			XElement layout = copyCardLayoutAssets(box);
@@ -324,7 +324,7 @@ namespace mainAppWindow {
 				string mapping = (string)layoutItem.Element("name");
 				string token = "[" + mapping + "]";
 				string defaultValue = (string)layoutItem.Element("default");
-				AC ac = box.items.Find(x => x.cardLayoutMapping == mapping);
+				qsItem ac = box.items.Find(x => x.cardLayoutMapping == mapping);
 				if ( ac == null ) {
 					cardHTML = cardHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 					continue;
@@ -359,7 +359,7 @@ namespace mainAppWindow {
 					} else if ( ac.itemType.ToLower() == "image" ) {
 						string imageTitle = ac.imageTitle;
 						if ( ac.imageTitleField != "(none)" && ac.imageTitleField != null ) {
-							AC titleItem = ac.Parent.items.FirstOrDefault(x => x.Name == ac.imageTitleField);
+							qsItem titleItem = ac.Parent.items.FirstOrDefault(x => x.Name == ac.imageTitleField);
 							if ( titleItem.isUserItem ) {
 								imageTitle = sitePage.parseExpression(titleItem.userExpression, "php");
 							} else {
@@ -417,8 +417,8 @@ namespace mainAppWindow {
 				cardHTML = cardHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 			}
 			string sortOptions = "<option value=\"\">Sort by</option>";
-			List<AC> sortItems = box.items.FindAll(x => x.sortByColumn).ToList();
-			foreach ( AC ac in sortItems ) {
+			List<qsItem> sortItems = box.items.FindAll(x => x.sortByColumn).ToList();
+			foreach ( qsItem ac in sortItems ) {
 				hasSorting = true;
 				string sortColumn = ac.Name;
 				if ( ac.castAsDecimal ) {
@@ -427,8 +427,8 @@ namespace mainAppWindow {
 				sortOptions = sortOptions + "<option value=\"" + ac.Name + "\" data-sort=\"" + sortColumn + "\">" + ac.Name + "</option>";
 			}
 			string filterInputs = "";
-			List<AC> filterItems = box.items.FindAll(x => x.filterByColumn).ToList();
-			foreach ( AC ac in filterItems ) {
+			List<qsItem> filterItems = box.items.FindAll(x => x.filterByColumn).ToList();
+			foreach ( qsItem ac in filterItems ) {
 				postFilters += ac.getCardPostFilter(theTable);
 				filterInputs += ac.getCardFilterInput(theTable, formName, pageName);
 			}
@@ -533,8 +533,8 @@ namespace mainAppWindow {
 		}
 		#endregion
 #region query file
-		public override void getdbQueryDataBox(M box, string pageName, pageDivBox divBox) {
-			FC theQuery = box.theProject.dbQueries.Find(x => x.GUID == box.sourceGUID);
+		public override void getdbQueryDataBox(qsBox box, string pageName, pageDivBox divBox) {
+			qsQuery theQuery = box.theProject.dbQueries.Find(x => x.GUID == box.sourceGUID);
 			box.theDivBox = divBox;
 			box.boxImageDirName = theQuery.Name.ToLower() + "_query";
 			var displayOrder = 
@@ -542,7 +542,7 @@ namespace mainAppWindow {
 				where it.isUsed
 				orderby it.index
 				select it;
-			List<AC> displayOrderList = new List<AC>();
+			List<qsItem> displayOrderList = new List<qsItem>();
 			foreach ( pageDivBoxItem pdbi in displayOrder ) {
 				displayOrderList.Add(box.items.Find(x => x.Name == pdbi.Name));
 			}
@@ -564,14 +564,14 @@ namespace mainAppWindow {
 			string css = "";
 			int columnCount = 0;
 			sitePage.inlineDetails = "";
-			foreach (AC ac in displayOrderList) {
+			foreach (qsItem ac in displayOrderList) {
 				css = css + "." + box.tableWrapperDivID + "_col_" + ac.VarName + "{" + ac.getCss() + "}";
 				phpVariables += ac.getPhpVariable();
 				headers += ac.getQueryHeader(theQuery, formName, pageName);
 				string detail = "";
 				string dbidclick = "";
 				if ( ac.dbColType == false ) {
-					FC detailQuery = box.theProject.dbQueries.Where(x => x.Name == box.queryDetailsBoxName).FirstOrDefault();
+					qsQuery detailQuery = box.theProject.dbQueries.Where(x => x.Name == box.queryDetailsBoxName).FirstOrDefault();
 					if ( detailQuery != null ) {
 						ac.detailJSDump = detailQuery.Name + "_detail";
 						ac.pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == ac.GUID);
@@ -615,7 +615,7 @@ namespace mainAppWindow {
 			}
 			string query = theQuery.queryStr;
 			if (!string.IsNullOrEmpty(sitePage.inlineDetails)) {
-				FC detailQuery = box.theProject.dbQueries.Find(x => x.Name == box.queryDetailsBoxName);
+				qsQuery detailQuery = box.theProject.dbQueries.Find(x => x.Name == box.queryDetailsBoxName);
 				string detailQueryStr = detailQuery.queryStr;
 				sitePage.inlineDetails = sitePage.inlineDetails.ReplaceFirst("[cols]", columnCount.ToString());
 				sitePage.inlineDetails = sitePage.inlineDetails.ReplaceFirst("[table_name]", theQuery.Name);
@@ -637,7 +637,7 @@ namespace mainAppWindow {
 			// a query box gets them from dbtablesubbox_sort.php as a data box does, over the query's columns; it has no multi-select
 			string querySortOptions = "<option value=\"\">Sort by</option>";
 			string querySortCases = "";
-			foreach ( AC ac in displayOrderList.Where(x => x.dbColType && !x.isUserItem) ) {
+			foreach ( qsItem ac in displayOrderList.Where(x => x.dbColType && !x.isUserItem) ) {
 				querySortOptions += "<option value=\"" + ac.VarName + "\">" + ac.displayName + "</option>";
 				querySortCases += "case '" + ac.VarName + "': break;";
 			}
@@ -692,8 +692,8 @@ namespace mainAppWindow {
 			sitePage.ajaxPHP += "\r\n?>";
 			getGetResultAsTable(tableName, box, pageName, formName, getPagerClass(box), query, "", "getSortFilterTable_");
 		}
-		public override void getdbQueryCardDataBox(M box, string pageName, pageDivBox divBox) {
-			FC theQuery = box.theProject.dbQueries.Find(x => x.GUID == box.sourceGUID);
+		public override void getdbQueryCardDataBox(qsBox box, string pageName, pageDivBox divBox) {
+			qsQuery theQuery = box.theProject.dbQueries.Find(x => x.GUID == box.sourceGUID);
 			box.theDivBox = divBox;
 			box.boxImageDirName = theQuery.Name.ToLower() + "_query_cards";
 			XElement layout = copyCardLayoutAssets(box);
@@ -712,14 +712,14 @@ namespace mainAppWindow {
 				string mapping = (string)layoutItem.Element("name");
 				string token = "[" + mapping + "]";
 				string defaultValue = (string)layoutItem.Element("default");
-				AC ac = box.items.Find(x => x.cardLayoutMapping == mapping);
+				qsItem ac = box.items.Find(x => x.cardLayoutMapping == mapping);
 				if ( ac == null ) {
 					cardHTML = cardHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 					continue;
 				}
 				if ( !ac.dbColType ) {
 					pageDivBoxItem pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == ac.GUID);
-					FC detailQuery = box.theProject.dbQueries.Where(x => x.Name == box.queryDetailsBoxName).FirstOrDefault();
+					qsQuery detailQuery = box.theProject.dbQueries.Where(x => x.Name == box.queryDetailsBoxName).FirstOrDefault();
 					string message;
 					if ( detailQuery == null ) {
 						message = "On page " + pageName + " the box " + box.Name + " has no detail query set.";
@@ -765,7 +765,7 @@ namespace mainAppWindow {
 					} else if ( ac.itemType.ToLower() == "image" ) {
 						string imageTitle = ac.imageTitle;
 						if ( ac.imageTitleField != "(none)" && ac.imageTitleField != null ) {
-							AC titleItem = ac.Parent.items.FirstOrDefault(x => x.Name == ac.imageTitleField);
+							qsItem titleItem = ac.Parent.items.FirstOrDefault(x => x.Name == ac.imageTitleField);
 							if ( titleItem.isUserItem ) {
 								imageTitle = sitePage.parseExpression(titleItem.userExpression, "php");
 							} else {
@@ -887,9 +887,9 @@ namespace mainAppWindow {
 			getGetResultAsTable(tableName, box, pageName, formName, getPagerClass(box), query, "", "getSortFilterCards_");
 		}
 #endregion
-		public override void getAddEditBox(M box) {
+		public override void getAddEditBox(qsBox box) {
 			sitePage.editBoxTemplate = false;
-			dbTable theTable = box.theProject.ba.Find(x => x.GUID == box.sourceGUID);
+			dbTable theTable = box.theProject.dbTables.Find(x => x.GUID == box.sourceGUID);
 			box.boxImageDirName = theTable.Name.ToLower() + "_" + box.localName.ToLower();
 			if ( box.existingTableLayout != box.newTableLayout ) {
 				box.existingTableLayout = box.newTableLayout;
@@ -933,11 +933,11 @@ namespace mainAppWindow {
 			string selectQuery = "SELECT * FROM " + theTable.Name + " WHERE " + box.keyItem.Name + " = '\".$key.\"'";
 			formContents = formContents.Replace("[select_query]", selectQuery);
 			string uniqueCheck = "";
-			foreach ( AC ac in displayOrder ) {
+			foreach ( qsItem ac in displayOrder ) {
 				insertQuery = insertQuery + " " + ac.Name + ",";
 			}
 			insertQuery = insertQuery.ReplaceLast(",", ") VALUES (");
-			foreach ( AC ac in displayOrder ) {
+			foreach ( qsItem ac in displayOrder ) {
 				if ( ac.dbColumn.isUnique || ac.dbColumn.isKey && !ac.dbColumn.isAutoIncrement ) {
 					uniqueCheck = uniqueCheck + ac.Name + " = '\".$" + ac.Name + ".\"' OR ";
 				}
@@ -992,7 +992,7 @@ namespace mainAppWindow {
 			formContents = formContents.Replace("[table_rows]", addCells);
 			formContents = formContents.Replace("[table_edit_rows]", editCells);
 			string securityBoxName = "";
-			M tableBox = box.theProject.boxes.FirstOrDefault(x => x.sourceGUID == box.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA);
+			qsBox tableBox = box.theProject.boxes.FirstOrDefault(x => x.sourceGUID == box.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA);
 			if ( tableBox != null ) {
 				if ( tableBox.securityLevel > 0 ) {
 					securityBoxName = "pageTable";
@@ -1006,7 +1006,7 @@ namespace mainAppWindow {
 			actionFile = actionFile.Replace("[page_name]", sitePage.pagename);
 			actionFile = actionFile.ReplaceFirst("[security_name]", securityBoxName);
 			actionFile = actionFile.Replace("[unique_table_name]", box.tableWrapperDivID.Replace("_edit", ""));
-			// the id the form checks of its items look their inputs up under (VD, WD: "#<wrapper, _box as _edit> [name=<item>]")
+			// the id the form checks of its items look their inputs up under (ListMenuField, PasswordField: "#<wrapper, _box as _edit> [name=<item>]")
 			actionFile = actionFile.Replace("[holder_id]", box.tableWrapperDivID.Replace("_box", "_edit"));
 			actionFile = actionFile.Replace("[db_table_name]", theTable.Name);
 			actionFile = actionFile.Replace("[key_column]", box.keyItem.Name);
@@ -1040,9 +1040,9 @@ namespace mainAppWindow {
 			}
 			sitePage.overlaySize += "}\r\n";
 		}
-		public override void generateEditorConfigBox(M box) {
+		public override void generateEditorConfigBox(qsBox box) {
 			sitePage.editBoxTemplate = true;
-			dbTable theTable = box.theProject.ba.Find(x => x.GUID == box.sourceGUID);
+			dbTable theTable = box.theProject.dbTables.Find(x => x.GUID == box.sourceGUID);
 			box.boxImageDirName = theTable.Name.ToLower() + "_" + box.localName.ToLower();
 			string divDir = box.theProject.previewEditorPath + "/editor_assets";
 			DirectoryInfo divInfo = new DirectoryInfo(divDir);
@@ -1073,7 +1073,7 @@ namespace mainAppWindow {
 			}
 			string cells = "";
 			string labels = "";
-			foreach ( AC ac in displayOrder ) {
+			foreach ( qsItem ac in displayOrder ) {
 				if ( !ac.dbColumn.isKey || !ac.dbColumn.isAutoIncrement ) {
 					string label = ac.getLabelCell();
 					labels += label;
@@ -1100,10 +1100,10 @@ namespace mainAppWindow {
 			helpers_extensions.fileDirIO.writeFileStream(previewEditorPath + "/validator.html", validator);
 			sitePage.editBoxTemplate = false;
 		}
-		public override void getDeleteBox(M box) {
-			dbTable theTable = box.theProject.ba.Find(x => x.GUID == box.sourceGUID);
+		public override void getDeleteBox(qsBox box) {
+			dbTable theTable = box.theProject.dbTables.Find(x => x.GUID == box.sourceGUID);
 			string securityBoxName = "";
-			M tableBox = box.theProject.boxes.FirstOrDefault(x => x.sourceGUID == box.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA);
+			qsBox tableBox = box.theProject.boxes.FirstOrDefault(x => x.sourceGUID == box.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA);
 			if ( tableBox != null ) {
 				if ( tableBox.securityLevel > 0 ) {
 					securityBoxName = "pageTable";
@@ -1120,14 +1120,14 @@ namespace mainAppWindow {
 			string outFile = box.theProject.PreviewDirPath + "/" + sitePage.pagename + "_" + box.tableWrapperDivID.Replace("_box", "_delete") + "_ajax.php";
 			helpers_extensions.fileDirIO.writeFileStream(outFile, deleteFile);
 		}
-		public override void getdbTableChildDataBox(M box, string pageName) {
-			dbTable theTable = box.theProject.ba.Find(x => x.GUID == box.sourceGUID);
+		public override void getdbTableChildDataBox(qsBox box, string pageName) {
+			dbTable theTable = box.theProject.dbTables.Find(x => x.GUID == box.sourceGUID);
 			licenseValidator validator = new licenseValidator();
 			validator.productKey = AJAXrunFilterFile + connectionsXML + pageXML;
 			validator.mode = licenseMode.Standard;
 			box.boxImageDirName = theTable.Name.ToLower() + "_" + box.localName.ToLower();
 			string output = "";
-			List<AC> displayOrder = (
+			List<qsItem> displayOrder = (
 				from it in box.items
 				where it.isUsed && it.dbColType
 				orderby it.Index
@@ -1140,7 +1140,7 @@ namespace mainAppWindow {
 			string headers = "";
 			int columnCount = 0;
 			sitePage.gettingChildDetail = true;
-			foreach ( AC ac in displayOrder ) {
+			foreach ( qsItem ac in displayOrder ) {
 				string detail = "";
 				string dbidclick = "";
 				phpVariables += ac.getPhpVariable();
@@ -1172,7 +1172,7 @@ namespace mainAppWindow {
 		}
 		// the $security a detail box's ajax file and page part set before getDetail checks it: the name its security level
 		// and sign-in box give, as a data box's ajax file sets it
-		private string detailSecurity(M box) {
+		private string detailSecurity(qsBox box) {
 			string securityBoxName = "";
 			if ( box.securityLevel > 0 ) {
 				securityBoxName = "pageTable";
@@ -1183,7 +1183,7 @@ namespace mainAppWindow {
 			}
 			return "$security = '" + securityBoxName + "';\r\n";
 		}
-		private void copyDetailLayoutAssets(M box) {
+		private void copyDetailLayoutAssets(qsBox box) {
 			box.existingCardLayout = box.newCardLayout;
 			string divDir = Path.Combine(box.theProject.PreviewDirPath + "/" + box.boxImageDirName);
 			DirectoryInfo divInfo = new DirectoryInfo(divDir);
@@ -1196,7 +1196,7 @@ namespace mainAppWindow {
 				helpers_extensions.fileDirIO.CopyAllFilesTo(dirInfo, divDir, false);
 			}
 		}
-		public override void getDetailBox(M box, string pageName, pageDivBox divBox) {
+		public override void getDetailBox(qsBox box, string pageName, pageDivBox divBox) {
 			string wrapperID = box.tableWrapperDivID;
 			licenseValidator validator = new licenseValidator();
 			validator.productKey = AJAXrunFilterFile + connectionsXML + pageXML;
@@ -1205,7 +1205,7 @@ namespace mainAppWindow {
 			if ( !validator.isValid() && validator.state != licenseState.None ) {
 				wrapperID = "_" + wrapperID;
 			}
-			dbTable theTable = box.theProject.ba.Find(x => x.GUID == box.sourceGUID);
+			dbTable theTable = box.theProject.dbTables.Find(x => x.GUID == box.sourceGUID);
 			box.boxImageDirName = theTable.Name.ToLower() + "_" + box.localName.ToLower();
 			if ( box.existingCardLayout != box.newCardLayout ) {
 				copyDetailLayoutAssets(box);
@@ -1243,7 +1243,7 @@ namespace mainAppWindow {
 				string mapping = (string)layoutItem.Element("name");
 				string token = "[" + mapping + "]";
 				string defaultValue = (string)layoutItem.Element("default");
-				AC ac = box.items.Find(x => x.cardLayoutMapping == mapping);
+				qsItem ac = box.items.Find(x => x.cardLayoutMapping == mapping);
 				if ( ac == null ) {
 					detailHTML = detailHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 					continue;
@@ -1281,8 +1281,8 @@ namespace mainAppWindow {
 			}
 			sitePage.detailHTML = "<?php\r\n" + detailQuery + "?>";
 		}
-		public override void getQueryDetailBox(M box, string pageName, pageDivBox divBox) {
-			FC theQuery = box.theProject.dbQueries.Find(x => x.GUID == box.sourceGUID);
+		public override void getQueryDetailBox(qsBox box, string pageName, pageDivBox divBox) {
+			qsQuery theQuery = box.theProject.dbQueries.Find(x => x.GUID == box.sourceGUID);
 			box.boxImageDirName = theQuery.Name.ToLower();
 			if ( box.existingCardLayout != box.newCardLayout ) {
 				box.existingCardLayout = box.newCardLayout;
@@ -1318,7 +1318,7 @@ namespace mainAppWindow {
 				string mapping = (string)layoutItem.Element("name");
 				string token = "[" + mapping + "]";
 				string defaultValue = (string)layoutItem.Element("default");
-				AC ac = box.items.Find(x => x.cardLayoutMapping == mapping);
+				qsItem ac = box.items.Find(x => x.cardLayoutMapping == mapping);
 				if ( ac == null ) {
 					detailHTML = detailHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 					continue;
@@ -1378,11 +1378,11 @@ namespace mainAppWindow {
 			}
 		}
 		// a menu box: its items as nested lists, each linking to a page of the project or to its own URL
-		public override void getMenuBox(M box, string pageName, pageDivBox divBox) {
+		public override void getMenuBox(qsBox box, string pageName, pageDivBox divBox) {
 			sitePage.HTML = "<ul class=\"qsMenu " + box.menuOrientation + "\" id=\"" + box.tableWrapperDivID + "\">" + getMenuItems(box, PHPConstants.z_root) + "</ul>";
 			sitePage.CSS = "#" + box.tableWrapperDivID + " a.current { font-weight: bold; }";
 		}
-		private string getMenuItems(M box, string parent) {
+		private string getMenuItems(qsBox box, string parent) {
 			string items = "";
 			foreach ( navItem item in box.navItems.Where(x => x.parent == parent).OrderBy(x => x.index) ) {
 				string link = string.IsNullOrEmpty(item.URL) ? item.page + box.theProject.publishEXT : item.URL;
@@ -1395,7 +1395,7 @@ namespace mainAppWindow {
 		}
 		// a sign-in box: the form of its layout, or once signed in the layout's greeting; the page signs in and out through
 		// signin() of the site's runtime with the box's user table and columns
-		public override void getSigninBox(M box, string pageName, pageDivBox divBox) {
+		public override void getSigninBox(qsBox box, string pageName, pageDivBox divBox) {
 			string layoutName = string.IsNullOrEmpty(box.newCardLayout) ? "default" : box.newCardLayout;
 			XElement layout = logger.loadXML(Path.Combine(helpers_extensions.fileDirIO.templateSigninDir, layoutName, "layout.xml"));
 			XElement requirements = logger.loadXML(Path.Combine(helpers_extensions.fileDirIO.templateSigninDir, layoutName, "LAYOUT_REQUIREMENTS.XML"));
@@ -1405,7 +1405,7 @@ namespace mainAppWindow {
 			string signedIn = (string)layout.Element("signedin") ?? "";
 			string css = (string)layout.Element("css") ?? "";
 			foreach ( XElement param in requirements.Descendants("param") ) {
-				XML_ItemProperty property = new XML_ItemProperty(param, box.newComboValues);
+				XML_ItemProperty property = new XML_ItemProperty(param, box.loginValues);
 				form = form.Replace("[" + property.tag + "]", property.newValue);
 				signedIn = signedIn.Replace("[" + property.tag + "]", property.newValue);
 			}

@@ -9,9 +9,9 @@ namespace mainAppWindow
 {
 	public partial class AdditionalOption : Window
 	{
-		private AC _theItem;
+		private qsItem _theItem;
 
-		private M _theBox;
+		private qsBox _theBox;
 
 		private CartOption _theOption;
 
@@ -19,7 +19,7 @@ namespace mainAppWindow
 
 		private bool _editing;
 
-		public M theBox
+		public qsBox theBox
 		{
 			get
 			{
@@ -31,7 +31,7 @@ namespace mainAppWindow
 			}
 		}
 
-		public AC theItem
+		public qsItem theItem
 		{
 			get
 			{
@@ -60,7 +60,7 @@ namespace mainAppWindow
 			this.InitializeComponent();
 		}
 
-		public void setUp(AC I, M B, CartOption co)
+		public void setUp(qsItem I, qsBox B, CartOption co)
 		{
 			this._itemLoaded = false;
 			this._editing = false;
@@ -72,7 +72,7 @@ namespace mainAppWindow
 			this._itemLoaded = true;
 		}
 
-		public void setUpEditing(AC I, M B, CartOption co)
+		public void setUpEditing(qsItem I, qsBox B, CartOption co)
 		{
 			this._itemLoaded = false;
 			this._editing = true;
@@ -99,10 +99,10 @@ namespace mainAppWindow
 				strs.Add(StringTable.Get(9807));
 			}
 			strs.AddRange(
-				from dataBaseTable table in this.theBox.theProject.A.genericDb.dataBaseTables
+				from dataBaseTable table in this.theBox.theProject.projectDb.genericDb.dataBaseTables
 				select table.Name);
 			this._cmbOptionTableList.ItemsSource = strs;
-			dataBaseTable dataBaseTable = this.theBox.theProject.A.genericDb.dataBaseTables.Find((dataBaseTable table) => table.Name == this.theOption.cartOptionSelectedTable);
+			dataBaseTable dataBaseTable = this.theBox.theProject.projectDb.genericDb.dataBaseTables.Find((dataBaseTable table) => table.Name == this.theOption.cartOptionSelectedTable);
 			List<string> strs1 = new List<string>()
 			{
 				StringTable.Get(9836)
@@ -161,7 +161,7 @@ namespace mainAppWindow
 		{
 			if (this._itemLoaded)
 			{
-				dataBaseTable dataBaseTable = this.theBox.theProject.A.genericDb.dataBaseTables.Find((dataBaseTable table) => table.Name == (string)e.AddedItems[0]);
+				dataBaseTable dataBaseTable = this.theBox.theProject.projectDb.genericDb.dataBaseTables.Find((dataBaseTable table) => table.Name == (string)e.AddedItems[0]);
 				List<string> strs = new List<string>()
 				{
 					StringTable.Get(9836)

@@ -21,9 +21,9 @@ namespace mainAppWindow
             this.InitializeComponent();
         }
 
-        private M boxData { get; set; }
+        private qsBox boxData { get; set; }
 
-        public void setUp(M box)
+        public void setUp(qsBox box)
         {
             boxData = box;
             this.DataContext = box;

@@ -13,7 +13,7 @@ namespace mainAppWindow
 {
     public class qsPlugIn
     {
-        I theProject { get; set; }
+        qsProject theProject { get; set; }
 
         public string Name { get; set; }
         public string version { get; set; }
@@ -32,7 +32,7 @@ namespace mainAppWindow
 
         public qsPlugIn() { }
 
-        public qsPlugIn(string dllName, I proj)
+        public qsPlugIn(string dllName, qsProject proj)
         {
             theProject = proj;
             pluginXML = logger.loadXML(fileDirIO.pluginDir + dllName + "\\plugin.xml");
@@ -75,7 +75,7 @@ namespace mainAppWindow
             if (usingTableLists)
             {
                 XElement tableSetsXML = new XElement("tableSets");
-                foreach (dbTable tbl in theProject.ba)
+                foreach (dbTable tbl in theProject.dbTables)
                 {
                     tableSetsXML.Add(tbl.getTableDataSetXML());
                 }

@@ -15,7 +15,7 @@ namespace mainAppWindow
     {
         private const string blankFile = "-Blank File-";
 
-        public createNewPage(qsGroup group, I project)
+        public createNewPage(qsGroup group, qsProject project)
         {
             theGroup = group;
             theProject = project;
@@ -32,7 +32,7 @@ namespace mainAppWindow
         }
 
         private qsGroup theGroup { get; set; }
-        private I theProject { get; set; }
+        private qsProject theProject { get; set; }
 
         public string newPageName { get; set; }
         public string existPageName { get; set; }

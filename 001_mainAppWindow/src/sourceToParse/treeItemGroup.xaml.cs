@@ -25,10 +25,10 @@ namespace mainAppWindow
         #region Getter/Setter
 
         private mainProject mainP { get; set; }
-        private A.I theProject { get; set; }
+        private A.qsProject theProject { get; set; }
         
         #endregion
-        public treeItemGroup (A.I project, mainProject mp)
+        public treeItemGroup (A.qsProject project, mainProject mp)
         {
             theProject = project;
             mainP = mp;
@@ -150,7 +150,7 @@ namespace mainAppWindow
                         + "\\"
                         + "index.php");
 
-                    createProject.SB(text);
+                    createProject.readTemplateDivs(text);
                     text = text.Replace("#xml_","<?xml");
                     text = text.Replace("[IMAGEDIR]", createProject.scriptImageDir);
 

@@ -29,7 +29,7 @@ namespace mainAppWindow
         private RelayCommand _cmdCloseCommand;
         private string dbFileName = "";
         public string testFileName { get; set; }
-        public AC theItem { get; set; }
+        public qsItem theItem { get; set; }
         public string temp { get; set; }
         private string watermarkPreview { get; set; }
         private bool refreshB {get; set;}
@@ -68,7 +68,7 @@ namespace mainAppWindow
             _cmbFileType.SelectionChanged += _itemChoice_SelectionChanged;
         }
 
-        public void setUpEditorBox(AC I)
+        public void setUpEditorBox(qsItem I)
         {
             inProgress = false;
             refreshB = false;
@@ -177,11 +177,11 @@ namespace mainAppWindow
                 {
                     listOfTableColumns.Add("NONE");
                 }
-            List<string> availTables = theItem.Parent.theProject.A.genericDb.dataBaseTables.Select(m => m.Name).ToList();
+            List<string> availTables = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Select(m => m.Name).ToList();
             listOfTableColumns.AddRange(availTables);
             _lstRadioTableList.ItemsSource = listOfTableColumns;
 
-            dataBaseTable dis = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == theItem.radioSelectedTable);
+            dataBaseTable dis = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == theItem.radioSelectedTable);
             
                 List<string> loadList = new List<string>();
                 loadList.Add(StringTable.Get(9836));
@@ -235,7 +235,7 @@ namespace mainAppWindow
             if (inProgress)
             {
                 theItem.radioSelectedTable = (string)e.AddedItems[0];
-                dataBaseTable tabe = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
+                dataBaseTable tabe = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
                 List<string> userList = new List<string>();
                 userList.Add(StringTable.Get(9836)); // the generator's "no column"
                 if (tabe != null)
@@ -273,11 +273,11 @@ namespace mainAppWindow
             {
                 listOfTableColumns.Add("NONE");
             }
-            List<string> availTables = theItem.Parent.theProject.A.genericDb.dataBaseTables.Select(m => m.Name).ToList();
+            List<string> availTables = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Select(m => m.Name).ToList();
             listOfTableColumns.AddRange(availTables);
             _listTableList.ItemsSource = listOfTableColumns;
 
-            dataBaseTable dis = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == theItem.listSelectedTable);
+            dataBaseTable dis = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == theItem.listSelectedTable);
 
             List<string> loadList = new List<string>();
             loadList.Add(StringTable.Get(9836));
@@ -328,7 +328,7 @@ namespace mainAppWindow
             if (inProgress)
             {
                 theItem.listSelectedTable = (string)e.AddedItems[0];
-                dataBaseTable tabe = theItem.Parent.theProject.A.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
+                dataBaseTable tabe = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
                 List<string> userList = new List<string>();
                 userList.Add(StringTable.Get(9836)); // the generator's "no column"
                 if (tabe != null)

@@ -7,7 +7,7 @@ namespace mainAppWindow
 {
     /// <summary>
     /// Interaction logic for EditItemDataBox.xaml: how an item of a data, query, query detail or detail box is shown
-    /// (bound to the item); a database column is shown as text or as an image (AC.ChangeItemType).
+    /// (bound to the item); a database column is shown as text or as an image (qsItem.ChangeItemType).
     /// </summary>
     public partial class EditItemDataBox : System.Windows.Controls.UserControl
     {
@@ -18,7 +18,7 @@ namespace mainAppWindow
         public List<string> conditionClassList = new List<string> { Constants.ITEM_CONDITIONAL_CLASS_1, Constants.ITEM_CONDITIONAL_CLASS_2,
             Constants.ITEM_CONDITIONAL_CLASS_3 };
 
-        public AC theItem { get; set; }
+        public qsItem theItem { get; set; }
 
         public EditItemDataBox()
         {
@@ -28,7 +28,7 @@ namespace mainAppWindow
             _cmbConditionClass.ItemsSource = conditionClassList;
         }
 
-        public void setUpEditorBox(AC I)
+        public void setUpEditorBox(qsItem I)
         {
             inProgress = false;
             theItem = I;

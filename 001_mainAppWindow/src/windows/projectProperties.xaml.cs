@@ -4,12 +4,12 @@ using A;
 namespace mainAppWindow
 {
     /// <summary>
-    /// Interaction logic for projectProperties.xaml: the project's settings that I.saveProject writes (bound to the
+    /// Interaction logic for projectProperties.xaml: the project's settings that qsProject.saveProject writes (bound to the
     /// project) and the values of its publish connection; File > Save keeps them.
     /// </summary>
     public partial class projectProperties : Window
     {
-        public projectProperties(I project)
+        public projectProperties(qsProject project)
         {
             InitializeComponent();
             this.DataContext = project;

@@ -92,7 +92,7 @@ namespace mainAppWindow
         //detail page
         public static string tempDetailHTML;
         
-        public static List<A.M> childList = new List<A.M>();
+        public static List<A.qsBox> childList = new List<A.qsBox>();
         public static bool gettingChildDetail = false;
 
         //export page

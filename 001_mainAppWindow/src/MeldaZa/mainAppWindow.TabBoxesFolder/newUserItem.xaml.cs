@@ -32,19 +32,19 @@ namespace mainAppWindow
             store.CC();
         }
 
-        private M theBox { get; set; }
+        private qsBox theBox { get; set; }
 
-        private AC theItem { get; set; }
+        private qsItem theItem { get; set; }
 
         private bool isEditing { get; set; }
 
         private bool itemLoaded { get; set; }
 
-        public void setUpNew(M box)
+        public void setUpNew(qsBox box)
         {
             itemLoaded = false;
             theBox = box;
-            theItem = new AC(createItemXml("", StringTable.Get(126)), theBox);
+            theItem = new qsItem(createItemXml("", StringTable.Get(126)), theBox);
             gridItem.DataContext = theItem;
             lstItems.ItemsSource = box.items
                 .Where(x => x.dbColType && !x.isUserItem)
@@ -65,7 +65,7 @@ namespace mainAppWindow
             itemLoaded = true;
         }
 
-        public void setUpEdit(AC item)
+        public void setUpEdit(qsItem item)
         {
             itemLoaded = false;
             theItem = item;
@@ -135,7 +135,7 @@ namespace mainAppWindow
                 invalidName.ShowDialog();
                 return;
             }
-            AC existing = theBox.items.Find(x => x.Name.ToLower() == itemName.ToLower());
+            qsItem existing = theBox.items.Find(x => x.Name.ToLower() == itemName.ToLower());
             if (existing != null && !isEditing)
             {
                 wpfMessageBox duplicateName = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(311));

@@ -4,9 +4,9 @@ using helpers_extensions;
 
 namespace mainAppWindow
 {
-    class Field_Select : mainAppWindow.ItemField, J
+    class TextBoxField : mainAppWindow.ItemField, IItemField
     {
-        public Field_Select()
+        public TextBoxField()
         {
         }
 

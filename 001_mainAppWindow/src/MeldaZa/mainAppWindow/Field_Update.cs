@@ -3,7 +3,7 @@ using System;
 
 namespace mainAppWindow
 {
-    class Field_Update : mainAppWindow.ItemField, J
+    class Field_Update : mainAppWindow.ItemField, IItemField
     {
         public Field_Update()
         {

@@ -7,7 +7,7 @@ using helpers_extensions;
 
 namespace mainAppWindow
 {
-    public class ItemFieldText : ItemField, J
+    public class ItemFieldText : ItemField, IItemField
     {
         public ItemFieldText()
         {
@@ -21,7 +21,7 @@ namespace mainAppWindow
             if (index == 0) { itemDisplayName = "&nbsp;"; }
             string securityName = blankStrings.blankString;
             if (!string.IsNullOrEmpty(theItem.securityBoxGUID)) {
-                M secureBox = theItem.Parent.theProject.boxes.FirstOrDefault(n => n.GUID == theItem.securityBoxGUID);
+                qsBox secureBox = theItem.Parent.theProject.boxes.FirstOrDefault(n => n.GUID == theItem.securityBoxGUID);
 
                 if (secureBox != null)
                 {
@@ -70,14 +70,14 @@ namespace mainAppWindow
                     switch (theItem.pdbi.linkType)
                     {
                         case 1:// database linking
-                            dbTable td = theItem.Parent.theProject.ba.Where(n => n.GUID == theItem.pdbi.masterTableGUID).First();
-                            M mb = theItem.Parent.theProject.boxes.Where(n => n.sourceGUID == td.GUID && n.BoxType == Constants.BOX_TYPE_DATA).First();
-                            AC link = mb.items.Where(n => n.GUID == theItem.pdbi.masterItemGUID).First();
+                            dbTable td = theItem.Parent.theProject.dbTables.Where(n => n.GUID == theItem.pdbi.masterTableGUID).First();
+                            qsBox mb = theItem.Parent.theProject.boxes.Where(n => n.sourceGUID == td.GUID && n.BoxType == Constants.BOX_TYPE_DATA).First();
+                            qsItem link = mb.items.Where(n => n.GUID == theItem.pdbi.masterItemGUID).First();
                             if (string.IsNullOrEmpty(theItem.pdbi.masterDisplayItemGUID))
                             {
                                 theItem.pdbi.masterDisplayItemGUID = theItem.pdbi.masterItemGUID;
                             }
-                            AC dlink = mb.items.Where(n => n.GUID == theItem.pdbi.masterDisplayItemGUID).First();
+                            qsItem dlink = mb.items.Where(n => n.GUID == theItem.pdbi.masterDisplayItemGUID).First();
                             if (theItem.pdbi.masterDisplayItemGUID != theItem.pdbi.masterItemGUID)
                             {
                                 sitePage.remapped_phpCoreVariables += "$" + itemName + " = " + dlink.Name + " FROM " + td.Name + " WHERE " + link.Name + " = $" + itemName + ";\r\n";
@@ -102,10 +102,10 @@ namespace mainAppWindow
                                 {
                                     if (!string.IsNullOrEmpty(theItem.pdbi.mapToDisplayItemGUID))
                                     {
-                                        dbTable mtd = theItem.Parent.theProject.ba.Where(n => n.GUID == theItem.pdbi.mapDisplayTableGUID).First();
-                                        M mbb = theItem.Parent.theProject.boxes.Where(n => n.sourceGUID == mtd.GUID && n.BoxType == Constants.BOX_TYPE_DATA).First();
-                                        AC mlink = mbb.items.Where(n => n.GUID == theItem.pdbi.mapDisplayItemGUID).First();
-                                        AC mdlink = mbb.items.Where(n => n.GUID == theItem.pdbi.mapToDisplayItemGUID).First();
+                                        dbTable mtd = theItem.Parent.theProject.dbTables.Where(n => n.GUID == theItem.pdbi.mapDisplayTableGUID).First();
+                                        qsBox mbb = theItem.Parent.theProject.boxes.Where(n => n.sourceGUID == mtd.GUID && n.BoxType == Constants.BOX_TYPE_DATA).First();
+                                        qsItem mlink = mbb.items.Where(n => n.GUID == theItem.pdbi.mapDisplayItemGUID).First();
+                                        qsItem mdlink = mbb.items.Where(n => n.GUID == theItem.pdbi.mapToDisplayItemGUID).First();
                                         sitePage.remapped_phpCoreVariables += "$" + itemName + " = " + mdlink.Name + " FROM " + mtd.Name + " WHERE " + mlink.Name + " = $" + itemName + ";\r\n";
                                     }
                                 }
@@ -227,7 +227,7 @@ namespace mainAppWindow
                 string securityName = blankStrings.blankString;
                 if (!string.IsNullOrEmpty(theItem.securityBoxGUID))
                 {
-                    M secureBox = theItem.Parent.theProject.boxes.FirstOrDefault(n => n.GUID == theItem.securityBoxGUID);
+                    qsBox secureBox = theItem.Parent.theProject.boxes.FirstOrDefault(n => n.GUID == theItem.securityBoxGUID);
                     if (secureBox != null)
                     {
                         securityName = "[" + secureBox.Name + "].[" + secureBox.Name + "]." + secureBox.signinSecureCol + " = " + theItem.securityLevel;
@@ -252,7 +252,7 @@ namespace mainAppWindow
                 {
                     if (forEdit == false)
                     {
-                        dbTable myTable = theItem.Parent.theProject.ba.Find(n => n.GUID == theItem.Parent.sourceGUID);
+                        dbTable myTable = theItem.Parent.theProject.dbTables.Find(n => n.GUID == theItem.Parent.sourceGUID);
                         string javaScriptSnippet = fileDirIO.readFileStream(fileDirIO.javascriptSnippetDir + "\\AutoComplete.html");
                         // replace variables....
                         javaScriptSnippet = javaScriptSnippet.Replace("_TABLE_", myTable.Name);

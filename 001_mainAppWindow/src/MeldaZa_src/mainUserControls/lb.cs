@@ -1,7 +1,7 @@
 namespace mainAppWindow
 {
     // captions of the box and page nodes of the project tree (treeItemBox, treeItemPage)
-    public static class lb
+    public static class builderLabels
     {
         public const string builderBoxType = "Data:",
                             builderBoxField = "Detail:",

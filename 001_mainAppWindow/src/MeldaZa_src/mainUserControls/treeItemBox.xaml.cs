@@ -11,53 +11,53 @@ namespace mainAppWindow
     public partial class treeItemBox : UserControl
     {
 
-        private M _theBox;
-        public treeItemBox(M b)
+        private qsBox _theBox;
+        public treeItemBox(qsBox b)
         {
             InitializeComponent();
             theBox = b;
             this.DataContext = b;
             switch (b.BoxType)
             {
-                case PHPConstants.z_dataViewBoxType:    // a view's data box (I.loadInterfaces)
+                case PHPConstants.z_dataViewBoxType:    // a view's data box (qsProject.loadInterfaces)
                 case Constants.BOX_TYPE_DATA :
-                    txt_localname.Text = lb.builderBoxType;
+                    txt_localname.Text = builderLabels.builderBoxType;
                     cmnuNewTB.Visibility = Visibility.Visible;
                     txt_tablename.Text = b.tableName;
                     break;
                 case Constants.BOX_TYPE_DETAIL:
                     cmnuNewTB.Visibility = Visibility.Visible;
-                    txt_localname.Text = lb.builderBoxField;
+                    txt_localname.Text = builderLabels.builderBoxField;
                     txt_tablename.Text = b.tableName;
                     break;
                 case Constants.BOX_TYPE_ADD :
                     cmnuNewTB.Visibility = Visibility.Visible;
-                    txt_localname.Text = lb.builderBoxInputField;
+                    txt_localname.Text = builderLabels.builderBoxInputField;
                     txt_tablename.Text = b.localName;
                     break;
                 case Constants.BOX_TYPE_MENU:
                     cmnuDeleteBox.Visibility = Visibility.Visible;
-                    txt_localname.Text = lb.builderBoxMenu;
+                    txt_localname.Text = builderLabels.builderBoxMenu;
                     txt_tablename.Text = b.localName;
                     break;
                 case Constants.BOX_TYPE_SIGNIN:
                     cmnuDeleteBox.Visibility = Visibility.Visible;
-                    txt_localname.Text = lb.builderBoxSignin;
+                    txt_localname.Text = builderLabels.builderBoxSignin;
                     txt_tablename.Text = b.localName;
                     break;
                 case Constants.BOX_TYPE_EDIT:
                     cmnuNewTB.Visibility = Visibility.Visible;
-                    txt_localname.Text = lb.builderBoxEditRecord;
+                    txt_localname.Text = builderLabels.builderBoxEditRecord;
                     txt_tablename.Text = b.localName;
                     break;
                 case Constants.BOX_TYPE_QUERY :
                 case Constants.BOX_TYPE_QUERYDETAIL :
-                    txt_localname.Text = lb.builderBoxQuery;
+                    txt_localname.Text = builderLabels.builderBoxQuery;
                     txt_tablename.Text = b.tableName;
                     break;
 
                 default :
-                    txt_localname.Text = lb.builderBoxUnknown;
+                    txt_localname.Text = builderLabels.builderBoxUnknown;
                     txt_tablename.Text = b.localName;
                     break;
 
@@ -68,7 +68,7 @@ namespace mainAppWindow
             }
 
         }
-        private M theBox
+        private qsBox theBox
         {
             get { return _theBox; }
             set { _theBox = value; }

@@ -26,7 +26,7 @@ namespace mainAppWindow
         private void _cmnDeletePage_Click(object sender, RoutedEventArgs e)
         {
             wpfMessageBox wpfMsg = new wpfMessageBox(StringTable.Get(11654),
-                wpfMessageBoxImage.Question, lb.builderDeletePageQuestion1);
+                wpfMessageBoxImage.Question, builderLabels.builderDeletePageQuestion1);
             bool? result = wpfMsg.ShowDialog();
             if (wpfMsg.result == true)
             {
@@ -43,7 +43,7 @@ namespace mainAppWindow
             contextMenu1.Items.Clear();
             MenuItem browser;
             MenuItem previewInBrowserMenuItem = new MenuItem();
-            previewInBrowserMenuItem.Header = lb.builderBrowserPreview;
+            previewInBrowserMenuItem.Header = builderLabels.builderBrowserPreview;
             browser = previewInBrowserMenuItem;
             browser.Click += new RoutedEventHandler(previewInBrowserMenuItem_Click);
             contextMenu1.Items.Add(browser);
@@ -59,7 +59,7 @@ namespace mainAppWindow
             }
             contextMenu1.Items.Add(new Separator());
             previewInBrowserMenuItem = new MenuItem();
-            previewInBrowserMenuItem.Header = lb.builderBrowserAdd;
+            previewInBrowserMenuItem.Header = builderLabels.builderBrowserAdd;
             browser = previewInBrowserMenuItem;
             browser.Click += new RoutedEventHandler(newBrowser_Click);
             int y = contextMenu1.Items.Add(browser);

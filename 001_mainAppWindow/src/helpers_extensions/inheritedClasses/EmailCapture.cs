@@ -5,7 +5,7 @@ using helpers_extensions;
 
 namespace mainAppWindow
 {
-    class EmailCapture : ItemField, J
+    class EmailCapture : ItemField, IItemField
     {
         public EmailCapture()
             : base()
@@ -26,7 +26,7 @@ namespace mainAppWindow
 
             if (!string.IsNullOrEmpty(this.theItem.securityBoxGUID))
             {
-                M m = this.theItem.Parent.theProject.boxes.FirstOrDefault(c => c.GUID == this.theItem.securityBoxGUID);
+                qsBox m = this.theItem.Parent.theProject.boxes.FirstOrDefault(c => c.GUID == this.theItem.securityBoxGUID);
                 if (m != null)
                 {
                     defValue = "Select a value from your " + m.Name + " / " + m.Name + "." + m.signinSecureCol + " column, you can usually use email address, should match the column Default field. Was " + theItem.securityLevel;

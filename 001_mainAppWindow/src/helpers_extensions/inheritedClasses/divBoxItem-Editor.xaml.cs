@@ -30,14 +30,14 @@ namespace mainAppWindow
         {
             InitializeComponent();
             pdbi = p;
-            I project = p.parent.box.theProject;
+            qsProject project = p.parent.box.theProject;
             _cmbLinkType.ItemsSource = linkTypes;
             _cmbLinkKey.ItemsSource = p.parent.box.items.Select(item => item.Name).ToList();
             List<string> pages = new List<string> { "" };
             pages.AddRange(project.groups[0].PageList.Select(page => page.Name));
             _cmbLinkPage.ItemsSource = pages;
-            _cmbMasterTable.ItemsSource = project.ba;
-            _cmbMapTable.ItemsSource = project.ba;
+            _cmbMasterTable.ItemsSource = project.dbTables;
+            _cmbMapTable.ItemsSource = project.dbTables;
             _cmbMasterItem.ItemsSource = tableItems(p.masterTableGUID);
             _cmbMasterDisplayItem.ItemsSource = _cmbMasterItem.ItemsSource;
             _cmbMapItem.ItemsSource = tableItems(p.mapDisplayTableGUID);
@@ -46,10 +46,10 @@ namespace mainAppWindow
         }
 
         // the items of a table are those of its data box
-        private List<AC> tableItems(string tableGUID)
+        private List<qsItem> tableItems(string tableGUID)
         {
-            M dataBox = pdbi.parent.box.theProject.boxes.Find(b => b.sourceGUID == tableGUID && b.BoxType == Constants.BOX_TYPE_DATA);
-            return dataBox == null ? new List<AC>() : dataBox.items;
+            qsBox dataBox = pdbi.parent.box.theProject.boxes.Find(b => b.sourceGUID == tableGUID && b.BoxType == Constants.BOX_TYPE_DATA);
+            return dataBox == null ? new List<qsItem>() : dataBox.items;
         }
 
         private void _cmbMasterTable_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -7,7 +7,7 @@ using helpers_extensions;
 
 namespace mainAppWindow
 {
-    public class ItemFieldImage : ItemField, J
+    public class ItemFieldImage : ItemField, IItemField
     {
         public ItemFieldImage()
             : base()

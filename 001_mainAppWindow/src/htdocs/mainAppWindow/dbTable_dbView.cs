@@ -77,7 +77,7 @@ namespace mainAppWindow
             return xDS;
         }
     }
-    public class dbView : dbTable    // a view: a table the project only reads, kept in I.bb and saved as <view>
+    public class dbView : dbTable    // a view: a table the project only reads, kept in qsProject.dbViews and saved as <view>
     {
         public dbView()
         { }
@@ -108,8 +108,8 @@ namespace mainAppWindow
 	
 	public abstract class LanguageBase
     {
-        public abstract void getdbTableDataBox(M box, string pageName, pageDivBox divBox);
-        public abstract void getdbTableChildDataBox(M box, string pageName);
+        public abstract void getdbTableDataBox(qsBox box, string pageName, pageDivBox divBox);
+        public abstract void getdbTableChildDataBox(qsBox box, string pageName);
 
         private string _prwf;
         public string previewProjectFolder
@@ -125,16 +125,16 @@ namespace mainAppWindow
             set { _ced = value; }
         }
 
-        public abstract void getdbQueryDataBox(M box, string pageName, pageDivBox divBox);
-        public abstract void getdbCardDataBox(M box, string pageName, pageDivBox divBox);
-        public abstract void getdbQueryCardDataBox(M box, string pageName, pageDivBox divBox);
-        public abstract void getAddEditBox(M box);
-        public abstract void generateEditorConfigBox(M box);
-        public abstract void getDeleteBox(M box);
-        public abstract void getDetailBox(M box, string pageName, pageDivBox divBox);
-        public abstract void getQueryDetailBox(M box, string pageName, pageDivBox divBox);
+        public abstract void getdbQueryDataBox(qsBox box, string pageName, pageDivBox divBox);
+        public abstract void getdbCardDataBox(qsBox box, string pageName, pageDivBox divBox);
+        public abstract void getdbQueryCardDataBox(qsBox box, string pageName, pageDivBox divBox);
+        public abstract void getAddEditBox(qsBox box);
+        public abstract void generateEditorConfigBox(qsBox box);
+        public abstract void getDeleteBox(qsBox box);
+        public abstract void getDetailBox(qsBox box, string pageName, pageDivBox divBox);
+        public abstract void getQueryDetailBox(qsBox box, string pageName, pageDivBox divBox);
         public abstract void generateConfigFile(XElement conn, string outPHPfile, bool withEditor);
-        public abstract void getMenuBox(M box, string pageName, pageDivBox divBox);
-        public abstract void getSigninBox(M box, string pageName, pageDivBox divBox);
+        public abstract void getMenuBox(qsBox box, string pageName, pageDivBox divBox);
+        public abstract void getSigninBox(qsBox box, string pageName, pageDivBox divBox);
     }
 }

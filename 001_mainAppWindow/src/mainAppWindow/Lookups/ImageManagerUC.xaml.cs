@@ -17,12 +17,12 @@ namespace mainAppWindow
     {
         const string lockedFolderMarker = "LOCKED_FOLDER_MARKER";
 
-        I project { get; set; }
+        qsProject project { get; set; }
         public string currentDir { get; set;}
         string currentImage { get; set; }
         TreeViewItem currentTrvItem { get; set; }
 
-		public imageManagerUC(I p)
+		public imageManagerUC(qsProject p)
 		{
 			this.project = p;
 			this.InitializeComponent();

@@ -19,9 +19,9 @@ namespace mainAppWindow
             InitializeComponent();
         }
 
-        private M boxData { get; set; }
+        private qsBox boxData { get; set; }
 
-        public void setUp(M box)
+        public void setUp(qsBox box)
         {
             boxData = null;
             this.DataContext = null;
@@ -69,7 +69,7 @@ namespace mainAppWindow
                 row._cardLayout1.Text = mapping;
                 row._stackCardLayout.Text = (string)layoutItem.Element("default");
                 row._itemNameList.ItemsSource = itemNames;
-                AC mapped = boxData.items.Find(item => item.cardLayoutMapping == mapping);
+                qsItem mapped = boxData.items.Find(item => item.cardLayoutMapping == mapping);
                 row._itemNameList.SelectedItem = mapped == null ? "" : mapped.Name;
                 row._cardLayout1.Tag = mapping; // set last: layoutItem_UC maps nothing while its Tag is null
                 _cardItemsPanel.Children.Add(row);

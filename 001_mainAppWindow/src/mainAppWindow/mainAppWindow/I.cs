@@ -11,20 +11,20 @@ using System.Xml.Linq;
 
 namespace A
 {
-    public class I
+    public class qsProject
     {
-        public List<M> boxes = new List<M>();
-        public DataBaseBase A;
-        public LanguageBase B;
-        public List<dbTable> ba = new List<dbTable>();
-        public List<dbView> bb = new List<dbView>();
-        public List<FC> dbQueries = new List<FC>();
-        public List<extObject> bd = new List<extObject>();
-        public List<qsPlugIn> be = new List<qsPlugIn>();
+        public List<qsBox> boxes = new List<qsBox>();
+        public DataBaseBase projectDb;
+        public LanguageBase language;
+        public List<dbTable> dbTables = new List<dbTable>();
+        public List<dbView> dbViews = new List<dbView>();
+        public List<qsQuery> dbQueries = new List<qsQuery>();
+        public List<extObject> extObjects = new List<extObject>();
+        public List<qsPlugIn> plugIns = new List<qsPlugIn>();
         public List<qsGroup> groups;
         private ObservableCollection<string> _itemList = new ObservableCollection<string>();
         public WebBrowser genBrowser = new WebBrowser();
-        public I()
+        public qsProject()
         {
             this.reloadReset = false;
         }
@@ -335,7 +335,7 @@ namespace A
             get { return this._itemList; }
         }
 
-        public ObservableCollection<string> MC
+        public ObservableCollection<string> userImageFolders
         {
             get
             {
@@ -355,7 +355,7 @@ namespace A
         // names of the project's tables (the item editors offer them for list and radio fields)
         public ObservableCollection<string> theDbTables
         {
-            get { return new ObservableCollection<string>(this.ba.Select(t => t.Name)); }
+            get { return new ObservableCollection<string>(this.dbTables.Select(t => t.Name)); }
         }
 
         public string previewImagePath
@@ -439,7 +439,7 @@ namespace A
             foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2396)))
             {
                 dbTable table = new dbTable(LIST_XELEMENT);
-                dataBaseTable databaseTable = this.A.dataBaseList[0].dataBaseTables.Find(dbt => dbt.Name == table.Name);
+                dataBaseTable databaseTable = this.projectDb.dataBaseList[0].dataBaseTables.Find(dbt => dbt.Name == table.Name);
                 if (databaseTable != null)
                 {
                     table.genericDatasetList = databaseTable.dataBaseColumns;
@@ -457,7 +457,7 @@ namespace A
                         }
                     }
 
-                    ba.Add(table);
+                    dbTables.Add(table);
                 }
                 else
                 {
@@ -465,9 +465,9 @@ namespace A
                 }
             }
 
-            foreach (dataBaseTable dataBaseTables in this.A.dataBaseList[0].dataBaseTables)
+            foreach (dataBaseTable dataBaseTables in this.projectDb.dataBaseList[0].dataBaseTables)
             {
-                dbTable existingTable = ba.Find(t => t.Name == dataBaseTables.Name);
+                dbTable existingTable = dbTables.Find(t => t.Name == dataBaseTables.Name);
                 if (existingTable == null)
                 {
                     XElement newProjectXml = new XElement(StringTable.Get(2439));
@@ -483,7 +483,7 @@ namespace A
                             newTable.tableDataSetList.Add(new dataSetClass(column, newTable));
                         }
 
-                        ba.Add(newTable);
+                        dbTables.Add(newTable);
                     }
 
                     projectXml.Element(StringTable.Get(2465)).Add(newProjectXml.Descendants(StringTable.Get(2476)));
@@ -497,14 +497,14 @@ namespace A
             foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2483)))
             {
                 dbView view = new dbView(LIST_XELEMENT);
-                dataBaseTable databaseView = this.A.dataBaseList[0].dataBaseViews.Find(dbv => dbv.Name == view.Name);
+                dataBaseTable databaseView = this.projectDb.dataBaseList[0].dataBaseViews.Find(dbv => dbv.Name == view.Name);
                 if (databaseView == null)
                 {
                     this.reloadReset = true;
                     continue;
                 }
                 view.genericDatasetList = databaseView.dataBaseColumns;
-                bb.Add(view);
+                dbViews.Add(view);
             }
         }
 
@@ -512,7 +512,7 @@ namespace A
         {
             foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2492)))
             {
-                dbQueries.Add(new FC(LIST_XELEMENT));
+                dbQueries.Add(new qsQuery(LIST_XELEMENT));
             }
         }
 
@@ -520,29 +520,29 @@ namespace A
         {
             foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2465)).Descendants(StringTable.Get(2476)))
             {
-                dbTable table = this.ba.Find(t => t.GUID == (string)LIST_XELEMENT.Element(StringTable.Get(6582)));
+                dbTable table = this.dbTables.Find(t => t.GUID == (string)LIST_XELEMENT.Element(StringTable.Get(6582)));
                 if (table != null)
                 {
                     string interfaceType = (string)LIST_XELEMENT.Attribute(StringTable.Get(587));
                     if (interfaceType == StringTable.Get(2503))
                     {
-                        this.boxes.Add(new Q(LIST_XELEMENT, table, this));
+                        this.boxes.Add(new DataBox(LIST_XELEMENT, table, this));
                     }
                     else if (interfaceType == StringTable.Get(2512))
                     {
-                        this.boxes.Add(new RB(LIST_XELEMENT, table, this));
+                        this.boxes.Add(new AddBox(LIST_XELEMENT, table, this));
                     }
                     else if (interfaceType == StringTable.Get(2519))
                     {
-                        this.boxes.Add(new HD(LIST_XELEMENT, table, this));
+                        this.boxes.Add(new EditBox(LIST_XELEMENT, table, this));
                     }
                     else if (interfaceType == StringTable.Get(2528))
                     {
-                        this.boxes.Add(new FD(LIST_XELEMENT, table, this));
+                        this.boxes.Add(new DetailBox(LIST_XELEMENT, table, this));
                     }
                     else if (interfaceType == StringTable.Get(2541))
                     {
-                        this.boxes.Add(new TableBox(LIST_XELEMENT, table, this));
+                        this.boxes.Add(new DeleteBox(LIST_XELEMENT, table, this));
                     }
                     else
                     {
@@ -554,19 +554,19 @@ namespace A
                     string interfaceType = (string)LIST_XELEMENT.Attribute(StringTable.Get(587));
                     if (interfaceType == StringTable.Get(2649))
                     {
-                        this.boxes.Add(new PD(LIST_XELEMENT, this));
+                        this.boxes.Add(new QueryBox(LIST_XELEMENT, this));
                     }
                     else if (interfaceType == StringTable.Get(2660))
                     {
-                        this.boxes.Add(new V(LIST_XELEMENT, this));
+                        this.boxes.Add(new QueryDetailBox(LIST_XELEMENT, this));
                     }
                     else if (interfaceType == StringTable.Get(2683))
                     {
-                        this.boxes.Add(new ND(LIST_XELEMENT, this));
+                        this.boxes.Add(new MenuBox(LIST_XELEMENT, this));
                     }
                     else if (interfaceType == StringTable.Get(2692))
                     {
-                        this.boxes.Add(new OB(LIST_XELEMENT, this));
+                        this.boxes.Add(new SigninBox(LIST_XELEMENT, this));
                     }
                     else if (interfaceType != StringTable.Get(2810))
                     {
@@ -574,13 +574,13 @@ namespace A
                     }
                 }
 
-                dbView view = this.bb.Find(v => v.GUID == (string)LIST_XELEMENT.Element(StringTable.Get(6582)));
+                dbView view = this.dbViews.Find(v => v.GUID == (string)LIST_XELEMENT.Element(StringTable.Get(6582)));
                 if (view != null)
                 {
                     string viewInterfaceType = (string)LIST_XELEMENT.Attribute(StringTable.Get(587));
                     if (viewInterfaceType == StringTable.Get(2810))
                     {
-                        this.boxes.Add(new c(LIST_XELEMENT, view, this));
+                        this.boxes.Add(new ViewDataBox(LIST_XELEMENT, view, this));
                     }
                 }
             }
@@ -591,7 +591,7 @@ namespace A
             List<string> pluginDirectories = fileDirIO.getDirectoriesList(fileDirIO.pluginDir);
             foreach (string LIST_STRING in pluginDirectories)
             {
-                this.be.Add(new qsPlugIn(LIST_STRING, this));
+                this.plugIns.Add(new qsPlugIn(LIST_STRING, this));
             }
         }
 
@@ -599,7 +599,7 @@ namespace A
         {
             foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2827)))
             {
-                this.bd.Add(new extObject(LIST_XELEMENT));
+                this.extObjects.Add(new extObject(LIST_XELEMENT));
             }
         }
 
@@ -629,26 +629,26 @@ namespace A
             this.previewImagePath = PreviewDirPath + StringTable.Get(3482);
             this.previewEditorPath = PreviewDirPath + StringTable.Get(3539);
             paypalEmail = projectXml.Element(StringTable.Get(3598)) != null ? (string)projectXml.Element(StringTable.Get(3598)) : "";
-            this.B = new PHP();
-            foreach (M LIST_BASEINTERFACE in this.boxes)
+            this.language = new PHP();
+            foreach (qsBox LIST_BASEINTERFACE in this.boxes)
             {
                 LIST_BASEINTERFACE.items.Clear();
-                LIST_BASEINTERFACE.bg.Clear();
+                LIST_BASEINTERFACE.customCode.Clear();
             }
 
             this.boxes.Clear();
-            ba.Clear();
-            bb.Clear();
+            dbTables.Clear();
+            dbViews.Clear();
             dbQueries.Clear();
-            bd.Clear();
-            be.Clear();
+            extObjects.Clear();
+            plugIns.Clear();
             groups = new List<qsGroup>();
             this.Name = (string)projectXml.Element(StringTable.Get(596));
             projectDirectory = fileDirIO.projectsDir + StringTable.Get(3621) + this.Name;
             secureLevel = (string)projectXml.Element(StringTable.Get(3624));
             PreviewDirPath = PreviewDirPath + this.Name;
-            this.B.previewProjectFolder = PreviewDirPath;
-            this.B.previewEditorPath = previewEditorPath;
+            this.language.previewProjectFolder = PreviewDirPath;
+            this.language.previewEditorPath = previewEditorPath;
             this.fileName = this.Name + StringTable.Get(3647);
             this.publishEXT = projectXml.Element(StringTable.Get(3656)) == null ? StringTable.Get(3677) : (string)projectXml.Element(StringTable.Get(3656));
             this.compressCSSonPublish = projectXml.Element(StringTable.Get(3686)) != null && (bool)projectXml.Element(StringTable.Get(3686)) == false ? false : true;
@@ -660,18 +660,18 @@ namespace A
             this.jqueryUIPreviewRemote = projectXml.Element("jqueryUIPreviewRemote") != null && (bool)projectXml.Element("jqueryUIPreviewRemote");
             this.jqueryUIPublishRemote = projectXml.Element("jqueryUIPublishRemote") != null && (bool)projectXml.Element("jqueryUIPublishRemote");
             publishConnectionXML = projectXml.Element(StringTable.Get(3936));
-            this.B.generateConfigFile(publishConnectionXML, StringTable.Get(3971), false);
+            this.language.generateConfigFile(publishConnectionXML, StringTable.Get(3971), false);
             localConnectionXML = projectXml.Element(StringTable.Get(4016));
             this.dbName = (string)localConnectionXML.Element(StringTable.Get(4047));
-            this.A = DBClassLibrary.dbTypes.getDBType(localConnectionXML);
-            if (!this.A.haveConnection)
+            this.projectDb = DBClassLibrary.dbTypes.getDBType(localConnectionXML);
+            if (!this.projectDb.haveConnection)
             {
                 wpfMessageBox connectionMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(4064));
                 bool? connectionResult = connectionMessage.ShowDialog();
                 return false;
             }
 
-            if (this.A.buildGenericDatabase(this.dbName) == false)
+            if (this.projectDb.buildGenericDatabase(this.dbName) == false)
             {
                 string message = dbName + StringTable.Get(4238);
                 if (this.dbName == StringTable.Get(4335))
@@ -684,7 +684,7 @@ namespace A
                 return false;
             }
 
-            this.B.generateConfigFile(localConnectionXML, StringTable.Get(4588), true);
+            this.language.generateConfigFile(localConnectionXML, StringTable.Get(4588), true);
             this.projectDomain = (string)projectXml.Element(StringTable.Get(4623));
             this.defaultEmailFrom = (string)projectXml.Element(StringTable.Get(4650));
             this.defaultEmailTo = (string)projectXml.Element(StringTable.Get(4669));
@@ -759,21 +759,21 @@ namespace A
 
             projectElement.Add(groupsElement);
             XElement tablesElement = new XElement(StringTable.Get(2452));
-            foreach (dbTable LIST_DBTABLE in this.ba)
+            foreach (dbTable LIST_DBTABLE in this.dbTables)
             {
                 tablesElement.Add(LIST_DBTABLE.saveTable());
             }
 
             projectElement.Add(tablesElement);
             XElement viewsElement = new XElement(StringTable.Get(4774));
-            foreach (dbView LIST_DBVIEW in this.bb)
+            foreach (dbView LIST_DBVIEW in this.dbViews)
             {
                 viewsElement.Add(LIST_DBVIEW.saveView());
             }
 
             projectElement.Add(viewsElement);
             XElement fcElement = new XElement(StringTable.Get(4785));
-            foreach (FC LIST_FC in this.dbQueries)
+            foreach (qsQuery LIST_FC in this.dbQueries)
             {
                 fcElement.Add(LIST_FC.serialize());
             }
@@ -786,7 +786,7 @@ namespace A
             }
 
             projectElement.Add(interfacesElement);
-            foreach (extObject LIST_EXTOBJECT in this.bd)
+            foreach (extObject LIST_EXTOBJECT in this.extObjects)
             {
                 projectElement.Add(LIST_EXTOBJECT.saveExtObject());
             }

@@ -37,11 +37,11 @@ namespace mainAppWindow
       #endregion
 
     #region properties
-    public M boxData { get; set; }
+    public qsBox boxData { get; set; }
     #endregion
 
     #region object persistence
-    public void setUp(M boxData1)
+    public void setUp(qsBox boxData1)
         {
         IsSetup = false;
         this.boxData = boxData1;
@@ -67,7 +67,7 @@ namespace mainAppWindow
 
         loadLayoutParams();
 
-        cmbDBTables.ItemsSource = this.boxData.theProject.A.dataBaseList.First().dataBaseTables;
+        cmbDBTables.ItemsSource = this.boxData.theProject.projectDb.dataBaseList.First().dataBaseTables;
         cmbDBTables.SelectedValue = this.boxData.signinTable;
         cmbDBColumns.SelectedValue = this.boxData.signinUserCol;
         cmbDBOption1.SelectedValue = this.boxData.signinPasswordCol;
@@ -105,7 +105,7 @@ namespace mainAppWindow
         if (sel.name != boxData.newCardLayout)
           {
 
-          var differentItems = boxData.Data.Where(x => x.newValue !=x.defaultValue).Select(x=>x.newValue);
+          var differentItems = boxData.loginProps.Where(x => x.newValue !=x.defaultValue).Select(x=>x.newValue);
           string dif= differentItems.FirstOrDefault();
           if (!string.IsNullOrEmpty(dif))
             {
@@ -122,7 +122,7 @@ namespace mainAppWindow
           boxData.newCardLayout = sel.name;
           loadingBrowser = true;
           setLayoutPreview();
-          boxData.newComboValues.Clear();
+          boxData.loginValues.Clear();
           loadLayoutParams();
           }
         }
@@ -178,7 +178,7 @@ namespace mainAppWindow
     private void setLayoutPreview()
         {
         sitePage.resetSitePage();
-      boxData.AE("cardHolder", new pageDivBox());
+      boxData.saveLayouts("cardHolder", new pageDivBox());
       string cssHtml = StringTable.Get(21139) + sitePage.CSS;
       cssHtml = cssHtml + @"<div class='canvasArea'>";
       cssHtml = cssHtml + sitePage.HTML;
@@ -206,8 +206,8 @@ namespace mainAppWindow
     private void loadLayoutParams()
       {
       XElement el = logger.loadXML(fileDirIO.templateSigninDir + boxData.newCardLayout + @"\LAYOUT_REQUIREMENTS.XML");
-      boxData.Data = el.Descendants("param").Select(x => new XML_ItemProperty(x,boxData.newComboValues)).ToList();
-      paramLayoutItems.ItemsSource = boxData.Data;
+      boxData.loginProps = el.Descendants("param").Select(x => new XML_ItemProperty(x,boxData.loginValues)).ToList();
+      paramLayoutItems.ItemsSource = boxData.loginProps;
 
       }
     #endregion

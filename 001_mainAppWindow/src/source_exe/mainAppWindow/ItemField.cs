@@ -4,8 +4,8 @@ namespace mainAppWindow
     public abstract class ItemField
     {
         public string vKey_guid = "";
-        AC item;
-        public AC theItem
+        qsItem item;
+        public qsItem theItem
         {
             get { return item; }
             set { item = value; }

@@ -3,7 +3,7 @@ using System;
 
 namespace mainAppWindow
 {
-    internal class CheckboxField : ItemField, J
+    internal class CheckboxField : ItemField, IItemField
     {
         public CheckboxField()
             : base()

@@ -20,7 +20,7 @@ namespace mainAppWindow
         {
             // make sure that the right info is being edited
             MenuItem _sender = sender as MenuItem;
-            AC _item = (AC)_sender.DataContext;
+            qsItem _item = (qsItem)_sender.DataContext;
             // instantiate edit box
             EditItemDataBox _eib = new EditItemDataBox();
             // set data context for edit box

@@ -16,11 +16,11 @@ namespace mainAppWindow
 			InitializeComponent();
 		}
 
-		// the tables of the tree come from the database when the project loads (I.loadTables adds new ones):
+		// the tables of the tree come from the database when the project loads (qsProject.loadTables adds new ones):
 		// save the project and load it again to show the database as it is now
 		private void _cmnuRefreshDatabase_Click(object sender, RoutedEventArgs e)
 		{
-			I theProject = DataContext as I;
+			qsProject theProject = DataContext as qsProject;
 			mainP.saveProjectCommand();
 			mainP.loadProject(theProject.Name);
 		}

@@ -5,9 +5,9 @@ using System.Linq;
 
 namespace A
 {
-	internal class VD : ItemField, J
+	internal class ListMenuField : ItemField, IItemField
 	{
-		public VD()
+		public ListMenuField()
 		{
 		}
 
@@ -36,7 +36,7 @@ namespace A
 			{
 				if (theItem.listSelectedTable == StringTable.Get(9807) || string.IsNullOrEmpty(theItem.listSelectedColumn))
 				{
-					dbTable dbTable = theItem.Parent.theProject.ba.Find((dbTable table) => table.GUID == theItem.Parent.sourceGUID);
+					dbTable dbTable = theItem.Parent.theProject.dbTables.Find((dbTable table) => table.GUID == theItem.Parent.sourceGUID);
 					str2 = string.Concat(str2, StringTable.Get(73485), dbTable.Name, StringTable.Get(72632), theItem.Name, StringTable.Get(72671));
 				}
 				else
@@ -139,7 +139,7 @@ namespace A
 			}
 			else
 			{
-				dbTable dbTable1 = theItem.Parent.theProject.ba.Find((dbTable table) => table.GUID == theItem.Parent.sourceGUID);
+				dbTable dbTable1 = theItem.Parent.theProject.dbTables.Find((dbTable table) => table.GUID == theItem.Parent.sourceGUID);
 				str2 = string.Concat(str2, StringTable.Get(42735), dbTable1.Name, StringTable.Get(72632), theItem.Name, StringTable.Get(72671));
 			}
 			return str2 + StringTable.Get(37845);

@@ -4,9 +4,9 @@ using mainAppWindow;
 
 namespace A
 {
-	internal class WD : ItemField, J
+	internal class PasswordField : ItemField, IItemField
 	{
-		public WD()
+		public PasswordField()
 		{
 		}
 

@@ -2,9 +2,9 @@ using mainAppWindow;
 
 namespace A
 {
-	// the item fields AC.ChangeItemType creates that have no readable class in the tree: ReadOnly, Date, FileUpload, Email, PayPal Cart.
-	// Display gives the item's cell in data boxes ($VarName, set by AC.getPhpVariable); edit cells show the value of the record the edit form selected ($row).
-	internal class AB : ItemField, J
+	// the item fields qsItem.ChangeItemType creates for ReadOnly, Date, FileUpload, Email and PayPal Cart items.
+	// Display gives the item's cell in data boxes ($VarName, set by qsItem.getPhpVariable); edit cells show the value of the record the edit form selected ($row).
+	internal class ReadOnlyField : ItemField, IItemField
 	{
 		public override string Display(int index)
 		{
@@ -28,7 +28,7 @@ namespace A
 		}
 	}
 
-	internal class TD : ItemField, J
+	internal class DateField : ItemField, IItemField
 	{
 		public override string Display(int index)
 		{
@@ -65,7 +65,7 @@ namespace A
 		}
 	}
 
-	internal class BC : ItemField, J
+	internal class FileUploadField : ItemField, IItemField
 	{
 		public override string Display(int index)
 		{
@@ -104,7 +104,7 @@ namespace A
 		}
 	}
 
-	internal class DE : ItemField, J
+	internal class EmailField : ItemField, IItemField
 	{
 		public override string Display(int index)
 		{
@@ -133,7 +133,7 @@ namespace A
 		}
 	}
 
-	internal class UD : ItemField, J
+	internal class PayPalCartField : ItemField, IItemField
 	{
 		public override string Display(int index)
 		{

@@ -9,7 +9,7 @@ namespace mainAppWindow
 {
     /// <summary>
     /// Interaction logic for dataSetNumber.xaml: digit grouping, decimal places and negative-number format of a numeric
-    /// column (bound to its dataset); the groupings are the number formats of the settings file AC's SQL formatting reads.
+    /// column (bound to its dataset); the groupings are the number formats of the settings file qsItem's SQL formatting reads.
     /// </summary>
     public partial class dataSetNumber : UserControl
     {

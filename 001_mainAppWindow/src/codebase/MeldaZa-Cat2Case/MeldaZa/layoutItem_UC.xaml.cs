@@ -17,9 +17,9 @@ namespace mainAppWindow
     /// </summary>
     public partial class layoutItem_UC : System.Windows.Controls.UserControl
     {
-        M _myAppData;
+        qsBox _myAppData;
 
-        public layoutItem_UC(M appData)
+        public layoutItem_UC(qsBox appData)
         {
             InitializeComponent();
             this._myAppData = appData;
@@ -34,17 +34,17 @@ namespace mainAppWindow
                     string itemItemID = cb.SelectedItem as string;
 
                     //check to see if any item is already mapped to this layout
-                    AC _cat2case_dataE = this._myAppData.items.FirstOrDefault(p => p.cardLayoutMapping == (string) this._cardLayout1.Tag);
+                    qsItem _cat2case_dataE = this._myAppData.items.FirstOrDefault(p => p.cardLayoutMapping == (string) this._cardLayout1.Tag);
                     if(_cat2case_dataE != null)
                     {
 
                         //clear every previous mapping to this layout
-                        List<AC> _cat2case_dataE_List = this._myAppData.items.Where(p => p.cardLayoutMapping == (string) this._cardLayout1.Tag).ToList();
-                        foreach (AC eV in _cat2case_dataE_List)
+                        List<qsItem> _cat2case_dataE_List = this._myAppData.items.Where(p => p.cardLayoutMapping == (string) this._cardLayout1.Tag).ToList();
+                        foreach (qsItem eV in _cat2case_dataE_List)
                             eV.cardLayoutMapping = "";
                     }
 
-                    AC _cat2case_dataEToUpdate = this._myAppData.items.Find(p=>p.Name == itemItemID);
+                    qsItem _cat2case_dataEToUpdate = this._myAppData.items.Find(p=>p.Name == itemItemID);
                     if(_cat2case_dataEToUpdate!=null)
                         _cat2case_dataEToUpdate.cardLayoutMapping = (string) this._cardLayout1.Tag;
                 }

@@ -18,7 +18,7 @@ namespace mainAppWindow
     /// </summary>
     public partial class addBoxEditor_UC : UserControl
     {
-        private M boxData { get; set; }
+        private qsBox boxData { get; set; }
 
         bool loaded; // loaded window
 
@@ -31,7 +31,7 @@ namespace mainAppWindow
             _boxStyleSelectList.SelectionChanged += new SelectionChangedEventHandler(_boxStyleSelectList_SelectionChanged);
         }
 
-        public void setUp(M b)
+        public void setUp(qsBox b)
         {
             loaded = false;
             boxData = b;
@@ -101,7 +101,7 @@ namespace mainAppWindow
         private void refresh_GenBrowser()
         {          
             sitePage.resetSitePage();
-            boxData.AE(@"genBrowser", new pageDivBox());
+            boxData.saveLayouts(@"genBrowser", new pageDivBox());
             fileDirIO.writeFileStream(fileDirIO.templateEditDir + @"amazonStyle.html", "<style>" + sitePage.CSS + "</style>" + sitePage.HTML);
             Uri u = new Uri(fileDirIO.templateEditDir + @"amazonStyle.html", UriKind.Absolute); // the tempalte page used to generate the styled box
             boxData.theProject.genBrowser.Navigate(u);

@@ -10,22 +10,22 @@ using System.Windows.Controls;
 using System.Xml.Linq;
 namespace A
 {
-    internal class TableBox : M, N
+    internal class DeleteBox : qsBox, IBoxLayout
     {
-        public TableBox()
+        public DeleteBox()
         {
         }
-        public TableBox(XElement element, dbTable table, I project) : base(element, table.GUID, project)
+        public DeleteBox(XElement element, dbTable table, qsProject project) : base(element, table.GUID, project)
         {
             allowedToDrop = false;
-            List<CustomCode> customCodes = bg;
+            List<CustomCode> customCodes = customCode;
             CustomCode code = new CustomCode();
             code.CodeType = StringTable.Get(8862);
             code.EventName = StringTable.Get(8875);
             customCodes.Add(code);
             foreach (XElement columnElement in element.Descendants(StringTable.Get(7055)).Descendants(StringTable.Get(578)))
             {
-                AC item = new AC(columnElement, this);
+                qsItem item = new qsItem(columnElement, this);
                 item.dbColumn = table.genericDatasetList.Find(column => column.Name == item.Name);
                 if (item.dbColumn == null)
                 {
@@ -38,11 +38,11 @@ namespace A
             }
             searchkeyItem();
         }
-        public override void AE(string name, mainAppWindow.pageDivBox divBox)
+        public override void saveLayouts(string name, mainAppWindow.pageDivBox divBox)
         {
-            theProject.B.getDeleteBox(this);
+            theProject.language.getDeleteBox(this);
         }
-        public override void BE(XElement element)
+        public override void returnLayoutXML(XElement element)
         {
         }
     }
@@ -76,7 +76,7 @@ namespace mainAppWindow
     public partial class treeItemMenus : UserControl
     {
         private mainProject _mainP;
-        private I _theProject;
+        private qsProject _theProject;
         private TreeViewItem _treeNode;
         private mainProject mainP
         {
@@ -89,7 +89,7 @@ namespace mainAppWindow
                 this._mainP = value;
             }
         }
-        private I theProject
+        private qsProject theProject
         {
             get
             {
@@ -111,7 +111,7 @@ namespace mainAppWindow
                 this._treeNode = value;
             }
         }
-        public treeItemMenus(I p, mainProject m)
+        public treeItemMenus(qsProject p, mainProject m)
         {
             this.theProject = p;
             this.mainP = m;
@@ -123,7 +123,7 @@ namespace mainAppWindow
             bool? nullable = newMenu1.ShowDialog();
             if (nullable.GetValueOrDefault() & nullable.HasValue)
             {
-                ND nD = new ND(createProject.createBox(Constants.BOX_TYPE_MENU, newMenu1._txtBoxName.Text), this.theProject);
+                MenuBox nD = new MenuBox(createProject.createBox(Constants.BOX_TYPE_MENU, newMenu1._txtBoxName.Text), this.theProject);
                 this.theProject.boxes.Add(nD);
                 TreeViewItem menuNode = new TreeViewItem();
                 menuNode.Header = new treeItemBox(nD);
@@ -163,7 +163,7 @@ namespace mainAppWindow
         {
             this.InitializeComponent();
             this.DataContext = pdbi;
-            AC item = pdbi.parent.box.items.First(boxItem => boxItem.GUID == pdbi.GUID);
+            qsItem item = pdbi.parent.box.items.First(boxItem => boxItem.GUID == pdbi.GUID);
             if (item.dbColType && item.itemType == StringTable.Get(1174) || !item.dbColType && item.Name != StringTable.Get(2528))
             {
                 this._cmDivItem.Visibility = Visibility.Collapsed;

@@ -12,11 +12,11 @@ namespace mainAppWindow
     {
         public bool canceled = true;
 
-        public newSignin(I p)
+        public newSignin(qsProject p)
         {
             this.theProject = p;
             this.InitializeComponent();
-            this._cmbDBTables.ItemsSource = this.theProject.A.dataBaseList.First().dataBaseTables;
+            this._cmbDBTables.ItemsSource = this.theProject.projectDb.dataBaseList.First().dataBaseTables;
 
             List<string> minPages = new List<string> { "NONE" };
 
@@ -31,7 +31,7 @@ namespace mainAppWindow
             this._cbx_Pages2.ItemsSource = minPages;
         }
 
-        private I theProject { get; set; }
+        private qsProject theProject { get; set; }
 
         private void _signinBoxEditorVHelp_Click(object sender, RoutedEventArgs e)
         {
@@ -49,7 +49,7 @@ namespace mainAppWindow
                 return;
             }
 
-            M menPage = this.theProject.boxes.Find(m => m.Name == name);
+            qsBox menPage = this.theProject.boxes.Find(m => m.Name == name);
 
             if (menPage != null) // make sure the page name doesn't already exxist
             {

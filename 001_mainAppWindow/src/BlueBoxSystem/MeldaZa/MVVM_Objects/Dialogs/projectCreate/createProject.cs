@@ -224,7 +224,7 @@ namespace mainAppWindow
             return items;
         }
 
-        // the project file's own names (I.loadTables, I.loadInterfaces, M and AC read them): a table with its boxes
+        // the project file's own names (qsProject.loadTables, qsProject.loadInterfaces, qsBox and qsItem read them): a table with its boxes
         public static XElement createTableBoxes(XElement Holder, string tableName, DBClassLibrary.dataBaseTable genericTable, params string[] boxTypes)
         {
             if (boxTypes.Length == 0)
@@ -287,7 +287,7 @@ namespace mainAppWindow
             return createBox(new List<string>(), type, name, "");
         }
 
-        // an item as AC reads it (a text item showing a column, or a non-column item)
+        // an item as qsItem reads it (a text item showing a column, or a non-column item)
         public static XElement createBoxItem(string Name, bool dbColType, bool isUserItem)
         {
             Name = Name.Replace("(dis)", "");

@@ -14,8 +14,8 @@ namespace mainAppWindow
     /// <summary>
     /// The "New project" dialog: the project's name, its MySQL database (002's MySQLdb and MySQLConfigure) and the boxes
     /// to make for its tables and views. Gives theProject (name, connection, database) and projectXML, the project file
-    /// the main window loads (I.loadProject): the local and publish connections, the main page group, the tables with
-    /// the boxes ticked for them (createProject.createTableBoxes, as I.loadTables makes a new table), the views ticked
+    /// the main window loads (qsProject.loadProject): the local and publish connections, the main page group, the tables with
+    /// the boxes ticked for them (createProject.createTableBoxes, as qsProject.loadTables makes a new table), the views ticked
     /// with their data boxes.
     /// </summary>
     public partial class newProject : Window
@@ -26,10 +26,10 @@ namespace mainAppWindow
         public newProject()
         {
             this.InitializeComponent();
-            this.theProject = new I();
+            this.theProject = new qsProject();
         }
 
-        public I theProject { get; set; }
+        public qsProject theProject { get; set; }
 
         public XElement projectXML { get; set; }
 
@@ -48,7 +48,7 @@ namespace mainAppWindow
                 databaseMessage.ShowDialog();
                 return;
             }
-            this.theProject.A = database;
+            this.theProject.projectDb = database;
             this.theProject.dbName = dbName;
             this._txtDatabase.Text = dbName;
             this.tables = database.genericDb.dataBaseTables.Select(t => new tableBoxes(t.Name)).ToList();
@@ -74,7 +74,7 @@ namespace mainAppWindow
                 nameExists.ShowDialog();
                 return;
             }
-            if (this.theProject.A == null)
+            if (this.theProject.projectDb == null)
             {
                 wpfMessageBox noDatabase = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, "Please choose the project's MySQL database.");
                 noDatabase.ShowDialog();
@@ -89,7 +89,7 @@ namespace mainAppWindow
 
         private XElement buildProjectXML()
         {
-            MySQLdb database = (MySQLdb)this.theProject.A;
+            MySQLdb database = (MySQLdb)this.theProject.projectDb;
             XElement localConnection = new XElement(StringTable.Get(4016),
                 new XElement(StringTable.Get(26481), database.server),
                 new XElement(StringTable.Get(26490), database.UID),
