@@ -34,7 +34,7 @@ namespace GoogleAnalytics
         public XElement getXML()
         {
             return new XElement("response"
-                                    , new XElement("google_analytics_script", new System.Xml.Linq.XCData((string)_txbAnalyticsScript.Text))
+                                    , new XElement("google_analytics_script", new XCData(_txbAnalyticsScript.Text))
                                 );
         }
     }
