@@ -1,5 +1,5 @@
 // Stand-in for ZipStorer, the outside single-file zip library (Jaime Olivares) that the program was built with and
-// that no package registry serves. Only the members the program calls (MeldaZa.2.cs, extractDefaultFiles), written
+// that no package registry serves. Only the members the program calls (mainProject.extractDefaultFiles), written
 // over System.IO.Compression; it sits in that namespace as the original class did.
 using System.Collections.Generic;
 using System.IO;
