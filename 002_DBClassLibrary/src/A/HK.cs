@@ -8,9 +8,9 @@ namespace A
 	// Lays out an assembly's string table, shipped as UTF-8 text, into the bytes StringTable.Get reads.
 	// Input: one entry a line, the decimal offset, a TAB, the string with \t, \r, \n and \\ escaped.
 	// Output: at each offset the length in bytes (1 byte below 128, 2 bytes 10xxxxxx, 4 bytes 11xxxxxx), then the UTF-16LE text.
-	internal static class HK
+	internal static class StringTableLoader
 	{
-		internal static byte[] F(Stream stream)
+		internal static byte[] Load(Stream stream)
 		{
 			SortedDictionary<int, byte[]> entries = new SortedDictionary<int, byte[]>();
 			using (StreamReader reader = new StreamReader(stream, Encoding.UTF8))
@@ -28,7 +28,7 @@ namespace A
 					{
 						throw new InvalidDataException("string table: offset " + offset + " given twice");
 					}
-					entries.Add(offset, HK.entry(tab < 0 ? "" : HK.unescape(line.Substring(tab + 1))));
+					entries.Add(offset, StringTableLoader.entry(tab < 0 ? "" : StringTableLoader.unescape(line.Substring(tab + 1))));
 				}
 			}
 			int end = 1;
