@@ -14,7 +14,7 @@ namespace DBClassLibrary
 			{
 				Assembly executingAssembly = Assembly.GetExecutingAssembly();
 				Stream manifestResourceStream = executingAssembly.GetManifestResourceStream(executingAssembly.GetName().Name + executingAssembly.GetName().Name);
-				StringTable.data = global::A.StringTableLoader.Load(manifestResourceStream);
+				StringTable.data = StringTableLoader.Load(manifestResourceStream);
 			}
 		}
 

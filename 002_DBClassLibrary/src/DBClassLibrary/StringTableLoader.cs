@@ -3,7 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 
-namespace A
+namespace DBClassLibrary
 {
 	// Lays out an assembly's string table, shipped as UTF-8 text, into the bytes StringTable.Get reads.
 	// Input: one entry a line, the decimal offset, a TAB, the string with \t, \r, \n and \\ escaped.
