@@ -20,33 +20,33 @@ namespace DBClassLibrary
 
 		internal static string Get(int offset)
 		{
-			int num = 0;
+			int length = 0;
 			if ((StringTable.data[offset] & 128) == 0)
 			{
-				num = (int)StringTable.data[offset];
+				length = (int)StringTable.data[offset];
 				offset++;
 			}
 			else if ((StringTable.data[offset] & 64) == 0)
 			{
-				num = ((int)StringTable.data[offset] & -129);
-				num <<= 8;
-				num |= (int)StringTable.data[offset + 1];
+				length = ((int)StringTable.data[offset] & -129);
+				length <<= 8;
+				length |= (int)StringTable.data[offset + 1];
 				offset += 2;
 			}
 			else
 			{
-				num = ((int)StringTable.data[offset] & -193);
-				num <<= 24;
-				num |= (int)StringTable.data[offset + 1] << 16;
-				num |= (int)StringTable.data[offset + 2] << 8;
-				num |= (int)StringTable.data[offset + 3];
+				length = ((int)StringTable.data[offset] & -193);
+				length <<= 24;
+				length |= (int)StringTable.data[offset + 1] << 16;
+				length |= (int)StringTable.data[offset + 2] << 8;
+				length |= (int)StringTable.data[offset + 3];
 				offset += 4;
 			}
-			if (num < 1)
+			if (length < 1)
 			{
 				return string.Empty;
 			}
-			string @string = Encoding.Unicode.GetString(StringTable.data, offset, num);
+			string @string = Encoding.Unicode.GetString(StringTable.data, offset, length);
 			return string.Intern(@string);
 		}
 	}
