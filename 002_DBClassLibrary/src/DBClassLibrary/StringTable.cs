@@ -23,31 +23,30 @@ namespace DBClassLibrary
 			int length = 0;
 			if ((StringTable.data[offset] & 128) == 0)
 			{
-				length = (int)StringTable.data[offset];
+				length = StringTable.data[offset];
 				offset++;
 			}
 			else if ((StringTable.data[offset] & 64) == 0)
 			{
-				length = ((int)StringTable.data[offset] & -129);
+				length = StringTable.data[offset] & -129;
 				length <<= 8;
-				length |= (int)StringTable.data[offset + 1];
+				length |= StringTable.data[offset + 1];
 				offset += 2;
 			}
 			else
 			{
-				length = ((int)StringTable.data[offset] & -193);
+				length = StringTable.data[offset] & -193;
 				length <<= 24;
-				length |= (int)StringTable.data[offset + 1] << 16;
-				length |= (int)StringTable.data[offset + 2] << 8;
-				length |= (int)StringTable.data[offset + 3];
+				length |= StringTable.data[offset + 1] << 16;
+				length |= StringTable.data[offset + 2] << 8;
+				length |= StringTable.data[offset + 3];
 				offset += 4;
 			}
 			if (length < 1)
 			{
 				return string.Empty;
 			}
-			string @string = Encoding.Unicode.GetString(StringTable.data, offset, length);
-			return string.Intern(@string);
+			return string.Intern(Encoding.Unicode.GetString(StringTable.data, offset, length));
 		}
 	}
 }
