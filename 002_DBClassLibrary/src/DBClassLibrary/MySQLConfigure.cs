@@ -27,9 +27,9 @@ namespace DBClassLibrary
 
 	    private Label res;
 
-	    private Button cancel;
+	    private Button btnOK;
 
-	    private Button Next;
+	    private Button btnCancel;
 
 	    private GroupBox groupBox1;
 
@@ -67,8 +67,8 @@ namespace DBClassLibrary
 		    this.Host = new TextBox();
 		    this.btn_test = new Button();
 		    this.res = new Label();
-		    this.cancel = new Button();
-		    this.Next = new Button();
+		    this.btnOK = new Button();
+		    this.btnCancel = new Button();
 		    this.groupBox1 = new GroupBox();
 		    this.DBschema = new TextBox();
 		    this.label4 = new Label();
@@ -132,23 +132,23 @@ namespace DBClassLibrary
 		    this.res.Size = new Size(78, 13);
 		    this.res.TabIndex = 9;
 		    this.res.Text = StringTable.Get(2885);
-		    this.cancel.BackgroundImage = (Image)componentResourceManager.GetObject(StringTable.Get(2912));
-		    this.cancel.BackgroundImageLayout = ImageLayout.Center;
-		    this.cancel.Enabled = false;
-		    this.cancel.Location = new Point(320, 172);
-		    this.cancel.Name = StringTable.Get(2955);
-		    this.cancel.Size = new Size(35, 27);
-		    this.cancel.TabIndex = 14;
-		    this.cancel.UseVisualStyleBackColor = true;
-		    this.cancel.Click += this.cancel_Click;
-		    this.Next.BackgroundImage = (Image)componentResourceManager.GetObject(StringTable.Get(2966));
-		    this.Next.BackgroundImageLayout = ImageLayout.Center;
-		    this.Next.Location = new Point(361, 172);
-		    this.Next.Name = StringTable.Get(3017);
-		    this.Next.Size = new Size(32, 27);
-		    this.Next.TabIndex = 15;
-		    this.Next.UseVisualStyleBackColor = true;
-		    this.Next.Click += this.Next_Click;
+		    this.btnOK.BackgroundImage = (Image)componentResourceManager.GetObject(StringTable.Get(2912));
+		    this.btnOK.BackgroundImageLayout = ImageLayout.Center;
+		    this.btnOK.Enabled = false;
+		    this.btnOK.Location = new Point(320, 172);
+		    this.btnOK.Name = StringTable.Get(2955);
+		    this.btnOK.Size = new Size(35, 27);
+		    this.btnOK.TabIndex = 14;
+		    this.btnOK.UseVisualStyleBackColor = true;
+		    this.btnOK.Click += this.btnOK_Click;
+		    this.btnCancel.BackgroundImage = (Image)componentResourceManager.GetObject(StringTable.Get(2966));
+		    this.btnCancel.BackgroundImageLayout = ImageLayout.Center;
+		    this.btnCancel.Location = new Point(361, 172);
+		    this.btnCancel.Name = StringTable.Get(3017);
+		    this.btnCancel.Size = new Size(32, 27);
+		    this.btnCancel.TabIndex = 15;
+		    this.btnCancel.UseVisualStyleBackColor = true;
+		    this.btnCancel.Click += this.btnCancel_Click;
 		    this.groupBox1.BackColor = Color.Transparent;
 		    this.groupBox1.Controls.Add(this.DBschema);
 		    this.groupBox1.Controls.Add(this.label4);
@@ -181,8 +181,8 @@ namespace DBClassLibrary
 		    this.BackgroundImageLayout = ImageLayout.Stretch;
 		    base.ClientSize = new Size(411, 213);
 		    base.Controls.Add(this.groupBox1);
-		    base.Controls.Add(this.Next);
-		    base.Controls.Add(this.cancel);
+		    base.Controls.Add(this.btnCancel);
+		    base.Controls.Add(this.btnOK);
 		    base.Controls.Add(this.res);
 		    base.Controls.Add(this.btn_test);
 		    base.FormBorderStyle = FormBorderStyle.FixedToolWindow;
@@ -209,7 +209,7 @@ namespace DBClassLibrary
             }
 	    }
 
-	    private void cancel_Click(object sender, EventArgs e)
+	    private void btnOK_Click(object sender, EventArgs e)
 	    {
 		    this.mySqlCon.server = this.Host.Text;
 		    this.mySqlCon.UID = this.UserID.Text;
@@ -218,24 +218,24 @@ namespace DBClassLibrary
 		    base.DialogResult = DialogResult.OK;
 	    }
 
-	    private void Next_Click(object sender, EventArgs e)
+	    private void btnCancel_Click(object sender, EventArgs e)
 	    {
 		    base.Close();
 	    }
 
 	    private void checkGo()
 	    {
-		    this.cancel.Enabled = false;
+		    this.btnOK.Enabled = false;
 		    if (this.res.Text == StringTable.Get(3275) & this.DBschema.Text != "")
 		    {
-			    this.cancel.Enabled = true;
+			    this.btnOK.Enabled = true;
 		    }
 	    }
 
 	    private void UserID_TextChanged(object sender, EventArgs e)
 	    {
 		    this.res.Text = StringTable.Get(2885);
-		    this.cancel.Enabled = false;
+		    this.btnOK.Enabled = false;
 	    }
 
 	    private void DBschema_TextChanged(object sender, EventArgs e)
