@@ -138,15 +138,13 @@ namespace DBClassLibrary
 
 		public override bool createDatabaseUser(string server, string user, string pass)
 		{
-			MySQLdb mySQLdb = this;
 			bool result = false;
-			mySQLdb.queryBackMsg = "";
+			this.queryBackMsg = "";
 			string cmdText = "CREATE USER '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(user ?? "") + "'@'" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(server ?? "") + "' IDENTIFIED BY '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(pass ?? "") + "';";
 			if (string.IsNullOrEmpty(pass))
 			{
 				cmdText = "CREATE USER '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(user ?? "") + "'@'" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(server ?? "") + "';";
 			}
-			bool result2;
 			try
 			{
 				if (this.runConnectionTest("SERVER=" + server + StringTable.Get(115)))
@@ -161,26 +159,22 @@ namespace DBClassLibrary
 					this.command.ExecuteNonQuery();
 					result = true;
 				}
-				result2 = result;
 			}
 			catch (Exception ex)
 			{
-				mySQLdb.queryBackMsg = "An error occurred creating new user.\nError: " + ex.Message + "\nSource: " + ex.Source;
-				result2 = result;
+				this.queryBackMsg = "An error occurred creating new user.\nError: " + ex.Message + "\nSource: " + ex.Source;
 			}
 			finally
 			{
 				this.closeConnection();
 			}
-			return result2;
+			return result;
 		}
 
 		public override bool runQuery(string db, string Query)
 		{
-			MySQLdb mySQLdb = this;
 			bool result = false;
-			mySQLdb.queryBackMsg = "";
-			bool result2;
+			this.queryBackMsg = "";
 			try
 			{
 				if (this.runConnectionTest(string.Concat(new string[]
@@ -197,38 +191,34 @@ namespace DBClassLibrary
 				{
 					this.command = new MySql.Data.MySqlClient.MySqlCommand(Query, this.connection);
 					this.dataReader = this.command.ExecuteReader();
-					mySQLdb.queryBackMsg = "RecordsAffected: " + this.dataReader.RecordsAffected.ToString() + "\nFieldCount: " + this.dataReader.FieldCount.ToString() + "\n VisibleFieldCount: " + this.dataReader.VisibleFieldCount.ToString();
+					this.queryBackMsg = "RecordsAffected: " + this.dataReader.RecordsAffected.ToString() + "\nFieldCount: " + this.dataReader.FieldCount.ToString() + "\n VisibleFieldCount: " + this.dataReader.VisibleFieldCount.ToString();
 					if (this.dataReader.HasRows)
 					{
-						mySQLdb.queryBackMsg += "\nQuery has returned records.  See dataset for outputs.";
+						this.queryBackMsg += "\nQuery has returned records.  See dataset for outputs.";
 					}
 					else
 					{
-						mySQLdb.queryBackMsg += "\nNo records outputted from this query.";
+						this.queryBackMsg += "\nNo records outputted from this query.";
 					}
 					this.dataReader.Close();
 					result = true;
 				}
-				result2 = result;
 			}
 			catch (Exception ex)
 			{
-				mySQLdb.queryBackMsg = "\nError has occurred.\nException: " + ex.Message + "\nSource: " + ex.Source + "\nQuery: " + Query;
-				result2 = result;
+				this.queryBackMsg = "\nError has occurred.\nException: " + ex.Message + "\nSource: " + ex.Source + "\nQuery: " + Query;
 			}
 			finally
 			{
 				this.closeConnection();
 			}
-			return result2;
+			return result;
 		}
 
 		public override bool createDatabase(string dbName)
 		{
-			MySQLdb mySQLdb = this;
 			bool result = false;
-			mySQLdb.queryBackMsg = "";
-			bool result2;
+			this.queryBackMsg = "";
 			try
 			{
 				if (this.runConnectionTest("SERVER=" + this.server + ";UID=" + this.UID + ";PASSWORD=" + this.password))
@@ -237,18 +227,16 @@ namespace DBClassLibrary
 					this.command.ExecuteNonQuery();
 					result = true;
 				}
-				result2 = result;
 			}
 			catch (Exception ex)
 			{
-				mySQLdb.queryBackMsg = "\nError has occurred.\nException: " + ex.Message + "\nSource: " + ex.Source;
-				result2 = result;
+				this.queryBackMsg = "\nError has occurred.\nException: " + ex.Message + "\nSource: " + ex.Source;
 			}
 			finally
 			{
 				this.closeConnection();
 			}
-			return result2;
+			return result;
 		}
 
 		public override DataSet getDataSetFromQuery(string db, string query)
