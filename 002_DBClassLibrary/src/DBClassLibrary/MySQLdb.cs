@@ -265,7 +265,7 @@ namespace DBClassLibrary
 			}
 			catch (Exception ex)
 			{
-				DialogResult dialogResult = MessageBox.Show("DB returned error on Query: " + ex.Message + "\r\n Source: " + ex.Source);
+				MessageBox.Show("DB returned error on Query: " + ex.Message + "\r\n Source: " + ex.Source);
 			}
 			finally
 			{
@@ -360,7 +360,7 @@ namespace DBClassLibrary
             }
             catch (Exception ex)
             {
-                DialogResult dialogResult = MessageBox.Show("DB returned error on TablesNamesQuery: " + ex);
+                MessageBox.Show("DB returned error on TablesNamesQuery: " + ex);
             }
         }
 
@@ -417,7 +417,7 @@ namespace DBClassLibrary
                 }
                 catch (Exception ex)
                 {
-                    DialogResult dialogResult = MessageBox.Show("DB returned error on TableSchemaQuery: " + ex.Message);
+                    MessageBox.Show("DB returned error on TableSchemaQuery: " + ex.Message);
                 }
                 finally
                 {
@@ -468,7 +468,7 @@ namespace DBClassLibrary
             }
             catch (Exception)
             {
-                DialogResult dialogResult = MessageBox.Show("Error , unable to backup!");
+                MessageBox.Show("Error , unable to backup!");
             }
             finally
             {
@@ -569,7 +569,7 @@ namespace DBClassLibrary
 			}
 			catch (Exception ex)
 			{
-				DialogResult dialogResult = MessageBox.Show("DB returned error on database test: " + ex);
+				MessageBox.Show("DB returned error on database test: " + ex);
 			}
 		}
     }
