@@ -281,63 +281,63 @@ namespace DBClassLibrary
 			{
 				Name = databaseIN
 			};
-			Dictionary<string, string> dictionary = new Dictionary<string, string>();
-			this.buildTableNamesFromDB(databaseIN, dictionary);
-            foreach (KeyValuePair<string, string> current in dictionary)
+			Dictionary<string, string> tableNames = new Dictionary<string, string>();
+			this.buildTableNamesFromDB(databaseIN, tableNames);
+            foreach (KeyValuePair<string, string> table in tableNames)
             {
-                XElement xMLTable = this.TableSchemaToXML(current.Key, databaseIN);
-                if (current.Value == "BASE TABLE")
+                XElement tableSchema = this.TableSchemaToXML(table.Key, databaseIN);
+                if (table.Value == "BASE TABLE")
                 {
-                    mySqlDatabaseSchema.mySqlTableSchemaList.Add(new mySqlTableSchema(xMLTable));
+                    mySqlDatabaseSchema.mySqlTableSchemaList.Add(new mySqlTableSchema(tableSchema));
                 }
-                else if (current.Value == "VIEW")
+                else if (table.Value == "VIEW")
                 {
-                    mySqlDatabaseSchema.mySqlViewSchemaList.Add(new mySqlTableSchema(xMLTable));
+                    mySqlDatabaseSchema.mySqlViewSchemaList.Add(new mySqlTableSchema(tableSchema));
                 }
             }
             if (mySqlDatabaseSchema.mySqlTableSchemaList.Count == 0)
             {
                 return false;
             }
-            foreach (mySqlTableSchema current2 in mySqlDatabaseSchema.mySqlTableSchemaList)
+            foreach (mySqlTableSchema mySqlTable in mySqlDatabaseSchema.mySqlTableSchemaList)
             {
                 dataBaseTable dataBaseTable = new dataBaseTable();
-                dataBaseTable.Name = current2.Name;
-                foreach (mySqlColumnSchema current3 in current2.mySqlColumnsSchemaList)
+                dataBaseTable.Name = mySqlTable.Name;
+                foreach (mySqlColumnSchema column in mySqlTable.mySqlColumnsSchemaList)
                 {
                     dataBaseTable.dataBaseColumns.Add(new dataBaseColumn
                     {
-                        Name = current3.BaseColumnName,
-                        dataType = current3.DataType,
-                        Size = current3.ColumnSize,
-                        numScale = current3.NumericScale,
-                        isKey = current3.IsKey,
-                        isUnique = current3.IsUnique,
-                        AllowDBNull = current3.AllowDBNull,
-                        isAutoIncrement = current3.IsAutoIncrement
+                        Name = column.BaseColumnName,
+                        dataType = column.DataType,
+                        Size = column.ColumnSize,
+                        numScale = column.NumericScale,
+                        isKey = column.IsKey,
+                        isUnique = column.IsUnique,
+                        AllowDBNull = column.AllowDBNull,
+                        isAutoIncrement = column.IsAutoIncrement
                     });
                 }
                 this.genericDb.dataBaseTables.Add(dataBaseTable);
             }
-            foreach (mySqlTableSchema current4 in mySqlDatabaseSchema.mySqlViewSchemaList)
+            foreach (mySqlTableSchema mySqlView in mySqlDatabaseSchema.mySqlViewSchemaList)
             {
-                dataBaseTable dataBaseTable2 = new dataBaseTable();
-                dataBaseTable2.Name = current4.Name;
-                foreach (mySqlColumnSchema current5 in current4.mySqlColumnsSchemaList)
+                dataBaseTable dataBaseView = new dataBaseTable();
+                dataBaseView.Name = mySqlView.Name;
+                foreach (mySqlColumnSchema column in mySqlView.mySqlColumnsSchemaList)
                 {
-                    dataBaseTable2.dataBaseColumns.Add(new dataBaseColumn
+                    dataBaseView.dataBaseColumns.Add(new dataBaseColumn
                     {
-                        Name = current5.BaseColumnName,
-                        dataType = current5.DataType,
-                        Size = current5.ColumnSize,
-                        numScale = current5.NumericScale,
-                        isKey = current5.IsKey,
-                        isUnique = current5.IsUnique,
-                        AllowDBNull = current5.AllowDBNull,
-                        isAutoIncrement = current5.IsAutoIncrement
+                        Name = column.BaseColumnName,
+                        dataType = column.DataType,
+                        Size = column.ColumnSize,
+                        numScale = column.NumericScale,
+                        isKey = column.IsKey,
+                        isUnique = column.IsUnique,
+                        AllowDBNull = column.AllowDBNull,
+                        isAutoIncrement = column.IsAutoIncrement
                     });
                 }
-                this.genericDb.dataBaseViews.Add(dataBaseTable2);
+                this.genericDb.dataBaseViews.Add(dataBaseView);
             }
             this.dataBaseList.Add(this.genericDb);
             return true;
@@ -395,23 +395,23 @@ namespace DBClassLibrary
 
         public override XElement TableSchemaToXML(string tableName, string db)
         {
-            XElement xElement = new XElement("mySqlTableSchema");
+            XElement tableSchema = new XElement("mySqlTableSchema");
             if (this.runConnectionTest("SERVER=" + this.server + ";Database=" + db + ";UID=" + this.UID + ";PASSWORD=" + this.password))
             {
-                xElement.Add(new XElement("Name", tableName));
+                tableSchema.Add(new XElement("Name", tableName));
                 try
                 {
                     this.queryDB("SELECT * FROM " + "`" + (tableName ?? "").Replace("`", "``") + "`" + " LIMIT 0;");
                     foreach (DataRow dataRow in this.dataReader.GetSchemaTable().Rows)
                     {
-                        int num = 0;
-                        XElement xElement2 = new XElement("mySqlColumnSchema");
+                        int columnIndex = 0;
+                        XElement columnSchema = new XElement("mySqlColumnSchema");
                         foreach (DataColumn dataColumn in this.dataReader.GetSchemaTable().Columns)
                         {
-                            xElement2.Add( new XElement(dataColumn.ColumnName, string.Format("{0}", dataRow[num])));
-                            num++;
+                            columnSchema.Add( new XElement(dataColumn.ColumnName, string.Format("{0}", dataRow[columnIndex])));
+                            columnIndex++;
                         }
-                        xElement.Add(xElement2);
+                        tableSchema.Add(columnSchema);
                     }
                     this.dataReader.Close();
                 }
@@ -424,7 +424,7 @@ namespace DBClassLibrary
                     this.closeConnection();
                 }
             }
-            return xElement;
+            return tableSchema;
         }
 
         public override bool testDBConnection(string conStr)
