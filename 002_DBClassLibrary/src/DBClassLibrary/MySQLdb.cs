@@ -372,23 +372,19 @@ namespace DBClassLibrary
             };
             XElement tableSchema = this.TableSchemaToXML(tableIN, dataBaseIN);
             mySqlTableSchema mySqlTableSchema = new mySqlTableSchema(tableSchema);
-            using (List<mySqlColumnSchema>.Enumerator enumerator = mySqlTableSchema.mySqlColumnsSchemaList.GetEnumerator())
+            foreach (mySqlColumnSchema column in mySqlTableSchema.mySqlColumnsSchemaList)
             {
-                while (enumerator.MoveNext())
+                dataBaseTable.dataBaseColumns.Add(new dataBaseColumn
                 {
-                    mySqlColumnSchema current = enumerator.Current;
-                    dataBaseTable.dataBaseColumns.Add(new dataBaseColumn
-                    {
-                        Name = current.BaseColumnName,
-                        dataType = current.DataType,
-                        Size = current.ColumnSize,
-                        numScale = current.NumericScale,
-                        isKey = current.IsKey,
-                        isUnique = current.IsUnique,
-                        AllowDBNull = current.AllowDBNull,
-                        isAutoIncrement = current.IsAutoIncrement
-                    });
-                }
+                    Name = column.BaseColumnName,
+                    dataType = column.DataType,
+                    Size = column.ColumnSize,
+                    numScale = column.NumericScale,
+                    isKey = column.IsKey,
+                    isUnique = column.IsUnique,
+                    AllowDBNull = column.AllowDBNull,
+                    isAutoIncrement = column.IsAutoIncrement
+                });
             }
             return dataBaseTable;
         }
