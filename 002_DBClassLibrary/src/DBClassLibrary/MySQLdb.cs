@@ -436,16 +436,14 @@ namespace DBClassLibrary
             Process process = null;
             try
             {
-                DateTime now = System.DateTime.Now;
+                DateTime now = DateTime.Now;
                 int year = now.Year;
                 int month = now.Month;
                 int day = now.Day;
                 int hour = now.Hour;
                 int minute = now.Minute;
                 int second = now.Second;
-                int millisecond = now.Millisecond;
-                string path = now.ToString();
-                path = projectDir + "\\" + dbName + "_" + year + "_" + month + "_" + day + "_" + hour + "_" + minute + "_" + second + ".cdbb";
+                string path = projectDir + "\\" + dbName + "_" + year + "_" + month + "_" + day + "_" + hour + "_" + minute + "_" + second + ".cdbb";
                 streamWriter = new StreamWriter(path);
                 ProcessStartInfo startInfo = new ProcessStartInfo();
                 string arguments = string.Format(StringTable.Get(1166), StringTable.Get(1201), StringTable.Get(1210), dbName);
@@ -458,7 +456,6 @@ namespace DBClassLibrary
                 string value = process.StandardOutput.ReadToEnd();
                 streamWriter.WriteLine(value);
                 process.WaitForExit();
-                int exitCode = process.ExitCode;
                 process.Close();
                 streamWriter.Close();
             }
