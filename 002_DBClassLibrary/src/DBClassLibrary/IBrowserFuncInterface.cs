@@ -18,7 +18,7 @@ namespace DBClassLibrary
 
 		bool buildGenericDatabase(string databaseIN);
 
-		DBClassLibrary.dataBaseTable buildGenericTableFromDB(string dataBaseIN, string tableIN);
+		dataBaseTable buildGenericTableFromDB(string dataBaseIN, string tableIN);
 
 		void buildTableNamesFromDB(string db, Dictionary<string, string> tableList);
 

@@ -1,4 +1,3 @@
-using DBClassLibrary;
 using System;
 using System.Collections.Generic;
 using System.Data;
