@@ -107,15 +107,7 @@ namespace DBClassLibrary
 			{
 				this.port = (string)theConnection.Element("Port");
 			}
-			if (this.runConnectionTest(string.Concat(new string[]
-			{
-				"SERVER=",
-				this.server,
-				";UID=",
-				this.UID,
-				";PASSWORD=",
-				this.password
-			})))
+			if (this.runConnectionTest("SERVER=" + this.server + ";UID=" + this.UID + ";PASSWORD=" + this.password))
 			{
 				this.closeConnection();
 				this.getDataBaseList();
@@ -176,17 +168,7 @@ namespace DBClassLibrary
 			this.queryBackMsg = "";
 			try
 			{
-				if (this.runConnectionTest(string.Concat(new string[]
-				{
-					"SERVER=",
-					this.server,
-					";Database=",
-					db,
-					";UID=",
-					this.UID,
-					";PASSWORD=",
-					this.password
-				})))
+				if (this.runConnectionTest("SERVER=" + this.server + ";Database=" + db + ";UID=" + this.UID + ";PASSWORD=" + this.password))
 				{
 					this.command = new MySql.Data.MySqlClient.MySqlCommand(Query, this.connection);
 					this.dataReader = this.command.ExecuteReader();
@@ -244,18 +226,7 @@ namespace DBClassLibrary
 			MySql.Data.MySqlClient.MySqlDataAdapter mySqlDataAdapter = new MySql.Data.MySqlClient.MySqlDataAdapter();
 			try
 			{
-				if (this.runConnectionTest(string.Concat(new string[]
-				{
-					"SERVER=",
-					this.server,
-					";Database=",
-					db,
-					";UID=",
-					this.UID,
-					";PASSWORD=",
-					this.password,
-					";Allow Zero Datetime=True;"
-				})))
+				if (this.runConnectionTest("SERVER=" + this.server + ";Database=" + db + ";UID=" + this.UID + ";PASSWORD=" + this.password + ";Allow Zero Datetime=True;"))
 				{
 					mySqlDataAdapter.SelectCommand = new MySql.Data.MySqlClient.MySqlCommand(query, this.connection);
 					mySqlDataAdapter.Fill(dataSet);
