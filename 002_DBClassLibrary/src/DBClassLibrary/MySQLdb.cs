@@ -1,4 +1,3 @@
-using DBClassLibrary;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -108,15 +107,7 @@ namespace DBClassLibrary
 			{
 				this.port = (string)theConnection.Element("Port");
 			}
-			if (this.runConnectionTest(string.Concat(new string[]
-			{
-				"SERVER=",
-				this.server,
-				";UID=",
-				this.UID,
-				";PASSWORD=",
-				this.password
-			})))
+			if (this.runConnectionTest("SERVER=" + this.server + ";UID=" + this.UID + ";PASSWORD=" + this.password))
 			{
 				this.closeConnection();
 				this.getDataBaseList();
@@ -138,15 +129,13 @@ namespace DBClassLibrary
 
 		public override bool createDatabaseUser(string server, string user, string pass)
 		{
-			MySQLdb mySQLdb = this;
 			bool result = false;
-			mySQLdb.queryBackMsg = "";
+			this.queryBackMsg = "";
 			string cmdText = "CREATE USER '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(user ?? "") + "'@'" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(server ?? "") + "' IDENTIFIED BY '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(pass ?? "") + "';";
 			if (string.IsNullOrEmpty(pass))
 			{
 				cmdText = "CREATE USER '" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(user ?? "") + "'@'" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(server ?? "") + "';";
 			}
-			bool result2;
 			try
 			{
 				if (this.runConnectionTest("SERVER=" + server + StringTable.Get(115)))
@@ -161,74 +150,56 @@ namespace DBClassLibrary
 					this.command.ExecuteNonQuery();
 					result = true;
 				}
-				result2 = result;
 			}
 			catch (Exception ex)
 			{
-				mySQLdb.queryBackMsg = "An error occurred creating new user.\nError: " + ex.Message + "\nSource: " + ex.Source;
-				result2 = result;
+				this.queryBackMsg = "An error occurred creating new user.\nError: " + ex.Message + "\nSource: " + ex.Source;
 			}
 			finally
 			{
 				this.closeConnection();
 			}
-			return result2;
+			return result;
 		}
 
 		public override bool runQuery(string db, string Query)
 		{
-			MySQLdb mySQLdb = this;
 			bool result = false;
-			mySQLdb.queryBackMsg = "";
-			bool result2;
+			this.queryBackMsg = "";
 			try
 			{
-				if (this.runConnectionTest(string.Concat(new string[]
-				{
-					"SERVER=",
-					this.server,
-					";Database=",
-					db,
-					";UID=",
-					this.UID,
-					";PASSWORD=",
-					this.password
-				})))
+				if (this.runConnectionTest("SERVER=" + this.server + ";Database=" + db + ";UID=" + this.UID + ";PASSWORD=" + this.password))
 				{
 					this.command = new MySql.Data.MySqlClient.MySqlCommand(Query, this.connection);
 					this.dataReader = this.command.ExecuteReader();
-					mySQLdb.queryBackMsg = "RecordsAffected: " + this.dataReader.RecordsAffected.ToString() + "\nFieldCount: " + this.dataReader.FieldCount.ToString() + "\n VisibleFieldCount: " + this.dataReader.VisibleFieldCount.ToString();
+					this.queryBackMsg = "RecordsAffected: " + this.dataReader.RecordsAffected.ToString() + "\nFieldCount: " + this.dataReader.FieldCount.ToString() + "\n VisibleFieldCount: " + this.dataReader.VisibleFieldCount.ToString();
 					if (this.dataReader.HasRows)
 					{
-						mySQLdb.queryBackMsg += "\nQuery has returned records.  See dataset for outputs.";
+						this.queryBackMsg += "\nQuery has returned records.  See dataset for outputs.";
 					}
 					else
 					{
-						mySQLdb.queryBackMsg += "\nNo records outputted from this query.";
+						this.queryBackMsg += "\nNo records outputted from this query.";
 					}
 					this.dataReader.Close();
 					result = true;
 				}
-				result2 = result;
 			}
 			catch (Exception ex)
 			{
-				mySQLdb.queryBackMsg = "\nError has occurred.\nException: " + ex.Message + "\nSource: " + ex.Source + "\nQuery: " + Query;
-				result2 = result;
+				this.queryBackMsg = "\nError has occurred.\nException: " + ex.Message + "\nSource: " + ex.Source + "\nQuery: " + Query;
 			}
 			finally
 			{
 				this.closeConnection();
 			}
-			return result2;
+			return result;
 		}
 
 		public override bool createDatabase(string dbName)
 		{
-			MySQLdb mySQLdb = this;
 			bool result = false;
-			mySQLdb.queryBackMsg = "";
-			bool result2;
+			this.queryBackMsg = "";
 			try
 			{
 				if (this.runConnectionTest("SERVER=" + this.server + ";UID=" + this.UID + ";PASSWORD=" + this.password))
@@ -237,18 +208,16 @@ namespace DBClassLibrary
 					this.command.ExecuteNonQuery();
 					result = true;
 				}
-				result2 = result;
 			}
 			catch (Exception ex)
 			{
-				mySQLdb.queryBackMsg = "\nError has occurred.\nException: " + ex.Message + "\nSource: " + ex.Source;
-				result2 = result;
+				this.queryBackMsg = "\nError has occurred.\nException: " + ex.Message + "\nSource: " + ex.Source;
 			}
 			finally
 			{
 				this.closeConnection();
 			}
-			return result2;
+			return result;
 		}
 
 		public override DataSet getDataSetFromQuery(string db, string query)
@@ -257,18 +226,7 @@ namespace DBClassLibrary
 			MySql.Data.MySqlClient.MySqlDataAdapter mySqlDataAdapter = new MySql.Data.MySqlClient.MySqlDataAdapter();
 			try
 			{
-				if (this.runConnectionTest(string.Concat(new string[]
-				{
-					"SERVER=",
-					this.server,
-					";Database=",
-					db,
-					";UID=",
-					this.UID,
-					";PASSWORD=",
-					this.password,
-					";Allow Zero Datetime=True;"
-				})))
+				if (this.runConnectionTest("SERVER=" + this.server + ";Database=" + db + ";UID=" + this.UID + ";PASSWORD=" + this.password + ";Allow Zero Datetime=True;"))
 				{
 					mySqlDataAdapter.SelectCommand = new MySql.Data.MySqlClient.MySqlCommand(query, this.connection);
 					mySqlDataAdapter.Fill(dataSet);
@@ -277,7 +235,7 @@ namespace DBClassLibrary
 			}
 			catch (Exception ex)
 			{
-				DialogResult dialogResult = MessageBox.Show("DB returned error on Query: " + ex.Message + "\r\n Source: " + ex.Source);
+				MessageBox.Show("DB returned error on Query: " + ex.Message + "\r\n Source: " + ex.Source);
 			}
 			finally
 			{
@@ -293,63 +251,63 @@ namespace DBClassLibrary
 			{
 				Name = databaseIN
 			};
-			Dictionary<string, string> dictionary = new Dictionary<string, string>();
-			this.buildTableNamesFromDB(databaseIN, dictionary);
-            foreach (KeyValuePair<string, string> current in dictionary)
+			Dictionary<string, string> tableNames = new Dictionary<string, string>();
+			this.buildTableNamesFromDB(databaseIN, tableNames);
+            foreach (KeyValuePair<string, string> table in tableNames)
             {
-                XElement xMLTable = this.TableSchemaToXML(current.Key, databaseIN);
-                if (current.Value == "BASE TABLE")
+                XElement tableSchema = this.TableSchemaToXML(table.Key, databaseIN);
+                if (table.Value == "BASE TABLE")
                 {
-                    mySqlDatabaseSchema.mySqlTableSchemaList.Add(new mySqlTableSchema(xMLTable));
+                    mySqlDatabaseSchema.mySqlTableSchemaList.Add(new mySqlTableSchema(tableSchema));
                 }
-                else if (current.Value == "VIEW")
+                else if (table.Value == "VIEW")
                 {
-                    mySqlDatabaseSchema.mySqlViewSchemaList.Add(new mySqlTableSchema(xMLTable));
+                    mySqlDatabaseSchema.mySqlViewSchemaList.Add(new mySqlTableSchema(tableSchema));
                 }
             }
             if (mySqlDatabaseSchema.mySqlTableSchemaList.Count == 0)
             {
                 return false;
             }
-            foreach (mySqlTableSchema current2 in mySqlDatabaseSchema.mySqlTableSchemaList)
+            foreach (mySqlTableSchema mySqlTable in mySqlDatabaseSchema.mySqlTableSchemaList)
             {
                 dataBaseTable dataBaseTable = new dataBaseTable();
-                dataBaseTable.Name = current2.Name;
-                foreach (mySqlColumnSchema current3 in current2.mySqlColumnsSchemaList)
+                dataBaseTable.Name = mySqlTable.Name;
+                foreach (mySqlColumnSchema column in mySqlTable.mySqlColumnsSchemaList)
                 {
                     dataBaseTable.dataBaseColumns.Add(new dataBaseColumn
                     {
-                        Name = current3.BaseColumnName,
-                        dataType = current3.DataType,
-                        Size = current3.ColumnSize,
-                        numScale = current3.NumericScale,
-                        isKey = current3.IsKey,
-                        isUnique = current3.IsUnique,
-                        AllowDBNull = current3.AllowDBNull,
-                        isAutoIncrement = current3.IsAutoIncrement
+                        Name = column.BaseColumnName,
+                        dataType = column.DataType,
+                        Size = column.ColumnSize,
+                        numScale = column.NumericScale,
+                        isKey = column.IsKey,
+                        isUnique = column.IsUnique,
+                        AllowDBNull = column.AllowDBNull,
+                        isAutoIncrement = column.IsAutoIncrement
                     });
                 }
                 this.genericDb.dataBaseTables.Add(dataBaseTable);
             }
-            foreach (mySqlTableSchema current4 in mySqlDatabaseSchema.mySqlViewSchemaList)
+            foreach (mySqlTableSchema mySqlView in mySqlDatabaseSchema.mySqlViewSchemaList)
             {
-                dataBaseTable dataBaseTable2 = new dataBaseTable();
-                dataBaseTable2.Name = current4.Name;
-                foreach (mySqlColumnSchema current5 in current4.mySqlColumnsSchemaList)
+                dataBaseTable dataBaseView = new dataBaseTable();
+                dataBaseView.Name = mySqlView.Name;
+                foreach (mySqlColumnSchema column in mySqlView.mySqlColumnsSchemaList)
                 {
-                    dataBaseTable2.dataBaseColumns.Add(new dataBaseColumn
+                    dataBaseView.dataBaseColumns.Add(new dataBaseColumn
                     {
-                        Name = current5.BaseColumnName,
-                        dataType = current5.DataType,
-                        Size = current5.ColumnSize,
-                        numScale = current5.NumericScale,
-                        isKey = current5.IsKey,
-                        isUnique = current5.IsUnique,
-                        AllowDBNull = current5.AllowDBNull,
-                        isAutoIncrement = current5.IsAutoIncrement
+                        Name = column.BaseColumnName,
+                        dataType = column.DataType,
+                        Size = column.ColumnSize,
+                        numScale = column.NumericScale,
+                        isKey = column.IsKey,
+                        isUnique = column.IsUnique,
+                        AllowDBNull = column.AllowDBNull,
+                        isAutoIncrement = column.IsAutoIncrement
                     });
                 }
-                this.genericDb.dataBaseViews.Add(dataBaseTable2);
+                this.genericDb.dataBaseViews.Add(dataBaseView);
             }
             this.dataBaseList.Add(this.genericDb);
             return true;
@@ -372,7 +330,7 @@ namespace DBClassLibrary
             }
             catch (Exception ex)
             {
-                DialogResult dialogResult = MessageBox.Show("DB returned error on TablesNamesQuery: " + ex);
+                MessageBox.Show("DB returned error on TablesNamesQuery: " + ex);
             }
         }
 
@@ -384,59 +342,55 @@ namespace DBClassLibrary
             };
             XElement tableSchema = this.TableSchemaToXML(tableIN, dataBaseIN);
             mySqlTableSchema mySqlTableSchema = new mySqlTableSchema(tableSchema);
-            using (List<mySqlColumnSchema>.Enumerator enumerator = mySqlTableSchema.mySqlColumnsSchemaList.GetEnumerator())
+            foreach (mySqlColumnSchema column in mySqlTableSchema.mySqlColumnsSchemaList)
             {
-                while (enumerator.MoveNext())
+                dataBaseTable.dataBaseColumns.Add(new dataBaseColumn
                 {
-                    mySqlColumnSchema current = enumerator.Current;
-                    dataBaseTable.dataBaseColumns.Add(new dataBaseColumn
-                    {
-                        Name = current.BaseColumnName,
-                        dataType = current.DataType,
-                        Size = current.ColumnSize,
-                        numScale = current.NumericScale,
-                        isKey = current.IsKey,
-                        isUnique = current.IsUnique,
-                        AllowDBNull = current.AllowDBNull,
-                        isAutoIncrement = current.IsAutoIncrement
-                    });
-                }
+                    Name = column.BaseColumnName,
+                    dataType = column.DataType,
+                    Size = column.ColumnSize,
+                    numScale = column.NumericScale,
+                    isKey = column.IsKey,
+                    isUnique = column.IsUnique,
+                    AllowDBNull = column.AllowDBNull,
+                    isAutoIncrement = column.IsAutoIncrement
+                });
             }
             return dataBaseTable;
         }
 
         public override XElement TableSchemaToXML(string tableName, string db)
         {
-            XElement xElement = new XElement("mySqlTableSchema");
+            XElement tableSchema = new XElement("mySqlTableSchema");
             if (this.runConnectionTest("SERVER=" + this.server + ";Database=" + db + ";UID=" + this.UID + ";PASSWORD=" + this.password))
             {
-                xElement.Add(new XElement("Name", tableName));
+                tableSchema.Add(new XElement("Name", tableName));
                 try
                 {
                     this.queryDB("SELECT * FROM " + "`" + (tableName ?? "").Replace("`", "``") + "`" + " LIMIT 0;");
                     foreach (DataRow dataRow in this.dataReader.GetSchemaTable().Rows)
                     {
-                        int num = 0;
-                        XElement xElement2 = new XElement("mySqlColumnSchema");
+                        int columnIndex = 0;
+                        XElement columnSchema = new XElement("mySqlColumnSchema");
                         foreach (DataColumn dataColumn in this.dataReader.GetSchemaTable().Columns)
                         {
-                            xElement2.Add( new XElement(dataColumn.ColumnName, string.Format("{0}", dataRow[num])));
-                            num++;
+                            columnSchema.Add( new XElement(dataColumn.ColumnName, string.Format("{0}", dataRow[columnIndex])));
+                            columnIndex++;
                         }
-                        xElement.Add(xElement2);
+                        tableSchema.Add(columnSchema);
                     }
                     this.dataReader.Close();
                 }
                 catch (Exception ex)
                 {
-                    DialogResult dialogResult = MessageBox.Show("DB returned error on TableSchemaQuery: " + ex.Message);
+                    MessageBox.Show("DB returned error on TableSchemaQuery: " + ex.Message);
                 }
                 finally
                 {
                     this.closeConnection();
                 }
             }
-            return xElement;
+            return tableSchema;
         }
 
         public override bool testDBConnection(string conStr)
@@ -452,16 +406,14 @@ namespace DBClassLibrary
             Process process = null;
             try
             {
-                DateTime now = System.DateTime.Now;
+                DateTime now = DateTime.Now;
                 int year = now.Year;
                 int month = now.Month;
                 int day = now.Day;
                 int hour = now.Hour;
                 int minute = now.Minute;
                 int second = now.Second;
-                int millisecond = now.Millisecond;
-                string path = now.ToString();
-                path = projectDir + "\\" + dbName + "_" + year + "_" + month + "_" + day + "_" + hour + "_" + minute + "_" + second + ".cdbb";
+                string path = projectDir + "\\" + dbName + "_" + year + "_" + month + "_" + day + "_" + hour + "_" + minute + "_" + second + ".cdbb";
                 streamWriter = new StreamWriter(path);
                 ProcessStartInfo startInfo = new ProcessStartInfo();
                 string arguments = string.Format(StringTable.Get(1166), StringTable.Get(1201), StringTable.Get(1210), dbName);
@@ -474,13 +426,12 @@ namespace DBClassLibrary
                 string value = process.StandardOutput.ReadToEnd();
                 streamWriter.WriteLine(value);
                 process.WaitForExit();
-                int exitCode = process.ExitCode;
                 process.Close();
                 streamWriter.Close();
             }
             catch (Exception)
             {
-                DialogResult dialogResult = MessageBox.Show("Error , unable to backup!");
+                MessageBox.Show("Error , unable to backup!");
             }
             finally
             {
@@ -581,7 +532,7 @@ namespace DBClassLibrary
 			}
 			catch (Exception ex)
 			{
-				DialogResult dialogResult = MessageBox.Show("DB returned error on database test: " + ex);
+				MessageBox.Show("DB returned error on database test: " + ex);
 			}
 		}
     }
