@@ -879,7 +879,7 @@ namespace mainAppWindow
                                     else
                                     {
                                         treeDivPlugin nodeHeader = (treeDivPlugin)node.Header;
-                                        pageDivPlugin nodePlugIn = nodeHeader.pagedivp;
+                                        pageDivPlugin nodePlugIn = nodeHeader.divPlugIn;
                                         nodePlugIn.index = target.Items.IndexOf(node);
                                     }
                                 }
@@ -947,8 +947,8 @@ namespace mainAppWindow
                                 else
                                 {
                                     treeDivPlugin plugInHeader = dragged.Header as treeDivPlugin;
-                                    sourceDiv.divPlugIns.Remove(plugInHeader.pagedivp);
-                                    targetDiv.divPlugIns.Add(plugInHeader.pagedivp);
+                                    sourceDiv.divPlugIns.Remove(plugInHeader.divPlugIn);
+                                    targetDiv.divPlugIns.Add(plugInHeader.divPlugIn);
                                 }
                             }
                             draggedParent.Items.Remove(dragged);
@@ -990,7 +990,7 @@ namespace mainAppWindow
                 else
                 {
                     treeDivPlugin plugInHeader = (treeDivPlugin)node.Header;
-                    pageDivPlugin divPlugIn = plugInHeader.pagedivp;
+                    pageDivPlugin divPlugIn = plugInHeader.divPlugIn;
                     divPlugIn.index = index;
                 }
                 index++;

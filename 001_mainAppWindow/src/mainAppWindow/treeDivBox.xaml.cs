@@ -11,27 +11,27 @@ namespace mainAppWindow
     /// </summary>
     public partial class treeDivBox : UserControl
     {
-        public treeDivBox(pageDivBox pdb)
+        public treeDivBox(pageDivBox divBox)
         {
             this.InitializeComponent();
-            this.DataContext = pdb;
+            this.DataContext = divBox;
         }
 
         private void _mnuEditDivBox_Click(object sender, RoutedEventArgs e)
         {
-            pageDivBox dataContext = this.DataContext as pageDivBox;
-            divBox_Editor divBoxEditor = new divBox_Editor(dataContext);
+            pageDivBox divBox = this.DataContext as pageDivBox;
+            divBox_Editor divBoxEditor = new divBox_Editor(divBox);
             divBoxEditor.ShowDialog();
         }
 
         // take the box off its div: the div node's header holds the pageDiv
         private void _mnuRemoveDivBox_Click(object sender, RoutedEventArgs e)
         {
-            pageDivBox dataContext = this.DataContext as pageDivBox;
+            pageDivBox divBox = this.DataContext as pageDivBox;
             TreeViewItem boxNode = generalHelpers.getParentOfType(this, StringTable.Get(2115)) as TreeViewItem;
             TreeViewItem divNode = boxNode.Parent as TreeViewItem;
             pageDiv div = (pageDiv)((treeItemDiv)divNode.Header).DataContext;
-            div.divBoxes.Remove(dataContext);
+            div.divBoxes.Remove(divBox);
             divNode.Items.Remove(boxNode);
         }
     }

@@ -7,11 +7,11 @@ namespace mainAppWindow
 {
     public partial class treeDivItem : UserControl
     {
-        public treeDivItem(pageDivBoxItem pdbi)
+        public treeDivItem(pageDivBoxItem divItem)
         {
             this.InitializeComponent();
-            this.DataContext = pdbi;
-            qsItem item = pdbi.parent.box.items.First(boxItem => boxItem.GUID == pdbi.GUID);
+            this.DataContext = divItem;
+            qsItem item = divItem.parent.box.items.First(boxItem => boxItem.GUID == divItem.GUID);
             if (item.dbColType && item.itemType == StringTable.Get(1174) || !item.dbColType && item.Name != StringTable.Get(2528))
             {
                 this._cmDivItem.Visibility = Visibility.Collapsed;
@@ -19,8 +19,8 @@ namespace mainAppWindow
         }
         private void _mnuEditDivItem_Click(object sender, RoutedEventArgs e)
         {
-            pageDivBoxItem dataContext = this.DataContext as pageDivBoxItem;
-            divBoxItem_Editor divBoxItemEditor = new divBoxItem_Editor(dataContext);
+            pageDivBoxItem divItem = this.DataContext as pageDivBoxItem;
+            divBoxItem_Editor divBoxItemEditor = new divBoxItem_Editor(divItem);
             divBoxItemEditor.ShowDialog();
         }
     }

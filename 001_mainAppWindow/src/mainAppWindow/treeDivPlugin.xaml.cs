@@ -11,20 +11,20 @@ namespace mainAppWindow
     /// </summary>
     public partial class treeDivPlugin : UserControl
     {
-        public treeDivPlugin(pageDivPlugin pdp)
+        public treeDivPlugin(pageDivPlugin divPlugIn)
         {
             this.InitializeComponent();
-            pagedivp = pdp;
-            this.DataContext = pdp;
+            this.divPlugIn = divPlugIn;
+            this.DataContext = divPlugIn;
         }
 
-        public pageDivPlugin pagedivp { get; set; }
+        public pageDivPlugin divPlugIn { get; set; }
 
         // the plug-in's own editor edits the settings kept for this place; OK returns its getXML()
         private void _mnuEditDivPlugin_Click(object sender, RoutedEventArgs e)
         {
-            pagedivp.plugIn.openEditor(pagedivp.response);
-            pagedivp.response = pagedivp.plugIn.dllResponse;
+            divPlugIn.plugIn.openEditor(divPlugIn.response);
+            divPlugIn.response = divPlugIn.plugIn.dllResponse;
         }
 
         private void _mnuRemoveDivPlugin_Click(object sender, RoutedEventArgs e)
@@ -32,7 +32,7 @@ namespace mainAppWindow
             TreeViewItem plugInNode = generalHelpers.getParentOfType(this, StringTable.Get(2115)) as TreeViewItem;
             TreeViewItem divNode = plugInNode.Parent as TreeViewItem;
             pageDiv div = (pageDiv)((treeItemDiv)divNode.Header).DataContext;
-            div.divPlugIns.Remove(pagedivp);
+            div.divPlugIns.Remove(divPlugIn);
             divNode.Items.Remove(plugInNode);
         }
     }
