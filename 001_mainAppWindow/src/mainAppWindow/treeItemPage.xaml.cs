@@ -1,7 +1,6 @@
 using A;
 using DBClassLibrary;
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -27,57 +26,52 @@ namespace mainAppWindow
         {
             wpfMessageBox wpfMsg = new wpfMessageBox(StringTable.Get(11654),
                 wpfMessageBoxImage.Question, builderLabels.builderDeletePageQuestion1);
-            bool? result = wpfMsg.ShowDialog();
-            if (wpfMsg.result == true)
+            wpfMsg.ShowDialog();
+            if (wpfMsg.result)
             {
-                TreeViewItem tvi = generalHelpers.getParentOfType(this, "TreeViewItem") as TreeViewItem;
+                TreeViewItem pageNode = generalHelpers.getParentOfType(this, "TreeViewItem") as TreeViewItem;
                 qsGroup theGroup = thePage.theProject.groups.First(g => g.Name == Constants.GROUP_WEBSITE);
-                theGroup.treeNode.Items.Remove(tvi);
-                bool d = theGroup.PageList.Remove(thePage);
+                theGroup.treeNode.Items.Remove(pageNode);
+                theGroup.PageList.Remove(thePage);
             }
         }
 
 
         private void makeBrowserMenu()
         {
-            contextMenu1.Items.Clear();
-            MenuItem browser;
-            MenuItem previewInBrowserMenuItem = new MenuItem();
-            previewInBrowserMenuItem.Header = builderLabels.builderBrowserPreview;
-            browser = previewInBrowserMenuItem;
-            browser.Click += new RoutedEventHandler(previewInBrowserMenuItem_Click);
-            contextMenu1.Items.Add(browser);
-            int i = contextMenu1.Items.Add(new Separator());
-            foreach (Browser b in thePage.theProject.appWindow.browserList)
+            browserMenu.Items.Clear();
+            MenuItem menuItem = new MenuItem();
+            menuItem.Header = builderLabels.builderBrowserPreview;
+            menuItem.Click += new RoutedEventHandler(previewInBrowserMenuItem_Click);
+            browserMenu.Items.Add(menuItem);
+            browserMenu.Items.Add(new Separator());
+            foreach (Browser browser in thePage.theProject.appWindow.browserList)
             {
-                previewInBrowserMenuItem = new MenuItem();
-                previewInBrowserMenuItem.Header = b.Name;
-                previewInBrowserMenuItem.Tag = b.ExePath;
-                browser = previewInBrowserMenuItem;
-                browser.Click += new RoutedEventHandler(selectedBrowser_Click);
-                int c = contextMenu1.Items.Add(browser);
+                menuItem = new MenuItem();
+                menuItem.Header = browser.Name;
+                menuItem.Tag = browser.ExePath;
+                menuItem.Click += new RoutedEventHandler(selectedBrowser_Click);
+                browserMenu.Items.Add(menuItem);
             }
-            contextMenu1.Items.Add(new Separator());
-            previewInBrowserMenuItem = new MenuItem();
-            previewInBrowserMenuItem.Header = builderLabels.builderBrowserAdd;
-            browser = previewInBrowserMenuItem;
-            browser.Click += new RoutedEventHandler(newBrowser_Click);
-            int y = contextMenu1.Items.Add(browser);
+            browserMenu.Items.Add(new Separator());
+            menuItem = new MenuItem();
+            menuItem.Header = builderLabels.builderBrowserAdd;
+            menuItem.Click += new RoutedEventHandler(newBrowser_Click);
+            browserMenu.Items.Add(menuItem);
         }
 
         void selectedBrowser_Click(object sender, RoutedEventArgs e)
         {
-            MenuItem mnu = sender as MenuItem;
-            qsPage thePage = (qsPage)mnu.DataContext;
-            if (File.Exists((string)mnu.Tag))
+            MenuItem menuItem = sender as MenuItem;
+            qsPage thePage = (qsPage)menuItem.DataContext;
+            if (File.Exists((string)menuItem.Tag))
             {
                 if (thePage.theProject.pageUri != null)
                 {
-                  Process p = new Process();
-                  p.StartInfo.FileName = (string)mnu.Tag;
-                  string tempstr = thePage.theProject.pageUri.AbsoluteUri;
-                  p.StartInfo.Arguments = tempstr;
-                  bool p1 = p.Start();
+                  Process process = new Process();
+                  process.StartInfo.FileName = (string)menuItem.Tag;
+                  process.StartInfo.Arguments = thePage.theProject.pageUri.AbsoluteUri;
+                  process.Start();
                 }
             }
           }
@@ -85,8 +79,8 @@ namespace mainAppWindow
         void previewMenuItem_Click(object sender, RoutedEventArgs e)
         {
             // Generate the preview page
-            MenuItem mnu = sender as MenuItem;
-            qsPage thePage = (qsPage)mnu.DataContext;
+            MenuItem menuItem = sender as MenuItem;
+            qsPage thePage = (qsPage)menuItem.DataContext;
 
             thePage.buildPage(false);
         }
@@ -101,15 +95,15 @@ namespace mainAppWindow
 
         void previewInBrowserMenuItem_Click(object sender, RoutedEventArgs e)
         {
-            MenuItem mnu = sender as MenuItem;
-            qsPage thePage = (qsPage)mnu.DataContext;
+            MenuItem menuItem = sender as MenuItem;
+            qsPage thePage = (qsPage)menuItem.DataContext;
             if (thePage.theProject.pageUri != null)
             {
-                string tempstr = thePage.theProject.pageUri.AbsoluteUri;
+                string pageUrl = thePage.theProject.pageUri.AbsoluteUri;
                 try
                 {
-                    ProcessStartInfo p = new ProcessStartInfo(tempstr);
-                    Process p1 = Process.Start(p);
+                    ProcessStartInfo startInfo = new ProcessStartInfo(pageUrl);
+                    Process.Start(startInfo);
                 }
                 catch (Exception ex)
                 {
@@ -117,13 +111,12 @@ namespace mainAppWindow
                     {
                         try
                         {
-                            ProcessStartInfo pr = new ProcessStartInfo("IExplore.exe", tempstr);
-                            Process pr1 = Process.Start(pr);
-                            pr = null;
+                            ProcessStartInfo startInfo = new ProcessStartInfo("IExplore.exe", pageUrl);
+                            Process.Start(startInfo);
                         }
-                        catch (Exception ex2)
+                        catch (Exception startError)
                         {
-                            logger.logError("The page could not be shown in a browser: " + ex2.Message);
+                            logger.logError("The page could not be shown in a browser: " + startError.Message);
                         }
                     }
                 }
