@@ -1,9 +1,7 @@
 using A;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Xml.Linq;
 using helpers_extensions;
 
 namespace mainAppWindow
@@ -12,57 +10,57 @@ namespace mainAppWindow
     {
 
         private qsBox _theBox;
-        public treeItemBox(qsBox b)
+        public treeItemBox(qsBox box)
         {
             InitializeComponent();
-            theBox = b;
-            this.DataContext = b;
-            switch (b.BoxType)
+            theBox = box;
+            this.DataContext = box;
+            switch (box.BoxType)
             {
                 case PHPConstants.z_dataViewBoxType:    // a view's data box (qsProject.loadInterfaces)
                 case Constants.BOX_TYPE_DATA :
                     txt_localname.Text = builderLabels.builderBoxType;
                     cmnuNewTB.Visibility = Visibility.Visible;
-                    txt_tablename.Text = b.tableName;
+                    txt_tablename.Text = box.tableName;
                     break;
                 case Constants.BOX_TYPE_DETAIL:
                     cmnuNewTB.Visibility = Visibility.Visible;
                     txt_localname.Text = builderLabels.builderBoxField;
-                    txt_tablename.Text = b.tableName;
+                    txt_tablename.Text = box.tableName;
                     break;
                 case Constants.BOX_TYPE_ADD :
                     cmnuNewTB.Visibility = Visibility.Visible;
                     txt_localname.Text = builderLabels.builderBoxInputField;
-                    txt_tablename.Text = b.localName;
+                    txt_tablename.Text = box.localName;
                     break;
                 case Constants.BOX_TYPE_MENU:
                     cmnuDeleteBox.Visibility = Visibility.Visible;
                     txt_localname.Text = builderLabels.builderBoxMenu;
-                    txt_tablename.Text = b.localName;
+                    txt_tablename.Text = box.localName;
                     break;
                 case Constants.BOX_TYPE_SIGNIN:
                     cmnuDeleteBox.Visibility = Visibility.Visible;
                     txt_localname.Text = builderLabels.builderBoxSignin;
-                    txt_tablename.Text = b.localName;
+                    txt_tablename.Text = box.localName;
                     break;
                 case Constants.BOX_TYPE_EDIT:
                     cmnuNewTB.Visibility = Visibility.Visible;
                     txt_localname.Text = builderLabels.builderBoxEditRecord;
-                    txt_tablename.Text = b.localName;
+                    txt_tablename.Text = box.localName;
                     break;
                 case Constants.BOX_TYPE_QUERY :
                 case Constants.BOX_TYPE_QUERYDETAIL :
                     txt_localname.Text = builderLabels.builderBoxQuery;
-                    txt_tablename.Text = b.tableName;
+                    txt_tablename.Text = box.tableName;
                     break;
 
                 default :
                     txt_localname.Text = builderLabels.builderBoxUnknown;
-                    txt_tablename.Text = b.localName;
+                    txt_tablename.Text = box.localName;
                     break;
 
             }
-            if (b.theProject.isOpen)
+            if (box.theProject.isOpen)
             {
                 treeContextMenu.Visibility = Visibility.Collapsed;
             }
@@ -76,10 +74,9 @@ namespace mainAppWindow
 
         private void _cmnuNewItem_Click(object sender, RoutedEventArgs e)
         {
-            newUserItem p = new newUserItem();
-            p.setUpNew(theBox);
-            bool? x = p.ShowDialog();
-            if (x == true && theBox.boxNode != null)
+            newUserItem itemDialog = new newUserItem();
+            itemDialog.setUpNew(theBox);
+            if (itemDialog.ShowDialog() == true && theBox.boxNode != null)
             {
                 // the item newUserItem added to the box gets its node under the box
                 treeItemItem itemHeader = new treeItemItem();
@@ -94,24 +91,24 @@ namespace mainAppWindow
         private void _cmnuDeleteBox_Click(object sender, RoutedEventArgs e)
         {
             // Delete this box from main collection
-            TreeViewItem tvi = generalHelpers.getParentOfType(this, "TreeViewItem") as TreeViewItem;
-            TreeViewItem theParent = tvi.Parent as TreeViewItem;
+            TreeViewItem boxNode = generalHelpers.getParentOfType(this, "TreeViewItem") as TreeViewItem;
+            TreeViewItem parentNode = boxNode.Parent as TreeViewItem;
 
-            bool x = theBox.theProject.boxes.Remove(theBox);
-            theParent.Items.Remove(tvi);
+            theBox.theProject.boxes.Remove(theBox);
+            parentNode.Items.Remove(boxNode);
             // remove from page boxlist
             qsGroup theGroup = theBox.theProject.groups.First(g => g.Name == Constants.GROUP_WEBSITE);
             foreach (qsPage thePage in theGroup.PageList)
             {
-                foreach (pageDiv theSitePage in thePage.divs)
+                foreach (pageDiv div in thePage.divs)
                 {
 
-                    pageDivBox theBox1 = theSitePage.divBoxes.FirstOrDefault(d => d.box.GUID == theBox.GUID);
-                    if (theBox1 != null)
+                    pageDivBox divBox = div.divBoxes.FirstOrDefault(d => d.box.GUID == theBox.GUID);
+                    if (divBox != null)
                     {
-                        bool c = theSitePage.divBoxes.Remove(theBox1);
-                        TreeViewItem t = theBox1.thisNode.Parent as TreeViewItem;
-                        t.Items.Remove(theBox1.thisNode);
+                        div.divBoxes.Remove(divBox);
+                        TreeViewItem divNode = divBox.thisNode.Parent as TreeViewItem;
+                        divNode.Items.Remove(divBox.thisNode);
                     }
                 }
             }

@@ -1,11 +1,8 @@
 using A;
 using System.Windows;
 using System.Windows.Controls;
-using System.Collections.Generic;
 
 using helpers_extensions;
-
-using DBClassLibrary;
 
 namespace mainAppWindow
 {
@@ -23,46 +20,46 @@ namespace mainAppWindow
         private void _cmnuRemove_Click(object sender, RoutedEventArgs e)
         {
 
-            var thisTreeItemItem = (DataContext as qsItem);
-            var thePageItem = thisTreeItemItem.Parent;
-            TreeViewItem parentNode = (generalHelpers.getParentOfType(this, typeof(TreeViewItem).Name) as TreeViewItem);
-            TreeViewItem parentParentNode = (parentNode.Parent as TreeViewItem);
+            var item = (DataContext as qsItem);
+            var box = item.Parent;
+            TreeViewItem itemNode = (generalHelpers.getParentOfType(this, typeof(TreeViewItem).Name) as TreeViewItem);
+            TreeViewItem boxNode = (itemNode.Parent as TreeViewItem);
 
-            parentParentNode.Items.Remove(parentNode);
+            boxNode.Items.Remove(itemNode);
 
-            qsGroup g = thisTreeItemItem.Parent.theProject.groups.Find(x => x.Name == Constants.GROUP_WEBSITE);
+            qsGroup websiteGroup = item.Parent.theProject.groups.Find(x => x.Name == Constants.GROUP_WEBSITE);
 
             // remove the item from the underlying collections
-            foreach (var pageItem in g.PageList)
+            foreach (var page in websiteGroup.PageList)
             {
-                foreach (var webpageItems in pageItem.divs)
+                foreach (var div in page.divs)
                 {
-                    pageDivBox pageDivBoxItem = webpageItems.divBoxes.Find(x => x.box.GUID == thePageItem.GUID);
+                    pageDivBox divBox = div.divBoxes.Find(x => x.box.GUID == box.GUID);
                     
-                    if (pageDivBoxItem != null)
+                    if (divBox != null)
                     {
 
-                        pageDivBoxItem thePageDivBoxItem = pageDivBoxItem.pageDivBoxItemList.Find(x => x.Name == thisTreeItemItem.Name);
+                        pageDivBoxItem divItem = divBox.pageDivBoxItemList.Find(x => x.Name == item.Name);
                         
-                        if (thePageDivBoxItem != null)
+                        if (divItem != null)
                         {
-                            bool removedItem = pageDivBoxItem.pageDivBoxItemList.Remove(thePageDivBoxItem);
+                            divBox.pageDivBoxItemList.Remove(divItem);
 
-                            thePageDivBoxItem.parentNode.Items.Remove(thePageDivBoxItem.thisNode);
+                            divItem.parentNode.Items.Remove(divItem.thisNode);
                         }
                     }
                 }
             }
-            bool removedUser = (DataContext as qsItem).Parent.items.Remove(thisTreeItemItem);
+            item.Parent.items.Remove(item);
         }
 
         private void _cmnuEdit_Click(object sender, RoutedEventArgs e)
         {
-            var thisTreeItemItem = (DataContext as qsItem);
-            newUserItem f = new newUserItem();
-            f.Title = "Edit " + thisTreeItemItem.Name;
-            f.setUpEdit(thisTreeItemItem);
-            bool? dr = f.ShowDialog();
+            var item = (DataContext as qsItem);
+            newUserItem itemDialog = new newUserItem();
+            itemDialog.Title = "Edit " + item.Name;
+            itemDialog.setUpEdit(item);
+            itemDialog.ShowDialog();
         }
     }
 }
