@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Windows;
 using A;
-using DBClassLibrary;
 using System.Windows.Controls;
 using System.Linq;
 using helpers_extensions;
@@ -28,75 +26,75 @@ namespace mainAppWindow
         private A.qsProject theProject { get; set; }
         
         #endregion
-        public treeItemGroup (A.qsProject project, mainProject mp)
+        public treeItemGroup (A.qsProject project, mainProject appWindow)
         {
             theProject = project;
-            mainP = mp;
+            mainP = appWindow;
             InitializeComponent();
         }
 
         private void _cmnuNewPage_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            qsGroup tempProject = (qsGroup)this.DataContext;
+            qsGroup group = (qsGroup)this.DataContext;
 
-            createNewPage iNP = new createNewPage(tempProject, theProject);
-            if (iNP.ShowDialog() == true)
+            createNewPage newPageDialog = new createNewPage(group, theProject);
+            if (newPageDialog.ShowDialog() == true)
             {
-                String newName = iNP.newPageName;
-                String templateFileName = iNP.existPageName;
+                String newName = newPageDialog.newPageName;
+                String templateFileName = newPageDialog.existPageName;
 
-                A.qsPage createProject = new A.qsPage(theProject);
-                createProject.templateFileName = iNP.templatePageName;
-                createProject.Name = newName;
-                createProject.scriptFileName = tempProject.Name + "\\" + newName + "\\" + newName + ".php";
-                createProject.scriptJSFileName = tempProject.Name + "\\" + newName + "\\" + newName + ".js";
-                createProject.scriptCSSFileName = tempProject.Name + "\\" + newName + "\\" + newName + ".css";
-                createProject.scriptXMLFileName = tempProject.Name + "\\" + newName + "\\" + newName + ".xml";
-                createProject.scriptImageDir = tempProject.Name + "\\" + newName + "\\images";
+                A.qsPage newPage = new A.qsPage(theProject);
+                newPage.templateFileName = newPageDialog.templatePageName;
+                newPage.Name = newName;
+                newPage.scriptFileName = group.Name + "\\" + newName + "\\" + newName + ".php";
+                newPage.scriptJSFileName = group.Name + "\\" + newName + "\\" + newName + ".js";
+                newPage.scriptCSSFileName = group.Name + "\\" + newName + "\\" + newName + ".css";
+                newPage.scriptXMLFileName = group.Name + "\\" + newName + "\\" + newName + ".xml";
+                newPage.scriptImageDir = group.Name + "\\" + newName + "\\images";
 
-                tempProject.PageList.Add(createProject);
+                group.PageList.Add(newPage);
 
                 if (templateFileName != "-Blank File-")
                 {
-                    A.qsPage existProject = tempProject.PageList.Find(f=>f.Name == templateFileName);
+                    A.qsPage existingPage = group.PageList.Find(f=>f.Name == templateFileName);
 
                     String existText = fileDirIO.readFileStream(theProject.projectDirectory
                    + "\\"
-                   + existProject.scriptFileName);
+                   + existingPage.scriptFileName);
 
-                    existText = existText.Replace(existProject.scriptImageDir, createProject.scriptImageDir);
+                    existText = existText.Replace(existingPage.scriptImageDir, newPage.scriptImageDir);
                     fileDirIO.writeFileStream(theProject.projectDirectory
                    + "\\"
-                   + createProject.scriptFileName,
+                   + newPage.scriptFileName,
                    existText);
 
                     existText = fileDirIO.readFileStream(theProject.projectDirectory
                        + "\\"
-                       + existProject.scriptJSFileName);
-                    existText = existText.Replace(existProject.scriptImageDir, createProject.scriptImageDir);
+                       + existingPage.scriptJSFileName);
+                    existText = existText.Replace(existingPage.scriptImageDir, newPage.scriptImageDir);
                     fileDirIO.writeFileStream(theProject.projectDirectory
                        + "\\"
-                       + createProject.scriptJSFileName,
+                       + newPage.scriptJSFileName,
                        existText);
 
                     existText = fileDirIO.readFileStream(theProject.projectDirectory
                        + "\\"
-                       + existProject.scriptCSSFileName);
-                    existText = existText.Replace(existProject.scriptImageDir, createProject.scriptImageDir);
+                       + existingPage.scriptCSSFileName);
+                    existText = existText.Replace(existingPage.scriptImageDir, newPage.scriptImageDir);
                     fileDirIO.writeFileStream(theProject.projectDirectory
                        + "\\"
-                       + createProject.scriptCSSFileName,
+                       + newPage.scriptCSSFileName,
                        existText);
 
 
-                    DirectoryInfo d = new DirectoryInfo(theProject.projectDirectory
+                    DirectoryInfo imageDir = new DirectoryInfo(theProject.projectDirectory
                    + "\\"
-                   + existProject.scriptImageDir);
-                    fileDirIO.CopyAllFilesTo(d, theProject.projectDirectory
+                   + existingPage.scriptImageDir);
+                    fileDirIO.CopyAllFilesTo(imageDir, theProject.projectDirectory
                    + "\\"
-                   + createProject.scriptImageDir, true);
+                   + newPage.scriptImageDir, true);
 
-                    String xmlFileName = existProject.scriptCSSFileName.Replace(".css", ".xml");
+                    String xmlFileName = existingPage.scriptCSSFileName.Replace(".css", ".xml");
                     if (File.Exists(theProject.projectDirectory
                    + "\\"
                    + xmlFileName))
@@ -105,17 +103,17 @@ namespace mainAppWindow
                        + "\\"
                        + xmlFileName, theProject.projectDirectory
                        + "\\"
-                       + createProject.scriptXMLFileName);
+                       + newPage.scriptXMLFileName);
                     }
 
-                    foreach (A.pageDiv qProject in existProject.divs)
+                    foreach (A.pageDiv div in existingPage.divs)
                     {
-                        createProject.divs.Add(new A.pageDiv()
+                        newPage.divs.Add(new A.pageDiv()
                         {
-                            ID = qProject.ID,
-                            Index = qProject.Index,
+                            ID = div.ID,
+                            Index = div.Index,
                             Active = true,
-                            parent = createProject
+                            parent = newPage
                         });
                     }
 
@@ -124,10 +122,10 @@ namespace mainAppWindow
                         + "\\"
                         + "snippetPageQPro.txt");
 
-                    phpPreviewText = phpPreviewText.Replace("[PAGENAME]", createProject.Name);
+                    phpPreviewText = phpPreviewText.Replace("[PAGENAME]", newPage.Name);
                     fileDirIO.writeFileStream(theProject.PreviewDirPath
                         + "\\"
-                        + createProject.Name
+                        + newPage.Name
                         + ".php",
                         phpPreviewText);
 
@@ -138,121 +136,121 @@ namespace mainAppWindow
                         + "\\"
                         + "snippetPageQPro.txt");
 
-                    phpPreviewText = phpPreviewText.Replace("[PAGENAME]", createProject.Name);
+                    phpPreviewText = phpPreviewText.Replace("[PAGENAME]", newPage.Name);
                     fileDirIO.writeFileStream(theProject.PreviewDirPath
                         + "\\"
-                        + createProject.Name
+                        + newPage.Name
                         + ".php",
                         phpPreviewText);
 
                     String text = fileDirIO.readFileStream(fileDirIO.templatePagesDir
-                        + createProject.templateFileName
+                        + newPage.templateFileName
                         + "\\"
                         + "index.php");
 
-                    createProject.readTemplateDivs(text);
+                    newPage.readTemplateDivs(text);
                     text = text.Replace("#xml_","<?xml");
-                    text = text.Replace("[IMAGEDIR]", createProject.scriptImageDir);
+                    text = text.Replace("[IMAGEDIR]", newPage.scriptImageDir);
 
                     text = text.Replace("[JQUERYLOC]", "\\_js\\" + theProject.jQueryLocal);
                     text = text.Replace("[JQUERYTOOLSLOC]", "\\_js\\" + theProject.jQueryToolsLocal);
-                    text = text.Replace("[SCRIPTJS]", createProject.scriptJSFileName);
-                    text = text.Replace("[SCRIPTCSS]", createProject.scriptCSSFileName);
+                    text = text.Replace("[SCRIPTJS]", newPage.scriptJSFileName);
+                    text = text.Replace("[SCRIPTCSS]", newPage.scriptCSSFileName);
 
                     fileDirIO.writeFileStream(theProject.projectDirectory
                         + "\\"
-                        + createProject.scriptFileName,
+                        + newPage.scriptFileName,
                         text);
 
                     String jsText = fileDirIO.readFileStream(fileDirIO.templatePagesDir
-                        + createProject.templateFileName
+                        + newPage.templateFileName
                         + "\\"
                         + "index.js");
 
-                    jsText = jsText.Replace("[IMAGEDIR]", createProject.scriptImageDir);
+                    jsText = jsText.Replace("[IMAGEDIR]", newPage.scriptImageDir);
                     fileDirIO.writeFileStream(theProject.projectDirectory
                         + "\\"
-                        + createProject.scriptJSFileName,
+                        + newPage.scriptJSFileName,
                         jsText);
 
-                    DirectoryInfo d = new DirectoryInfo(fileDirIO.templatePagesDir
-                        + createProject.templateFileName
+                    DirectoryInfo imageDir = new DirectoryInfo(fileDirIO.templatePagesDir
+                        + newPage.templateFileName
                         + "\\images");
-                    if (d.Exists)
+                    if (imageDir.Exists)
                     {
-                        fileDirIO.CopyAllFilesTo(d, theProject.projectDirectory
+                        fileDirIO.CopyAllFilesTo(imageDir, theProject.projectDirectory
                         + "\\"
-                            + createProject.scriptImageDir, true);
+                            + newPage.scriptImageDir, true);
                     }
                     
                     String cssText = fileDirIO.readFileStream(fileDirIO.templatePagesDir
-                        + createProject.templateFileName
+                        + newPage.templateFileName
                         + "\\"
                         + "index.css");
                     
-                    cssText = cssText.Replace("[IMAGEDIR]", createProject.scriptImageDir);
+                    cssText = cssText.Replace("[IMAGEDIR]", newPage.scriptImageDir);
 
                     if (File.Exists(fileDirIO.templatePagesDir
-                        + createProject.templateFileName
+                        + newPage.templateFileName
                         + "\\"
                         + "index.xml"))
                     {
-                        if (iNP.advanceEdit == true)
+                        if (newPageDialog.advanceEdit == true)
                         {
-                            XElement xmlT = logger.loadXML(fileDirIO.templatePagesDir
-                                + createProject.templateFileName
+                            XElement templateXML = logger.loadXML(fileDirIO.templatePagesDir
+                                + newPage.templateFileName
                             + "\\"
                                 + "index.xml");
-                            var vars = from item in xmlT.Descendants("var")
+                            var vars = from item in templateXML.Descendants("var")
                                           select item;
 
-                            foreach(XElement varVar in vars)
+                            foreach(XElement templateVar in vars)
                             {
-                                cssText = cssText.Replace("[[xQ_" + (string)varVar.Element("id") + "]]", (string)varVar.Element("value"));
+                                cssText = cssText.Replace("[[xQ_" + (string)templateVar.Element("id") + "]]", (string)templateVar.Element("value"));
                             }
                         }
                         else
                         {
                             fileDirIO.copyFileTo(fileDirIO.templatePagesDir
-                            + createProject.templateFileName
+                            + newPage.templateFileName
                             + "\\"
                             + "index.xml",
                                 theProject.projectDirectory
                                 + "\\"
-                                + createProject.scriptXMLFileName);
+                                + newPage.scriptXMLFileName);
                         }
                         
                     }
 
                     fileDirIO.writeFileStream(theProject.projectDirectory
                         + "\\"
-                        + createProject.scriptCSSFileName,
+                        + newPage.scriptCSSFileName,
                         cssText);
 
                 }
 
-                treeItemPage mypage = new treeItemPage(createProject);
-                mypage.DataContext = createProject;
+                treeItemPage pageHeader = new treeItemPage(newPage);
+                pageHeader.DataContext = newPage;
 
-                TreeViewItem pageTvi = new TreeViewItem();
-                pageTvi.Header = mypage;
-                pageTvi.Tag = createProject.GUID;
-                pageTvi.IsExpanded = true;
-                pageTvi.Selected += mainP.trvPage_Selected;
+                TreeViewItem pageNode = new TreeViewItem();
+                pageNode.Header = pageHeader;
+                pageNode.Tag = newPage.GUID;
+                pageNode.IsExpanded = true;
+                pageNode.Selected += mainP.trvPage_Selected;
 
-                List<A.pageDiv> myStops = createProject.divs.FindAll(f => f.Active == true);
-                foreach (A.pageDiv qProject in myStops)
+                List<A.pageDiv> activeDivs = newPage.divs.FindAll(f => f.Active == true);
+                foreach (A.pageDiv div in activeDivs)
                 {
-                    treeItemDiv mybox = new treeItemDiv();
-                    mybox.DataContext = qProject;
+                    treeItemDiv divHeader = new treeItemDiv();
+                    divHeader.DataContext = div;
 
-                    TreeViewItem boxTvi = new TreeViewItem();
-                    boxTvi.Header = mybox;
-                    boxTvi.Tag = createProject.GUID;
-                    boxTvi.Selected += mainP.trvStop_Selected;
-                    pageTvi.Items.Add(boxTvi);
+                    TreeViewItem divNode = new TreeViewItem();
+                    divNode.Header = divHeader;
+                    divNode.Tag = newPage.GUID;
+                    divNode.Selected += mainP.trvStop_Selected;
+                    pageNode.Items.Add(divNode);
                 }
-                int newItem = ((qsGroup)this.DataContext).treeNode.Items.Add(pageTvi);
+                ((qsGroup)this.DataContext).treeNode.Items.Add(pageNode);
             }
         }
     }
