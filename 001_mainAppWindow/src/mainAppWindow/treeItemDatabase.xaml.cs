@@ -10,9 +10,9 @@ namespace mainAppWindow
 	{
 		private mainProject mainP;
 
-		public treeItemDatabase(mainProject m)
+		public treeItemDatabase(mainProject appWindow)
 		{
-			mainP = m;
+			mainP = appWindow;
 			InitializeComponent();
 		}
 

@@ -41,23 +41,22 @@ namespace mainAppWindow
                 this._treeNode = value;
             }
         }
-        public treeItemMenus(qsProject p, mainProject m)
+        public treeItemMenus(qsProject project, mainProject appWindow)
         {
-            this.theProject = p;
-            this.mainP = m;
+            this.theProject = project;
+            this.mainP = appWindow;
             this.InitializeComponent();
         }
         private void _cmnuNewMenu_Click(object sender, RoutedEventArgs e)
         {
-            newMenu newMenu1 = new newMenu(this.theProject);
-            bool? nullable = newMenu1.ShowDialog();
-            if (nullable.GetValueOrDefault() & nullable.HasValue)
+            newMenu menuDialog = new newMenu(this.theProject);
+            if (menuDialog.ShowDialog() == true)
             {
-                MenuBox nD = new MenuBox(createProject.createBox(Constants.BOX_TYPE_MENU, newMenu1._txtBoxName.Text), this.theProject);
-                this.theProject.boxes.Add(nD);
+                MenuBox menuBox = new MenuBox(createProject.createBox(Constants.BOX_TYPE_MENU, menuDialog._txtBoxName.Text), this.theProject);
+                this.theProject.boxes.Add(menuBox);
                 TreeViewItem menuNode = new TreeViewItem();
-                menuNode.Header = new treeItemBox(nD);
-                menuNode.Tag = nD.GUID;
+                menuNode.Header = new treeItemBox(menuBox);
+                menuNode.Tag = menuBox.GUID;
                 menuNode.Selected += new RoutedEventHandler(this.mainP.trvBox_Selected);
                 this.treeNode.Items.Add(menuNode);
             }

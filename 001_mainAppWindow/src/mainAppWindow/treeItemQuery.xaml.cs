@@ -9,9 +9,9 @@ namespace mainAppWindow
     /// </summary>
     public partial class treeItemQuery : UserControl
     {
-        public treeItemQuery(qsProject p, mainProject m) {
-            theProject = p;
-            mainP = m;
+        public treeItemQuery(qsProject project, mainProject appWindow) {
+            theProject = project;
+            mainP = appWindow;
             InitializeComponent();
         }
         private mainProject _mainP;
@@ -42,10 +42,10 @@ namespace mainAppWindow
 
         // newQuery checks and runs the query; qsQuery makes the query box, its items and its tree node
         private void addQuery(string boxType) {
-            newQuery newQ = new newQuery(theProject);
-            if (newQ.ShowDialog() == true) {
+            newQuery queryDialog = new newQuery(theProject);
+            if (queryDialog.ShowDialog() == true) {
                 qsQuery query = new qsQuery();
-                TreeViewItem queryNode = query.createNodeFromString(boxType, newQ._txtBoxName.Text, newQ._QueryBoxMultiline.Text, theProject, mainP);
+                TreeViewItem queryNode = query.createNodeFromString(boxType, queryDialog._txtBoxName.Text, queryDialog._QueryBoxMultiline.Text, theProject, mainP);
                 treeNode.Items.Add(queryNode);
             }
         }

@@ -9,8 +9,8 @@ namespace mainAppWindow
     /// </summary>
     public partial class treeItemQueryBox : UserControl
     {
-        public treeItemQueryBox(qsProject p, mainProject m) {
-            theProject = p;
+        public treeItemQueryBox(qsProject project, mainProject appWindow) {
+            theProject = project;
             InitializeComponent();
         }
         private qsProject theProject;
@@ -24,9 +24,9 @@ namespace mainAppWindow
         internal static void editQuery(qsBox box, qsProject project) {
             qsQuery query = project.dbQueries.Find(q => q.boxGUID == box.GUID);
             string queryStr = query.queryStr;
-            newQuery editQ = new newQuery(project);
-            editQ.setUp(query);
-            if (editQ.ShowDialog() != true) {
+            newQuery queryDialog = new newQuery(project);
+            queryDialog.setUp(query);
+            if (queryDialog.ShowDialog() != true) {
                 query.queryStr = queryStr;
             }
         }

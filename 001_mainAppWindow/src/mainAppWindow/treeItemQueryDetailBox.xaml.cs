@@ -9,8 +9,8 @@ namespace mainAppWindow
     /// </summary>
     public partial class treeItemQueryDetailBox : UserControl
     {
-        public treeItemQueryDetailBox(qsProject p, mainProject m) {
-            theProject = p;
+        public treeItemQueryDetailBox(qsProject project, mainProject appWindow) {
+            theProject = project;
             InitializeComponent();
         }
         private qsProject theProject;

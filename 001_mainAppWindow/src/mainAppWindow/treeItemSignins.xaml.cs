@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Linq;
 using A;
-using helpers_extensions;
 
 namespace mainAppWindow
 {
@@ -12,12 +11,11 @@ namespace mainAppWindow
     /// </summary>
     public partial class treeItemSignins : UserControl
     {
-        public treeItemSignins(qsProject p,mainProject m)
+        public treeItemSignins(qsProject project,mainProject appWindow)
         {
             InitializeComponent();
-            theProject = p;
-            mainP = m;
-            InitializeComponent();
+            theProject = project;
+            mainP = appWindow;
         }
         private mainProject _mainP;
         private mainProject mainP {
@@ -38,31 +36,29 @@ namespace mainAppWindow
         }
 
         private void _cmnuNewSignin_Click(object sender, RoutedEventArgs e) {
-            newSignin newS = new newSignin(theProject);
+            newSignin signinDialog = new newSignin(theProject);
 
-            if (newS.ShowDialog() == true) {
+            if (signinDialog.ShowDialog() == true) {
                 var setup = new signinSetup();
-                setup.table = newS._cmbDBTables.SelectionBoxItem.ToString();
-                setup.userCol = newS._cmbDBColumns.SelectionBoxItem.ToString();
-                setup.passCol = newS._cmbPWColumn.SelectionBoxItem.ToString();
-                setup.secureCol = newS._cmbMatchColumn.SelectionBoxItem.ToString();
-                setup.MD5encoded = newS._cbx_passMD5.IsChecked.Value;
-                setup.signinPage = (string)newS._cmbDestQS.SelectedValue;
-                setup.signoutPage = (string)newS._cbx_Pages2.SelectedValue;
+                setup.table = signinDialog._cmbDBTables.SelectionBoxItem.ToString();
+                setup.userCol = signinDialog._cmbDBColumns.SelectionBoxItem.ToString();
+                setup.passCol = signinDialog._cmbPWColumn.SelectionBoxItem.ToString();
+                setup.secureCol = signinDialog._cmbMatchColumn.SelectionBoxItem.ToString();
+                setup.MD5encoded = signinDialog._cbx_passMD5.IsChecked.Value;
+                setup.signinPage = (string)signinDialog._cmbDestQS.SelectedValue;
+                setup.signoutPage = (string)signinDialog._cbx_Pages2.SelectedValue;
 
-                signinSetup retS = setup;
-                XElement newSigninBox = createProject.createBox(StringTable.Get(2692), newS._txtMPName.Text);
-                SigninBox Signin = new SigninBox(newSigninBox, theProject);
-                Signin.applySetup(retS);
-                theProject.boxes.Add(Signin);
+                XElement newSigninBox = createProject.createBox(StringTable.Get(2692), signinDialog._txtMPName.Text);
+                SigninBox signinBox = new SigninBox(newSigninBox, theProject);
+                signinBox.applySetup(setup);
+                theProject.boxes.Add(signinBox);
 
-                var treeItemItem = new treeItemBox(Signin);
-                var newItem = new TreeViewItem();
-                newItem.Header = treeItemItem;
-                newItem.Tag = Signin.GUID;
-                TreeViewItem treeNode = newItem;
-                treeNode.Selected += mainP.trvBox_Selected;
-                int index = this.treeNode.Items.Add(treeNode);
+                var boxHeader = new treeItemBox(signinBox);
+                var boxNode = new TreeViewItem();
+                boxNode.Header = boxHeader;
+                boxNode.Tag = signinBox.GUID;
+                boxNode.Selected += mainP.trvBox_Selected;
+                treeNode.Items.Add(boxNode);
             }
         }
     }
