@@ -8,16 +8,16 @@ namespace mainAppWindow
 	{
 		private imageManagerUC manager;
 
-		public treeItemImage(imageManagerUC m)
+		public treeItemImage(imageManagerUC manager)
 		{
-			this.manager = m;
+			this.manager = manager;
 			InitializeComponent();
 		}
 
 		private void _cmnuDeleteImage_Click(object sender, RoutedEventArgs e)
 		{
-			TreeViewItem parentOfType = global::helpers_extensions.generalHelpers.getParentOfType(this, StringTable.Get(2115)) as TreeViewItem;
-			parentOfType.IsSelected = true;
+			TreeViewItem imageNode = global::helpers_extensions.generalHelpers.getParentOfType(this, StringTable.Get(2115)) as TreeViewItem;
+			imageNode.IsSelected = true;
 			this.manager.deleteImage();
 		}
 	}

@@ -9,32 +9,32 @@ namespace mainAppWindow
     /// </summary>
     public partial class treeItemImageFolder : UserControl
     {
-        public treeItemImageFolder(imageManagerUC m)
+        public treeItemImageFolder(imageManagerUC imageManager)
 	{
             InitializeComponent();
-		 manager = m;
+		 manager = imageManager;
 	}
 
  private        imageManagerUC manager = null;
 
     private void _cmnuNewFolder_Click(object sender, RoutedEventArgs e)
     {
-	TreeViewItem tvi = ((DependencyObject)this).getParentOfType("TreeViewItem") as TreeViewItem;
-	tvi.IsSelected = true;
+	TreeViewItem folderNode = this.getParentOfType("TreeViewItem") as TreeViewItem;
+	folderNode.IsSelected = true;
 	
 		manager.createImageFolder();
     }
 
     private void _cmnuAddImages_Click(object sender, RoutedEventArgs e)
-    {TreeViewItem tvi = ((DependencyObject)this).getParentOfType("TreeViewItem") as TreeViewItem;
-	tvi.IsSelected = true;
+    {TreeViewItem folderNode = this.getParentOfType("TreeViewItem") as TreeViewItem;
+	folderNode.IsSelected = true;
 	
 	manager.addImagesToFolder();
     }
 
     private void _cmnuDeleteFolder_Click(object sender, RoutedEventArgs e)
-        {TreeViewItem tvi = ((DependencyObject)this).getParentOfType("TreeViewItem") as TreeViewItem;
-	tvi.IsSelected = true;
+        {TreeViewItem folderNode = this.getParentOfType("TreeViewItem") as TreeViewItem;
+	folderNode.IsSelected = true;
 	
 		manager.RemoveImageFolder();
     }

@@ -19,24 +19,24 @@ namespace mainAppWindow
         private void editMenuItem_Click(object sender, RoutedEventArgs e)
         {
             // make sure that the right info is being edited
-            MenuItem _sender = sender as MenuItem;
-            qsItem _item = (qsItem)_sender.DataContext;
+            MenuItem menuItem = sender as MenuItem;
+            qsItem item = (qsItem)menuItem.DataContext;
             // instantiate edit box
-            EditItemDataBox _eib = new EditItemDataBox();
+            EditItemDataBox itemEditor = new EditItemDataBox();
             // set data context for edit box
-            _eib.DataContext = _item;
+            itemEditor.DataContext = item;
             // set content based on item
-            _eib.setUpEditorBox(_item);
+            itemEditor.setUpEditorBox(item);
             
             // set saved item
-            savedItem = _item.getItemXML();
+            savedItem = item.getItemXML();
 
             // show it where the main window shows an item's editor
-            mainProject appWindow = _item.Parent.theProject.appWindow;
+            mainProject appWindow = item.Parent.theProject.appWindow;
             appWindow.itemEditorTab.IsEnabled = true;
             appWindow.itemEditorTab.IsSelected = true;
             appWindow.itemEditorGrid.Children.Clear();
-            appWindow.itemEditorGrid.Children.Add(_eib);
+            appWindow.itemEditorGrid.Children.Add(itemEditor);
         }
     }
 }
