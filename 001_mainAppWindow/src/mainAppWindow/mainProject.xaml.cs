@@ -278,8 +278,7 @@ namespace mainAppWindow
                     {
                         folderDialog.SelectedPath = StringTable.Get(60977);
                     }
-                    System.Windows.Forms.DialogResult dialogResult = folderDialog.ShowDialog();
-                    if (dialogResult == System.Windows.Forms.DialogResult.OK)
+                    if (folderDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
                         string selectedPath = folderDialog.SelectedPath;
                         logger.logInfo(selectedPath);
@@ -348,10 +347,9 @@ namespace mainAppWindow
                     QSProject.save();
                     XElement recentProjects = logger.loadXML(fileDirIO.projectsDir + StringTable.Get(61587));
                     recentProjects.AddFirst(new XElement(StringTable.Get(61614), QSProject.Name));
-                    if (recentProjects.Elements(StringTable.Get(61614)).Count() > 8)
+                    if (recentProjects.Elements(StringTable.Get(61614)).Count() > Constants.MAX_SAVED_PROJECTS)
                     {
-                        XNode lastNode = recentProjects.LastNode;
-                        lastNode.Remove();
+                        recentProjects.LastNode.Remove();
                     }
                     recentProjects.Save(fileDirIO.projectsDir + StringTable.Get(61587));
                     loadRecentProjects();
@@ -374,7 +372,7 @@ namespace mainAppWindow
                 foreach (string name in projectsListBox.Items)
                 {
                     count++;
-                    if (name != projectFile && count < 8)
+                    if (name != projectFile && count < Constants.MAX_SAVED_PROJECTS)
                     {
                         recentProjects.Add(new XElement(StringTable.Get(61614), name));
                     }
@@ -514,8 +512,7 @@ namespace mainAppWindow
             {
                 wpfMessageBox question = new wpfMessageBox(StringTable.Get(11654), wpfMessageBoxImage.Question, StringTable.Get(62277));
                 question.ShowDialog();
-                bool save = question.result;
-                if (save)
+                if (question.result)
                 {
                     this.Cursor = Cursors.Wait;
                     QSProject.save();
@@ -584,7 +581,7 @@ namespace mainAppWindow
             fileDirIO.writeFileStream(QSProject.projectDirectory + StringTable.Get(62736), robots);
             publishResults results = new publishResults();
             results.txtPublishDir.Text = StringTable.Get(62779) + QSProject.projectDirectory + StringTable.Get(62830);
-            results.txtPages.Text = string.Concat(new object[] { StringTable.Get(62855), QSProject.groups.First().PageList.Count, StringTable.Get(62888), QSProject.publishEXT });
+            results.txtPages.Text = StringTable.Get(62855) + QSProject.groups.First().PageList.Count + StringTable.Get(62888) + QSProject.publishEXT;
             results.txtConnection.Text = StringTable.Get(62927) + (string)QSProject.publishConnectionXML.Element(StringTable.Get(26481))
                 + StringTable.Get(63008) + (string)QSProject.publishConnectionXML.Element(StringTable.Get(26490))
                 + StringTable.Get(63035) + (string)QSProject.publishConnectionXML.Element(StringTable.Get(10047))
@@ -1186,9 +1183,9 @@ namespace mainAppWindow
                     List<string> names = new List<string>();
                     foreach (string name in listBox.Items)
                     {
-                        if (!(name == (string)listBox.SelectedItem))
+                        if (name != (string)listBox.SelectedItem)
                         {
-                            names.Add(name.ToString());
+                            names.Add(name);
                         }
                     }
                     names.Insert(0, (string)listBox.SelectedItem);
