@@ -32,7 +32,7 @@ namespace mainAppWindow
         public qsItem theItem { get; set; }
         public string temp { get; set; }
         private string watermarkPreview { get; set; }
-        private bool refreshB {get; set;}
+        private bool testPageShown {get; set;}
         public EditItemAddBox()
         {
             InitializeComponent();
@@ -68,22 +68,22 @@ namespace mainAppWindow
             _cmbFileType.SelectionChanged += _itemChoice_SelectionChanged;
         }
 
-        public void setUpEditorBox(qsItem I)
+        public void setUpEditorBox(qsItem item)
         {
             inProgress = false;
-            refreshB = false;
-            theItem = I;
+            testPageShown = false;
+            theItem = item;
             this.DataContext = theItem;
 
             _itemTypeList.SelectedItem = theItem.itemType;
-            showTypePanel(I.itemType);
+            showTypePanel(item.itemType);
 
 
             _cmbValidation.ItemsSource = validationList;
             _cmbValidation.SelectedItem = theItem.validationType;
 
 
-            ObservableCollection<string> availTables = I.Parent.theProject.theDbTables;
+            ObservableCollection<string> availTables = item.Parent.theProject.theDbTables;
             List<string> listAvailItems = availTables.Where(m => !m.Contains("#")).ToList();
             listAvailItems.Insert(0, "");
 
@@ -160,10 +160,10 @@ namespace mainAppWindow
         {
             if (inProgress)
             {
-                string temp = (string)e.AddedItems[0];
-                if (temp != theItem.itemType)
+                string newType = (string)e.AddedItems[0];
+                if (newType != theItem.itemType)
                 {
-                    theItem.ChangeItemType(temp);
+                    theItem.ChangeItemType(newType);
                     showTypePanel(theItem.itemType);
                 }
             }
@@ -172,36 +172,36 @@ namespace mainAppWindow
         private void loadRadioPanel()
         {
             _radioPanel.DataContext = theItem;
-            List<string> listOfTableColumns = new List<string>();
+            List<string> tableNames = new List<string>();
                 if (theItem.radioSelectedTable == "NONE")
                 {
-                    listOfTableColumns.Add("NONE");
+                    tableNames.Add("NONE");
                 }
             List<string> availTables = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Select(m => m.Name).ToList();
-            listOfTableColumns.AddRange(availTables);
-            _lstRadioTableList.ItemsSource = listOfTableColumns;
+            tableNames.AddRange(availTables);
+            _lstRadioTableList.ItemsSource = tableNames;
 
-            dataBaseTable dis = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == theItem.radioSelectedTable);
+            dataBaseTable table = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == theItem.radioSelectedTable);
             
-                List<string> loadList = new List<string>();
-                loadList.Add(StringTable.Get(9836));
-                if (dis != null)
+                List<string> columnList = new List<string>();
+                columnList.Add(StringTable.Get(9836));
+                if (table != null)
                 {
-                    IEnumerable<string> availColumns = dis.dataBaseColumns.Select(m => m.Name);
-                    loadList.AddRange(availColumns);
+                    IEnumerable<string> availColumns = table.dataBaseColumns.Select(m => m.Name);
+                    columnList.AddRange(availColumns);
                     _radioSelectedColumn.ItemsSource = availColumns.ToList<string>();
                     
-                    _radioDisplayColumnList.ItemsSource = loadList;
-                    _radioOrderbyColumn.ItemsSource = loadList;
+                    _radioDisplayColumnList.ItemsSource = columnList;
+                    _radioOrderbyColumn.ItemsSource = columnList;
                    
 
                 }
                 else
                 {
               
-                    _radioSelectedColumn.ItemsSource = loadList;
-                    _radioDisplayColumnList.ItemsSource = loadList;
-                    _radioOrderbyColumn.ItemsSource = loadList;
+                    _radioSelectedColumn.ItemsSource = columnList;
+                    _radioDisplayColumnList.ItemsSource = columnList;
+                    _radioOrderbyColumn.ItemsSource = columnList;
                 }
             _lstRadioTableList.SelectedItem = theItem.radioSelectedTable;
             _radioSelectedColumn.SelectedItem = theItem.radioSelectedColumn;
@@ -235,20 +235,20 @@ namespace mainAppWindow
             if (inProgress)
             {
                 theItem.radioSelectedTable = (string)e.AddedItems[0];
-                dataBaseTable tabe = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
-                List<string> userList = new List<string>();
-                userList.Add(StringTable.Get(9836)); // the generator's "no column"
-                if (tabe != null)
+                dataBaseTable table = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
+                List<string> columnList = new List<string>();
+                columnList.Add(StringTable.Get(9836)); // the generator's "no column"
+                if (table != null)
                 {
-                    IEnumerable<string> availColumns = tabe.dataBaseColumns.Select(m => m.Name);
-                    userList.AddRange(availColumns);
+                    IEnumerable<string> availColumns = table.dataBaseColumns.Select(m => m.Name);
+                    columnList.AddRange(availColumns);
                     _radioSelectedColumn.ItemsSource = availColumns.ToList<string>();
                     theItem.radioSelectedColumn = _radioSelectedColumn.Items[0].ToString();
                     _radioSelectedColumn.SelectedItem = theItem.radioSelectedColumn;
-                    _radioDisplayColumnList.ItemsSource = userList;
+                    _radioDisplayColumnList.ItemsSource = columnList;
                     theItem.radioDisplayColumn = StringTable.Get(9836);
                     _radioDisplayColumnList.SelectedItem = theItem.radioDisplayColumn;
-                    _radioOrderbyColumn.ItemsSource = userList;
+                    _radioOrderbyColumn.ItemsSource = columnList;
                     theItem.radioOrderbyColumn = StringTable.Get(9836);
                     _radioOrderbyColumn.SelectedItem = theItem.radioOrderbyColumn;
                 }
@@ -257,9 +257,9 @@ namespace mainAppWindow
                     theItem.radioSelectedColumn = "NONE";
                     theItem.radioDisplayColumn = "NONE";
                     theItem.radioOrderbyColumn = "NONE";
-                    _radioSelectedColumn.ItemsSource = userList;
-                    _radioDisplayColumnList.ItemsSource = userList;
-                    _radioOrderbyColumn.ItemsSource = userList;
+                    _radioSelectedColumn.ItemsSource = columnList;
+                    _radioDisplayColumnList.ItemsSource = columnList;
+                    _radioOrderbyColumn.ItemsSource = columnList;
                 }
             }
         }
@@ -268,35 +268,35 @@ namespace mainAppWindow
         private void loadListPanel()
         {
             _listPanel.DataContext = theItem;
-            List<string> listOfTableColumns = new List<string>();
+            List<string> tableNames = new List<string>();
             if (theItem.listSelectedTable == "NONE")
             {
-                listOfTableColumns.Add("NONE");
+                tableNames.Add("NONE");
             }
             List<string> availTables = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Select(m => m.Name).ToList();
-            listOfTableColumns.AddRange(availTables);
-            _listTableList.ItemsSource = listOfTableColumns;
+            tableNames.AddRange(availTables);
+            _listTableList.ItemsSource = tableNames;
 
-            dataBaseTable dis = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == theItem.listSelectedTable);
+            dataBaseTable table = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == theItem.listSelectedTable);
 
-            List<string> loadList = new List<string>();
-            loadList.Add(StringTable.Get(9836));
-            if (dis != null)
+            List<string> columnList = new List<string>();
+            columnList.Add(StringTable.Get(9836));
+            if (table != null)
             {
-                IEnumerable<string> availColumns = dis.dataBaseColumns.Select(m => m.Name);
-                loadList.AddRange(availColumns);
+                IEnumerable<string> availColumns = table.dataBaseColumns.Select(m => m.Name);
+                columnList.AddRange(availColumns);
                 _listSelectedColumn.ItemsSource = availColumns.ToList<string>();
                 
-                _listDisplayColumnList.ItemsSource = loadList;
-                _listOrderbyColumn.ItemsSource = loadList;
+                _listDisplayColumnList.ItemsSource = columnList;
+                _listOrderbyColumn.ItemsSource = columnList;
                 
             }
             else
             {
                 
-                _listSelectedColumn.ItemsSource = loadList;
-                _listDisplayColumnList.ItemsSource = loadList;
-                _listOrderbyColumn.ItemsSource = loadList;
+                _listSelectedColumn.ItemsSource = columnList;
+                _listDisplayColumnList.ItemsSource = columnList;
+                _listOrderbyColumn.ItemsSource = columnList;
             }
             _listTableList.SelectedItem = theItem.listSelectedTable;
             _listSelectedColumn.SelectedItem = theItem.listSelectedColumn;
@@ -328,20 +328,20 @@ namespace mainAppWindow
             if (inProgress)
             {
                 theItem.listSelectedTable = (string)e.AddedItems[0];
-                dataBaseTable tabe = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
-                List<string> userList = new List<string>();
-                userList.Add(StringTable.Get(9836)); // the generator's "no column"
-                if (tabe != null)
+                dataBaseTable table = theItem.Parent.theProject.projectDb.genericDb.dataBaseTables.Find(m => m.Name == (string)e.AddedItems[0]);
+                List<string> columnList = new List<string>();
+                columnList.Add(StringTable.Get(9836)); // the generator's "no column"
+                if (table != null)
                 {
-                    IEnumerable<string> availColumns = tabe.dataBaseColumns.Select(m => m.Name);
-                    userList.AddRange(availColumns);
+                    IEnumerable<string> availColumns = table.dataBaseColumns.Select(m => m.Name);
+                    columnList.AddRange(availColumns);
                     _listSelectedColumn.ItemsSource = availColumns.ToList<string>();
                     theItem.listSelectedColumn = _listSelectedColumn.Items[0].ToString();
                     _listSelectedColumn.SelectedItem = theItem.listSelectedColumn;
-                    _listDisplayColumnList.ItemsSource = userList;
+                    _listDisplayColumnList.ItemsSource = columnList;
                     theItem.listDisplayColumn = StringTable.Get(9836);
                     _listDisplayColumnList.SelectedItem = theItem.listDisplayColumn;
-                    _listOrderbyColumn.ItemsSource = userList;
+                    _listOrderbyColumn.ItemsSource = columnList;
                     theItem.listOrderbyColumn = StringTable.Get(9836);
                     _listOrderbyColumn.SelectedItem = theItem.listOrderbyColumn;
                 }
@@ -350,9 +350,9 @@ namespace mainAppWindow
                     theItem.listSelectedColumn = "NONE";
                     theItem.listDisplayColumn = "NONE";
                     theItem.listOrderbyColumn = "NONE";
-                    _listSelectedColumn.ItemsSource = userList;
-                    _listDisplayColumnList.ItemsSource = userList;
-                    _listOrderbyColumn.ItemsSource = userList;
+                    _listSelectedColumn.ItemsSource = columnList;
+                    _listDisplayColumnList.ItemsSource = columnList;
+                    _listOrderbyColumn.ItemsSource = columnList;
                 }
             }
         }
@@ -479,11 +479,11 @@ namespace mainAppWindow
 
         private void Closewindow(object param)
         {
-            TabItem e = param as TabItem;
-            if (e != null)
+            TabItem tab = param as TabItem;
+            if (tab != null)
             {
-                TabControl p = generalHelpers.getParentOfType(e, "TabControl") as TabControl;
-                p.Items.Remove(param);
+                TabControl tabControl = generalHelpers.getParentOfType(tab, "TabControl") as TabControl;
+                tabControl.Items.Remove(param);
             }
         }
 
@@ -514,17 +514,17 @@ namespace mainAppWindow
             jsonString = jsonString.Replace("<!--THEIMAGEPATH-->", testFileName);
 
             string JSONSettings = "";
-            string es = "";
+            string imageFormat = "";
             if (theItem.reformatOnUpload)
             {
                 JSONSettings += "\"format\":\"" + theItem.newFormat + "\",";
-                es = theItem.newFormat;
+                imageFormat = theItem.newFormat;
             }
             else
             {
                 FileInfo fi = new FileInfo(testFileName);
                 JSONSettings += "\"format\":\"" + fi.Extension.Replace(".", "") + "\",";
-                es = fi.Extension.Replace(".", "");
+                imageFormat = fi.Extension.Replace(".", "");
             }
 
             if (!string.IsNullOrEmpty(theItem.jpgQuality))
@@ -594,15 +594,15 @@ namespace mainAppWindow
 
 
             jsonString = jsonString.Replace("<!--OTHERSETTINGS-->", JSONSettings);
-            jsonString = jsonString.Replace("<!--IMAGEFORMAT-->", es);
+            jsonString = jsonString.Replace("<!--IMAGEFORMAT-->", imageFormat);
 
             // the filled page goes beside the template, which keeps its placeholders for the next test
             fileDirIO.writeFileStream(theItem.Parent.theProject.previewImagePath + @"\ImageEditor\imageEditorTest.html", jsonString);
-            if (!refreshB || (string)theItem.Parent.theProject.appWindow.previewBrowser.Tag != "image")
+            if (!testPageShown || (string)theItem.Parent.theProject.appWindow.previewBrowser.Tag != "image")
             {
                 Uri baseUri = new Uri(theItem.Parent.theProject.previewImagePath + @"\ImageEditor\imageEditorTest.html", UriKind.Absolute);
                 theItem.Parent.theProject.appWindow.previewBrowser.Navigate(baseUri);
-                refreshB = true;
+                testPageShown = true;
             }
             else
             {
@@ -623,22 +623,22 @@ namespace mainAppWindow
             string filename = fileDirIO.openFileDialogImage("Select watermark image");
             if (!String.IsNullOrEmpty(filename))
             {
-                bool cont = true;
+                bool copy = true;
                 FileInfo fi = new FileInfo(filename);
-                string Destination = Path.Combine(theItem.Parent.theProject.PreviewDirPath, "ImageEditor", "images", fi.Name);
-                if (File.Exists(Destination))
+                string destination = Path.Combine(theItem.Parent.theProject.PreviewDirPath, "ImageEditor", "images", fi.Name);
+                if (File.Exists(destination))
                 {
-                    wpfMessageBox dwpfMessageBox = new wpfMessageBox("Warning",wpfMessageBoxImage.Question,fi.Name +" already exist, do you want to override the file?");
-                    dwpfMessageBox.ShowDialog();
-                    if (!dwpfMessageBox.result)
+                    wpfMessageBox overwriteMessage = new wpfMessageBox("Warning",wpfMessageBoxImage.Question,fi.Name +" already exist, do you want to override the file?");
+                    overwriteMessage.ShowDialog();
+                    if (!overwriteMessage.result)
                     {
-                        cont = false;
+                        copy = false;
                     }
                     
                 }
-                if (cont)
+                if (copy)
                 {
-                    fileDirIO.copyFileTo(filename, Destination);
+                    fileDirIO.copyFileTo(filename, destination);
                     theItem.watermarkFile = @"ImageEditor\images\" + fi.Name;
                     _watermarkFile.Text = theItem.watermarkFile;
                 }

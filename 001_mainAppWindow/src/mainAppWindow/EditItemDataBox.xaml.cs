@@ -28,12 +28,12 @@ namespace mainAppWindow
             _cmbConditionClass.ItemsSource = conditionClassList;
         }
 
-        public void setUpEditorBox(qsItem I)
+        public void setUpEditorBox(qsItem item)
         {
             inProgress = false;
-            theItem = I;
+            theItem = item;
             this.DataContext = null;
-            _cmbSecurityBox.ItemsSource = I.Parent.theProject.boxes.Where(b => b.BoxType == Constants.BOX_TYPE_SIGNIN).ToList();
+            _cmbSecurityBox.ItemsSource = item.Parent.theProject.boxes.Where(b => b.BoxType == Constants.BOX_TYPE_SIGNIN).ToList();
             this.DataContext = theItem;
             _itemTypeList.SelectedItem = theItem.itemType;
             _itemTypeList.IsEnabled = theItem.dbColType;
