@@ -31,16 +31,16 @@ namespace mainAppWindow
             _boxStyleSelectList.SelectionChanged += new SelectionChangedEventHandler(_boxStyleSelectList_SelectionChanged);
         }
 
-        public void setUp(qsBox b)
+        public void setUp(qsBox box)
         {
             loaded = false;
-            boxData = b;
+            boxData = box;
             genBrowserPage = true;
             layout.DataContext = boxData;
             if (string.IsNullOrEmpty(boxData.newTableLayout))
                 boxData.newTableLayout = "lists/layout0";
             _boxStyleSelectList.ItemsSource = getStyleList();
-            _boxStyleSelectList.SelectedItem = b.newTableLayout;
+            _boxStyleSelectList.SelectedItem = box.newTableLayout;
             _optionalAdditionalWhereClause.DataContext = boxData;
             if (boxData.theProject.genBrowser.Parent != null)
             {
@@ -70,8 +70,8 @@ namespace mainAppWindow
         {
             if (loaded)
             {
-                ListBox picker = sender as ListBox;
-                string selectedFolder = picker.SelectedItem as string;
+                ListBox list = sender as ListBox;
+                string selectedFolder = list.SelectedItem as string;
                 boxData.newTableLayout = selectedFolder;
                 genBrowserPage = true;
                 boxData.formViewValues.Clear();
@@ -82,13 +82,13 @@ namespace mainAppWindow
 
         private void _btnChangeImage_Click(object sender, RoutedEventArgs e)
         {
-            Button picker = (Button)sender;
-            XML_ItemProperty xpp = (XML_ItemProperty)picker.DataContext;
+            Button button = (Button)sender;
+            XML_ItemProperty property = (XML_ItemProperty)button.DataContext;
             string fileName = fileDirIO.openFileDialogImage();
             if (!string.IsNullOrEmpty(fileName))
             {
                 FileInfo fileInf = new FileInfo(fileName);
-                xpp.newValue = fileName; // just store the path of selected file, different for template case
+                property.newValue = fileName; // just store the path of selected file, different for template case
             }
         }
 
@@ -103,8 +103,8 @@ namespace mainAppWindow
             sitePage.resetSitePage();
             boxData.saveLayouts(@"genBrowser", new pageDivBox());
             fileDirIO.writeFileStream(fileDirIO.templateEditDir + @"amazonStyle.html", "<style>" + sitePage.CSS + "</style>" + sitePage.HTML);
-            Uri u = new Uri(fileDirIO.templateEditDir + @"amazonStyle.html", UriKind.Absolute); // the tempalte page used to generate the styled box
-            boxData.theProject.genBrowser.Navigate(u);
+            Uri uri = new Uri(fileDirIO.templateEditDir + @"amazonStyle.html", UriKind.Absolute); // the template page used to generate the styled box
+            boxData.theProject.genBrowser.Navigate(uri);
             
             if (genBrowserPage)
             {
@@ -133,10 +133,10 @@ namespace mainAppWindow
 
             // call designer app
             Process extProcess = new Process();
-            string s = System.IO.Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
-            extProcess.StartInfo.FileName = s + @"\designViewer.exe";
+            string programDir = System.IO.Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
+            extProcess.StartInfo.FileName = programDir + @"\designViewer.exe";
             extProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-            bool flag = extProcess.Start();
+            bool started = extProcess.Start();
             extProcess.WaitForExit();
             int result = extProcess.ExitCode;
             extProcess.Close();

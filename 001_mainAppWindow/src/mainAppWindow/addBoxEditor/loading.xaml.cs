@@ -1,5 +1,4 @@
 using System.Windows;
-using System.Windows.Controls;
 
 namespace mainAppWindow
 {
@@ -10,7 +9,7 @@ namespace mainAppWindow
     {
         public loading()
         {
-            this        .WindowStartupLocation 	= WindowStartupLocation	.CenterScreen;
+            this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
             InitializeComponent();
         }
     }

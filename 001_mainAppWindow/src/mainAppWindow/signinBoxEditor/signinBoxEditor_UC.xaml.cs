@@ -26,8 +26,8 @@ namespace mainAppWindow
 
         foreach (string item in dirPaths)
           {
-          signinLayout nl = new signinLayout(item, fileDirIO.templateSigninDir);
-          TemplateSigninList.Add(nl);
+          signinLayout layout = new signinLayout(item, fileDirIO.templateSigninDir);
+          TemplateSigninList.Add(layout);
           }
         layoutList.DataContext = TemplateSigninList;
         layoutList.SelectedIndex = 0;
@@ -41,10 +41,10 @@ namespace mainAppWindow
     #endregion
 
     #region object persistence
-    public void setUp(qsBox boxData1)
+    public void setUp(qsBox box)
         {
         IsSetup = false;
-        this.boxData = boxData1;
+        this.boxData = box;
         nameGroup.DataContext = this.boxData;
 
         signinLayout theLayout = TemplateSigninList.Where(x => x.name == this.boxData.newCardLayout).FirstOrDefault();
@@ -55,15 +55,15 @@ namespace mainAppWindow
           }
         description.Text = theLayout == null ? "" : theLayout.description;
 
-        List<string> lAllFields = new List<string>() { StringTable.Get(20833) };
-        qsGroup g = this.boxData.theProject.groups.First();
-        foreach (qsPage p in g.PageList)
+        List<string> pageNames = new List<string>() { StringTable.Get(20833) };
+        qsGroup group = this.boxData.theProject.groups.First();
+        foreach (qsPage page in group.PageList)
           {
-          lAllFields.Add(p.Name);
+          pageNames.Add(page.Name);
           }
 
-        dbTextBoxCmb.ItemsSource = lAllFields;
-        tbTextBoxCmb.ItemsSource = lAllFields;
+        dbTextBoxCmb.ItemsSource = pageNames;
+        tbTextBoxCmb.ItemsSource = pageNames;
 
         loadLayoutParams();
 
@@ -73,9 +73,9 @@ namespace mainAppWindow
         cmbDBOption1.SelectedValue = this.boxData.signinPasswordCol;
         cmbDBOption2.SelectedValue = this.boxData.signinSecureCol;
 
-        signinBoxGrid.DataContext = boxData1;
+        signinBoxGrid.DataContext = box;
 
-        if (boxData1.theProject.genBrowser.Parent != null)
+        if (box.theProject.genBrowser.Parent != null)
           {
           Grid oldParent = generalHelpers.getParentOfType(this.boxData.theProject.genBrowser, StringTable.Get(20874)) as Grid;
           oldParent.Children.Remove(this.boxData.theProject.genBrowser);
@@ -98,19 +98,19 @@ namespace mainAppWindow
       {
       if (IsSetup)
         {
-        var selectedItem = (sender as ListBox);
-        signinLayout sel = (signinLayout)selectedItem.SelectedItem;
-        description.Text = sel.description;
+        var list = (sender as ListBox);
+        signinLayout layout = (signinLayout)list.SelectedItem;
+        description.Text = layout.description;
 
-        if (sel.name != boxData.newCardLayout)
+        if (layout.name != boxData.newCardLayout)
           {
 
-          var differentItems = boxData.loginProps.Where(x => x.newValue !=x.defaultValue).Select(x=>x.newValue);
-          string dif= differentItems.FirstOrDefault();
-          if (!string.IsNullOrEmpty(dif))
+          var changedValues = boxData.loginProps.Where(x => x.newValue !=x.defaultValue).Select(x=>x.newValue);
+          string changedValue= changedValues.FirstOrDefault();
+          if (!string.IsNullOrEmpty(changedValue))
             {
-            string strreset = StringTable.Get(20914);
-            wpfMessageBox msg = new wpfMessageBox(StringTable.Get(11654), wpfMessageBoxImage.Information, strreset);
+            string resetMessage = StringTable.Get(20914);
+            wpfMessageBox msg = new wpfMessageBox(StringTable.Get(11654), wpfMessageBoxImage.Information, resetMessage);
             bool? dlgresult = msg.ShowDialog();
             bool result = msg.result;
             if (!result)
@@ -119,7 +119,7 @@ namespace mainAppWindow
               return;
               }
             }
-          boxData.newCardLayout = sel.name;
+          boxData.newCardLayout = layout.name;
           loadingBrowser = true;
           setLayoutPreview();
           boxData.loginValues.Clear();
@@ -135,10 +135,10 @@ namespace mainAppWindow
       {
       if (e.AddedItems.Count > 0)
         {
-        dataBaseTable o = (dataBaseTable)e.AddedItems[0];
-        cmbDBColumns.ItemsSource = o.dataBaseColumns;
-        cmbDBOption1.ItemsSource = o.dataBaseColumns;
-        cmbDBOption2.ItemsSource = o.dataBaseColumns;
+        dataBaseTable table = (dataBaseTable)e.AddedItems[0];
+        cmbDBColumns.ItemsSource = table.dataBaseColumns;
+        cmbDBOption1.ItemsSource = table.dataBaseColumns;
+        cmbDBOption2.ItemsSource = table.dataBaseColumns;
         } 
       _cmbDBColumns_SelectionChanged(sender, e);
       }
@@ -157,8 +157,8 @@ namespace mainAppWindow
 
     private void _btnChangeImage_Click(object sender, RoutedEventArgs e)
         {
-        Button b= (Button)sender;
-        XML_ItemProperty itemProp = (XML_ItemProperty)b.DataContext;
+        Button button= (Button)sender;
+        XML_ItemProperty itemProp = (XML_ItemProperty)button.DataContext;
         string newImagePath= fileDirIO.openFileDialogImage();
         if (!string.IsNullOrEmpty(newImagePath))
           {
@@ -202,11 +202,11 @@ namespace mainAppWindow
       }
     #endregion
 
-    #region private fields
+    #region private methods
     private void loadLayoutParams()
       {
-      XElement el = logger.loadXML(fileDirIO.templateSigninDir + boxData.newCardLayout + @"\LAYOUT_REQUIREMENTS.XML");
-      boxData.loginProps = el.Descendants("param").Select(x => new XML_ItemProperty(x,boxData.loginValues)).ToList();
+      XElement requirements = logger.loadXML(fileDirIO.templateSigninDir + boxData.newCardLayout + @"\LAYOUT_REQUIREMENTS.XML");
+      boxData.loginProps = requirements.Descendants("param").Select(x => new XML_ItemProperty(x,boxData.loginValues)).ToList();
       paramLayoutItems.ItemsSource = boxData.loginProps;
 
       }

@@ -1,12 +1,11 @@
 namespace mainAppWindow
     {
     using helpers_extensions;
-    using System;
     using System.Xml.Linq;
 
     public class signinLayout
       {
-      private string imgNameProp;
+      private string nameProp;
       private string imgPathProp;
       private string descriptionProp;
       private string toolTipProp;
@@ -55,11 +54,11 @@ namespace mainAppWindow
           {
           get
               {
-              return this.imgNameProp;
+              return this.nameProp;
               }
           set
               {
-              this.imgNameProp = value;
+              this.nameProp = value;
               }
           }
 
