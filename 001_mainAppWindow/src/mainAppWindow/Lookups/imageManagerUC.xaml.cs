@@ -1,12 +1,8 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using System.Windows.Shapes;
 using System.IO;
 using helpers_extensions;
 using A;
@@ -22,9 +18,9 @@ namespace mainAppWindow
         string currentImage { get; set; }
         TreeViewItem currentTrvItem { get; set; }
 
-		public imageManagerUC(qsProject p)
+		public imageManagerUC(qsProject project)
 		{
-			this.project = p;
+			this.project = project;
 			this.InitializeComponent();
 		}
 
@@ -73,14 +69,14 @@ namespace mainAppWindow
                     }
                    
                     string foldername = folder.Substring(folder.LastIndexOf("\\") + 1, folder.Length - folder.LastIndexOf("\\") - 1);
-                    treeItemImageFolder itemImg = new treeItemImageFolder(this);
+                    treeItemImageFolder folderItem = new treeItemImageFolder(this);
                     if (!opened)
                     {
-                        itemImg._removeFolder.Visibility = Visibility.Collapsed;
+                        folderItem._removeFolder.Visibility = Visibility.Collapsed;
                     }
-                    itemImg._imageFolderFN.Text = foldername;
+                    folderItem._imageFolderFN.Text = foldername;
 
-                    TreeViewItem trvItem = new TreeViewItem { Header = itemImg, Tag = folderTag, IsExpanded = opened }; 
+                    TreeViewItem trvItem = new TreeViewItem { Header = folderItem, Tag = folderTag, IsExpanded = opened }; 
                     trvItem.Selected += new System.Windows.RoutedEventHandler(folder_Selected);
                     List<string> files = new List<string>();
                     files = fileDirIO.getFilesWithMultipleExtensions(folder, ".png", ".jpg", ".gif");
@@ -129,13 +125,13 @@ namespace mainAppWindow
         {
             TreeViewItem trv = sender as TreeViewItem;
             currentTrvItem = trv;
-            treeItemImage ti = trv.Header as treeItemImage;
-            string iname = ti._imageFileName.Text;
+            treeItemImage imageItem = trv.Header as treeItemImage;
+            string imageName = imageItem._imageFileName.Text;
             
             currentImage = trv.Tag as string;
-            displaySelectedImage(iname);
-            TreeViewItem p =  trv.Parent as TreeViewItem;
-            currentDir = (string)p.Tag;
+            displaySelectedImage(imageName);
+            TreeViewItem parent =  trv.Parent as TreeViewItem;
+            currentDir = (string)parent.Tag;
             e.Handled = true;
         }
 
@@ -148,20 +144,20 @@ namespace mainAppWindow
             ms.Flush();
             fileStream.Close();
             
-            System.Windows.Controls.Image image1 = new System.Windows.Controls.Image();
-            BitmapImage logo = new BitmapImage();
+            System.Windows.Controls.Image image = new System.Windows.Controls.Image();
+            BitmapImage bitmap = new BitmapImage();
 
-            logo.BeginInit();
-            logo.StreamSource = ms;
-            logo.EndInit();
+            bitmap.BeginInit();
+            bitmap.StreamSource = ms;
+            bitmap.EndInit();
 
-            image1.Source = logo;
+            image.Source = bitmap;
 
-            image1.Stretch = System.Windows.Media.Stretch.None;
+            image.Stretch = System.Windows.Media.Stretch.None;
 
             this._imageContainer.Children.Clear();
-            int x = this._imageContainer.Children.Add(image1);
-            _lable.Text = "Selected Image: " + name +", " + logo.PixelWidth.ToString() + " x " + logo.PixelHeight.ToString();
+            int x = this._imageContainer.Children.Add(image);
+            _lable.Text = "Selected Image: " + name +", " + bitmap.PixelWidth.ToString() + " x " + bitmap.PixelHeight.ToString();
         }
 
         public void addImagesToFolder()
@@ -175,8 +171,8 @@ namespace mainAppWindow
                 {
                     bool copy = true;
                     FileInfo fi = new FileInfo(file);
-                    string preveiwFile = System.IO.Path.Combine(project.PreviewDirPath,currentDir,fi.Name);
-                    bool exists = File.Exists(preveiwFile);
+                    string previewFile = System.IO.Path.Combine(project.PreviewDirPath,currentDir,fi.Name);
+                    bool exists = File.Exists(previewFile);
                     if (exists)
                     {
                         wpfMessageBox messageBox = new wpfMessageBox("", wpfMessageBoxImage.Question, fi.Name + " already exists, would like to overwrite?");
@@ -195,14 +191,14 @@ namespace mainAppWindow
                             trvItem = currentTrvItem.Parent as TreeViewItem;
                         }
 
-                        fileDirIO.copyFileTo(file, preveiwFile);
+                        fileDirIO.copyFileTo(file, previewFile);
                         if (!exists)
                         {
                             treeItemImage itemfImg = new treeItemImage(this);
                             
                             itemfImg._imageFileName.Text = fi.Name;
 
-                            TreeViewItem trvItemF = new TreeViewItem { Header = itemfImg, Tag = preveiwFile };
+                            TreeViewItem trvItemF = new TreeViewItem { Header = itemfImg, Tag = previewFile };
                             trvItemF.Selected += new System.Windows.RoutedEventHandler(img_Selected);
                             trvItem.Items.Insert(0, trvItemF);
 
@@ -215,16 +211,16 @@ namespace mainAppWindow
 
         public void deleteImage()
         {
-            string s = "";
-            s += @"Would you like to delete '" + ExtesionMethods.getStrBetweenTags(currentImage, project.PreviewDirPath + "\\", "") + "' image file.";
+            string message = "";
+            message += @"Would you like to delete '" + ExtesionMethods.getStrBetweenTags(currentImage, project.PreviewDirPath + "\\", "") + "' image file.";
 
-            wpfMessageBox messageBox = new wpfMessageBox("", wpfMessageBoxImage.Question, s);
+            wpfMessageBox messageBox = new wpfMessageBox("", wpfMessageBoxImage.Question, message);
             messageBox.ShowDialog();
             
             if (messageBox.result)
             {
-                 TreeViewItem p = currentTrvItem.Parent as TreeViewItem;
-                p.Items.Remove(currentTrvItem);
+                 TreeViewItem parent = currentTrvItem.Parent as TreeViewItem;
+                parent.Items.Remove(currentTrvItem);
                 fileDirIO.deleteFile(currentImage);
                 this._imageContainer.Children.Clear();
                 this._lable.Text = "";
@@ -261,14 +257,14 @@ namespace mainAppWindow
                 
                 System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(folder);
 
-                treeItemImageFolder itemImg = new treeItemImageFolder(this);
-                itemImg._imageFolderFN.Text = folderName;
+                treeItemImageFolder folderItem = new treeItemImageFolder(this);
+                folderItem._imageFolderFN.Text = folderName;
 
-                TreeViewItem trvItem1 = new TreeViewItem { Header = itemImg, Tag = System.IO.Path.Combine((string)trvItem.Tag, folderName), IsExpanded = true };
-                trvItem1.Selected += new System.Windows.RoutedEventHandler(folder_Selected);
-                int ix = trvItem.Items.Add(trvItem1);
+                TreeViewItem newFolderTrvItem = new TreeViewItem { Header = folderItem, Tag = System.IO.Path.Combine((string)trvItem.Tag, folderName), IsExpanded = true };
+                newFolderTrvItem.Selected += new System.Windows.RoutedEventHandler(folder_Selected);
+                int ix = trvItem.Items.Add(newFolderTrvItem);
 
-                string folderTag = (string)trvItem1.Tag;
+                string folderTag = (string)newFolderTrvItem.Tag;
                 project.imageFolders.Add(folderTag.Replace("\\", "_"));
 
             }
@@ -285,17 +281,17 @@ namespace mainAppWindow
             {
                 string folder = System.IO.Path.Combine(project.PreviewDirPath, currentDir);
                 string folderTag = currentDir.Replace("\\", "_");
-                TreeViewItem p = currentTrvItem.Parent as TreeViewItem;
-                p.Items.Remove(currentTrvItem);
+                TreeViewItem parent = currentTrvItem.Parent as TreeViewItem;
+                parent.Items.Remove(currentTrvItem);
                 fileDirIO.deleteDir(folder);
 
-                var markFieldSQL = from sql in project.imageFolders
-                                   where sql == folderTag || sql.StartsWith(folderTag + "_")
-                                   select sql;
+                var removedFolders = from tag in project.imageFolders
+                                     where tag == folderTag || tag.StartsWith(folderTag + "_")
+                                     select tag;
 
-                foreach (string s in markFieldSQL.ToList())
+                foreach (string imageFolder in removedFolders.ToList())
                 {
-                    project.imageFolders.Remove(s);
+                    project.imageFolders.Remove(imageFolder);
                 }
             }
         }
