@@ -1,6 +1,5 @@
 using DBClassLibrary;
 using System.Windows;
-using System.Windows.Controls;
 using helpers_extensions;
 using A;
 
@@ -11,8 +10,8 @@ namespace mainAppWindow
     /// </summary>
     public partial class newMenu : Window
     {
-        public newMenu(qsProject p) {
-            theProject = p;
+        public newMenu(qsProject project) {
+            theProject = project;
             InitializeComponent();
         }
         private qsProject _theProject;
@@ -25,15 +24,15 @@ namespace mainAppWindow
             var name = _txtBoxName.Text;
 
             if (!name.compageRegex(theProject.validMenuNameRegex) || string.IsNullOrEmpty(name)) {
-                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(27694) + theProject.validMenuNameRegex + StringTable.Get(288));
-                bool? e2 = testDb.ShowDialog();
+                wpfMessageBox errorMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(27694) + theProject.validMenuNameRegex + StringTable.Get(288));
+                bool? e2 = errorMessage.ShowDialog();
                 return;
             }
 
-            qsBox result = theProject.boxes.Find(item => item.Name == name);
-            if (result != null) {
-                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54229));
-                bool? e2 = testDb.ShowDialog();
+            qsBox existing = theProject.boxes.Find(item => item.Name == name);
+            if (existing != null) {
+                wpfMessageBox errorMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54229));
+                bool? e2 = errorMessage.ShowDialog();
                 return;
             }
             DialogResult = true;

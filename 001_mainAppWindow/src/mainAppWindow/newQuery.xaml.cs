@@ -1,7 +1,6 @@
 using DBClassLibrary;
 using System;
 using System.Windows;
-using System.Windows.Controls;
 using helpers_extensions;
 using A;
 
@@ -12,8 +11,8 @@ namespace mainAppWindow
     /// </summary>
     public partial class newQuery : Window
     {
-        public newQuery(qsProject p) {
-            theProject = p;
+        public newQuery(qsProject project) {
+            theProject = project;
             InitializeComponent();
             _btnAddQuery.Content = StringTable.Get(55615);
             editing = false;
@@ -45,15 +44,15 @@ namespace mainAppWindow
             var name = _txtBoxName.Text;
 
             if (!name.compageRegex(theProject.validQueryNameRegex) || string.IsNullOrEmpty(name)) {
-                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54523) + theProject.validQueryNameRegex + StringTable.Get(288));
-                testDb.ShowDialog();
+                wpfMessageBox errorMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54523) + theProject.validQueryNameRegex + StringTable.Get(288));
+                errorMessage.ShowDialog();
                 return;
             }
-            qsQuery result = theProject.dbQueries.Find(item => item.Name == name);
-            if (result != null) {
+            qsQuery existing = theProject.dbQueries.Find(item => item.Name == name);
+            if (existing != null) {
                 if (!editing) {
-                    wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54590));
-                    testDb.ShowDialog();
+                    wpfMessageBox errorMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54590));
+                    errorMessage.ShowDialog();
                     return;
                 }
             }
@@ -61,42 +60,42 @@ namespace mainAppWindow
             var query = _QueryBoxMultiline.Text.Replace(StringTable.Get(5016), StringTable.Get(8317));
 
             if (query.IndexOf(StringTable.Get(54027), StringComparison.OrdinalIgnoreCase) == -1) {
-                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54661));
-                testDb.ShowDialog();
+                wpfMessageBox errorMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54661));
+                errorMessage.ShowDialog();
                 return;
             }
             if (query.IndexOf(StringTable.Get(54042), StringComparison.OrdinalIgnoreCase) == -1) {
-                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54744));
-                bool? e2 = testDb.ShowDialog();
+                wpfMessageBox errorMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54744));
+                bool? e2 = errorMessage.ShowDialog();
                 return;
             }
             if (query.IndexOf(StringTable.Get(22011)) != -1) {
-                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54823));
-                testDb.ShowDialog();
+                wpfMessageBox errorMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54823));
+                errorMessage.ShowDialog();
                 return;
             }
             if (query.IndexOf(StringTable.Get(54963), StringComparison.OrdinalIgnoreCase) != -1) {
-                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54978));
-                testDb.ShowDialog();
+                wpfMessageBox errorMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(54978));
+                errorMessage.ShowDialog();
                 return;
             }
             if (query.IndexOf(StringTable.Get(55140), StringComparison.OrdinalIgnoreCase) != -1) {
-                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(55155));
-                bool? e2 = testDb.ShowDialog();
+                wpfMessageBox errorMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(55155));
+                bool? e2 = errorMessage.ShowDialog();
                 return;
             }
             if (editing) {
-                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(11654), wpfMessageBoxImage.Question, StringTable.Get(55256));
-                bool? e2 = testDb.ShowDialog();
+                wpfMessageBox confirmMessage = new wpfMessageBox(StringTable.Get(11654), wpfMessageBoxImage.Question, StringTable.Get(55256));
+                bool? e2 = confirmMessage.ShowDialog();
 
-                if (testDb.result == false) {
+                if (confirmMessage.result == false) {
                     return;
                 }
             }
 
             if (!this.theProject.projectDb.runQuery(this.theProject.dbName, query)) {
-                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, this.theProject.projectDb.queryBackMsg);
-                bool? e2 = testDb.ShowDialog();
+                wpfMessageBox errorMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, this.theProject.projectDb.queryBackMsg);
+                bool? e2 = errorMessage.ShowDialog();
                 return;
             }
             this.DialogResult = true;
@@ -105,12 +104,12 @@ namespace mainAppWindow
         private void _btntestQuery_Click(object sender, RoutedEventArgs e) {
             string query = _QueryBoxMultiline.Text;
             if (theProject.projectDb.runQuery(theProject.dbName, query)) {
-                wpfMessageBox testDb = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Information, this.theProject.projectDb.queryBackMsg);
-                bool? e2 = testDb.ShowDialog();
+                wpfMessageBox resultMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Information, this.theProject.projectDb.queryBackMsg);
+                bool? e2 = resultMessage.ShowDialog();
                 return;
             }
-            wpfMessageBox testDb1 = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, this.theProject.projectDb.queryBackMsg);
-            bool? e1 = testDb1.ShowDialog();
+            wpfMessageBox errorMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, this.theProject.projectDb.queryBackMsg);
+            bool? e1 = errorMessage.ShowDialog();
         }
     }
 }

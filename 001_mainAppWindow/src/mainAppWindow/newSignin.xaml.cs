@@ -12,23 +12,23 @@ namespace mainAppWindow
     {
         public bool canceled = true;
 
-        public newSignin(qsProject p)
+        public newSignin(qsProject project)
         {
-            this.theProject = p;
+            this.theProject = project;
             this.InitializeComponent();
             this._cmbDBTables.ItemsSource = this.theProject.projectDb.dataBaseList.First().dataBaseTables;
 
-            List<string> minPages = new List<string> { "NONE" };
+            List<string> pageNames = new List<string> { "NONE" };
 
-            qsGroup qsHomePage = this.theProject.groups.First();
+            qsGroup homeGroup = this.theProject.groups.First();
 
-            foreach (qsPage mP in qsHomePage.PageList)
+            foreach (qsPage page in homeGroup.PageList)
             {
-                minPages.Add(mP.Name);
+                pageNames.Add(page.Name);
             }
 
-            this._cmbDestQS.ItemsSource = minPages;
-            this._cbx_Pages2.ItemsSource = minPages;
+            this._cmbDestQS.ItemsSource = pageNames;
+            this._cbx_Pages2.ItemsSource = pageNames;
         }
 
         private qsProject theProject { get; set; }
@@ -44,31 +44,31 @@ namespace mainAppWindow
             if (name.compageRegex(this.theProject.validMenuNameRegex) == false ||
                 string.IsNullOrEmpty(name))
             {
-                wpfMessageBox mError1 = new wpfMessageBox("Error", wpfMessageBoxImage.Error, "Names can't contain any unnaccepted characters and Regex: " + this.theProject.validMenuNameRegex + "");
-                mError1.ShowDialog();
+                wpfMessageBox errorMessage = new wpfMessageBox("Error", wpfMessageBoxImage.Error, "Names can't contain any unnaccepted characters and Regex: " + this.theProject.validMenuNameRegex + "");
+                errorMessage.ShowDialog();
                 return;
             }
 
-            qsBox menPage = this.theProject.boxes.Find(m => m.Name == name);
+            qsBox existingBox = this.theProject.boxes.Find(m => m.Name == name);
 
-            if (menPage != null) // make sure the page name doesn't already exxist
+            if (existingBox != null) // make sure the page name doesn't already exxist
             {
-                wpfMessageBox mError1 = new wpfMessageBox("Error", wpfMessageBoxImage.Error, "A page with this name already exists!");
-                mError1.ShowDialog();
+                wpfMessageBox errorMessage = new wpfMessageBox("Error", wpfMessageBoxImage.Error, "A page with this name already exists!");
+                errorMessage.ShowDialog();
                 return;
             }
 
             if (this._cmbDBColumns.SelectedIndex == -1 || this._cmbPWColumn.SelectedIndex == -1 || this._cmbMatchColumn.SelectedIndex == -1)
             {
-                wpfMessageBox mError1 = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, "Please select a User Database Table, a source item for the username/password and an item for the security level.");
-                mError1.ShowDialog();
+                wpfMessageBox errorMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, "Please select a User Database Table, a source item for the username/password and an item for the security level.");
+                errorMessage.ShowDialog();
                 return;
             }
 
             if (this._cmbDestQS.SelectedIndex == -1 || this._cbx_Pages2.SelectedIndex == -1)
             {
-                wpfMessageBox mError1 = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, "Please select a sign-in page and a sign-out page");
-                mError1.ShowDialog();
+                wpfMessageBox errorMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, "Please select a sign-in page and a sign-out page");
+                errorMessage.ShowDialog();
                 return;
             }
 
@@ -77,8 +77,8 @@ namespace mainAppWindow
 
         private void _cmbDBTables_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            DBClassLibrary.dataBaseTable selTab = (DBClassLibrary.dataBaseTable)e.AddedItems[0];
-            this._cmbDBColumns.ItemsSource = selTab.dataBaseColumns;
+            DBClassLibrary.dataBaseTable table = (DBClassLibrary.dataBaseTable)e.AddedItems[0];
+            this._cmbDBColumns.ItemsSource = table.dataBaseColumns;
         }
     }
 }
