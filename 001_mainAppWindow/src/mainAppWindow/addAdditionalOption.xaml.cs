@@ -60,26 +60,26 @@ namespace mainAppWindow
 			this.InitializeComponent();
 		}
 
-		public void setUp(qsItem I, qsBox B, CartOption co)
+		public void setUp(qsItem item, qsBox box, CartOption option)
 		{
 			this._itemLoaded = false;
 			this._editing = false;
-			this.theItem = I;
-			this.theBox = B;
-			this.theOption = co;
+			this.theItem = item;
+			this.theBox = box;
+			this.theOption = option;
 			base.DataContext = this.theOption;
 			this.setUp();
 			this._itemLoaded = true;
 		}
 
-		public void setUpEditing(qsItem I, qsBox B, CartOption co)
+		public void setUpEditing(qsItem item, qsBox box, CartOption option)
 		{
 			this._itemLoaded = false;
 			this._editing = true;
-			this.theItem = I;
-			this.theBox = B;
-			this.theOption = co;
-			if (co != null)
+			this.theItem = item;
+			this.theBox = box;
+			this.theOption = option;
+			if (option != null)
 			{
 				this._cmbOptionSelectedField.SelectedItem = this.theOption.cartOptionSelectedColumn;
 				this._cmbOptionDisplayField.SelectedItem = this.theOption.cartOptionDisplayColumn;
@@ -93,36 +93,35 @@ namespace mainAppWindow
 		private void setUp()
 		{
 			this._stackTableType.DataContext = this.theOption;
-			List<string> strs = new List<string>();
+			List<string> tableNames = new List<string>();
 			if (this.theOption.cartOptionSelectedTable == StringTable.Get(9807))
 			{
-				strs.Add(StringTable.Get(9807));
+				tableNames.Add(StringTable.Get(9807));
 			}
-			strs.AddRange(
-				from dataBaseTable table in this.theBox.theProject.projectDb.genericDb.dataBaseTables
+			tableNames.AddRange(
+				from table in this.theBox.theProject.projectDb.genericDb.dataBaseTables
 				select table.Name);
-			this._cmbOptionTableList.ItemsSource = strs;
-			dataBaseTable dataBaseTable = this.theBox.theProject.projectDb.genericDb.dataBaseTables.Find((dataBaseTable table) => table.Name == this.theOption.cartOptionSelectedTable);
-			List<string> strs1 = new List<string>()
+			this._cmbOptionTableList.ItemsSource = tableNames;
+			dataBaseTable selectedTable = this.theBox.theProject.projectDb.genericDb.dataBaseTables.Find(table => table.Name == this.theOption.cartOptionSelectedTable);
+			List<string> columnList = new List<string>()
 			{
 				StringTable.Get(9836)
 			};
-			List<string> strs2 = strs1;
-			if (dataBaseTable != null)
+			if (selectedTable != null)
 			{
-				strs2.AddRange(
-					from dataBaseColumn column in dataBaseTable.dataBaseColumns
+				columnList.AddRange(
+					from column in selectedTable.dataBaseColumns
 					select column.Name);
 				this._cmbOptionSelectedField.ItemsSource = (
-					from dataBaseColumn column in dataBaseTable.dataBaseColumns
-					select column.Name).ToList<string>();
-				this._cmbOptionDisplayField.ItemsSource = strs2;
-				this._cmbOptionOrderByColumn.ItemsSource = strs2;
+					from column in selectedTable.dataBaseColumns
+					select column.Name).ToList();
+				this._cmbOptionDisplayField.ItemsSource = columnList;
+				this._cmbOptionOrderByColumn.ItemsSource = columnList;
 				return;
 			}
-			this._cmbOptionSelectedField.ItemsSource = strs2;
-			this._cmbOptionDisplayField.ItemsSource = strs2;
-			this._cmbOptionOrderByColumn.ItemsSource = strs2;
+			this._cmbOptionSelectedField.ItemsSource = columnList;
+			this._cmbOptionDisplayField.ItemsSource = columnList;
+			this._cmbOptionOrderByColumn.ItemsSource = columnList;
 		}
 
 		private void _optionAsRadio_Checked(object sender, RoutedEventArgs e)
@@ -161,25 +160,25 @@ namespace mainAppWindow
 		{
 			if (this._itemLoaded)
 			{
-				dataBaseTable dataBaseTable = this.theBox.theProject.projectDb.genericDb.dataBaseTables.Find((dataBaseTable table) => table.Name == (string)e.AddedItems[0]);
-				List<string> strs = new List<string>()
+				dataBaseTable selectedTable = this.theBox.theProject.projectDb.genericDb.dataBaseTables.Find(table => table.Name == (string)e.AddedItems[0]);
+				List<string> columnList = new List<string>()
 				{
 					StringTable.Get(9836)
 				};
-				if (dataBaseTable != null)
+				if (selectedTable != null)
 				{
-					strs.AddRange(
-						from dataBaseColumn column in dataBaseTable.dataBaseColumns
+					columnList.AddRange(
+						from column in selectedTable.dataBaseColumns
 						select column.Name);
 					this._cmbOptionSelectedField.ItemsSource = (
-						from dataBaseColumn column in dataBaseTable.dataBaseColumns
-						select column.Name).ToList<string>();
+						from column in selectedTable.dataBaseColumns
+						select column.Name).ToList();
 					this.theOption.cartOptionSelectedColumn = this._cmbOptionSelectedField.Items[0].ToString();
 					this._cmbOptionSelectedField.SelectedItem = this.theOption.cartOptionSelectedColumn;
-					this._cmbOptionDisplayField.ItemsSource = strs;
+					this._cmbOptionDisplayField.ItemsSource = columnList;
 					this.theOption.cartOptionDisplayColumn = StringTable.Get(9836);
 					this._cmbOptionDisplayField.SelectedItem = this.theOption.cartOptionDisplayColumn;
-					this._cmbOptionOrderByColumn.ItemsSource = strs;
+					this._cmbOptionOrderByColumn.ItemsSource = columnList;
 					this.theOption.cartOptionOrderbyColumn = StringTable.Get(9836);
 					this._cmbOptionOrderByColumn.SelectedItem = this.theOption.cartOptionOrderbyColumn;
 				}
@@ -195,26 +194,26 @@ namespace mainAppWindow
 
 		private void addNewOption_Click(object sender, RoutedEventArgs e)
 		{
-			string text = this._txtOptionName.Text;
-			if (helpers_extensions.ExtesionMethods.compageRegex(text, this.theBox.theProject.validNewItemNameRegex) && !string.IsNullOrEmpty(text))
+			string optionName = this._txtOptionName.Text;
+			if (helpers_extensions.ExtesionMethods.compageRegex(optionName, this.theBox.theProject.validNewItemNameRegex) && !string.IsNullOrEmpty(optionName))
 			{
-				CartOption cartOption = this.theItem.cartOptions.Find((CartOption option) => option.cartOptionName.ToLower() == text.ToLower());
-				if (cartOption != null && !this._editing)
+				CartOption existing = this.theItem.cartOptions.Find(option => option.cartOptionName.ToLower() == optionName.ToLower());
+				if (existing != null && !this._editing)
 				{
-					wpfMessageBox wpfMessageBox = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(74295));
-					wpfMessageBox.ShowDialog();
+					wpfMessageBox duplicateName = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(74295));
+					duplicateName.ShowDialog();
 					return;
 				}
 				if (!this._editing)
 				{
 					this.theItem.cartOptions.Add(this.theOption);
 				}
-				base.DialogResult = new bool?(true);
+				this.DialogResult = true;
 			}
 			else
 			{
-				wpfMessageBox wpfMessageBox1 = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, string.Concat(new string[] { StringTable.Get(74226), this.theBox.theProject.validNewItemNameRegex, StringTable.Get(288) }));
-				wpfMessageBox1.ShowDialog();
+				wpfMessageBox invalidName = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(74226) + this.theBox.theProject.validNewItemNameRegex + StringTable.Get(288));
+				invalidName.ShowDialog();
 				return;
 			}
 		}
