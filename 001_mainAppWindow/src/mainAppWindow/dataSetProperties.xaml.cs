@@ -1,8 +1,6 @@
-using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Linq;
-using helpers_extensions;
 
 namespace mainAppWindow {
     public partial class dataSetProperties : Window {
@@ -13,22 +11,22 @@ namespace mainAppWindow {
         public string type { get; set; }
 
         private UserControl control { get; set; }
-        private dataSetClass dast { get; set; }
+        private dataSetClass theDataSet { get; set; }
 
         public void setUP(dataSetClass dataSet) {
-            UserControl UC = this.getPropertiesEditor(dataSet);
+            UserControl editor = this.getPropertiesEditor(dataSet);
             pnlPannel.Children.Clear();
-            pnlPannel.Children.Add(UC);
+            pnlPannel.Children.Add(editor);
         }
 
         private void _btnDataset_Click(object sender, RoutedEventArgs e) {
             if (type == "DateTime") {
-                dataSetDateTime dTC = (dataSetDateTime)control;
-                if (!string.IsNullOrEmpty(dTC.pnlDateFormat.Text)) {
-                    XElement x = logger.loadXML(helpers_extensions.fileDirIO.settingsDir + "classDBs.xml");
-                    x.Add(new XElement("DateTimeFormat", dTC.pnlDateFormat.Text));
-                    x.Save(helpers_extensions.fileDirIO.settingsDir + "classDBs.xml");
-                    this.dast.dateTimeFormat = dTC.pnlDateFormat.Text;
+                dataSetDateTime dateEditor = (dataSetDateTime)control;
+                if (!string.IsNullOrEmpty(dateEditor.pnlDateFormat.Text)) {
+                    XElement formats = logger.loadXML(helpers_extensions.fileDirIO.settingsDir + "classDBs.xml");
+                    formats.Add(new XElement("DateTimeFormat", dateEditor.pnlDateFormat.Text));
+                    formats.Save(helpers_extensions.fileDirIO.settingsDir + "classDBs.xml");
+                    this.theDataSet.dateTimeFormat = dateEditor.pnlDateFormat.Text;
                 }
             }
             this.DialogResult = true;
@@ -36,7 +34,7 @@ namespace mainAppWindow {
 
         public UserControl getPropertiesEditor(dataSetClass ds) {
             this.control = new UserControl();
-            this.dast = ds;
+            this.theDataSet = ds;
             this.type = ds.genericColumn.dataType.Replace("System.", "");
             switch (this.type) {
                 case "DateTime":

@@ -7,7 +7,7 @@ using A;
 namespace mainAppWindow
 {
     /// <summary>
-    /// Interaction logic for divBoxItem-Editor.xaml: the link settings of an item of a box placed in a page div
+    /// Interaction logic for divBoxItem_Editor.xaml: the link settings of an item of a box placed in a page div
     /// (pageDivBoxItem), bound to it; the generator reads them (linkType, linkKey, linkPage, master*/map* GUIDs).
     /// </summary>
     public partial class divBoxItem_Editor : Window
@@ -24,31 +24,31 @@ namespace mainAppWindow
             new KeyValuePair<int, string>(Constants.LINK_FTP_SERVER, "FTP server")
         };
 
-        private pageDivBoxItem pdbi { get; set; }
+        private pageDivBoxItem theDivBoxItem { get; set; }
 
-        public divBoxItem_Editor(pageDivBoxItem p)
+        public divBoxItem_Editor(pageDivBoxItem divBoxItem)
         {
             InitializeComponent();
-            pdbi = p;
-            qsProject project = p.parent.box.theProject;
+            theDivBoxItem = divBoxItem;
+            qsProject project = divBoxItem.parent.box.theProject;
             _cmbLinkType.ItemsSource = linkTypes;
-            _cmbLinkKey.ItemsSource = p.parent.box.items.Select(item => item.Name).ToList();
+            _cmbLinkKey.ItemsSource = divBoxItem.parent.box.items.Select(item => item.Name).ToList();
             List<string> pages = new List<string> { "" };
             pages.AddRange(project.groups[0].PageList.Select(page => page.Name));
             _cmbLinkPage.ItemsSource = pages;
             _cmbMasterTable.ItemsSource = project.dbTables;
             _cmbMapTable.ItemsSource = project.dbTables;
-            _cmbMasterItem.ItemsSource = tableItems(p.masterTableGUID);
+            _cmbMasterItem.ItemsSource = tableItems(divBoxItem.masterTableGUID);
             _cmbMasterDisplayItem.ItemsSource = _cmbMasterItem.ItemsSource;
-            _cmbMapItem.ItemsSource = tableItems(p.mapDisplayTableGUID);
+            _cmbMapItem.ItemsSource = tableItems(divBoxItem.mapDisplayTableGUID);
             _cmbMapToItem.ItemsSource = _cmbMapItem.ItemsSource;
-            this.DataContext = p;
+            this.DataContext = divBoxItem;
         }
 
         // the items of a table are those of its data box
         private List<qsItem> tableItems(string tableGUID)
         {
-            qsBox dataBox = pdbi.parent.box.theProject.boxes.Find(b => b.sourceGUID == tableGUID && b.BoxType == Constants.BOX_TYPE_DATA);
+            qsBox dataBox = theDivBoxItem.parent.box.theProject.boxes.Find(b => b.sourceGUID == tableGUID && b.BoxType == Constants.BOX_TYPE_DATA);
             return dataBox == null ? new List<qsItem>() : dataBox.items;
         }
 

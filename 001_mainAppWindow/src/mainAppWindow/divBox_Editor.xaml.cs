@@ -1,26 +1,22 @@
-using A;
-using System;
 using System.Windows;
-using System.Windows.Controls;
-using helpers_extensions;
 
 namespace mainAppWindow
 {
     /// <summary>
-    /// Interaction logic for divBox-Editor.xaml
+    /// Interaction logic for divBox_Editor.xaml
     /// </summary>
     public partial class divBox_Editor : Window
     {
-        private pageDivBox pdb { get; set; }
+        private pageDivBox theDivBox { get; set; }
 
-        public divBox_Editor(pageDivBox p)
+        public divBox_Editor(pageDivBox divBox)
         {
             InitializeComponent();
-            pdb = p;
-            this.DataContext = p;
-            if (!pdb.isSigninType)
+            theDivBox = divBox;
+            this.DataContext = divBox;
+            if (!theDivBox.isSigninType)
                 this._userDetailsTablenameSelector.Visibility = Visibility.Collapsed;
-            if (pdb.box.BoxType == "Box download file with folder access")
+            if (theDivBox.box.BoxType == "Box download file with folder access")
                 _fileDetailsTablename.Visibility = Visibility.Collapsed;
         }
 
@@ -32,7 +28,7 @@ namespace mainAppWindow
         private void okButton_Click(object sender, RoutedEventArgs e)
         {
             // prior to hamdling '&' - which wasnt being stored in memory
-            pdb.additionalWhereClause = pdb.additionalWhereClause.Replace("'", "&apos;");
+            theDivBox.additionalWhereClause = theDivBox.additionalWhereClause.Replace("'", "&apos;");
             this.DialogResult = true;
         }
     }
