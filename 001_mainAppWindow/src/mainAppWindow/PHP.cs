@@ -16,7 +16,7 @@ namespace mainAppWindow {
 			string retVal = "array($_GET[\"" + inVar + "\"], $_POST[\"" + inVar + "\"], $_REQUEST[\"" + inVar + "\"]);\r\n";
 			return retVal;
 		}
-		void getGetResultAsTable(string tableName, qsBox box, string pageName, string formName, string pagerPos, string query, string whereClause = "", string functionPrefix = "getResultAsTable_") {
+		void getResultAsTableHTML(string tableName, qsBox box, string pageName, string formName, string pagerClass, string query, string whereClause = "", string functionPrefix = "getResultAsTable_") {
 			string jumpEntry = "";
 			sitePage.HTML = "if(typeof(evalResult)=='undefined' || runCount > 10){";
 			string securityBoxName = "";
@@ -24,7 +24,7 @@ namespace mainAppWindow {
 				securityBoxName = "pageTable";
 				if ( !string.IsNullOrEmpty(box.securityBoxGUID) && box.theProject.boxes.Exists(x => x.GUID == box.securityBoxGUID) ) {
 					var theBox = box.theProject.boxes.First(x => x.GUID == box.securityBoxGUID);
-					securityBoxName = string.Concat(new object[] { "security_js_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_jslevel_", box.securityLevel });
+					securityBoxName = "security_js_" + theBox.Name + "_box_" + theBox.Name + "_col_" + theBox.signinSecureCol + "_jslevel_" + box.securityLevel;
 				}
 				sitePage.HTML += "if(checkSecurity('" + securityBoxName + "')){";
 			}
@@ -41,7 +41,7 @@ namespace mainAppWindow {
 				}
 				sitePage.HTML += queryCall;
 				sitePage.HTML += "$pager = new pager('" + sitePage.ajaxPHPFileName + "','" + formName + "', '" + formName + "','" + box.pagerAllowShowAll.ToString() + "'," + int.Parse(box.pagerMidRange) + ",'" + box.pagerPreTxt + "','" + box.pagerNextTxt + "'," + box.pagerDefaultItemsPerPage + ",'" + pagerNextTxt + "');";
-				jumpEntry = "bodyHTML += '<div class=\"" + pagerPos + "\">" + box.pagerItemsPerPageSet + " " + box.pagerJumpTxt + " " + box.pagerPageTxt + "</div>';";
+				jumpEntry = "bodyHTML += '<div class=\"" + pagerClass + "\">" + box.pagerItemsPerPageSet + " " + box.pagerJumpTxt + " " + box.pagerPageTxt + "</div>';";
 				if ( box.pagerPlacement == "top" || box.pagerPlacement == "both" ) {
 					sitePage.HTML += jumpEntry;
 				}
@@ -123,8 +123,8 @@ namespace mainAppWindow {
 				select it;
 			List<qsItem> displayOrderList = displayOrder.ToList();
 			bool showFiltering = false;
-			foreach (qsItem ac in displayOrderList){
-				showFiltering |= ac.filterByColumn;
+			foreach (qsItem item in displayOrderList){
+				showFiltering |= item.filterByColumn;
 			}
 			string query = "select * from " + theTable.Name + " ";
 
@@ -161,61 +161,61 @@ namespace mainAppWindow {
 			string filterCases = "";
 			int columnCount = 0;
 			sitePage.inlineDetails = "";
-			foreach (qsItem ac in displayOrderList) {
-				css = css + "." + box.tableWrapperDivID + "_col_" + ac.Name + "{" + ac.getCss() + "}";
-				if ( ac.Name != "Record_Count" && ac.Name != "Theme_Drop" && ac.Name != "Export_Data" ) {
-					phpVariables += ac.getPhpVariable();
-					headers += ac.getTableHeader(theTable, sitePage.formName, pageName);
-					postFilters += ac.getPostFilter(theTable);
-					filters += ac.getFilterInput(theTable, sitePage.formName, pageName, showFiltering);
+			foreach (qsItem item in displayOrderList) {
+				css = css + "." + box.tableWrapperDivID + "_col_" + item.Name + "{" + item.getCss() + "}";
+				if ( item.Name != "Record_Count" && item.Name != "Theme_Drop" && item.Name != "Export_Data" ) {
+					phpVariables += item.getPhpVariable();
+					headers += item.getTableHeader(theTable, sitePage.formName, pageName);
+					postFilters += item.getPostFilter(theTable);
+					filters += item.getFilterInput(theTable, sitePage.formName, pageName, showFiltering);
 				}
 				var detail = "";
 				var dbidclick = "";
-				if ( ac.dbColType == false ) {
-					if ( ac.Name == "Record_Count" || ac.Name == "Theme_Drop" || ac.Name == "Export_Data" ) {
+				if ( item.dbColType == false ) {
+					if ( item.Name == "Record_Count" || item.Name == "Theme_Drop" || item.Name == "Export_Data" ) {
 						columnCount--;
-						sitePage.boxAdditionalOptions += ac.itemControl.getAdditionalItem();
+						sitePage.boxAdditionalOptions += item.itemControl.getAdditionalItem();
 					} else {
-						ac.detailJSDump = sitePage.formName.Replace(".php", "_") + "detail";
-						ac.pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == ac.GUID);
-						detail = ac.itemControl.Display( columnCount );
+						item.detailJSDump = sitePage.formName.Replace(".php", "_") + "detail";
+						item.pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == item.GUID);
+						detail = item.itemControl.Display( columnCount );
 						detail = detail.ReplaceFirst("[table_name]", theTable.Name);
 					}
 				} else {
-					if ( !ac.isUserItem ) {
-						sortOptions = sortOptions + "<option value=\"" + ac.Name + "\">" + ac.displayName + "</option>";
-						sortCases = sortCases + "case '" + ac.Name + "': break;";
-						filterCases = filterCases + "if(isset($_POST['" + ac.Name + "'])){$filter['" + ac.Name + "'] = $_POST['" + ac.Name + "'];}";
+					if ( !item.isUserItem ) {
+						sortOptions = sortOptions + "<option value=\"" + item.Name + "\">" + item.displayName + "</option>";
+						sortCases = sortCases + "case '" + item.Name + "': break;";
+						filterCases = filterCases + "if(isset($_POST['" + item.Name + "'])){$filter['" + item.Name + "'] = $_POST['" + item.Name + "'];}";
 					}
-					ac.pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == ac.GUID);
-					detail = ac.itemControl.Display( columnCount );
-					dbidclick = " onclick=\"showDetail('" + ac.Name + "');\"";
-					if ( ac.pdbi.linkType == 1 ) {
-						var theMasterBox = box.theProject.boxes.Where(x => ac.pdbi.masterTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
-						var bdmUC1 = ac.getOutputField("foreColor");
-						var bdm1 = bdmUC1.getStrBetweenTags("$","'",false);
-						if ( ac.pdbi.masterDisplayItemGUID != ac.pdbi.masterItemGUID && !string.IsNullOrEmpty(ac.pdbi.masterDisplayItemGUID) ) {
-							var masterDisplayItem = theMasterBox.items.Where(x => ac.pdbi.masterDisplayItemGUID == x.GUID).First();
-							dbidclick = " onclick=\"showDetail('" + bdm1 + "','" + masterDisplayItem.Name + "');\"";
+					item.pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == item.GUID);
+					detail = item.itemControl.Display( columnCount );
+					dbidclick = " onclick=\"showDetail('" + item.Name + "');\"";
+					if ( item.pdbi.linkType == 1 ) {
+						var theMasterBox = box.theProject.boxes.Where(x => item.pdbi.masterTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
+						var itemVariable = item.getOutputField("foreColor");
+						var varName = itemVariable.getStrBetweenTags("$","'",false);
+						if ( item.pdbi.masterDisplayItemGUID != item.pdbi.masterItemGUID && !string.IsNullOrEmpty(item.pdbi.masterDisplayItemGUID) ) {
+							var masterDisplayItem = theMasterBox.items.Where(x => item.pdbi.masterDisplayItemGUID == x.GUID).First();
+							dbidclick = " onclick=\"showDetail('" + varName + "','" + masterDisplayItem.Name + "');\"";
 						}
-						if ( ac.pdbi.masterOverlay == true ) {
+						if ( item.pdbi.masterOverlay == true ) {
 							sitePage.childList.Add(theMasterBox);
 						}
 					}
-					if ( ac.pdbi.linkType == 2 ) {
-						if ( !string.IsNullOrEmpty(ac.pdbi.mapDisplayTableGUID) ) {
-							var theMapBox = box.theProject.boxes.Where(x => ac.pdbi.mapDisplayTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
-							var bdmUC1 = ac.getOutputField("foreColor");
-							var bdm1 = bdmUC1.getStrBetweenTags("$","'",false);
-							if ( !string.IsNullOrEmpty(ac.pdbi.mapDisplayItemGUID) ) {
-								var masterDisplayMapItem = theMapBox.items.Where(x => ac.pdbi.mapToDisplayItemGUID == x.GUID).First();
-								dbidclick = " onclick=\"showDetail('" + bdm1 + "','map','" + masterDisplayMapItem.Name + "');\"";
+					if ( item.pdbi.linkType == 2 ) {
+						if ( !string.IsNullOrEmpty(item.pdbi.mapDisplayTableGUID) ) {
+							var theMapBox = box.theProject.boxes.Where(x => item.pdbi.mapDisplayTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
+							var itemVariable = item.getOutputField("foreColor");
+							var varName = itemVariable.getStrBetweenTags("$","'",false);
+							if ( !string.IsNullOrEmpty(item.pdbi.mapDisplayItemGUID) ) {
+								var masterDisplayMapItem = theMapBox.items.Where(x => item.pdbi.mapToDisplayItemGUID == x.GUID).First();
+								dbidclick = " onclick=\"showDetail('" + varName + "','map','" + masterDisplayMapItem.Name + "');\"";
 							}
 						}
 					}
 				}
 				if ( !string.IsNullOrEmpty(detail) ) {
-					detail = ac.getSecuredCell(detail);
+					detail = item.getSecuredCell(detail);
 					rows += detail.Replace("[onItemClick]", dbidclick);
 				}
 				columnCount++;
@@ -229,7 +229,7 @@ namespace mainAppWindow {
 					if ( !string.IsNullOrEmpty(filters) ) {
 						filters += " <th >Select</th>";
 					}
-					multiSelectOptions = string.Concat(new object[] { "<tr><td colspan=\"", columnCount, "\"><select name=\"multi_select_action\">", sitePage.multipleOptions, "</select></td></tr>" });
+					multiSelectOptions = "<tr><td colspan=\"" + columnCount + "\"><select name=\"multi_select_action\">" + sitePage.multipleOptions + "</select></td></tr>";
 				}
 			}
 			if (!string.IsNullOrEmpty(sitePage.inlineDetails)) {
@@ -264,7 +264,7 @@ namespace mainAppWindow {
 				securityBoxName = "pageTable";
 				if ( !string.IsNullOrEmpty(box.securityBoxGUID) && box.theProject.boxes.Exists(x => x.GUID == box.securityBoxGUID) ) {
 					var theBox = box.theProject.boxes.First(x => x.GUID == box.securityBoxGUID);
-					securityBoxName = string.Concat(new object[] { "security_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_level_", box.securityLevel, "_check" });
+					securityBoxName = "security_" + theBox.Name + "_box_" + theBox.Name + "_col_" + theBox.signinSecureCol + "_level_" + box.securityLevel + "_check";
 				}
 			}
 			string pagerHtml = "";
@@ -297,7 +297,7 @@ namespace mainAppWindow {
 				sitePage.ajaxPHP += pagerHtml;
 			}
 			sitePage.ajaxPHP += "\r\n?>";
-			getGetResultAsTable( theTable.Name, box, pageName, sitePage.formName, getPagerClass(box), query, additionalWhereClause, "getSortFilterTable_" );
+			getResultAsTableHTML( theTable.Name, box, pageName, sitePage.formName, getPagerClass(box), query, additionalWhereClause, "getSortFilterTable_" );
 		}
 		public override void getdbCardDataBox(qsBox box, string pageName, pageDivBox divBox) {
 			dbTable theTable = box.theProject.dbTables.Concat(box.theProject.dbViews).FirstOrDefault(x => x.GUID == box.sourceGUID);
@@ -324,42 +324,42 @@ namespace mainAppWindow {
 				string mapping = (string)layoutItem.Element("name");
 				string token = "[" + mapping + "]";
 				string defaultValue = (string)layoutItem.Element("default");
-				qsItem ac = box.items.Find(x => x.cardLayoutMapping == mapping);
-				if ( ac == null ) {
+				qsItem item = box.items.Find(x => x.cardLayoutMapping == mapping);
+				if ( item == null ) {
 					cardHTML = cardHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 					continue;
 				}
-				if ( !ac.dbColType ) {
-					pageDivBoxItem pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == ac.GUID);
-					string detailPage = sitePage.pagename + "_" + ac.Parent.tableWrapperDivID.ReplaceLast("_box", "_detail");
-					string detailImageDir = "./" + ac.Parent.boxImageDirName + "/";
+				if ( !item.dbColType ) {
+					pageDivBoxItem pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == item.GUID);
+					string detailPage = sitePage.pagename + "_" + item.Parent.tableWrapperDivID.ReplaceLast("_box", "_detail");
+					string detailImageDir = "./" + item.Parent.boxImageDirName + "/";
 					string detailJS = formName.Replace(".php", "_") + "detail";
 					if ( string.IsNullOrEmpty(pdbi.linkKey) ) {
-						string message = "No link key set for the detail link in box: " + ac.Parent.Name + ". Please set a link key.";
+						string message = "No link key set for the detail link in box: " + item.Parent.Name + ". Please set a link key.";
 						wpfMessageBox messageBox = new wpfMessageBox("Error", wpfMessageBoxImage.Error, message);
 						logger.logError(message);
 						messageBox.ShowDialog();
 					}
-					if ( ac.itemType.ToLower() == "text" ) {
+					if ( item.itemType.ToLower() == "text" ) {
 						switch ( pdbi.linkType ) {
 							case 1:
-								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\">" + ac.displayName + "</a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\">" + item.displayName + "</a>");
 								break;
 							case 0:
 							case 3:
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\">" + ac.displayName + "</a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\">" + item.displayName + "</a>");
 								break;
 							case 2:
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + box.theProject.publishEXT + "?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\" target=\"" + pdbi.linkTarget + "\">" + ac.displayName + "</a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + box.theProject.publishEXT + "?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\" target=\"" + pdbi.linkTarget + "\">" + item.displayName + "</a>");
 								break;
 							default:
-								cardHTML = cardHTML.Replace(token, "<!-- unknown link type in " + ac.Parent.Name + " -->");
+								cardHTML = cardHTML.Replace(token, "<!-- unknown link type in " + item.Parent.Name + " -->");
 								break;
 						}
-					} else if ( ac.itemType.ToLower() == "image" ) {
-						string imageTitle = ac.imageTitle;
-						if ( ac.imageTitleField != "(none)" && ac.imageTitleField != null ) {
-							qsItem titleItem = ac.Parent.items.FirstOrDefault(x => x.Name == ac.imageTitleField);
+					} else if ( item.itemType.ToLower() == "image" ) {
+						string imageTitle = item.imageTitle;
+						if ( item.imageTitleField != "(none)" && item.imageTitleField != null ) {
+							qsItem titleItem = item.Parent.items.FirstOrDefault(x => x.Name == item.imageTitleField);
 							if ( titleItem.isUserItem ) {
 								imageTitle = sitePage.parseExpression(titleItem.userExpression, "php");
 							} else {
@@ -367,70 +367,70 @@ namespace mainAppWindow {
 							}
 						}
 						string imageSize = "";
-						if ( !string.IsNullOrEmpty(ac.forceImageWidth) ) {
-							imageSize = imageSize + " width=\"" + ac.forceImageWidth + "\"";
+						if ( !string.IsNullOrEmpty(item.forceImageWidth) ) {
+							imageSize = imageSize + " width=\"" + item.forceImageWidth + "\"";
 						}
-						if ( !string.IsNullOrEmpty(ac.forceImageHeight) ) {
-							imageSize = imageSize + " height=\"" + ac.forceImageHeight + "\"";
+						if ( !string.IsNullOrEmpty(item.forceImageHeight) ) {
+							imageSize = imageSize + " height=\"" + item.forceImageHeight + "\"";
 						}
 						switch ( pdbi.linkType ) {
 							case 1:
-								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\"><img src=\"" + detailImageDir + "\" alt=\"" + item.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
 							case 0:
 							case 3:
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\"><img src=\"" + detailImageDir + "\" alt=\"" + item.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
 							case 2:
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + box.theProject.publishEXT + "?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\" target=\"" + pdbi.linkTarget + "\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + box.theProject.publishEXT + "?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\" target=\"" + pdbi.linkTarget + "\"><img src=\"" + detailImageDir + "\" alt=\"" + item.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
 							default:
-								cardHTML = cardHTML.Replace(token, "<!-- unknown image link type in " + ac.Parent.Name + " -->");
+								cardHTML = cardHTML.Replace(token, "<!-- unknown image link type in " + item.Parent.Name + " -->");
 								break;
 						}
 					}
 					continue;
 				}
 				string varDecl;
-				switch ( ac.itemType.ToLower() ) {
+				switch ( item.itemType.ToLower() ) {
 					case "text":
-						varDecl = "$" + ac.VarName + " = $row['" + ac.VarName + "'];\r\n";
-						if ( ac.isUserItem ) {
-							varDecl = "$" + ac.VarName + " = " + sitePage.parseExpression(ac.userExpression, "php") + ";\r\n";
+						varDecl = "$" + item.VarName + " = $row['" + item.VarName + "'];\r\n";
+						if ( item.isUserItem ) {
+							varDecl = "$" + item.VarName + " = " + sitePage.parseExpression(item.userExpression, "php") + ";\r\n";
 						}
 						sitePage.phpCoreVariables += varDecl;
-						cardHTML = cardHTML.Replace(token, "<?php echo $" + ac.VarName + "; ?>");
+						cardHTML = cardHTML.Replace(token, "<?php echo $" + item.VarName + "; ?>");
 						break;
 					case "image":
-						varDecl = "$" + ac.VarName + " = $row['" + ac.VarName + "'];\r\n";
-						if ( ac.isUserItem ) {
-							varDecl = "$" + ac.VarName + " = " + sitePage.parseExpression(ac.userExpression, "php") + ";\r\n";
+						varDecl = "$" + item.VarName + " = $row['" + item.VarName + "'];\r\n";
+						if ( item.isUserItem ) {
+							varDecl = "$" + item.VarName + " = " + sitePage.parseExpression(item.userExpression, "php") + ";\r\n";
 						}
 						sitePage.phpCoreVariables += varDecl;
-						cardHTML = cardHTML.Replace(token, ac.imagePath + "<?php echo $" + ac.VarName + "; ?>");
+						cardHTML = cardHTML.Replace(token, item.imagePath + "<?php echo $" + item.VarName + "; ?>");
 						break;
 					case "button":
 					case "additional":
-						cardHTML = cardHTML.Replace(token, ac.itemControl.getAdditionalItem());
+						cardHTML = cardHTML.Replace(token, item.itemControl.getAdditionalItem());
 						break;
 				}
 				cardHTML = cardHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 			}
 			string sortOptions = "<option value=\"\">Sort by</option>";
 			List<qsItem> sortItems = box.items.FindAll(x => x.sortByColumn).ToList();
-			foreach ( qsItem ac in sortItems ) {
+			foreach ( qsItem item in sortItems ) {
 				hasSorting = true;
-				string sortColumn = ac.Name;
-				if ( ac.castAsDecimal ) {
-					sortColumn = "CAST(" + ac.Name + " AS DECIMAL)";
+				string sortColumn = item.Name;
+				if ( item.castAsDecimal ) {
+					sortColumn = "CAST(" + item.Name + " AS DECIMAL)";
 				}
-				sortOptions = sortOptions + "<option value=\"" + ac.Name + "\" data-sort=\"" + sortColumn + "\">" + ac.Name + "</option>";
+				sortOptions = sortOptions + "<option value=\"" + item.Name + "\" data-sort=\"" + sortColumn + "\">" + item.Name + "</option>";
 			}
 			string filterInputs = "";
 			List<qsItem> filterItems = box.items.FindAll(x => x.filterByColumn).ToList();
-			foreach ( qsItem ac in filterItems ) {
-				postFilters += ac.getCardPostFilter(theTable);
-				filterInputs += ac.getCardFilterInput(theTable, formName, pageName);
+			foreach ( qsItem item in filterItems ) {
+				postFilters += item.getCardPostFilter(theTable);
+				filterInputs += item.getCardFilterInput(theTable, formName, pageName);
 			}
 			if ( !string.IsNullOrEmpty(filterInputs) ) {
 				filterInputs = "<div class=\"cardFilters\">" + filterInputs + "</div>";
@@ -456,7 +456,7 @@ namespace mainAppWindow {
 				securityBoxName = "pageTable";
 				if ( !string.IsNullOrEmpty(box.securityBoxGUID) && box.theProject.boxes.Exists(x => x.GUID == box.securityBoxGUID) ) {
 					var theBox = box.theProject.boxes.First(x => x.GUID == box.securityBoxGUID);
-					securityBoxName = string.Concat(new object[] { "security_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_level_", box.securityLevel, "_check" });
+					securityBoxName = "security_" + theBox.Name + "_box_" + theBox.Name + "_col_" + theBox.signinSecureCol + "_level_" + box.securityLevel + "_check";
 				}
 			}
 			string whereAddition = " WHERE 1=1";
@@ -504,7 +504,7 @@ namespace mainAppWindow {
 				securityBoxName = "pageTable";
 				if ( !string.IsNullOrEmpty(box.securityBoxGUID) && box.theProject.boxes.Exists(x => x.GUID == box.securityBoxGUID) ) {
 					var theBox = box.theProject.boxes.First(x => x.GUID == box.securityBoxGUID);
-					securityBoxName = string.Concat(new object[] { "security_js_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_jslevel_", box.securityLevel });
+					securityBoxName = "security_js_" + theBox.Name + "_box_" + theBox.Name + "_col_" + theBox.signinSecureCol + "_jslevel_" + box.securityLevel;
 				}
 				sitePage.HTML += "if(checkSecurity('" + securityBoxName + "')){";
 			}
@@ -564,51 +564,51 @@ namespace mainAppWindow {
 			string css = "";
 			int columnCount = 0;
 			sitePage.inlineDetails = "";
-			foreach (qsItem ac in displayOrderList) {
-				css = css + "." + box.tableWrapperDivID + "_col_" + ac.VarName + "{" + ac.getCss() + "}";
-				phpVariables += ac.getPhpVariable();
-				headers += ac.getQueryHeader(theQuery, formName, pageName);
+			foreach (qsItem item in displayOrderList) {
+				css = css + "." + box.tableWrapperDivID + "_col_" + item.VarName + "{" + item.getCss() + "}";
+				phpVariables += item.getPhpVariable();
+				headers += item.getQueryHeader(theQuery, formName, pageName);
 				string detail = "";
 				string dbidclick = "";
-				if ( ac.dbColType == false ) {
+				if ( item.dbColType == false ) {
 					qsQuery detailQuery = box.theProject.dbQueries.Where(x => x.Name == box.queryDetailsBoxName).FirstOrDefault();
 					if ( detailQuery != null ) {
-						ac.detailJSDump = detailQuery.Name + "_detail";
-						ac.pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == ac.GUID);
-						detail = ac.itemControl.Display( columnCount );
+						item.detailJSDump = detailQuery.Name + "_detail";
+						item.pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == item.GUID);
+						detail = item.itemControl.Display( columnCount );
 						detail = detail.ReplaceFirst("[table_name]", theQuery.Name);
 					}
 				} else {
-					ac.pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == ac.GUID);
-					detail = ac.itemControl.Display( columnCount );
-					dbidclick = " onclick=\"showDetail('" + ac.VarName + "');\"";
-					if ( ac.pdbi.linkType == 1 ) {
-						var theMasterBox = box.theProject.boxes.Where(x => ac.pdbi.masterTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
-						if ( ac.pdbi.masterOverlay ) {
+					item.pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == item.GUID);
+					detail = item.itemControl.Display( columnCount );
+					dbidclick = " onclick=\"showDetail('" + item.VarName + "');\"";
+					if ( item.pdbi.linkType == 1 ) {
+						var theMasterBox = box.theProject.boxes.Where(x => item.pdbi.masterTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
+						if ( item.pdbi.masterOverlay ) {
 							sitePage.childList.Add(theMasterBox);
 						} else {
-							var bdmUC1 = ac.getOutputField("foreColor");
-							var bdm1 = bdmUC1.getStrBetweenTags("$","'",false);
-							if ( ac.pdbi.masterDisplayItemGUID != ac.pdbi.masterItemGUID && !string.IsNullOrEmpty(ac.pdbi.masterDisplayItemGUID) ) {
-								var masterDisplayItem = theMasterBox.items.Where(x => ac.pdbi.masterDisplayItemGUID == x.GUID).First();
-								dbidclick = " onclick=\"showDetail('" + bdm1 + "','" + masterDisplayItem.Name + "');\"";
+							var itemVariable = item.getOutputField("foreColor");
+							var varName = itemVariable.getStrBetweenTags("$","'",false);
+							if ( item.pdbi.masterDisplayItemGUID != item.pdbi.masterItemGUID && !string.IsNullOrEmpty(item.pdbi.masterDisplayItemGUID) ) {
+								var masterDisplayItem = theMasterBox.items.Where(x => item.pdbi.masterDisplayItemGUID == x.GUID).First();
+								dbidclick = " onclick=\"showDetail('" + varName + "','" + masterDisplayItem.Name + "');\"";
 							}
 						}
 					}
-					if ( ac.pdbi.linkType == 2 ) {
-						if ( !string.IsNullOrEmpty(ac.pdbi.mapDisplayTableGUID) ) {
-							var theMapBox = box.theProject.boxes.Where(x => ac.pdbi.mapDisplayTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
-							var bdmUC1 = ac.getOutputField("foreColor");
-							var bdm1 = bdmUC1.getStrBetweenTags("$","'",false);
-							if ( !string.IsNullOrEmpty(ac.pdbi.mapDisplayItemGUID) ) {
-								var masterDisplayMapItem = theMapBox.items.Where(x => ac.pdbi.mapToDisplayItemGUID == x.GUID).First();
-								dbidclick = " onclick=\"showDetail('" + bdm1 + "','map','" + masterDisplayMapItem.Name + "');\"";
+					if ( item.pdbi.linkType == 2 ) {
+						if ( !string.IsNullOrEmpty(item.pdbi.mapDisplayTableGUID) ) {
+							var theMapBox = box.theProject.boxes.Where(x => item.pdbi.mapDisplayTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
+							var itemVariable = item.getOutputField("foreColor");
+							var varName = itemVariable.getStrBetweenTags("$","'",false);
+							if ( !string.IsNullOrEmpty(item.pdbi.mapDisplayItemGUID) ) {
+								var masterDisplayMapItem = theMapBox.items.Where(x => item.pdbi.mapToDisplayItemGUID == x.GUID).First();
+								dbidclick = " onclick=\"showDetail('" + varName + "','map','" + masterDisplayMapItem.Name + "');\"";
 							}
 						}
 					}
 				}
 				if ( !string.IsNullOrEmpty(detail) ) {
-					detail = ac.getSecuredCell(detail);
+					detail = item.getSecuredCell(detail);
 					rows += detail.Replace("[onItemClick]", dbidclick);
 				}
 				columnCount++;
@@ -637,9 +637,9 @@ namespace mainAppWindow {
 			// a query box gets them from dbtablesubbox_sort.php as a data box does, over the query's columns; it has no multi-select
 			string querySortOptions = "<option value=\"\">Sort by</option>";
 			string querySortCases = "";
-			foreach ( qsItem ac in displayOrderList.Where(x => x.dbColType && !x.isUserItem) ) {
-				querySortOptions += "<option value=\"" + ac.VarName + "\">" + ac.displayName + "</option>";
-				querySortCases += "case '" + ac.VarName + "': break;";
+			foreach ( qsItem item in displayOrderList.Where(x => x.dbColType && !x.isUserItem) ) {
+				querySortOptions += "<option value=\"" + item.VarName + "\">" + item.displayName + "</option>";
+				querySortCases += "case '" + item.VarName + "': break;";
 			}
 			string querySort = helpers_extensions.fileDirIO.readFileStream(helpers_extensions.fileDirIO.phpSnippetDir + "dbtablesubbox_sort.php");
 			querySort = querySort.Replace("[unique_table_name]", pageName + "_" + box.tableWrapperDivID).ReplaceFirst("[sort_options]", querySortOptions);
@@ -653,7 +653,7 @@ namespace mainAppWindow {
 				securityBoxName = "pageTable";
 				if ( !string.IsNullOrEmpty(box.securityBoxGUID) && box.theProject.boxes.Exists(x => x.GUID == box.securityBoxGUID) ) {
 					var theBox = box.theProject.boxes.First(x => x.GUID == box.securityBoxGUID);
-					securityBoxName = string.Concat(new object[] { "security_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_level_", box.securityLevel, "_check" });
+					securityBoxName = "security_" + theBox.Name + "_box_" + theBox.Name + "_col_" + theBox.signinSecureCol + "_level_" + box.securityLevel + "_check";
 				}
 			}
 			string pagerHtml = "";
@@ -690,7 +690,7 @@ namespace mainAppWindow {
 				sitePage.ajaxPHP += pagerHtml;
 			}
 			sitePage.ajaxPHP += "\r\n?>";
-			getGetResultAsTable(tableName, box, pageName, formName, getPagerClass(box), query, "", "getSortFilterTable_");
+			getResultAsTableHTML(tableName, box, pageName, formName, getPagerClass(box), query, "", "getSortFilterTable_");
 		}
 		public override void getdbQueryCardDataBox(qsBox box, string pageName, pageDivBox divBox) {
 			qsQuery theQuery = box.theProject.dbQueries.Find(x => x.GUID == box.sourceGUID);
@@ -712,13 +712,13 @@ namespace mainAppWindow {
 				string mapping = (string)layoutItem.Element("name");
 				string token = "[" + mapping + "]";
 				string defaultValue = (string)layoutItem.Element("default");
-				qsItem ac = box.items.Find(x => x.cardLayoutMapping == mapping);
-				if ( ac == null ) {
+				qsItem item = box.items.Find(x => x.cardLayoutMapping == mapping);
+				if ( item == null ) {
 					cardHTML = cardHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 					continue;
 				}
-				if ( !ac.dbColType ) {
-					pageDivBoxItem pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == ac.GUID);
+				if ( !item.dbColType ) {
+					pageDivBoxItem pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == item.GUID);
 					qsQuery detailQuery = box.theProject.dbQueries.Where(x => x.Name == box.queryDetailsBoxName).FirstOrDefault();
 					string message;
 					if ( detailQuery == null ) {
@@ -730,42 +730,42 @@ namespace mainAppWindow {
 						continue;
 					}
 					if ( string.IsNullOrEmpty(pdbi.linkKey) ) {
-						message = "No link key set in box: " + ac.Parent.Name + ". Please set a link key.";
+						message = "No link key set in box: " + item.Parent.Name + ". Please set a link key.";
 						wpfMessageBox noKeyBox = new wpfMessageBox("Error", wpfMessageBoxImage.Error, message);
 						logger.logError(message);
 						noKeyBox.ShowDialog();
 					}
-					string detailPage = sitePage.pagename + "_" + ac.Parent.queryDetailsBoxName + "_detail";
+					string detailPage = sitePage.pagename + "_" + item.Parent.queryDetailsBoxName + "_detail";
 					detailPage = detailPage.ToLower();
-					string detailImageDir = "./" + ac.Parent.boxImageDirName + "/";
+					string detailImageDir = "./" + item.Parent.boxImageDirName + "/";
 					string detailJS = detailQuery.Name + "_detail";
-					if ( ac.itemType.ToLower() == "text" ) {
+					if ( item.itemType.ToLower() == "text" ) {
 						switch ( pdbi.linkType ) {
 							case 1:
-								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\">" + ac.displayName + "</a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\">" + item.displayName + "</a>");
 								break;
 							case 0:
 							case 3:
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\">" + ac.displayName + "</a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\">" + item.displayName + "</a>");
 								break;
 							case 2:
 								if ( string.IsNullOrEmpty(pdbi.linkPage) ) {
-									message = "No link key set in box: " + ac.Parent.Name + ". Please set a link page.";
+									message = "No link key set in box: " + item.Parent.Name + ". Please set a link page.";
 									wpfMessageBox noPageBox = new wpfMessageBox("Error", wpfMessageBoxImage.Error, message);
 									logger.logError(message);
 									noPageBox.ShowDialog();
 									cardHTML = cardHTML.Replace(token, "<!-- no link page -->");
 								}
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\" target=\"" + pdbi.linkTarget + "\">" + ac.displayName + "</a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\" target=\"" + pdbi.linkTarget + "\">" + item.displayName + "</a>");
 								break;
 							default:
-								cardHTML = cardHTML.Replace(token, "<!-- unknown query link type in " + ac.Parent.Name + " -->");
+								cardHTML = cardHTML.Replace(token, "<!-- unknown query link type in " + item.Parent.Name + " -->");
 								break;
 						}
-					} else if ( ac.itemType.ToLower() == "image" ) {
-						string imageTitle = ac.imageTitle;
-						if ( ac.imageTitleField != "(none)" && ac.imageTitleField != null ) {
-							qsItem titleItem = ac.Parent.items.FirstOrDefault(x => x.Name == ac.imageTitleField);
+					} else if ( item.itemType.ToLower() == "image" ) {
+						string imageTitle = item.imageTitle;
+						if ( item.imageTitleField != "(none)" && item.imageTitleField != null ) {
+							qsItem titleItem = item.Parent.items.FirstOrDefault(x => x.Name == item.imageTitleField);
 							if ( titleItem.isUserItem ) {
 								imageTitle = sitePage.parseExpression(titleItem.userExpression, "php");
 							} else {
@@ -773,58 +773,58 @@ namespace mainAppWindow {
 							}
 						}
 						string imageSize = "";
-						if ( !string.IsNullOrEmpty(ac.forceImageWidth) ) {
-							imageSize = imageSize + " width=\"" + ac.forceImageWidth + "\"";
+						if ( !string.IsNullOrEmpty(item.forceImageWidth) ) {
+							imageSize = imageSize + " width=\"" + item.forceImageWidth + "\"";
 						}
-						if ( !string.IsNullOrEmpty(ac.forceImageHeight) ) {
-							imageSize = imageSize + " height=\"" + ac.forceImageHeight + "\"";
+						if ( !string.IsNullOrEmpty(item.forceImageHeight) ) {
+							imageSize = imageSize + " height=\"" + item.forceImageHeight + "\"";
 						}
 						switch ( pdbi.linkType ) {
 							case 1:
-								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\"><img src=\"" + detailImageDir + "\" alt=\"" + item.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
 							case 0:
 							case 3:
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\"><img src=\"" + detailImageDir + "\" alt=\"" + item.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
 							case 2:
 								if ( string.IsNullOrEmpty(pdbi.linkPage) ) {
-									message = "No link key set in box: " + ac.Parent.Name + ". Please set a link page.";
+									message = "No link key set in box: " + item.Parent.Name + ". Please set a link page.";
 									wpfMessageBox noPageBox = new wpfMessageBox("Error", wpfMessageBoxImage.Error, message);
 									logger.logError(message);
 									noPageBox.ShowDialog();
 									cardHTML = cardHTML.Replace(token, "<!-- no link page -->");
 								}
-								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\" target=\"" + pdbi.linkTarget + "\"><img src=\"" + detailImageDir + "\" alt=\"" + ac.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
+								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\" target=\"" + pdbi.linkTarget + "\"><img src=\"" + detailImageDir + "\" alt=\"" + item.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
 							default:
-								cardHTML = cardHTML.Replace(token, "<!-- unknown query image link type in " + ac.Parent.Name + " -->");
+								cardHTML = cardHTML.Replace(token, "<!-- unknown query image link type in " + item.Parent.Name + " -->");
 								break;
 						}
 					}
 					continue;
 				}
 				string varDecl;
-				switch ( ac.itemType.ToLower() ) {
+				switch ( item.itemType.ToLower() ) {
 					case "text":
-						varDecl = "$" + ac.VarName + " = $row['" + ac.VarName + "'];\r\n";
-						if ( ac.isUserItem ) {
-							varDecl = "$" + ac.VarName + " = " + sitePage.parseExpression(ac.userExpression, "php") + ";\r\n";
+						varDecl = "$" + item.VarName + " = $row['" + item.VarName + "'];\r\n";
+						if ( item.isUserItem ) {
+							varDecl = "$" + item.VarName + " = " + sitePage.parseExpression(item.userExpression, "php") + ";\r\n";
 						}
 						sitePage.phpCoreVariables += varDecl;
-						cardHTML = cardHTML.Replace(token, "<?php echo $" + ac.VarName + "; ?>");
+						cardHTML = cardHTML.Replace(token, "<?php echo $" + item.VarName + "; ?>");
 						break;
 					case "image":
-						varDecl = "$" + ac.VarName + " = $row['" + ac.VarName + "'];\r\n";
-						if ( ac.isUserItem ) {
-							varDecl = "$" + ac.VarName + " = " + sitePage.parseExpression(ac.userExpression, "php") + ";\r\n";
+						varDecl = "$" + item.VarName + " = $row['" + item.VarName + "'];\r\n";
+						if ( item.isUserItem ) {
+							varDecl = "$" + item.VarName + " = " + sitePage.parseExpression(item.userExpression, "php") + ";\r\n";
 						}
 						sitePage.phpCoreVariables += varDecl;
-						cardHTML = cardHTML.Replace(token, ac.imagePath + "<?php echo $" + ac.VarName + "; ?>");
+						cardHTML = cardHTML.Replace(token, item.imagePath + "<?php echo $" + item.VarName + "; ?>");
 						break;
 					case "button":
 					case "additional":
-						cardHTML = cardHTML.Replace(token, ac.itemControl.getAdditionalItem());
+						cardHTML = cardHTML.Replace(token, item.itemControl.getAdditionalItem());
 						break;
 					default:
 						cardHTML = cardHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
@@ -846,7 +846,7 @@ namespace mainAppWindow {
 				securityBoxName = "pageTable";
 				if ( !string.IsNullOrEmpty(box.securityBoxGUID) && box.theProject.boxes.Exists(x => x.GUID == box.securityBoxGUID) ) {
 					var theBox = box.theProject.boxes.First(x => x.GUID == box.securityBoxGUID);
-					securityBoxName = string.Concat(new object[] { "security_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_level_", box.securityLevel, "_check" });
+					securityBoxName = "security_" + theBox.Name + "_box_" + theBox.Name + "_col_" + theBox.signinSecureCol + "_level_" + box.securityLevel + "_check";
 				}
 			}
 			string query = theQuery.queryStr;
@@ -884,7 +884,7 @@ namespace mainAppWindow {
 				sitePage.ajaxPHP += pagerHtml;
 			}
 			sitePage.ajaxPHP += "\r\n?>";
-			getGetResultAsTable(tableName, box, pageName, formName, getPagerClass(box), query, "", "getSortFilterCards_");
+			getResultAsTableHTML(tableName, box, pageName, formName, getPagerClass(box), query, "", "getSortFilterCards_");
 		}
 #endregion
 		public override void getAddEditBox(qsBox box) {
@@ -933,40 +933,40 @@ namespace mainAppWindow {
 			string selectQuery = "SELECT * FROM " + theTable.Name + " WHERE " + box.keyItem.Name + " = '\".$key.\"'";
 			formContents = formContents.Replace("[select_query]", selectQuery);
 			string uniqueCheck = "";
-			foreach ( qsItem ac in displayOrder ) {
-				insertQuery = insertQuery + " " + ac.Name + ",";
+			foreach ( qsItem item in displayOrder ) {
+				insertQuery = insertQuery + " " + item.Name + ",";
 			}
 			insertQuery = insertQuery.ReplaceLast(",", ") VALUES (");
-			foreach ( qsItem ac in displayOrder ) {
-				if ( ac.dbColumn.isUnique || ac.dbColumn.isKey && !ac.dbColumn.isAutoIncrement ) {
-					uniqueCheck = uniqueCheck + ac.Name + " = '\".$" + ac.Name + ".\"' OR ";
+			foreach ( qsItem item in displayOrder ) {
+				if ( item.dbColumn.isUnique || item.dbColumn.isKey && !item.dbColumn.isAutoIncrement ) {
+					uniqueCheck = uniqueCheck + item.Name + " = '\".$" + item.Name + ".\"' OR ";
 				}
-				if ( ac.dbColumn.isKey && ac.dbColumn.isAutoIncrement ) {
+				if ( item.dbColumn.isKey && item.dbColumn.isAutoIncrement ) {
 					insertQuery += "NULL,";
 					continue;
 				}
-				updateQuery = updateQuery + " " + ac.Name + " = '\".$" + ac.Name + ".\"',";
-				insertQuery = insertQuery + "'$" + ac.Name + "',";
-				string label = ac.getLabelCell();
+				updateQuery = updateQuery + " " + item.Name + " = '\".$" + item.Name + ".\"',";
+				insertQuery = insertQuery + "'$" + item.Name + "',";
+				string label = item.getLabelCell();
 				labels += label;
 				if ( box.addBoxHorz ) {
-					addCells += ac.itemControl.addInputCell(false);
-					editCells += ac.itemControl.addInputCell(true);
+					addCells += item.itemControl.addInputCell(false);
+					editCells += item.itemControl.addInputCell(true);
 				} else {
 					addCells = addCells + "<tr>" + label;
 					editCells = editCells + "<tr>" + label;
-					addCells = addCells + ac.itemControl.addInputCell(false) + "</tr>";
-					editCells = editCells + ac.itemControl.addInputCell(true) + "</tr>";
+					addCells = addCells + item.itemControl.addInputCell(false) + "</tr>";
+					editCells = editCells + item.itemControl.addInputCell(true) + "</tr>";
 				}
-				if ( ac.itemType != "upload" ) {
-					postVars += ac.itemControl.getPostVar();
+				if ( item.itemType != "upload" ) {
+					postVars += item.itemControl.getPostVar();
 				} else {
 					if ( !hasUpload ) {
 						uploadAdd = helpers_extensions.fileDirIO.readFileStream(helpers_extensions.fileDirIO.phpSnippetDir + "uploadadd.php");
 						uploadEdit = helpers_extensions.fileDirIO.readFileStream(helpers_extensions.fileDirIO.phpSnippetDir + "uploadedit.php");
 						hasUpload = true;
 					}
-					string postVar = ac.itemControl.getPostVar();
+					string postVar = item.itemControl.getPostVar();
 					uploadAdd = uploadAdd.Insert(uploadAdd.IndexOf("[upload_post_vars]"), postVar);
 					uploadEdit = uploadEdit.Insert(uploadEdit.IndexOf("[upload_post_vars]"), postVar);
 				}
@@ -998,7 +998,7 @@ namespace mainAppWindow {
 					securityBoxName = "pageTable";
 					if ( !string.IsNullOrEmpty(tableBox.securityBoxGUID) && tableBox.theProject.boxes.Exists(x => x.GUID == tableBox.securityBoxGUID) ) {
 						var theBox = tableBox.theProject.boxes.First(x => x.GUID == tableBox.securityBoxGUID);
-						securityBoxName = string.Concat(new object[] { "security_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_level_", tableBox.securityLevel, "_check" });
+						securityBoxName = "security_" + theBox.Name + "_box_" + theBox.Name + "_col_" + theBox.signinSecureCol + "_level_" + tableBox.securityLevel + "_check";
 					}
 				}
 			}
@@ -1073,15 +1073,15 @@ namespace mainAppWindow {
 			}
 			string cells = "";
 			string labels = "";
-			foreach ( qsItem ac in displayOrder ) {
-				if ( !ac.dbColumn.isKey || !ac.dbColumn.isAutoIncrement ) {
-					string label = ac.getLabelCell();
+			foreach ( qsItem item in displayOrder ) {
+				if ( !item.dbColumn.isKey || !item.dbColumn.isAutoIncrement ) {
+					string label = item.getLabelCell();
 					labels += label;
 					if ( box.addBoxHorz ) {
-						cells += ac.itemControl.addInputCell(false);
+						cells += item.itemControl.addInputCell(false);
 					} else {
 						cells = cells + "<tr>" + label;
-						cells = cells + ac.itemControl.addInputCell(false) + "</tr>";
+						cells = cells + item.itemControl.addInputCell(false) + "</tr>";
 					}
 				}
 			}
@@ -1109,7 +1109,7 @@ namespace mainAppWindow {
 					securityBoxName = "pageTable";
 					if ( !string.IsNullOrEmpty(tableBox.securityBoxGUID) && tableBox.theProject.boxes.Exists(x => x.GUID == tableBox.securityBoxGUID) ) {
 						var theBox = tableBox.theProject.boxes.First(x => x.GUID == tableBox.securityBoxGUID);
-						securityBoxName = string.Concat(new object[] { "security_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_level_", tableBox.securityLevel, "_check" });
+						securityBoxName = "security_" + theBox.Name + "_box_" + theBox.Name + "_col_" + theBox.signinSecureCol + "_level_" + tableBox.securityLevel + "_check";
 					}
 				}
 			}
@@ -1140,15 +1140,15 @@ namespace mainAppWindow {
 			string headers = "";
 			int columnCount = 0;
 			sitePage.gettingChildDetail = true;
-			foreach ( qsItem ac in displayOrder ) {
+			foreach ( qsItem item in displayOrder ) {
 				string detail = "";
 				string dbidclick = "";
-				phpVariables += ac.getPhpVariable();
-				headers += ac.getTableHeader(theTable, "", pageName);
-				detail = ac.itemControl.Display(columnCount);
-				dbidclick = " onclick=\"showDetail('" + ac.Name + "');\"";
+				phpVariables += item.getPhpVariable();
+				headers += item.getTableHeader(theTable, "", pageName);
+				detail = item.itemControl.Display(columnCount);
+				dbidclick = " onclick=\"showDetail('" + item.Name + "');\"";
 				if ( !string.IsNullOrEmpty(detail) ) {
-					detail = ac.getSecuredCell(detail);
+					detail = item.getSecuredCell(detail);
 					rows += detail.Replace("[onItemClick]", dbidclick);
 				}
 				columnCount++;
@@ -1178,7 +1178,7 @@ namespace mainAppWindow {
 				securityBoxName = "pageTable";
 				if ( !string.IsNullOrEmpty(box.securityBoxGUID) && box.theProject.boxes.Exists(x => x.GUID == box.securityBoxGUID) ) {
 					var theBox = box.theProject.boxes.First(x => x.GUID == box.securityBoxGUID);
-					securityBoxName = string.Concat(new object[] { "security_", theBox.Name, "_box_", theBox.Name, "_col_", theBox.signinSecureCol, "_level_", box.securityLevel, "_check" });
+					securityBoxName = "security_" + theBox.Name + "_box_" + theBox.Name + "_col_" + theBox.signinSecureCol + "_level_" + box.securityLevel + "_check";
 				}
 			}
 			return "$security = '" + securityBoxName + "';\r\n";
@@ -1243,27 +1243,27 @@ namespace mainAppWindow {
 				string mapping = (string)layoutItem.Element("name");
 				string token = "[" + mapping + "]";
 				string defaultValue = (string)layoutItem.Element("default");
-				qsItem ac = box.items.Find(x => x.cardLayoutMapping == mapping);
-				if ( ac == null ) {
+				qsItem item = box.items.Find(x => x.cardLayoutMapping == mapping);
+				if ( item == null ) {
 					detailHTML = detailHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 					continue;
 				}
-				switch ( ac.itemType.ToLower() ) {
+				switch ( item.itemType.ToLower() ) {
 					case "text":
-						phpOutputs = phpOutputs + "\t" + ac.getOutputField("value");
-						string value = "<?php echo $" + ac.VarName + "; ?>";
-						if ( ac.isUserItem ) {
-							value = "<?php echo " + sitePage.parseExpression(ac.userExpression, "row") + "; ?>";
+						phpOutputs = phpOutputs + "\t" + item.getOutputField("value");
+						string value = "<?php echo $" + item.VarName + "; ?>";
+						if ( item.isUserItem ) {
+							value = "<?php echo " + sitePage.parseExpression(item.userExpression, "row") + "; ?>";
 						}
 						detailHTML = detailHTML.Replace(token, value);
 						break;
 					case "image":
-						phpOutputs = phpOutputs + "\t" + ac.getOutputField("value");
-						detailHTML = detailHTML.Replace(token, ac.imagePath + "<?php echo $" + ac.VarName + "; ?>");
+						phpOutputs = phpOutputs + "\t" + item.getOutputField("value");
+						detailHTML = detailHTML.Replace(token, item.imagePath + "<?php echo $" + item.VarName + "; ?>");
 						break;
 					case "button":
 					case "additional":
-						detailHTML = detailHTML.Replace(token, ac.itemControl.getAdditionalItem());
+						detailHTML = detailHTML.Replace(token, item.itemControl.getAdditionalItem());
 						break;
 					default:
 						detailHTML = detailHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
@@ -1318,25 +1318,25 @@ namespace mainAppWindow {
 				string mapping = (string)layoutItem.Element("name");
 				string token = "[" + mapping + "]";
 				string defaultValue = (string)layoutItem.Element("default");
-				qsItem ac = box.items.Find(x => x.cardLayoutMapping == mapping);
-				if ( ac == null ) {
+				qsItem item = box.items.Find(x => x.cardLayoutMapping == mapping);
+				if ( item == null ) {
 					detailHTML = detailHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
 					continue;
 				}
-				switch ( ac.itemType.ToLower() ) {
+				switch ( item.itemType.ToLower() ) {
 					case "text":
-						string value = "<?php echo $row['" + ac.VarName + "']; ?>";
-						if ( ac.isUserItem ) {
-							value = "<?php echo " + sitePage.parseExpression(ac.userExpression, "row") + "; ?>";
+						string value = "<?php echo $row['" + item.VarName + "']; ?>";
+						if ( item.isUserItem ) {
+							value = "<?php echo " + sitePage.parseExpression(item.userExpression, "row") + "; ?>";
 						}
 						detailHTML = detailHTML.Replace(token, value);
 						break;
 					case "image":
-						detailHTML = detailHTML.Replace(token, ac.imagePath + "<?php echo $row['" + ac.VarName + "']; ?>");
+						detailHTML = detailHTML.Replace(token, item.imagePath + "<?php echo $row['" + item.VarName + "']; ?>");
 						break;
 					case "button":
 					case "additional":
-						detailHTML = detailHTML.Replace(token, ac.itemControl.getAdditionalItem());
+						detailHTML = detailHTML.Replace(token, item.itemControl.getAdditionalItem());
 						break;
 					default:
 						detailHTML = detailHTML.Replace(token, defaultValue.Replace("[img_dir]", "./" + box.boxImageDirName + "/"));
