@@ -26,10 +26,10 @@ namespace mainAppWindow
 
             if (!string.IsNullOrEmpty(this.theItem.securityBoxGUID))
             {
-                qsBox m = this.theItem.Parent.theProject.boxes.FirstOrDefault(c => c.GUID == this.theItem.securityBoxGUID);
-                if (m != null)
+                qsBox securityBox = this.theItem.Parent.theProject.boxes.FirstOrDefault(c => c.GUID == this.theItem.securityBoxGUID);
+                if (securityBox != null)
                 {
-                    defValue = "Select a value from your " + m.Name + " / " + m.Name + "." + m.signinSecureCol + " column, you can usually use email address, should match the column Default field. Was " + theItem.securityLevel;
+                    defValue = "Select a value from your " + securityBox.Name + " / " + securityBox.Name + "." + securityBox.signinSecureCol + " column, you can usually use email address, should match the column Default field. Was " + theItem.securityLevel;
                 }
                 else
                 {

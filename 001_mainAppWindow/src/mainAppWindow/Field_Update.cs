@@ -1,5 +1,4 @@
 using A;
-using System;
 
 namespace mainAppWindow
 {
@@ -22,7 +21,7 @@ namespace mainAppWindow
         public override string addInputCell(bool forEdit)
         {
             string theScript = "";
-            string theScript2 = "<?php echo htmlspecialchars($row['" + theItem.Name + "'], ENT_QUOTES);?>";
+            string editValue = "<?php echo htmlspecialchars($row['" + theItem.Name + "'], ENT_QUOTES);?>";
             if (!forEdit)
             {
                 if (theItem.defaultValue == "")
@@ -38,7 +37,7 @@ namespace mainAppWindow
             else
             {
                 theScript = "<input class='textInput' type='text' style='width:220px; height:30px; color:#999;' name='" + theItem.Name +
-                    "' value='" + theScript2 + "' onfocus=\"ClearField(this,'" + theItem.Name + "')\">";
+                    "' value='" + editValue + "' onfocus=\"ClearField(this,'" + theItem.Name + "')\">";
             }
             return theScript;
         }

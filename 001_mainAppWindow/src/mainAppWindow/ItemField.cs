@@ -16,7 +16,7 @@ namespace mainAppWindow
         public abstract string addInputCell(bool forEdit);
         public abstract string getPostVar();
 
-        // the v12 item fields wrap their options in a div named after the item and show the default value in add forms
+        // the item fields in Items (Checkbox, UpDown) wrap their options in a div named after the item and show the default value in add forms
         protected string addWrappingDiv(string html)
         {
             return "<div id=\"" + theItem.Name + "_wrap\">" + html + "</div>";

@@ -1,8 +1,5 @@
 using A;
-using System;
 using System.Linq;
-using System.Windows;
-using System.Windows.Controls;
 using helpers_extensions;
 
 namespace mainAppWindow
@@ -19,7 +16,7 @@ namespace mainAppWindow
             string itemDisplayName = "";
 
             if (index == 0) { itemDisplayName = "&nbsp;"; }
-            string securityName = blankStrings.blankString;
+            string securityName = "";
             if (!string.IsNullOrEmpty(theItem.securityBoxGUID)) {
                 qsBox secureBox = theItem.Parent.theProject.boxes.FirstOrDefault(n => n.GUID == theItem.securityBoxGUID);
 
@@ -37,8 +34,8 @@ namespace mainAppWindow
             string itemName = thePHPvariable.getStrBetweenTags("?", "?", false);
             if (theItem.isUserItem)
             {
-                string hackedVariable = "$" + itemName + " = " + sitePage.parseExpression(theItem.userExpression,itemName) + ";\r\n";
-                thePHPvariable = hackedVariable;
+                string userItemVariable = "$" + itemName + " = " + sitePage.parseExpression(theItem.userExpression,itemName) + ";\r\n";
+                thePHPvariable = userItemVariable;
             }
             string displayHTMLpart1 = "<div class='tdTxt' >" + itemDisplayName + itemName + "</div><div class='tdCell'>#cf#</div>";
 
@@ -70,29 +67,29 @@ namespace mainAppWindow
                     switch (theItem.pdbi.linkType)
                     {
                         case 1:// database linking
-                            dbTable td = theItem.Parent.theProject.dbTables.Where(n => n.GUID == theItem.pdbi.masterTableGUID).First();
-                            qsBox mb = theItem.Parent.theProject.boxes.Where(n => n.sourceGUID == td.GUID && n.BoxType == Constants.BOX_TYPE_DATA).First();
-                            qsItem link = mb.items.Where(n => n.GUID == theItem.pdbi.masterItemGUID).First();
+                            dbTable masterTable = theItem.Parent.theProject.dbTables.Where(n => n.GUID == theItem.pdbi.masterTableGUID).First();
+                            qsBox masterBox = theItem.Parent.theProject.boxes.Where(n => n.sourceGUID == masterTable.GUID && n.BoxType == Constants.BOX_TYPE_DATA).First();
+                            qsItem masterItem = masterBox.items.Where(n => n.GUID == theItem.pdbi.masterItemGUID).First();
                             if (string.IsNullOrEmpty(theItem.pdbi.masterDisplayItemGUID))
                             {
                                 theItem.pdbi.masterDisplayItemGUID = theItem.pdbi.masterItemGUID;
                             }
-                            qsItem dlink = mb.items.Where(n => n.GUID == theItem.pdbi.masterDisplayItemGUID).First();
+                            qsItem masterDisplayItem = masterBox.items.Where(n => n.GUID == theItem.pdbi.masterDisplayItemGUID).First();
                             if (theItem.pdbi.masterDisplayItemGUID != theItem.pdbi.masterItemGUID)
                             {
-                                sitePage.remapped_phpCoreVariables += "$" + itemName + " = " + dlink.Name + " FROM " + td.Name + " WHERE " + link.Name + " = $" + itemName + ";\r\n";
+                                sitePage.remapped_phpCoreVariables += "$" + itemName + " = " + masterDisplayItem.Name + " FROM " + masterTable.Name + " WHERE " + masterItem.Name + " = $" + itemName + ";\r\n";
                             }
                             if (theItem.pdbi.masterOverlay == true)
                             {
-                                string overlaypage = td.uniqueName + mb.localName;
+                                string overlaypage = masterTable.uniqueName + masterBox.localName;
                                 overlaypage = overlaypage.Replace("_", "$");
                                 overlaypage = overlaypage.ToLower();
                                 overlaypage = overlaypage.ReplaceLast("item$", "_item");
-                                displayHTMLpart2 = "<a href='" + overlaypage + ".php?p=1&" + itemName + "' id='idLink' target='_new'>" + link.Name + "</a>";
+                                displayHTMLpart2 = "<a href='" + overlaypage + ".php?p=1&" + itemName + "' id='idLink' target='_new'>" + masterItem.Name + "</a>";
                             }
                             else
                             {
-                                displayHTMLpart2 = "<?php echo htmlspecialchars($" + itemName + ", ENT_QUOTES);?></div><div class='tdCell'><a href='update_" + td.Name + "_" + link.Name + ".php'>" + td.Name + "</a>";
+                                displayHTMLpart2 = "<?php echo htmlspecialchars($" + itemName + ", ENT_QUOTES);?></div><div class='tdCell'><a href='update_" + masterTable.Name + "_" + masterItem.Name + ".php'>" + masterTable.Name + "</a>";
                             }
                             break;
                         case 2:// mapping
@@ -102,11 +99,11 @@ namespace mainAppWindow
                                 {
                                     if (!string.IsNullOrEmpty(theItem.pdbi.mapToDisplayItemGUID))
                                     {
-                                        dbTable mtd = theItem.Parent.theProject.dbTables.Where(n => n.GUID == theItem.pdbi.mapDisplayTableGUID).First();
-                                        qsBox mbb = theItem.Parent.theProject.boxes.Where(n => n.sourceGUID == mtd.GUID && n.BoxType == Constants.BOX_TYPE_DATA).First();
-                                        qsItem mlink = mbb.items.Where(n => n.GUID == theItem.pdbi.mapDisplayItemGUID).First();
-                                        qsItem mdlink = mbb.items.Where(n => n.GUID == theItem.pdbi.mapToDisplayItemGUID).First();
-                                        sitePage.remapped_phpCoreVariables += "$" + itemName + " = " + mdlink.Name + " FROM " + mtd.Name + " WHERE " + mlink.Name + " = $" + itemName + ";\r\n";
+                                        dbTable mapTable = theItem.Parent.theProject.dbTables.Where(n => n.GUID == theItem.pdbi.mapDisplayTableGUID).First();
+                                        qsBox mapBox = theItem.Parent.theProject.boxes.Where(n => n.sourceGUID == mapTable.GUID && n.BoxType == Constants.BOX_TYPE_DATA).First();
+                                        qsItem mapItem = mapBox.items.Where(n => n.GUID == theItem.pdbi.mapDisplayItemGUID).First();
+                                        qsItem mapDisplayItem = mapBox.items.Where(n => n.GUID == theItem.pdbi.mapToDisplayItemGUID).First();
+                                        sitePage.remapped_phpCoreVariables += "$" + itemName + " = " + mapDisplayItem.Name + " FROM " + mapTable.Name + " WHERE " + mapItem.Name + " = $" + itemName + ";\r\n";
                                     }
                                 }
                             }
@@ -153,9 +150,9 @@ namespace mainAppWindow
                         if (string.IsNullOrEmpty(theItem.pdbi.linkKey))
                         {
                             string msg = "You need to set the link key for the [" + theItem.Parent.Name + "] Details Button";
-                            wpfMessageBox mb = new wpfMessageBox(ProductName.definition, wpfMessageBoxImage.Error, msg);
+                            wpfMessageBox messageBox = new wpfMessageBox(ProductName.definition, wpfMessageBoxImage.Error, msg);
                                                          logger.logError(msg);
-                                                         mb.ShowDialog();
+                                                         messageBox.ShowDialog();
                             return "<br/>Cannot build - check error log";
                         }
                         linkPagename = linkPagename.ReplaceLast("item$", "_detail");
@@ -181,9 +178,9 @@ namespace mainAppWindow
                                 if (string.IsNullOrEmpty(theItem.pdbi.linkPage))
                                 {
                                     string msg = "You need to set the link page for the [" + theItem.Parent.Name + "] Details Button";
-                                    wpfMessageBox mb = new wpfMessageBox(ProductName.definition, wpfMessageBoxImage.Error, msg);
+                                    wpfMessageBox messageBox = new wpfMessageBox(ProductName.definition, wpfMessageBoxImage.Error, msg);
                                     logger.logError(msg);
-                                    mb.ShowDialog();
+                                    messageBox.ShowDialog();
                                     return "<br/>Cannot build - check error log";
                                 }
                                 displayHTMLpart1 = "<div class='tdTxt' >" + itemDisplayName + itemName + "</div><div class='tdCell'><a href='" + theItem.pdbi.linkPage + theItem.Parent.theProject.publishEXT + "?detail=" + theItem.pdbi.linkKey.URLencode() + "&" + theItem.pdbi.linkKey.URLencode() + "'";
@@ -224,7 +221,7 @@ namespace mainAppWindow
             }
             if (theItem.securityLevel > 0)
             {
-                string securityName = blankStrings.blankString;
+                string securityName = "";
                 if (!string.IsNullOrEmpty(theItem.securityBoxGUID))
                 {
                     qsBox secureBox = theItem.Parent.theProject.boxes.FirstOrDefault(n => n.GUID == theItem.securityBoxGUID);

@@ -13,7 +13,7 @@ namespace mainAppWindow
     // what the item fields need to know of the block the generator is writing
     public class generatorVariables
     {
-        public static string isInsert = "php";          // the row array sitePage.parseExpression reads values from
+        public static string phpRowVar = "php";          // the row array sitePage.parseExpression reads values from
         public static string updateItemBlock = "";
         public static string ViewItemBlock = "";
 
@@ -46,10 +46,5 @@ namespace mainAppWindow
     public static class ProductName
     {
         public const string definition = "MeldaZa";
-    }
-
-    public static class blankStrings
-    {
-        public const string blankString = "";
     }
 }
