@@ -10,9 +10,9 @@ namespace mainAppWindow
 
     public class tableBoxes
     {
-        public tableBoxes(string n)
+        public tableBoxes(string name)
         {
-            this.name = n;
+            this.name = name;
             this.allBox = true;
             this.dataBox = true;
             this.addBox = true;
@@ -34,9 +34,9 @@ namespace mainAppWindow
 
     public class viewBoxes
     {
-        public viewBoxes(string n)
+        public viewBoxes(string name)
         {
-            this.name = n;
+            this.name = name;
             this.dataBox = true;
         }
 
@@ -112,47 +112,47 @@ namespace mainAppWindow
             return Holder;
         }
 
-        public static XElement createBoxtable(DBClassLibrary.dataBaseTable genericTable,XElement tab, string type, string name, string tID)
+        public static XElement createBoxtable(DBClassLibrary.dataBaseTable genericTable,XElement quickSelector, string type, string name, string qsElementID)
         {
             string dbIDBase = "db";
             string dbItemID = dbIDBase + Guid.NewGuid().ToString(); // for data box
 
-            tab.Add(new XElement("controlGUID", dbItemID));
+            quickSelector.Add(new XElement("controlGUID", dbItemID));
                 // create new box
-                XElement newIten = new XElement("menuControl");
-                newIten.Add(new XAttribute("type", type));
-                newIten.Add(new XElement("titleText", name));
-                newIten.Add(new XElement("controlGUID", dbItemID));
-                newIten.Add(new XElement("dateTimeGUID", tID));
-                newIten.Add(new XElement("imageURL", ""));
-                newIten.Add(new XElement("hyperLink", "False"));
-                newIten.Add(new XElement("sourceURL", ""));
-                newIten.Add(new XElement("target", "False"));
-                newIten.Add(new XElement("hasTable", "editAddTarget"));
-                newIten.Add(new XElement("cssClass", name + "_CSS"));
-                newIten.Add(new XElement(createItems(genericTable)));
+                XElement newBox = new XElement("menuControl");
+                newBox.Add(new XAttribute("type", type));
+                newBox.Add(new XElement("titleText", name));
+                newBox.Add(new XElement("controlGUID", dbItemID));
+                newBox.Add(new XElement("dateTimeGUID", qsElementID));
+                newBox.Add(new XElement("imageURL", ""));
+                newBox.Add(new XElement("hyperLink", "False"));
+                newBox.Add(new XElement("sourceURL", ""));
+                newBox.Add(new XElement("target", "False"));
+                newBox.Add(new XElement("hasTable", "editAddTarget"));
+                newBox.Add(new XElement("cssClass", name + "_CSS"));
+                newBox.Add(new XElement(createItems(genericTable)));
 
-            return newIten;
+            return newBox;
         }
 
-        public static XElement createBoxOther(List<string> itemsIn, string type, string name, string tID)
+        public static XElement createBoxOther(List<string> itemsIn, string type, string name, string qsElementID)
         {
             string dbIDBase = "db";
             string dbItemID = dbIDBase + Guid.NewGuid().ToString(); // for data box
 
             // create new box
-            XElement newIten = new XElement("menuControl");
-            newIten.Add(new XAttribute("type", type));
-            newIten.Add(new XElement("titleText", name));
-            newIten.Add(new XElement("controlGUID", dbItemID));
-            newIten.Add(new XElement("dateTimeGUID", tID));
-            newIten.Add(new XElement("imageURL", ""));
-            newIten.Add(new XElement("hyperLink", "False"));
-            newIten.Add(new XElement("sourceURL", ""));
-            newIten.Add(new XElement("target", "False"));
-            newIten.Add(new XElement("hasTable", "editAddTarget"));
-            newIten.Add(new XElement("cssClass", name));
-                        newIten.Add(new XElement("boxContainer",
+            XElement newBox = new XElement("menuControl");
+            newBox.Add(new XAttribute("type", type));
+            newBox.Add(new XElement("titleText", name));
+            newBox.Add(new XElement("controlGUID", dbItemID));
+            newBox.Add(new XElement("dateTimeGUID", qsElementID));
+            newBox.Add(new XElement("imageURL", ""));
+            newBox.Add(new XElement("hyperLink", "False"));
+            newBox.Add(new XElement("sourceURL", ""));
+            newBox.Add(new XElement("target", "False"));
+            newBox.Add(new XElement("hasTable", "editAddTarget"));
+            newBox.Add(new XElement("cssClass", name));
+                        newBox.Add(new XElement("boxContainer",
                 new XElement("dataBox", "True"),
                 new XElement("hasRelation", "False"),
                 new XElement("pageGUID", "DynamicPage_"),
@@ -163,9 +163,9 @@ namespace mainAppWindow
                 new XElement("displayFunction", "Standard")
                 ));
 
-                newIten.Add(new XElement(createItems(itemsIn)));
+                newBox.Add(new XElement(createItems(itemsIn)));
 
-            return newIten;
+            return newBox;
         }
 
         public static XElement createBoxOther(string type, string name)
@@ -174,17 +174,17 @@ namespace mainAppWindow
             string dbItemID = dbIDBase + Guid.NewGuid().ToString(); // for data box
 
             // create new box
-            XElement newIten = new XElement("menuControl");
-            newIten.Add(new XAttribute("type", type));
-            newIten.Add(new XElement("titleText", name));
-            newIten.Add(new XElement("controlGUID", dbItemID));
-            newIten.Add(new XElement("dateTimeGUID", type + "_"));
-            newIten.Add(new XElement("imageURL", ""));
-            newIten.Add(new XElement("hyperLink", "False"));
-            newIten.Add(new XElement("sourceURL", ""));
-            newIten.Add(new XElement("target", "False"));
-            newIten.Add(new XElement("cssClass", name));
-                        newIten.Add(new XElement("boxContainer",
+            XElement newBox = new XElement("menuControl");
+            newBox.Add(new XAttribute("type", type));
+            newBox.Add(new XElement("titleText", name));
+            newBox.Add(new XElement("controlGUID", dbItemID));
+            newBox.Add(new XElement("dateTimeGUID", type + "_"));
+            newBox.Add(new XElement("imageURL", ""));
+            newBox.Add(new XElement("hyperLink", "False"));
+            newBox.Add(new XElement("sourceURL", ""));
+            newBox.Add(new XElement("target", "False"));
+            newBox.Add(new XElement("cssClass", name));
+                        newBox.Add(new XElement("boxContainer",
                 new XElement("dataBox", "True"),
                 new XElement("hasRelation", "False"),
                 new XElement("pageGUID", "DynamicPage_"),
@@ -194,14 +194,14 @@ namespace mainAppWindow
                 new XElement("controlGUID", "9a28aa02-78bc-4d3f-8390-dc3c44897d9d")
                 ));
 
-            return newIten;
+            return newBox;
         }
 
-        public static XElement createItems(DBClassLibrary.dataBaseTable gTab)
+        public static XElement createItems(DBClassLibrary.dataBaseTable genericTable)
         {
             XElement items = new XElement("itemList");
 
-            foreach (DBClassLibrary.dataBaseColumn itemIn in gTab.dataBaseColumns)
+            foreach (DBClassLibrary.dataBaseColumn itemIn in genericTable.dataBaseColumns)
             {
                 items.Add(createItem(itemIn.Name, true, false));
             }
@@ -320,16 +320,16 @@ namespace mainAppWindow
                 newName = "unknownItem";
             }
 
-            string ItemID = Guid.NewGuid().ToString();
+            string itemGUID = Guid.NewGuid().ToString();
             string newDbColType = "dbCol";
             if (!dbColType)
             {
                 newDbColType = "oCol";
             }
-            XElement newIten = new XElement("item",
+            XElement newItem = new XElement("item",
                 new XAttribute("type", newDbColType),
                 new XElement("titleText", Name),
-                new XElement("itemGUID", ItemID),
+                new XElement("itemGUID", itemGUID),
                 new XElement("itemid", newName),
                 new XElement("databasecolumn", Name),
                 new XElement("previewlimit", 0),
@@ -350,7 +350,7 @@ namespace mainAppWindow
                 new XElement("canReset", 0),
                 new XElement("resetType", "none"),
                 new XElement("useColor", false)));
-            return newIten;
+            return newItem;
         }
     }
 }

@@ -19,18 +19,18 @@ namespace mainAppWindow
             Name = (string)XMLTable.Element("name");
 			uniqueName = Name + "_DBTable_";
             GUID = (string)XMLTable.Element("theItemGUID");
-            var dTableGUID = XMLTable.Descendants("boxGUID");
-            foreach (XElement el in dTableGUID)
+            var boxGUIDs = XMLTable.Descendants("boxGUID");
+            foreach (XElement el in boxGUIDs)
             {
                 dbTableBoxGUIDs.Add(el.Value);
             }
         }
 
-        private string _boxName;
+        private string _name;
         public string Name
         {
-            get { return this._boxName; }
-            set { this._boxName = value; }
+            get { return this._name; }
+            set { this._name = value; }
         }
 		
 		private string _uniqueName;
@@ -40,26 +40,26 @@ namespace mainAppWindow
             set { _uniqueName = value; }
         }
 		
-        private string _boxGUID;
+        private string _GUID;
         public string GUID
         {
-            get { return _boxGUID; }
-            set { _boxGUID = value; }
+            get { return _GUID; }
+            set { _GUID = value; }
         }
 		
 		public List<string> dbTableBoxGUIDs = new List<string>();
         
 		public XElement saveTable()
         {
-            XElement sDS = new XElement(StringTable.Get(2407));
+            XElement dataSets = new XElement(StringTable.Get(2407));
             foreach (var ds in tableDataSetList)
             {
-                sDS.Add(ds.saveDataSet());
+                dataSets.Add(ds.saveDataSet());
             }
             XElement boxEl = new XElement(StringTable.Get(2396),
                 new XElement("name", Name),
                 new XElement("theItemGUID", GUID));
-				boxEl.Add(sDS);
+				boxEl.Add(dataSets);
             foreach (string el in dbTableBoxGUIDs)
             {
                 boxEl.Add(new XElement("boxGUID", el));
@@ -69,12 +69,12 @@ namespace mainAppWindow
 
         public XElement getTableDataSetXML()
         {
-            XElement xDS = new XElement("tableDataSet", Name);
+            XElement dataSetXML = new XElement("tableDataSet", Name);
             foreach (var ds in genericDatasetList)
             {
-                xDS.Add(ds.getColumnXML());
+                dataSetXML.Add(ds.getColumnXML());
             }
-            return xDS;
+            return dataSetXML;
         }
     }
     public class dbView : dbTable    // a view: a table the project only reads, kept in qsProject.dbViews and saved as <view>
@@ -86,8 +86,8 @@ namespace mainAppWindow
         {
             Name = (string)XMLTable.Element("name");
             GUID = (string)XMLTable.Element("viewGUID");
-            var dTableGUID = XMLTable.Descendants("boxGUID");
-            foreach (XElement el in dTableGUID)
+            var boxGUIDs = XMLTable.Descendants("boxGUID");
+            foreach (XElement el in boxGUIDs)
             {
                 dbTableBoxGUIDs.Add(el.Value);
             }
@@ -111,18 +111,18 @@ namespace mainAppWindow
         public abstract void getdbTableDataBox(qsBox box, string pageName, pageDivBox divBox);
         public abstract void getdbTableChildDataBox(qsBox box, string pageName);
 
-        private string _prwf;
+        private string _previewProjectFolder;
         public string previewProjectFolder
         {
-            get { return _prwf; }
-            set { _prwf = value; }
+            get { return _previewProjectFolder; }
+            set { _previewProjectFolder = value; }
         }
 
-        private string _ced;
+        private string _previewEditorPath;
         public string previewEditorPath
         {
-            get { return _ced; }
-            set { _ced = value; }
+            get { return _previewEditorPath; }
+            set { _previewEditorPath = value; }
         }
 
         public abstract void getdbQueryDataBox(qsBox box, string pageName, pageDivBox divBox);

@@ -54,9 +54,9 @@ namespace mainAppWindow
             pageDivBoxItemList = new List<pageDivBoxItem>();
         }
 
-        public pageDivBox(qsBox b, bool disAsTab)
+        public pageDivBox(qsBox theBox, bool asTable)
         {
-            box = b;
+            box = theBox;
             isDataType = true;
             if (box.BoxType != StringTable.Get(2503))
             {
@@ -73,7 +73,7 @@ namespace mainAppWindow
             }
 
             useSignOut = false;
-            displayAsTable = disAsTab;
+            displayAsTable = asTable;
             cardsPerRow = StringTable.Get(27608);
             displayFilters = true;
             displaySorting = true;
@@ -84,15 +84,15 @@ namespace mainAppWindow
 
             pageDivBoxItemList = new List<pageDivBoxItem>();
 
-            foreach (qsItem f in b.items.OrderBy(field => field.Index))
+            foreach (qsItem item in theBox.items.OrderBy(field => field.Index))
             {
-                pageDivBoxItemList.Add(new pageDivBoxItem(f, this));
+                pageDivBoxItemList.Add(new pageDivBoxItem(item, this));
             }
         }
 
-        public pageDivBox(qsBox b, XElement bXML)
+        public pageDivBox(qsBox theBox, XElement divBoxXML)
         {
-            box = b;
+            box = theBox;
             isDataType = true;
             if (box.BoxType != StringTable.Get(2503))
             {
@@ -102,26 +102,26 @@ namespace mainAppWindow
                 }
             }
 
-            displayAsTable = (bool)bXML.Element(StringTable.Get(68240));
-            cardsPerRow = bXML.Element(StringTable.Get(27585)) == null ? StringTable.Get(27608) : (string)bXML.Element(StringTable.Get(27585));
-            displayFilters = bXML.Element(StringTable.Get(68269)) == null || (bool)bXML.Element(StringTable.Get(68269));
-            displaySorting = bXML.Element(StringTable.Get(68298)) == null || (bool)bXML.Element(StringTable.Get(68298));
-            isSigninType = (bool)bXML.Element(StringTable.Get(68194));
-            useSignOut = (bool)bXML.Element(StringTable.Get(68219));
-            useMultiSelect = (bool)bXML.Element(StringTable.Get(68360));
-            useInpageDetails = bXML.Element(StringTable.Get(68327)) != null && (bool)bXML.Element(StringTable.Get(68327));
-            captionOverride = (string)bXML.Element(StringTable.Get(68389));
-            additionalWhereClause = (string)bXML.Element(StringTable.Get(68420));
-            index = (int)bXML.Element(StringTable.Get(652));
+            displayAsTable = (bool)divBoxXML.Element(StringTable.Get(68240));
+            cardsPerRow = divBoxXML.Element(StringTable.Get(27585)) == null ? StringTable.Get(27608) : (string)divBoxXML.Element(StringTable.Get(27585));
+            displayFilters = divBoxXML.Element(StringTable.Get(68269)) == null || (bool)divBoxXML.Element(StringTable.Get(68269));
+            displaySorting = divBoxXML.Element(StringTable.Get(68298)) == null || (bool)divBoxXML.Element(StringTable.Get(68298));
+            isSigninType = (bool)divBoxXML.Element(StringTable.Get(68194));
+            useSignOut = (bool)divBoxXML.Element(StringTable.Get(68219));
+            useMultiSelect = (bool)divBoxXML.Element(StringTable.Get(68360));
+            useInpageDetails = divBoxXML.Element(StringTable.Get(68327)) != null && (bool)divBoxXML.Element(StringTable.Get(68327));
+            captionOverride = (string)divBoxXML.Element(StringTable.Get(68389));
+            additionalWhereClause = (string)divBoxXML.Element(StringTable.Get(68420));
+            index = (int)divBoxXML.Element(StringTable.Get(652));
             pageDivBoxItemList = new List<pageDivBoxItem>();
-            foreach (XElement item in bXML.Descendants(StringTable.Get(68463)).OrderBy(element => (int)element.Element(StringTable.Get(652))))
+            foreach (XElement itemXML in divBoxXML.Descendants(StringTable.Get(68463)).OrderBy(element => (int)element.Element(StringTable.Get(652))))
             {
-                string itemGUID = (string)item.Element(StringTable.Get(605));
-                qsItem aC = b.items.Find(
+                string itemGUID = (string)itemXML.Element(StringTable.Get(605));
+                qsItem boxItem = theBox.items.Find(
                     delegate (qsItem field) { return field.GUID == itemGUID; });
-                if (aC != null)
+                if (boxItem != null)
                 {
-                    pageDivBoxItemList.Add(new pageDivBoxItem(item, this));
+                    pageDivBoxItemList.Add(new pageDivBoxItem(itemXML, this));
                 }
                 else
                 {
@@ -300,43 +300,43 @@ namespace mainAppWindow
 
         #region Public Constructors
 
-        public pageDivBoxItem(XElement i, pageDivBox p)
+        public pageDivBoxItem(XElement itemXML, pageDivBox divBox)
         {
-            parent = p;
-            Name = (string)i.Element(StringTable.Get(24669));
-            GUID = (string)i.Element(StringTable.Get(605));
-            isUsed = (bool)i.Element(StringTable.Get(718));
-            index = (int)i.Element(StringTable.Get(652));
-            isLink = (bool)i.Element(StringTable.Get(848));
-            linkType = (int)i.Element(StringTable.Get(68472));
-            linkKey = (string)i.Element(StringTable.Get(68489));
-            linkPage = (string)i.Element(StringTable.Get(68504));
-            linkTarget = (string)i.Element(StringTable.Get(68521));
-            mapDisplayTableGUID = i.Element(StringTable.Get(68542)) == null ? "" : (string)i.Element(StringTable.Get(68542));
-            mapDisplayItemGUID = i.Element(StringTable.Get(68581)) == null ? "" : (string)i.Element(StringTable.Get(68581));
-            mapToDisplayItemGUID = i.Element(StringTable.Get(68618)) == null ? "" : (string)i.Element(StringTable.Get(68618));
-            masterTableGUID = (string)i.Element(StringTable.Get(68659));
-            masterItemGUID = (string)i.Element(StringTable.Get(68690));
-            masterDisplayItemGUID = i.Element(StringTable.Get(68719)) == null ? "" : (string)i.Element(StringTable.Get(68719));
-            masterOverlay = i.Element(StringTable.Get(68762)) != null && (bool)i.Element(StringTable.Get(68762));
+            parent = divBox;
+            Name = (string)itemXML.Element(StringTable.Get(24669));
+            GUID = (string)itemXML.Element(StringTable.Get(605));
+            isUsed = (bool)itemXML.Element(StringTable.Get(718));
+            index = (int)itemXML.Element(StringTable.Get(652));
+            isLink = (bool)itemXML.Element(StringTable.Get(848));
+            linkType = (int)itemXML.Element(StringTable.Get(68472));
+            linkKey = (string)itemXML.Element(StringTable.Get(68489));
+            linkPage = (string)itemXML.Element(StringTable.Get(68504));
+            linkTarget = (string)itemXML.Element(StringTable.Get(68521));
+            mapDisplayTableGUID = itemXML.Element(StringTable.Get(68542)) == null ? "" : (string)itemXML.Element(StringTable.Get(68542));
+            mapDisplayItemGUID = itemXML.Element(StringTable.Get(68581)) == null ? "" : (string)itemXML.Element(StringTable.Get(68581));
+            mapToDisplayItemGUID = itemXML.Element(StringTable.Get(68618)) == null ? "" : (string)itemXML.Element(StringTable.Get(68618));
+            masterTableGUID = (string)itemXML.Element(StringTable.Get(68659));
+            masterItemGUID = (string)itemXML.Element(StringTable.Get(68690));
+            masterDisplayItemGUID = itemXML.Element(StringTable.Get(68719)) == null ? "" : (string)itemXML.Element(StringTable.Get(68719));
+            masterOverlay = itemXML.Element(StringTable.Get(68762)) != null && (bool)itemXML.Element(StringTable.Get(68762));
         }
 
-        public pageDivBoxItem(qsItem i, pageDivBox p)
+        public pageDivBoxItem(qsItem item, pageDivBox divBox)
         {
-            parent = p;
-            Name = i.Name;
-            isUsed = i.isUsed;
-            index = i.Index;
-            GUID = i.GUID;
+            parent = divBox;
+            Name = item.Name;
+            isUsed = item.isUsed;
+            index = item.Index;
+            GUID = item.GUID;
             isLink = true;
             linkType = 0;
-            if (i.dbColType)
+            if (item.dbColType)
             {
                 linkType = 0;
             }
 
             linkPage = "";
-            linkKey = p.box.keyItem == null ? "" : p.box.keyItem.VarName;
+            linkKey = divBox.box.keyItem == null ? "" : divBox.box.keyItem.VarName;
             linkTarget = StringTable.Get(26317);
             masterOverlay = false;
         }
