@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using System.IO;
-using System.Dynamic;
 using System.Windows.Controls;
 using System.Reflection;
 using helpers_extensions;
@@ -32,9 +31,9 @@ namespace mainAppWindow
 
         public qsPlugIn() { }
 
-        public qsPlugIn(string dllName, qsProject proj)
+        public qsPlugIn(string dllName, qsProject project)
         {
-            theProject = proj;
+            theProject = project;
             pluginXML = logger.loadXML(fileDirIO.pluginDir + dllName + "\\plugin.xml");
             string dllClassName = (string)pluginXML.Element("name");
 
@@ -42,8 +41,8 @@ namespace mainAppWindow
 
             try
             {
-                Assembly assem = Assembly.LoadFile(Path.Combine(fileDirIO.pluginDir, dllName, dllClassName + ".dll"));
-                plugInDLL = (UserControl)assem.CreateInstance(dllClassName.Replace(' ', '_') + ".UserControl1");
+                Assembly assembly = Assembly.LoadFile(Path.Combine(fileDirIO.pluginDir, dllName, dllClassName + ".dll"));
+                plugInDLL = (UserControl)assembly.CreateInstance(dllClassName.Replace(' ', '_') + ".UserControl1");
 
                 Name = plugInDLL.GetType().GetField("varName").GetValue(plugInDLL).ToString();
                 version = plugInDLL.GetType().GetField("version").GetValue(plugInDLL).ToString();
@@ -88,14 +87,14 @@ namespace mainAppWindow
             //launch setUP function
             plugInDLL.GetType().GetMethod("setUp").Invoke(plugInDLL, null);
 
-            plugInEditor pie = new plugInEditor();
-            pie.setup(this);
-            pie.ppgBorder.Children.Add(plugInDLL);
-            if (pie.ShowDialog() == true)
+            plugInEditor editor = new plugInEditor();
+            editor.setup(this);
+            editor.ppgBorder.Children.Add(plugInDLL);
+            if (editor.ShowDialog() == true)
             {
                 dllResponse = (XElement)plugInDLL.GetType().GetMethod("getXML").Invoke(plugInDLL, null);
             }
-            pie.ppgBorder.Children.Remove(plugInDLL);
+            editor.ppgBorder.Children.Remove(plugInDLL);
         }
 
         public XElement dllResponse = new XElement("empty");
@@ -107,8 +106,8 @@ namespace mainAppWindow
             if (htmlNode != null)
             {
                 sitePage.HTML = (string)htmlNode;
-                IEnumerable<XElement> allFlds = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inDiv");
-                foreach (XElement field in allFlds)
+                IEnumerable<XElement> fields = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inDiv");
+                foreach (XElement field in fields)
                 {
                     sitePage.HTML = responseToTag(sitePage.HTML, field, response);
                 }
@@ -118,8 +117,8 @@ namespace mainAppWindow
             if (htmlNode != null)
             {
                 string headHTML = (string)htmlNode;
-                IEnumerable<XElement> allFlds = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inHead");
-                foreach (XElement field in allFlds)
+                IEnumerable<XElement> fields = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inHead");
+                foreach (XElement field in fields)
                 {
                     headHTML = responseToTag(headHTML, field, response);
                 }
@@ -130,8 +129,8 @@ namespace mainAppWindow
             if (htmlNode != null)
             {
                 string inPageHTML = (string)htmlNode;
-                IEnumerable<XElement> allFlds = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inPage");
-                foreach (XElement field in allFlds)
+                IEnumerable<XElement> fields = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inPage");
+                foreach (XElement field in fields)
                 {
                     inPageHTML = responseToTag(inPageHTML, field, response);
                 }
@@ -142,8 +141,8 @@ namespace mainAppWindow
             if (htmlNode != null)
             {
                 string inFunctJS = (string)htmlNode;
-                IEnumerable<XElement> allFlds = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inFunctionJS");
-                foreach (XElement field in allFlds)
+                IEnumerable<XElement> fields = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inFunctionJS");
+                foreach (XElement field in fields)
                 {
                     inFunctJS = responseToTag(inFunctJS, field, response);
                 }
@@ -154,8 +153,8 @@ namespace mainAppWindow
             if (htmlNode != null)
             {
                 string onLoadJS = (string)htmlNode;
-                IEnumerable<XElement> allFlds = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inOnLoad");
-                foreach (XElement field in allFlds)
+                IEnumerable<XElement> fields = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inOnLoad");
+                foreach (XElement field in fields)
                 {
                     onLoadJS = responseToTag(onLoadJS, field, response);
                 }
@@ -166,8 +165,8 @@ namespace mainAppWindow
             if (htmlNode != null)
             {
                 string valJS = (string)htmlNode;
-                IEnumerable<XElement> allFlds = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inValidator");
-                foreach (XElement field in allFlds)
+                IEnumerable<XElement> fields = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inValidator");
+                foreach (XElement field in fields)
                 {
                     valJS = responseToTag(valJS, field, response);
                 }
@@ -178,8 +177,8 @@ namespace mainAppWindow
             if (htmlNode != null)
             {
                 string overJS = (string)htmlNode;
-                IEnumerable<XElement> allFlds = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inOverlay");
-                foreach (XElement field in allFlds)
+                IEnumerable<XElement> fields = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inOverlay");
+                foreach (XElement field in fields)
                 {
                     overJS = responseToTag(overJS, field, response);
                 }
@@ -190,8 +189,8 @@ namespace mainAppWindow
             if (htmlNode != null)
             {
                 string customJS = (string)htmlNode;
-                IEnumerable<XElement> allFlds = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inCustom");
-                foreach (XElement field in allFlds)
+                IEnumerable<XElement> fields = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inCustom");
+                foreach (XElement field in fields)
                 {
                     customJS = responseToTag(customJS, field, response);
                 }
@@ -202,8 +201,8 @@ namespace mainAppWindow
             if (htmlNode != null)
             {
                 string inAction = (string)htmlNode;
-                IEnumerable<XElement> allFlds = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inAction");
-                foreach (XElement field in allFlds)
+                IEnumerable<XElement> fields = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inAction");
+                foreach (XElement field in fields)
                 {
                     inAction = responseToTag(inAction, field, response);
                 }
@@ -214,8 +213,8 @@ namespace mainAppWindow
             if (htmlNode != null)
             {
                 string inFunc = (string)htmlNode;
-                IEnumerable<XElement> allFlds = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inFunction");
-                foreach (XElement field in allFlds)
+                IEnumerable<XElement> fields = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inFunction");
+                foreach (XElement field in fields)
                 {
                     inFunc = responseToTag(inFunc, field, response);
                 }
@@ -227,8 +226,8 @@ namespace mainAppWindow
             {
                 string fileName = (string)htmlNode.Element("filename");
                 string codeStr = (string)htmlNode.Element("code");
-                IEnumerable<XElement> allFlds = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inFile");
-                foreach (XElement field in allFlds)
+                IEnumerable<XElement> fields = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inFile");
+                foreach (XElement field in fields)
                 {
                     codeStr = responseToTag(codeStr, field, response);
                 }
@@ -246,8 +245,8 @@ namespace mainAppWindow
             if (htmlNode != null)
             {
                 string pluginCSSstr = (string)htmlNode;
-                IEnumerable<XElement> allFlds = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inCSS");
-                foreach (XElement field in allFlds)
+                IEnumerable<XElement> fields = pluginXML.Descendants("field").Where(field => (string)field.Attribute("position") == "inCSS");
+                foreach (XElement field in fields)
                 {
                     pluginCSSstr = responseToTag(pluginCSSstr, field, response);
                 }
