@@ -132,16 +132,16 @@ namespace mainAppWindow
         /// <returns></returns>
         public static string parseExpression(string exp, string phpVar)
         {
-            string applicated = "";
+            string parsed = "";
 
-            char[] escortTest = exp.ToCharArray();
+            char[] expChars = exp.ToCharArray();
             bool openParseVar = false;
             bool openParseExp = false;
 
             string temporaryFunction = "";
             string temporaryTransformer = "";
 
-            foreach (char c in escortTest)
+            foreach (char c in expChars)
             {
                 bool close = false;
                 bool closeTrans = false;
@@ -195,7 +195,7 @@ namespace mainAppWindow
                         }
                         else
                         {
-                            applicated += StringTable.Get(19954) + phpVar + "['" + temporaryFunction.Substring(1, temporaryFunction.Length - 2) + StringTable.Get(19959);
+                            parsed += StringTable.Get(19954) + phpVar + "['" + temporaryFunction.Substring(1, temporaryFunction.Length - 2) + StringTable.Get(19959);
                         }
                         
                         
@@ -213,7 +213,7 @@ namespace mainAppWindow
 
                     if (closeTrans)
                     {
-                        applicated += temporaryTransformer.Substring(1, temporaryTransformer.Length - 2);
+                        parsed += temporaryTransformer.Substring(1, temporaryTransformer.Length - 2);
 
                         openParseExp = false;
                         temporaryTransformer = "";
@@ -222,7 +222,7 @@ namespace mainAppWindow
 
                 if (!openParseExp && !openParseVar && !close && !closeTrans)
                 {
-                    applicated += c.ToString();
+                    parsed += c.ToString();
                 }
 
                 close = false;
@@ -230,7 +230,7 @@ namespace mainAppWindow
                 
             }
 
-            return applicated;
+            return parsed;
 
         }
 
