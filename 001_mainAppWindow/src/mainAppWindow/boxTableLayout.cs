@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Shapes;
 
 namespace mainAppWindow
 {
@@ -44,23 +40,23 @@ namespace mainAppWindow
             this.imagePath = "NoImageAvailable";
             this.description = "UNKNOWN";
 
-            List<string> iList = helpers_extensions.fileDirIO.getAllFullPathFilenames(System.IO.Path.Combine(templateDirPath, dirName), "*.*");
-            foreach (string iPath in iList)
+            List<string> files = helpers_extensions.fileDirIO.getAllFullPathFilenames(System.IO.Path.Combine(templateDirPath, dirName), "*.*");
+            foreach (string filePath in files)
             {
-                System.IO.FileInfo _newFileInfo = new System.IO.FileInfo(iPath);
+                System.IO.FileInfo fileInfo = new System.IO.FileInfo(filePath);
 
-                switch (_newFileInfo.Extension.ToLower())
+                switch (fileInfo.Extension.ToLower())
                 {
                     case ".xml":
-                        System.Xml.Linq.XElement iXML = logger.loadXML(iPath);
-                        if (iXML.Element("description") != null)
-                            this.description = (string)iXML.Element("description");
-                        if (iXML.Element("title") != null)
-                            this.toolTipStr = this.toolTipStr + " : " + (string)iXML.Element("title");
+                        System.Xml.Linq.XElement layoutXML = logger.loadXML(filePath);
+                        if (layoutXML.Element("description") != null)
+                            this.description = (string)layoutXML.Element("description");
+                        if (layoutXML.Element("title") != null)
+                            this.toolTipStr = this.toolTipStr + " : " + (string)layoutXML.Element("title");
 
                         break;
                     case ".png":
-                        this.imagePath = iPath;
+                        this.imagePath = filePath;
                         break;
                 }
             }

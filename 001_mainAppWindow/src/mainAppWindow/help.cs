@@ -15,8 +15,8 @@ namespace mainAppWindow
         
         public static void loadHelpXML()
         {
-            string n = "help.xml";
-            helpXML = logger.loadXML(System.IO.Path.Combine(helpers_extensions.fileDirIO.settingsDir,n));
+            string fileName = "help.xml";
+            helpXML = logger.loadXML(System.IO.Path.Combine(helpers_extensions.fileDirIO.settingsDir,fileName));
         }
 
         public static void helpMenu()
@@ -25,15 +25,15 @@ namespace mainAppWindow
         }
         public static void setShowVideo(string id)
         {
-            var id_xml =helpXML.Elements("item").Where(p => p.Element("id").Value == id);
-            var video_link = id_xml.First().Element("id").Value;
+            var items =helpXML.Elements("item").Where(p => p.Element("id").Value == id);
+            var video_link = items.First().Element("id").Value;
 
             help.openHelp("http://www.helpdesk.example/how-to/?video=" + video_link);
         }
         public static void setShowKnowledge(string id)
         {
-            var id_xml = helpXML.Elements("item").Where(p => p.Element("id").Value == id);
-            var knowledge_link = id_xml.First().Element("knowledge").Value;
+            var items = helpXML.Elements("item").Where(p => p.Element("id").Value == id);
+            var knowledge_link = items.First().Element("knowledge").Value;
 
             help.openHelp(knowledge_link);
         }
@@ -41,7 +41,7 @@ namespace mainAppWindow
         {
             try
             {
-                System.Diagnostics.Process ieProcess = System.Diagnostics.Process.Start(url);
+                System.Diagnostics.Process.Start(url);
             }
             catch (Exception oEX)
             {
@@ -51,8 +51,7 @@ namespace mainAppWindow
                     try
                     {
                         System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo("IExplore.exe", url);
-                        System.Diagnostics.Process browserProcess = System.Diagnostics.Process.Start(startInfo);
-                        startInfo = null;
+                        System.Diagnostics.Process.Start(startInfo);
                     }
                     catch (Exception ex)
                     {

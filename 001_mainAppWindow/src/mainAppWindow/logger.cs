@@ -13,15 +13,15 @@ namespace mainAppWindow
         public static List<string> errors = new List<string>();
         public static List<string> info = new List<string>();
 
-        public static void logError(string e)
+        public static void logError(string message)
         {
-            errors.Add(e);
+            errors.Add(message);
             loadWindow();
         }
 
-        public static void logInfo(string i)
+        public static void logInfo(string message)
         {
-            info.Add(i);
+            info.Add(message);
         }
 
         public static string getInfoLog()
@@ -53,8 +53,8 @@ namespace mainAppWindow
 
         static void loadWindow()
         {
-            wpfMessageBox coninfo = new wpfMessageBox("Obneria Plug & Play Builder", wpfMessageBoxImage.Error, getErrorLog(false));
-            Nullable<bool> showDialog = coninfo.ShowDialog();
+            wpfMessageBox errorBox = new wpfMessageBox("Obneria Plug & Play Builder", wpfMessageBoxImage.Error, getErrorLog(false));
+            errorBox.ShowDialog();
         }
 
         public static void sendErrors()
@@ -63,16 +63,16 @@ namespace mainAppWindow
             {
                 string addr_from = "support@builder-maker.example";
                 string addr_to = "support@client-company.example";
-                MailMessage mess = new MailMessage(addr_from, addr_to);
+                MailMessage message = new MailMessage(addr_from, addr_to);
                 try
                 {
-                    mess.Subject = "Obneria Plug & Play Builder";
-                    mess.Body = "Errors: " + getErrorLog(true) + Environment.NewLine + Environment.NewLine + "Info: " + getInfoLog();
-                    smtp.Send(mess);
+                    message.Subject = "Obneria Plug & Play Builder";
+                    message.Body = "Errors: " + getErrorLog(true) + Environment.NewLine + Environment.NewLine + "Info: " + getInfoLog();
+                    smtp.Send(message);
                 }
                 finally
                 {
-                    if (mess != null) mess.Dispose();
+                    if (message != null) message.Dispose();
                 }
             }
         }
@@ -101,13 +101,13 @@ namespace mainAppWindow
 
         public static XElement loadXML(string filename)
         {
-            XElement xmlR = new XElement("react", new XElement("message", "error loading file"));
+            XElement xml = new XElement("react", new XElement("message", "error loading file"));
             try
             {
                 if (fileDirIO.checkFileExists(filename))
                 {
                     #pragma warning disable
-                    xmlR = XElement.Load(filename);
+                    xml = XElement.Load(filename);
                     #pragma warning restore
                 }
             }
@@ -115,7 +115,7 @@ namespace mainAppWindow
             {
                 logger.logError("Error loading xml: " + xe.Message + Environment.NewLine + xe.SourceUri);
             }
-            return xmlR;
+            return xml;
         }
     }
 }
