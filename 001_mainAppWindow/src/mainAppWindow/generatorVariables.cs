@@ -37,7 +37,7 @@ namespace mainAppWindow
             return sitePage.editBoxTemplate;
         }
 
-        // no block the generator writes carries SQL to substitute yet (updateItemBlock and ViewItemBlock are empty)
+        // no block the generator writes carries SQL to substitute (updateItemBlock and ViewItemBlock are empty)
         public void addSQLSubstitution()
         {
         }
