@@ -109,19 +109,19 @@ namespace mainAppWindow
 						linkPage = linkPage.ReplaceLast("_details", "_inline"); 
 						switch (theItem.pdbi.linkType)
 						{
-							case 1:
+							case Constants.LINK_DETAIL_INPAGE:
 								string inpageLink = " " + firstRowCheck + varName + " = \"<a href=\\\"" + linkPage + ".php?" + theItem.pdbi.linkKey.URLencode() + "=\" . $row[\"" + theItem.pdbi.linkKey.URLencode() + "\"] . \"\\\">url</a> | <a href=\\\"#\\\" onclick='this.nextSibling.style.display=\\\"inline\\\"; return false;'>+</a><div style=\\\"display: none;\\\">" + theItem.detailJSDump + "</div><img src=\\\"" + path + "\" . $img . \"\\\" alt=\\\"" + theItem.imageAlt + "\\\" title=\\\"" + useTitleField + "\\\"" + extra + "></img>\";";
 								printValue = inpageLink;
 								break;
-							case 3:
+							case Constants.LINK_DETAIL_INLINE:
 								printValue = "\n" + firstRowCheck + varName + " = \"<a href=\\\"" + linkPage + ".php?id=\" . $row[\"" + theItem.pdbi.linkKey.URLencode() + "\"] . \"\\\"><img src=\\\"" + path + "\" . $img . \"\\\" alt=\\\"" + theItem.imageAlt + "\\\" title=\\\"" + useTitleField + "\\\"" + extra + "></img></a>\";";
 								string inlineQuery = "\nif(!empty($row[\"" + theItem.pdbi.linkKey.URLencode() + "\"])){ $sql = \"SELECT * FROM \" . $inlineTable . \" WHERE " + theItem.pdbi.linkKey.URLencode() + " = '\" . addslashes($row[\"" + theItem.pdbi.linkKey.URLencode() + "\"]) . \"'\"; $replace = mysqli_query($sqlcon, $sql) or die(presentError(mysqli_error($sqlcon))); $inlineRow = mysqli_fetch_assoc(@$replace);};";
 								sitePage.inlineDetails = inlineQuery;
 								break;
-							case 0:	
+							case Constants.LINK_DETAIL_OVERLAY:	
 								printValue = "\n" + firstRowCheck + varName + " = \"<a href=\\\"" + linkPage + ".php?" + theItem.pdbi.linkKey.URLencode() + "=\" . $row[\"" + theItem.pdbi.linkKey.URLencode() + "\"] . \"\\\"><img src=\\\"" + path + "\" . $img . \"\\\" alt=\\\"" + theItem.imageAlt + "\\\" title=\\\"" + useTitleField + "\\\"" + extra + "></img></a>\";";
 								break;
-							case 2:
+							case Constants.LINK_DETAIL_PAGE:
 								if(String.IsNullOrEmpty(theItem.pdbi.linkPage))
 								{
 									string noPageMessage = "Error in " + theItem.Parent.Name + ": no link page set for absolute modal link in image";

@@ -66,7 +66,7 @@ namespace mainAppWindow
                 {
                     switch (theItem.pdbi.linkType)
                     {
-                        case 1:// database linking
+                        case Constants.LINK_PAGE_MASTER:// database linking
                             dbTable masterTable = theItem.Parent.theProject.dbTables.Where(n => n.GUID == theItem.pdbi.masterTableGUID).First();
                             qsBox masterBox = theItem.Parent.theProject.boxes.Where(n => n.sourceGUID == masterTable.GUID && n.BoxType == Constants.BOX_TYPE_DATA).First();
                             qsItem masterItem = masterBox.items.Where(n => n.GUID == theItem.pdbi.masterItemGUID).First();
@@ -92,7 +92,7 @@ namespace mainAppWindow
                                 displayHTMLpart2 = "<?php echo htmlspecialchars($" + itemName + ", ENT_QUOTES);?></div><div class='tdCell'><a href='update_" + masterTable.Name + "_" + masterItem.Name + ".php'>" + masterTable.Name + "</a>";
                             }
                             break;
-                        case 2:// mapping
+                        case Constants.LINK_MAP_DISPLAY:// mapping
                             if (!string.IsNullOrEmpty(theItem.pdbi.mapDisplayTableGUID))
                             {
                                 if (!string.IsNullOrEmpty(theItem.pdbi.mapDisplayItemGUID))
@@ -158,11 +158,11 @@ namespace mainAppWindow
                         linkPagename = linkPagename.ReplaceLast("item$", "_detail");
                         switch (theItem.pdbi.linkType)
                         {
-                            case 1:
+                            case Constants.LINK_DETAIL_INPAGE:
                                 displayHTMLpart1 = "<div class='tdTxt'>" + itemDisplayName + itemName + "</div><div class='tdCell'><a href='" + linkPagename + ".php?detail=" + theItem.pdbi.linkKey.URLencode() + "&" + theItem.pdbi.linkKey.URLencode() + "'";
                                 displayHTMLpart1 += " target='_new' " + theItem.detailJSDump + ">" + theItem.displayName + "</a></div>";
                                 break;
-                            case 3:
+                            case Constants.LINK_DETAIL_INLINE:
                                 displayHTMLpart1 = "<div class='tdTxt' >" + itemDisplayName + itemName + "</div><div class='tdCell'><a href='" + linkPagename + ".php?detail=" + theItem.pdbi.linkKey.URLencode() + "'";
                                 displayHTMLpart1 += " target='_new' >" + theItem.displayName + "</a></div>";
                                 sitePage.inlineDetails = "<?php if (isset($" + theItem.pdbi.linkKey.URLencode() + ")) { ?>\r\n";
@@ -170,11 +170,11 @@ namespace mainAppWindow
                                 sitePage.inlineDetails +=  "   <div class='TableVLayout'><iframe class='iframeStyle' id='id_"+ theItem.pdbi.linkKey.URLencode() +"_iframe'></iframe></div>\r\n";
                                 sitePage.inlineDetails +=  "<?php } ?>\r\n\r\n";
                                 break;
-                            case 0:
+                            case Constants.LINK_DETAIL_OVERLAY:
                                 displayHTMLpart1 = "<div class='tdTxt' >" + itemDisplayName + itemName + "</div><div class='tdCell'><a href='" + linkPagename + ".php?detail=" + theItem.pdbi.linkKey.URLencode() + "&" + theItem.pdbi.linkKey.URLencode() + "'";
                                 displayHTMLpart1 += " target='_new' >" + theItem.displayName + "</a></div>";
                                 break;
-                            case 2:
+                            case Constants.LINK_DETAIL_PAGE:
                                 if (string.IsNullOrEmpty(theItem.pdbi.linkPage))
                                 {
                                     string msg = "You need to set the link page for the [" + theItem.Parent.Name + "] Details Button";

@@ -190,7 +190,7 @@ namespace mainAppWindow {
 					item.pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == item.GUID);
 					detail = item.itemControl.Display( columnCount );
 					dbidclick = " onclick=\"showDetail('" + item.Name + "');\"";
-					if ( item.pdbi.linkType == 1 ) {
+					if ( item.pdbi.linkType == Constants.LINK_PAGE_MASTER ) {
 						var theMasterBox = box.theProject.boxes.Where(x => item.pdbi.masterTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
 						var itemVariable = item.getOutputField("foreColor");
 						var varName = itemVariable.getStrBetweenTags("$","'",false);
@@ -202,7 +202,7 @@ namespace mainAppWindow {
 							sitePage.childList.Add(theMasterBox);
 						}
 					}
-					if ( item.pdbi.linkType == 2 ) {
+					if ( item.pdbi.linkType == Constants.LINK_MAP_DISPLAY ) {
 						if ( !string.IsNullOrEmpty(item.pdbi.mapDisplayTableGUID) ) {
 							var theMapBox = box.theProject.boxes.Where(x => item.pdbi.mapDisplayTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
 							var itemVariable = item.getOutputField("foreColor");
@@ -342,14 +342,14 @@ namespace mainAppWindow {
 					}
 					if ( item.itemType.ToLower() == "text" ) {
 						switch ( pdbi.linkType ) {
-							case 1:
+							case Constants.LINK_DETAIL_INPAGE:
 								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\">" + item.displayName + "</a>");
 								break;
-							case 0:
-							case 3:
+							case Constants.LINK_DETAIL_OVERLAY:
+							case Constants.LINK_DETAIL_INLINE:
 								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\">" + item.displayName + "</a>");
 								break;
-							case 2:
+							case Constants.LINK_DETAIL_PAGE:
 								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + box.theProject.publishEXT + "?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\" target=\"" + pdbi.linkTarget + "\">" + item.displayName + "</a>");
 								break;
 							default:
@@ -374,14 +374,14 @@ namespace mainAppWindow {
 							imageSize = imageSize + " height=\"" + item.forceImageHeight + "\"";
 						}
 						switch ( pdbi.linkType ) {
-							case 1:
+							case Constants.LINK_DETAIL_INPAGE:
 								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\"><img src=\"" + detailImageDir + "\" alt=\"" + item.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
-							case 0:
-							case 3:
+							case Constants.LINK_DETAIL_OVERLAY:
+							case Constants.LINK_DETAIL_INLINE:
 								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\"><img src=\"" + detailImageDir + "\" alt=\"" + item.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
-							case 2:
+							case Constants.LINK_DETAIL_PAGE:
 								cardHTML = cardHTML.Replace(token, "<a href=\"" + pdbi.linkPage + box.theProject.publishEXT + "?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\" target=\"" + pdbi.linkTarget + "\"><img src=\"" + detailImageDir + "\" alt=\"" + item.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
 							default:
@@ -582,7 +582,7 @@ namespace mainAppWindow {
 					item.pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == item.GUID);
 					detail = item.itemControl.Display( columnCount );
 					dbidclick = " onclick=\"showDetail('" + item.VarName + "');\"";
-					if ( item.pdbi.linkType == 1 ) {
+					if ( item.pdbi.linkType == Constants.LINK_PAGE_MASTER ) {
 						var theMasterBox = box.theProject.boxes.Where(x => item.pdbi.masterTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
 						if ( item.pdbi.masterOverlay ) {
 							sitePage.childList.Add(theMasterBox);
@@ -595,7 +595,7 @@ namespace mainAppWindow {
 							}
 						}
 					}
-					if ( item.pdbi.linkType == 2 ) {
+					if ( item.pdbi.linkType == Constants.LINK_MAP_DISPLAY ) {
 						if ( !string.IsNullOrEmpty(item.pdbi.mapDisplayTableGUID) ) {
 							var theMapBox = box.theProject.boxes.Where(x => item.pdbi.mapDisplayTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
 							var itemVariable = item.getOutputField("foreColor");
@@ -741,14 +741,14 @@ namespace mainAppWindow {
 					string detailJS = detailQuery.Name + "_detail";
 					if ( item.itemType.ToLower() == "text" ) {
 						switch ( pdbi.linkType ) {
-							case 1:
+							case Constants.LINK_DETAIL_INPAGE:
 								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\">" + item.displayName + "</a>");
 								break;
-							case 0:
-							case 3:
+							case Constants.LINK_DETAIL_OVERLAY:
+							case Constants.LINK_DETAIL_INLINE:
 								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\">" + item.displayName + "</a>");
 								break;
-							case 2:
+							case Constants.LINK_DETAIL_PAGE:
 								if ( string.IsNullOrEmpty(pdbi.linkPage) ) {
 									message = "No link key set in box: " + item.Parent.Name + ". Please set a link page.";
 									wpfMessageBox noPageBox = new wpfMessageBox("Error", wpfMessageBoxImage.Error, message);
@@ -780,14 +780,14 @@ namespace mainAppWindow {
 							imageSize = imageSize + " height=\"" + item.forceImageHeight + "\"";
 						}
 						switch ( pdbi.linkType ) {
-							case 1:
+							case Constants.LINK_DETAIL_INPAGE:
 								cardHTML = cardHTML.Replace(token, "<a href=\"javascript:;\" onclick=\"showDetail('" + detailPage + "','" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "','" + detailJS + "');\"><img src=\"" + detailImageDir + "\" alt=\"" + item.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
-							case 0:
-							case 3:
+							case Constants.LINK_DETAIL_OVERLAY:
+							case Constants.LINK_DETAIL_INLINE:
 								cardHTML = cardHTML.Replace(token, "<a href=\"" + detailPage + ".php?" + pdbi.linkKey.URLencode() + "=<?php echo urlencode($row['" + pdbi.linkKey + "']); ?>" + "\"><img src=\"" + detailImageDir + "\" alt=\"" + item.imageAlt + "\" title=\"" + imageTitle + "\"" + imageSize + " /></a>");
 								break;
-							case 2:
+							case Constants.LINK_DETAIL_PAGE:
 								if ( string.IsNullOrEmpty(pdbi.linkPage) ) {
 									message = "No link key set in box: " + item.Parent.Name + ". Please set a link page.";
 									wpfMessageBox noPageBox = new wpfMessageBox("Error", wpfMessageBoxImage.Error, message);

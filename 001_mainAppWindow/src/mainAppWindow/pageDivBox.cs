@@ -329,10 +329,10 @@ namespace mainAppWindow
             index = item.Index;
             GUID = item.GUID;
             isLink = true;
-            linkType = 0;
+            linkType = Constants.LINK_DETAIL_OVERLAY;
             if (item.dbColType)
             {
-                linkType = 0;
+                linkType = Constants.LINK_PAGE_NONE;
             }
 
             linkPage = "";
