@@ -1,4 +1,3 @@
-using System.Windows;
 using System.Xml.Linq;
 namespace mainAppWindow
 {
@@ -31,7 +30,7 @@ namespace mainAppWindow
             cartOptionDescending = (bool)optionXML.Element("cartOptionDescending");
             cartOptionWhereClause = (string)optionXML.Element("cartOptionWhereClause");
             cartOptionList = (string)optionXML.Element("cartOptionList");
-            cartOptionradioType = (((optionXML.Element("cartOptionradioType") == null) || ((bool)optionXML.Element("cartOptionradioType"))) ? true : false);
+            cartOptionradioType = optionXML.Element("cartOptionradioType") == null || (bool)optionXML.Element("cartOptionradioType");
         } // CartOption optionXML
 
         public string cartOptionName { get; set; }
