@@ -1,6 +1,6 @@
 // Stand-in for ZipStorer, the outside single-file zip library (Jaime Olivares) that the program was built with and
 // that no package registry serves. Only the members the program calls (mainProject.extractDefaultFiles), written
-// over System.IO.Compression; it sits in that namespace as the original class did.
+// over System.IO.Compression; it sits in that namespace as the library's class does.
 using System.Collections.Generic;
 using System.IO;
 
