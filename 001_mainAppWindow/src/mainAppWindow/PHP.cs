@@ -63,15 +63,15 @@ namespace mainAppWindow {
 		private void copyTableLayoutAssets(qsBox box) {
 			if ( box.existingTableLayout != box.newTableLayout ) {
 				box.existingTableLayout = box.newTableLayout;
-				string divDir = box.theProject.PreviewDirPath + "/" + box.boxImageDirName;
-				DirectoryInfo divInfo = new DirectoryInfo(divDir);
-				if ( divInfo.Exists ) {
-					divInfo.Delete(true);
+				string imageDir = box.theProject.PreviewDirPath + "/" + box.boxImageDirName;
+				DirectoryInfo imageDirInfo = new DirectoryInfo(imageDir);
+				if ( imageDirInfo.Exists ) {
+					imageDirInfo.Delete(true);
 				}
-				string actualDir = helpers_extensions.fileDirIO.templateBoxesDir + "tables/" + box.existingTableLayout + "/assets";
-				DirectoryInfo dirInfo = new DirectoryInfo(actualDir);
-				if ( dirInfo.Exists ) {
-					helpers_extensions.fileDirIO.CopyAllFilesTo(dirInfo, divDir, false);
+				string assetsDir = helpers_extensions.fileDirIO.templateBoxesDir + "tables/" + box.existingTableLayout + "/assets";
+				DirectoryInfo assetsDirInfo = new DirectoryInfo(assetsDir);
+				if ( assetsDirInfo.Exists ) {
+					helpers_extensions.fileDirIO.CopyAllFilesTo(assetsDirInfo, imageDir, false);
 				}
 			}
 			XElement layout = logger.loadXML(helpers_extensions.fileDirIO.templateBoxesDir + "tables/" + box.existingTableLayout + "/layout.xml");
@@ -82,15 +82,15 @@ namespace mainAppWindow {
 		private XElement copyCardLayoutAssets(qsBox box) {
 			if ( box.existingCardLayout != box.newCardLayout ) {
 				box.existingCardLayout = box.newCardLayout;
-				string divDir = Path.Combine(box.theProject.PreviewDirPath + "/" + box.boxImageDirName);
-				DirectoryInfo divInfo = new DirectoryInfo(divDir);
-				if ( divInfo.Exists ) {
-					divInfo.Delete(true);
+				string imageDir = Path.Combine(box.theProject.PreviewDirPath + "/" + box.boxImageDirName);
+				DirectoryInfo imageDirInfo = new DirectoryInfo(imageDir);
+				if ( imageDirInfo.Exists ) {
+					imageDirInfo.Delete(true);
 				}
-				string actualDir = Path.Combine(helpers_extensions.fileDirIO.templateBoxesDir + "cards/" + box.existingCardLayout + "/assets");
-				DirectoryInfo dirInfo = new DirectoryInfo(actualDir);
-				if ( dirInfo.Exists ) {
-					helpers_extensions.fileDirIO.CopyAllFilesTo(dirInfo, divDir, false);
+				string assetsDir = Path.Combine(helpers_extensions.fileDirIO.templateBoxesDir + "cards/" + box.existingCardLayout + "/assets");
+				DirectoryInfo assetsDirInfo = new DirectoryInfo(assetsDir);
+				if ( assetsDirInfo.Exists ) {
+					helpers_extensions.fileDirIO.CopyAllFilesTo(assetsDirInfo, imageDir, false);
 				}
 			}
 			XElement layout = logger.loadXML(helpers_extensions.fileDirIO.templateBoxesDir + "cards/" + box.existingCardLayout + "/layout.xml");
@@ -170,7 +170,7 @@ namespace mainAppWindow {
 					filters += item.getFilterInput(theTable, sitePage.formName, pageName, showFiltering);
 				}
 				var detail = "";
-				var dbidclick = "";
+				var onItemClick = "";
 				if ( item.dbColType == false ) {
 					if ( item.Name == "Record_Count" || item.Name == "Theme_Drop" || item.Name == "Export_Data" ) {
 						columnCount--;
@@ -189,14 +189,14 @@ namespace mainAppWindow {
 					}
 					item.pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == item.GUID);
 					detail = item.itemControl.Display( columnCount );
-					dbidclick = " onclick=\"showDetail('" + item.Name + "');\"";
+					onItemClick = " onclick=\"showDetail('" + item.Name + "');\"";
 					if ( item.pdbi.linkType == Constants.LINK_PAGE_MASTER ) {
 						var theMasterBox = box.theProject.boxes.Where(x => item.pdbi.masterTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
 						var itemVariable = item.getOutputField("foreColor");
 						var varName = itemVariable.getStrBetweenTags("$","'",false);
 						if ( item.pdbi.masterDisplayItemGUID != item.pdbi.masterItemGUID && !string.IsNullOrEmpty(item.pdbi.masterDisplayItemGUID) ) {
 							var masterDisplayItem = theMasterBox.items.Where(x => item.pdbi.masterDisplayItemGUID == x.GUID).First();
-							dbidclick = " onclick=\"showDetail('" + varName + "','" + masterDisplayItem.Name + "');\"";
+							onItemClick = " onclick=\"showDetail('" + varName + "','" + masterDisplayItem.Name + "');\"";
 						}
 						if ( item.pdbi.masterOverlay == true ) {
 							sitePage.childList.Add(theMasterBox);
@@ -209,14 +209,14 @@ namespace mainAppWindow {
 							var varName = itemVariable.getStrBetweenTags("$","'",false);
 							if ( !string.IsNullOrEmpty(item.pdbi.mapDisplayItemGUID) ) {
 								var masterDisplayMapItem = theMapBox.items.Where(x => item.pdbi.mapToDisplayItemGUID == x.GUID).First();
-								dbidclick = " onclick=\"showDetail('" + varName + "','map','" + masterDisplayMapItem.Name + "');\"";
+								onItemClick = " onclick=\"showDetail('" + varName + "','map','" + masterDisplayMapItem.Name + "');\"";
 							}
 						}
 					}
 				}
 				if ( !string.IsNullOrEmpty(detail) ) {
 					detail = item.getSecuredCell(detail);
-					rows += detail.Replace("[onItemClick]", dbidclick);
+					rows += detail.Replace("[onItemClick]", onItemClick);
 				}
 				columnCount++;
 			}
@@ -569,7 +569,7 @@ namespace mainAppWindow {
 				phpVariables += item.getPhpVariable();
 				headers += item.getQueryHeader(theQuery, formName, pageName);
 				string detail = "";
-				string dbidclick = "";
+				string onItemClick = "";
 				if ( item.dbColType == false ) {
 					qsQuery detailQuery = box.theProject.dbQueries.Where(x => x.Name == box.queryDetailsBoxName).FirstOrDefault();
 					if ( detailQuery != null ) {
@@ -581,7 +581,7 @@ namespace mainAppWindow {
 				} else {
 					item.pdbi = divBox.pageDivBoxItemList.First(x => x.GUID == item.GUID);
 					detail = item.itemControl.Display( columnCount );
-					dbidclick = " onclick=\"showDetail('" + item.VarName + "');\"";
+					onItemClick = " onclick=\"showDetail('" + item.VarName + "');\"";
 					if ( item.pdbi.linkType == Constants.LINK_PAGE_MASTER ) {
 						var theMasterBox = box.theProject.boxes.Where(x => item.pdbi.masterTableGUID == x.sourceGUID && x.BoxType == Constants.BOX_TYPE_DATA).First();
 						if ( item.pdbi.masterOverlay ) {
@@ -591,7 +591,7 @@ namespace mainAppWindow {
 							var varName = itemVariable.getStrBetweenTags("$","'",false);
 							if ( item.pdbi.masterDisplayItemGUID != item.pdbi.masterItemGUID && !string.IsNullOrEmpty(item.pdbi.masterDisplayItemGUID) ) {
 								var masterDisplayItem = theMasterBox.items.Where(x => item.pdbi.masterDisplayItemGUID == x.GUID).First();
-								dbidclick = " onclick=\"showDetail('" + varName + "','" + masterDisplayItem.Name + "');\"";
+								onItemClick = " onclick=\"showDetail('" + varName + "','" + masterDisplayItem.Name + "');\"";
 							}
 						}
 					}
@@ -602,14 +602,14 @@ namespace mainAppWindow {
 							var varName = itemVariable.getStrBetweenTags("$","'",false);
 							if ( !string.IsNullOrEmpty(item.pdbi.mapDisplayItemGUID) ) {
 								var masterDisplayMapItem = theMapBox.items.Where(x => item.pdbi.mapToDisplayItemGUID == x.GUID).First();
-								dbidclick = " onclick=\"showDetail('" + varName + "','map','" + masterDisplayMapItem.Name + "');\"";
+								onItemClick = " onclick=\"showDetail('" + varName + "','map','" + masterDisplayMapItem.Name + "');\"";
 							}
 						}
 					}
 				}
 				if ( !string.IsNullOrEmpty(detail) ) {
 					detail = item.getSecuredCell(detail);
-					rows += detail.Replace("[onItemClick]", dbidclick);
+					rows += detail.Replace("[onItemClick]", onItemClick);
 				}
 				columnCount++;
 			}
@@ -893,15 +893,15 @@ namespace mainAppWindow {
 			box.boxImageDirName = theTable.Name.ToLower() + "_" + box.localName.ToLower();
 			if ( box.existingTableLayout != box.newTableLayout ) {
 				box.existingTableLayout = box.newTableLayout;
-				string divDir = box.theProject.PreviewDirPath + "/" + box.boxImageDirName;
-				DirectoryInfo divInfo = new DirectoryInfo(divDir);
-				if ( divInfo.Exists ) {
-					divInfo.Delete(true);
+				string imageDir = box.theProject.PreviewDirPath + "/" + box.boxImageDirName;
+				DirectoryInfo imageDirInfo = new DirectoryInfo(imageDir);
+				if ( imageDirInfo.Exists ) {
+					imageDirInfo.Delete(true);
 				}
-				string actualDir = helpers_extensions.fileDirIO.templateEditDir + box.existingTableLayout + "/assets";
-				DirectoryInfo dirInfo = new DirectoryInfo(actualDir);
-				if ( dirInfo.Exists ) {
-					helpers_extensions.fileDirIO.CopyAllFilesTo( dirInfo,divDir, false );
+				string assetsDir = helpers_extensions.fileDirIO.templateEditDir + box.existingTableLayout + "/assets";
+				DirectoryInfo assetsDirInfo = new DirectoryInfo(assetsDir);
+				if ( assetsDirInfo.Exists ) {
+					helpers_extensions.fileDirIO.CopyAllFilesTo( assetsDirInfo,imageDir, false );
 				}
 			}
 			var displayOrder = 
@@ -1044,15 +1044,15 @@ namespace mainAppWindow {
 			sitePage.editBoxTemplate = true;
 			dbTable theTable = box.theProject.dbTables.Find(x => x.GUID == box.sourceGUID);
 			box.boxImageDirName = theTable.Name.ToLower() + "_" + box.localName.ToLower();
-			string divDir = box.theProject.previewEditorPath + "/editor_assets";
-			DirectoryInfo divInfo = new DirectoryInfo(divDir);
-			if ( divInfo.Exists ) {
-				divInfo.Delete(true);
+			string imageDir = box.theProject.previewEditorPath + "/editor_assets";
+			DirectoryInfo imageDirInfo = new DirectoryInfo(imageDir);
+			if ( imageDirInfo.Exists ) {
+				imageDirInfo.Delete(true);
 			}
-			string actualDir = helpers_extensions.fileDirIO.templateEditDir + box.newTableLayout + "/assets";
-			DirectoryInfo dirInfo = new DirectoryInfo(actualDir);
-			if ( dirInfo.Exists ) {
-				helpers_extensions.fileDirIO.CopyAllFilesTo( dirInfo,divDir, false );
+			string assetsDir = helpers_extensions.fileDirIO.templateEditDir + box.newTableLayout + "/assets";
+			DirectoryInfo assetsDirInfo = new DirectoryInfo(assetsDir);
+			if ( assetsDirInfo.Exists ) {
+				helpers_extensions.fileDirIO.CopyAllFilesTo( assetsDirInfo,imageDir, false );
 			}
 			string wrapperID = theTable.uniqueName + box.localName;
 			wrapperID = wrapperID.Replace(";", "_");
@@ -1142,14 +1142,14 @@ namespace mainAppWindow {
 			sitePage.gettingChildDetail = true;
 			foreach ( qsItem item in displayOrder ) {
 				string detail = "";
-				string dbidclick = "";
+				string onItemClick = "";
 				phpVariables += item.getPhpVariable();
 				headers += item.getTableHeader(theTable, "", pageName);
 				detail = item.itemControl.Display(columnCount);
-				dbidclick = " onclick=\"showDetail('" + item.Name + "');\"";
+				onItemClick = " onclick=\"showDetail('" + item.Name + "');\"";
 				if ( !string.IsNullOrEmpty(detail) ) {
 					detail = item.getSecuredCell(detail);
-					rows += detail.Replace("[onItemClick]", dbidclick);
+					rows += detail.Replace("[onItemClick]", onItemClick);
 				}
 				columnCount++;
 			}
@@ -1185,15 +1185,15 @@ namespace mainAppWindow {
 		}
 		private void copyDetailLayoutAssets(qsBox box) {
 			box.existingCardLayout = box.newCardLayout;
-			string divDir = Path.Combine(box.theProject.PreviewDirPath + "/" + box.boxImageDirName);
-			DirectoryInfo divInfo = new DirectoryInfo(divDir);
-			if ( divInfo.Exists ) {
-				divInfo.Delete(true);
+			string imageDir = Path.Combine(box.theProject.PreviewDirPath + "/" + box.boxImageDirName);
+			DirectoryInfo imageDirInfo = new DirectoryInfo(imageDir);
+			if ( imageDirInfo.Exists ) {
+				imageDirInfo.Delete(true);
 			}
-			string actualDir = Path.Combine(helpers_extensions.fileDirIO.templateDetailsDir, box.existingCardLayout + "/assets");
-			DirectoryInfo dirInfo = new DirectoryInfo(actualDir);
-			if ( dirInfo.Exists ) {
-				helpers_extensions.fileDirIO.CopyAllFilesTo(dirInfo, divDir, false);
+			string assetsDir = Path.Combine(helpers_extensions.fileDirIO.templateDetailsDir, box.existingCardLayout + "/assets");
+			DirectoryInfo assetsDirInfo = new DirectoryInfo(assetsDir);
+			if ( assetsDirInfo.Exists ) {
+				helpers_extensions.fileDirIO.CopyAllFilesTo(assetsDirInfo, imageDir, false);
 			}
 		}
 		public override void getDetailBox(qsBox box, string pageName, pageDivBox divBox) {
@@ -1286,15 +1286,15 @@ namespace mainAppWindow {
 			box.boxImageDirName = theQuery.Name.ToLower();
 			if ( box.existingCardLayout != box.newCardLayout ) {
 				box.existingCardLayout = box.newCardLayout;
-				string divDir = Path.Combine(box.theProject.PreviewDirPath + "/" + box.boxImageDirName);
-				DirectoryInfo divInfo = new DirectoryInfo(divDir);
-				if ( divInfo.Exists ) {
-					divInfo.Delete(true);
+				string imageDir = Path.Combine(box.theProject.PreviewDirPath + "/" + box.boxImageDirName);
+				DirectoryInfo imageDirInfo = new DirectoryInfo(imageDir);
+				if ( imageDirInfo.Exists ) {
+					imageDirInfo.Delete(true);
 				}
-				string actualDir = Path.Combine(helpers_extensions.fileDirIO.templateDetailsDir, box.existingCardLayout + "/assets");
-				DirectoryInfo dirInfo = new DirectoryInfo(actualDir);
-				if ( dirInfo.Exists ) {
-					helpers_extensions.fileDirIO.CopyAllFilesTo(dirInfo, divDir, false);
+				string assetsDir = Path.Combine(helpers_extensions.fileDirIO.templateDetailsDir, box.existingCardLayout + "/assets");
+				DirectoryInfo assetsDirInfo = new DirectoryInfo(assetsDir);
+				if ( assetsDirInfo.Exists ) {
+					helpers_extensions.fileDirIO.CopyAllFilesTo(assetsDirInfo, imageDir, false);
 				}
 			}
 			sitePage.overlaySize += ".detailOverlay {";
