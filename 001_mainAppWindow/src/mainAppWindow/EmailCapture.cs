@@ -75,21 +75,21 @@ namespace mainAppWindow
 
             string cartButtons = "";
             int i = 0;
-            foreach (CartOption c in theItem.cartOptions)
+            foreach (CartOption cartOption in theItem.cartOptions)
             {
-                if (c.cartOptionradioType)
+                if (cartOption.cartOptionradioType)
                 {
-                    if (c.cartOptionListType)
-                        cartButtons += addRadioBoxlistItem(c, i) + "<br/>";
+                    if (cartOption.cartOptionListType)
+                        cartButtons += addRadioBoxlistItem(cartOption, i) + "<br/>";
                     else
-                        cartButtons += addRadioBoxItem(c, i) + "<br/>";
+                        cartButtons += addRadioBoxItem(cartOption, i) + "<br/>";
                 }
                 else
                 {
-                    if (c.cartOptionListType)
-                        cartButtons += addListItem(c, i) + "<br/>";
+                    if (cartOption.cartOptionListType)
+                        cartButtons += addListItem(cartOption, i) + "<br/>";
                     else
-                        cartButtons += addCartOptionItem(c, i) + "<br/>";
+                        cartButtons += addCartOptionItem(cartOption, i) + "<br/>";
                 }
                 i++;
             }
@@ -106,74 +106,74 @@ namespace mainAppWindow
             return htmlTemplateCartText;
         }
 
-        public string addRadioBoxlistItem(CartOption c, int i) // serves radio limited list and radio combo
+        public string addRadioBoxlistItem(CartOption cartOption, int i) // serves radio limited list and radio combo
         {
             // add to extra item to cart
             string optionsOut = "";
 
-            if (!string.IsNullOrEmpty(c.cartOptionList)) // radioColumnComboLimitedOptions
+            if (!string.IsNullOrEmpty(cartOption.cartOptionList)) // radioColumnComboLimitedOptions
             {
-                string[] lines = c.cartOptionList.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] lines = cartOption.cartOptionList.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                 string myFirst = @" checked ";
-                optionsOut = c.cartOptionName + "<br/>";
+                optionsOut = cartOption.cartOptionName + "<br/>";
 
                 foreach (string option in lines)
                 {
-                    optionsOut += @"<input type='radio' name='" + c.cartOptionName + "'  $classes id='" + c.cartOptionName + "' value='" + option + "'" + myFirst + " />" + option;
+                    optionsOut += @"<input type='radio' name='" + cartOption.cartOptionName + "'  $classes id='" + cartOption.cartOptionName + "' value='" + option + "'" + myFirst + " />" + option;
                     myFirst = "";
                 }
             }
             else // radio from a column only
             {
-                optionsOut = @"<span id='cartOptionsWrapper_" + c.cartOptionName + "' class='$classes'>Call cart loop for " + theItem.Name + "</span>";
+                optionsOut = @"<span id='cartOptionsWrapper_" + cartOption.cartOptionName + "' class='$classes'>Call cart loop for " + theItem.Name + "</span>";
             }
 
             return optionsOut + "<br/>";
         }
 
-        public string addRadioBoxItem(CartOption c, int i) // radio buttons filled from a column
+        public string addRadioBoxItem(CartOption cartOption, int i) // radio buttons filled from a column
         {
-            string optionsOut = c.cartOptionName + @"<cartLoopStart>";
+            string optionsOut = cartOption.cartOptionName + @"<cartLoopStart>";
 
-            if (c.cartOptionDisplayColumn == "Select a column")
-                c.cartOptionDisplayColumn = c.cartOptionSelectedColumn;
+            if (cartOption.cartOptionDisplayColumn == "Select a column")
+                cartOption.cartOptionDisplayColumn = cartOption.cartOptionSelectedColumn;
 
             optionsOut += " SELECT ";
-            optionsOut = optionsOut + c.cartOptionSelectedColumn + " ";
-            if (c.cartOptionSelectedColumn != c.cartOptionDisplayColumn)
-                optionsOut = optionsOut + ", " + c.cartOptionDisplayColumn + " ";
-            optionsOut = optionsOut + " FROM " + c.cartOptionSelectedTable + " ";
-            if (!string.IsNullOrEmpty(c.cartOptionWhereClause))
-                optionsOut = optionsOut + " WHERE " + c.cartOptionWhereClause + " ";
-            if (c.cartOptionIsUnique)
-                optionsOut = optionsOut + " GROUP BY " + c.cartOptionSelectedColumn + " ";
+            optionsOut = optionsOut + cartOption.cartOptionSelectedColumn + " ";
+            if (cartOption.cartOptionSelectedColumn != cartOption.cartOptionDisplayColumn)
+                optionsOut = optionsOut + ", " + cartOption.cartOptionDisplayColumn + " ";
+            optionsOut = optionsOut + " FROM " + cartOption.cartOptionSelectedTable + " ";
+            if (!string.IsNullOrEmpty(cartOption.cartOptionWhereClause))
+                optionsOut = optionsOut + " WHERE " + cartOption.cartOptionWhereClause + " ";
+            if (cartOption.cartOptionIsUnique)
+                optionsOut = optionsOut + " GROUP BY " + cartOption.cartOptionSelectedColumn + " ";
 
-            if (c.cartOptionOrderbyColumn != "Select a column")
+            if (cartOption.cartOptionOrderbyColumn != "Select a column")
             {
-                optionsOut = optionsOut + " ORDER BY " + c.cartOptionOrderbyColumn + " ";
+                optionsOut = optionsOut + " ORDER BY " + cartOption.cartOptionOrderbyColumn + " ";
                 string descending = " ASC ";
-                if (c.cartOptionDescending)
+                if (cartOption.cartOptionDescending)
                     descending = " DESC ";
                 optionsOut += descending;
             }
 
             optionsOut += "<cartLoopEnd>";
-            optionsOut = optionsOut + @"<input type='radio' name='col" + c.cartOptionName + @"' class='cartText' id='" + c.cartOptionName + @"'  value='$" + c.cartOptionSelectedColumn + @"' /><label class='cartBut ownecommcartBut1otColors1'>$" + c.cartOptionDisplayColumn + "</label>";
+            optionsOut = optionsOut + @"<input type='radio' name='col" + cartOption.cartOptionName + @"' class='cartText' id='" + cartOption.cartOptionName + @"'  value='$" + cartOption.cartOptionSelectedColumn + @"' /><label class='cartBut ownecommcartBut1otColors1'>$" + cartOption.cartOptionDisplayColumn + "</label>";
             optionsOut += " End of cart";
 
             return optionsOut;
         }
 
-        public string addListItem(CartOption c, int i)
+        public string addListItem(CartOption cartOption, int i)
         {
             // add to extra item to cart
             string optionsOut = "";
 
-            if (!string.IsNullOrEmpty(c.cartOptionList))
+            if (!string.IsNullOrEmpty(cartOption.cartOptionList))
             {
-                string[] lines = c.cartOptionList.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] lines = cartOption.cartOptionList.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                 string myFirst = @"<option value='' >Select from list</option>  ";
-                optionsOut = c.cartOptionName + "<br/>" + @"<select name='" + c.cartOptionName + @"' $classes > ";
+                optionsOut = cartOption.cartOptionName + "<br/>" + @"<select name='" + cartOption.cartOptionName + @"' $classes > ";
 
                 foreach (string option in lines)
                 {
@@ -184,39 +184,39 @@ namespace mainAppWindow
                 optionsOut += @"</select><br/>";
             }
             else
-                optionsOut = @"<span id='cartOptionsWrapper_" + c.cartOptionName + "' class='$classes'>Call cart loop for " + theItem.Name + "</span>";
+                optionsOut = @"<span id='cartOptionsWrapper_" + cartOption.cartOptionName + "' class='$classes'>Call cart loop for " + theItem.Name + "</span>";
 
             return optionsOut;
         }
 
-        public string addCartOptionItem(CartOption c, int i)
+        public string addCartOptionItem(CartOption cartOption, int i)
         {
-            string displayCartOperationItem = c.cartOptionName + @"<cartLoopStart> call cart loop for  " + c.cartOptionName + " ";
+            string displayCartOperationItem = cartOption.cartOptionName + @"<cartLoopStart> call cart loop for  " + cartOption.cartOptionName + " ";
 
-            if (c.cartOptionDisplayColumn == "Select a column")
-                c.cartOptionDisplayColumn = c.cartOptionSelectedColumn;
+            if (cartOption.cartOptionDisplayColumn == "Select a column")
+                cartOption.cartOptionDisplayColumn = cartOption.cartOptionSelectedColumn;
 
             displayCartOperationItem += " SELECT ";
-            displayCartOperationItem = displayCartOperationItem + c.cartOptionSelectedColumn + " ";
-            if (c.cartOptionSelectedColumn != c.cartOptionDisplayColumn)
-                displayCartOperationItem = displayCartOperationItem + ", " + c.cartOptionDisplayColumn + " ";
-            displayCartOperationItem = displayCartOperationItem + " FROM " + c.cartOptionSelectedTable + " ";
-            if (!string.IsNullOrEmpty(c.cartOptionWhereClause))          
-                displayCartOperationItem = displayCartOperationItem + " WHERE " + c.cartOptionWhereClause + " ";          
-            if (c.cartOptionIsUnique)
-                displayCartOperationItem = displayCartOperationItem + " GROUP BY " + c.cartOptionSelectedColumn + " ";
+            displayCartOperationItem = displayCartOperationItem + cartOption.cartOptionSelectedColumn + " ";
+            if (cartOption.cartOptionSelectedColumn != cartOption.cartOptionDisplayColumn)
+                displayCartOperationItem = displayCartOperationItem + ", " + cartOption.cartOptionDisplayColumn + " ";
+            displayCartOperationItem = displayCartOperationItem + " FROM " + cartOption.cartOptionSelectedTable + " ";
+            if (!string.IsNullOrEmpty(cartOption.cartOptionWhereClause))          
+                displayCartOperationItem = displayCartOperationItem + " WHERE " + cartOption.cartOptionWhereClause + " ";          
+            if (cartOption.cartOptionIsUnique)
+                displayCartOperationItem = displayCartOperationItem + " GROUP BY " + cartOption.cartOptionSelectedColumn + " ";
 
-            if (c.cartOptionOrderbyColumn != "Select a column")
+            if (cartOption.cartOptionOrderbyColumn != "Select a column")
             {
-                displayCartOperationItem = displayCartOperationItem + " ORDER BY " + c.cartOptionOrderbyColumn + " ";
+                displayCartOperationItem = displayCartOperationItem + " ORDER BY " + cartOption.cartOptionOrderbyColumn + " ";
                 string descending = " ASC ";
-                if (c.cartOptionDescending)
+                if (cartOption.cartOptionDescending)
                     descending = " DESC ";
                 displayCartOperationItem += descending;
             }          
 
             displayCartOperationItem += "<cartLoopEnd>";
-            displayCartOperationItem = displayCartOperationItem + @"<span class='cartBut ownecommcartBut1otColors1'><input type='checkbox' class='cartText' value='$Val' />$" + c.cartOptionDisplayColumn + "</span>";
+            displayCartOperationItem = displayCartOperationItem + @"<span class='cartBut ownecommcartBut1otColors1'><input type='checkbox' class='cartText' value='$Val' />$" + cartOption.cartOptionDisplayColumn + "</span>";
             displayCartOperationItem += " End of cart";
 
             return displayCartOperationItem;
