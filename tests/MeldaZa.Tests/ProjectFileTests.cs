@@ -131,7 +131,7 @@ namespace MeldaZa.Tests
 		{
 			XElement file = save(savedProject());
 			qsProject p = project(shop());
-			load(p, file, "loadTables", "loadViews", "loadFCItems", "loadExtObjects");
+			load(p, file, "loadTables", "loadViews", "loadQueries", "loadExtObjects");
 
 			Assert.False(p.reloadReset);
 			dbTable table = Assert.Single(p.dbTables);

@@ -22,7 +22,7 @@ namespace A
         public List<extObject> extObjects = new List<extObject>();
         public List<qsPlugIn> plugIns = new List<qsPlugIn>();
         public List<qsGroup> groups;
-        private ObservableCollection<string> _itemList = new ObservableCollection<string>();
+        private ObservableCollection<string> _imageFolders = new ObservableCollection<string>();
         public WebBrowser genBrowser = new WebBrowser();
         public qsProject()
         {
@@ -332,7 +332,7 @@ namespace A
 
         public ObservableCollection<string> imageFolders
         {
-            get { return this._itemList; }
+            get { return this._imageFolders; }
         }
 
         public ObservableCollection<string> userImageFolders
@@ -340,11 +340,11 @@ namespace A
             get
             {
                 ObservableCollection<string> result = new ObservableCollection<string>();
-                foreach (string LIST_STRING in this._itemList)
+                foreach (string folder in this._imageFolders)
                 {
-                    if (LIST_STRING.IndexOf(StringTable.Get(2314)) == -1)
+                    if (folder.IndexOf(StringTable.Get(2314)) == -1)
                     {
-                        result.Add(LIST_STRING);
+                        result.Add(folder);
                     }
                 }
 
@@ -427,26 +427,26 @@ namespace A
 
         private void loadGroups(XElement projectXml)
         {
-            foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2343)).Descendants(StringTable.Get(2356)))
+            foreach (XElement groupXml in projectXml.Descendants(StringTable.Get(2343)).Descendants(StringTable.Get(2356)))
             {
-                groups.Add(new qsGroup(LIST_XELEMENT, this));
+                groups.Add(new qsGroup(groupXml, this));
             }
         }
 
         private void loadTables(XElement projectXml)
         {
             logger.logInfo(StringTable.Get(2367));
-            foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2396)))
+            foreach (XElement tableXml in projectXml.Descendants(StringTable.Get(2396)))
             {
-                dbTable table = new dbTable(LIST_XELEMENT);
+                dbTable table = new dbTable(tableXml);
                 dataBaseTable databaseTable = this.projectDb.dataBaseList[0].dataBaseTables.Find(dbt => dbt.Name == table.Name);
                 if (databaseTable != null)
                 {
                     table.genericDatasetList = databaseTable.dataBaseColumns;
-                    foreach (dataBaseColumn LIST_DATABASECOLUMN in table.genericDatasetList)
+                    foreach (dataBaseColumn databaseColumn in table.genericDatasetList)
                     {
-                        dataBaseColumn column = LIST_DATABASECOLUMN;
-                        XElement dataSetXml = LIST_XELEMENT.Elements(StringTable.Get(2407)).Elements(StringTable.Get(2424)).Where(dataSetElement => (string)dataSetElement.Element(StringTable.Get(24669)) == column.Name).FirstOrDefault();
+                        dataBaseColumn column = databaseColumn;
+                        XElement dataSetXml = tableXml.Elements(StringTable.Get(2407)).Elements(StringTable.Get(2424)).Where(dataSetElement => (string)dataSetElement.Element(StringTable.Get(24669)) == column.Name).FirstOrDefault();
                         if (dataSetXml != null)
                         {
                             table.tableDataSetList.Add(new dataSetClass(column, table, dataSetXml));
@@ -465,21 +465,21 @@ namespace A
                 }
             }
 
-            foreach (dataBaseTable dataBaseTables in this.projectDb.dataBaseList[0].dataBaseTables)
+            foreach (dataBaseTable databaseTable in this.projectDb.dataBaseList[0].dataBaseTables)
             {
-                dbTable existingTable = dbTables.Find(t => t.Name == dataBaseTables.Name);
+                dbTable existingTable = dbTables.Find(t => t.Name == databaseTable.Name);
                 if (existingTable == null)
                 {
                     XElement newProjectXml = new XElement(StringTable.Get(2439));
                     newProjectXml.Add(new XElement(StringTable.Get(2452)), new XElement(StringTable.Get(2465)));
-                    newProjectXml = createProject.createTableBoxes(newProjectXml, dataBaseTables.Name, dataBaseTables);
-                    foreach (XElement LIST_XELEMENT in newProjectXml.Descendants(StringTable.Get(2396)))
+                    newProjectXml = createProject.createTableBoxes(newProjectXml, databaseTable.Name, databaseTable);
+                    foreach (XElement tableXml in newProjectXml.Descendants(StringTable.Get(2396)))
                     {
-                        dbTable newTable = new dbTable(LIST_XELEMENT);
-                        newTable.genericDatasetList = dataBaseTables.dataBaseColumns;
-                        foreach (dataBaseColumn LIST_DATABASECOLUMN in newTable.genericDatasetList)
+                        dbTable newTable = new dbTable(tableXml);
+                        newTable.genericDatasetList = databaseTable.dataBaseColumns;
+                        foreach (dataBaseColumn databaseColumn in newTable.genericDatasetList)
                         {
-                            dataBaseColumn column = LIST_DATABASECOLUMN;
+                            dataBaseColumn column = databaseColumn;
                             newTable.tableDataSetList.Add(new dataSetClass(column, newTable));
                         }
 
@@ -494,9 +494,9 @@ namespace A
 
         private void loadViews(XElement projectXml)
         {
-            foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2483)))
+            foreach (XElement viewXml in projectXml.Descendants(StringTable.Get(2483)))
             {
-                dbView view = new dbView(LIST_XELEMENT);
+                dbView view = new dbView(viewXml);
                 dataBaseTable databaseView = this.projectDb.dataBaseList[0].dataBaseViews.Find(dbv => dbv.Name == view.Name);
                 if (databaseView == null)
                 {
@@ -508,41 +508,41 @@ namespace A
             }
         }
 
-        private void loadFCItems(XElement projectXml)
+        private void loadQueries(XElement projectXml)
         {
-            foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2492)))
+            foreach (XElement queryXml in projectXml.Descendants(StringTable.Get(2492)))
             {
-                dbQueries.Add(new qsQuery(LIST_XELEMENT));
+                dbQueries.Add(new qsQuery(queryXml));
             }
         }
 
         private void loadInterfaces(XElement projectXml)
         {
-            foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2465)).Descendants(StringTable.Get(2476)))
+            foreach (XElement boxXml in projectXml.Descendants(StringTable.Get(2465)).Descendants(StringTable.Get(2476)))
             {
-                dbTable table = this.dbTables.Find(t => t.GUID == (string)LIST_XELEMENT.Element(StringTable.Get(6582)));
+                dbTable table = this.dbTables.Find(t => t.GUID == (string)boxXml.Element(StringTable.Get(6582)));
                 if (table != null)
                 {
-                    string interfaceType = (string)LIST_XELEMENT.Attribute(StringTable.Get(587));
+                    string interfaceType = (string)boxXml.Attribute(StringTable.Get(587));
                     if (interfaceType == StringTable.Get(2503))
                     {
-                        this.boxes.Add(new DataBox(LIST_XELEMENT, table, this));
+                        this.boxes.Add(new DataBox(boxXml, table, this));
                     }
                     else if (interfaceType == StringTable.Get(2512))
                     {
-                        this.boxes.Add(new AddBox(LIST_XELEMENT, table, this));
+                        this.boxes.Add(new AddBox(boxXml, table, this));
                     }
                     else if (interfaceType == StringTable.Get(2519))
                     {
-                        this.boxes.Add(new EditBox(LIST_XELEMENT, table, this));
+                        this.boxes.Add(new EditBox(boxXml, table, this));
                     }
                     else if (interfaceType == StringTable.Get(2528))
                     {
-                        this.boxes.Add(new DetailBox(LIST_XELEMENT, table, this));
+                        this.boxes.Add(new DetailBox(boxXml, table, this));
                     }
                     else if (interfaceType == StringTable.Get(2541))
                     {
-                        this.boxes.Add(new DeleteBox(LIST_XELEMENT, table, this));
+                        this.boxes.Add(new DeleteBox(boxXml, table, this));
                     }
                     else
                     {
@@ -551,22 +551,22 @@ namespace A
                 }
                 else
                 {
-                    string interfaceType = (string)LIST_XELEMENT.Attribute(StringTable.Get(587));
+                    string interfaceType = (string)boxXml.Attribute(StringTable.Get(587));
                     if (interfaceType == StringTable.Get(2649))
                     {
-                        this.boxes.Add(new QueryBox(LIST_XELEMENT, this));
+                        this.boxes.Add(new QueryBox(boxXml, this));
                     }
                     else if (interfaceType == StringTable.Get(2660))
                     {
-                        this.boxes.Add(new QueryDetailBox(LIST_XELEMENT, this));
+                        this.boxes.Add(new QueryDetailBox(boxXml, this));
                     }
                     else if (interfaceType == StringTable.Get(2683))
                     {
-                        this.boxes.Add(new MenuBox(LIST_XELEMENT, this));
+                        this.boxes.Add(new MenuBox(boxXml, this));
                     }
                     else if (interfaceType == StringTable.Get(2692))
                     {
-                        this.boxes.Add(new SigninBox(LIST_XELEMENT, this));
+                        this.boxes.Add(new SigninBox(boxXml, this));
                     }
                     else if (interfaceType != StringTable.Get(2810))
                     {
@@ -574,13 +574,13 @@ namespace A
                     }
                 }
 
-                dbView view = this.dbViews.Find(v => v.GUID == (string)LIST_XELEMENT.Element(StringTable.Get(6582)));
+                dbView view = this.dbViews.Find(v => v.GUID == (string)boxXml.Element(StringTable.Get(6582)));
                 if (view != null)
                 {
-                    string viewInterfaceType = (string)LIST_XELEMENT.Attribute(StringTable.Get(587));
+                    string viewInterfaceType = (string)boxXml.Attribute(StringTable.Get(587));
                     if (viewInterfaceType == StringTable.Get(2810))
                     {
-                        this.boxes.Add(new ViewDataBox(LIST_XELEMENT, view, this));
+                        this.boxes.Add(new ViewDataBox(boxXml, view, this));
                     }
                 }
             }
@@ -589,17 +589,17 @@ namespace A
         private void loadPlugIns(XElement projectXml)
         {
             List<string> pluginDirectories = fileDirIO.getDirectoriesList(fileDirIO.pluginDir);
-            foreach (string LIST_STRING in pluginDirectories)
+            foreach (string pluginDirectory in pluginDirectories)
             {
-                this.plugIns.Add(new qsPlugIn(LIST_STRING, this));
+                this.plugIns.Add(new qsPlugIn(pluginDirectory, this));
             }
         }
 
         private void loadExtObjects(XElement projectXml)
         {
-            foreach (XElement LIST_XELEMENT in projectXml.Descendants(StringTable.Get(2827)))
+            foreach (XElement extObjectXml in projectXml.Descendants(StringTable.Get(2827)))
             {
-                this.extObjects.Add(new extObject(LIST_XELEMENT));
+                this.extObjects.Add(new extObject(extObjectXml));
             }
         }
 
@@ -630,10 +630,10 @@ namespace A
             this.previewEditorPath = PreviewDirPath + StringTable.Get(3539);
             paypalEmail = projectXml.Element(StringTable.Get(3598)) != null ? (string)projectXml.Element(StringTable.Get(3598)) : "";
             this.language = new PHP();
-            foreach (qsBox LIST_BASEINTERFACE in this.boxes)
+            foreach (qsBox box in this.boxes)
             {
-                LIST_BASEINTERFACE.items.Clear();
-                LIST_BASEINTERFACE.customCode.Clear();
+                box.items.Clear();
+                box.customCode.Clear();
             }
 
             this.boxes.Clear();
@@ -692,7 +692,7 @@ namespace A
             this.smtpPort = projectXml.Element(StringTable.Get(4726)) == null ? StringTable.Get(4743) : (string)projectXml.Element(StringTable.Get(4726));
             loadTables(projectXml);
             loadViews(projectXml);
-            loadFCItems(projectXml);
+            loadQueries(projectXml);
             loadExtObjects(projectXml);
             loadPlugIns(projectXml);
             loadInterfaces(projectXml);
@@ -752,43 +752,43 @@ namespace A
             projectElement.Add(new XElement(StringTable.Get(3686), compressCSSonPublish));
             projectElement.Add(new XElement(StringTable.Get(3598), paypalEmail));
             XElement groupsElement = new XElement(StringTable.Get(2343));
-            foreach (qsGroup LIST_QSGROUP in this.groups)
+            foreach (qsGroup group in this.groups)
             {
-                groupsElement.Add(LIST_QSGROUP.saveGroup());
+                groupsElement.Add(group.saveGroup());
             }
 
             projectElement.Add(groupsElement);
             XElement tablesElement = new XElement(StringTable.Get(2452));
-            foreach (dbTable LIST_DBTABLE in this.dbTables)
+            foreach (dbTable table in this.dbTables)
             {
-                tablesElement.Add(LIST_DBTABLE.saveTable());
+                tablesElement.Add(table.saveTable());
             }
 
             projectElement.Add(tablesElement);
             XElement viewsElement = new XElement(StringTable.Get(4774));
-            foreach (dbView LIST_DBVIEW in this.dbViews)
+            foreach (dbView view in this.dbViews)
             {
-                viewsElement.Add(LIST_DBVIEW.saveView());
+                viewsElement.Add(view.saveView());
             }
 
             projectElement.Add(viewsElement);
-            XElement fcElement = new XElement(StringTable.Get(4785));
-            foreach (qsQuery LIST_FC in this.dbQueries)
+            XElement queriesElement = new XElement(StringTable.Get(4785));
+            foreach (qsQuery query in this.dbQueries)
             {
-                fcElement.Add(LIST_FC.serialize());
+                queriesElement.Add(query.serialize());
             }
 
-            projectElement.Add(fcElement);
+            projectElement.Add(queriesElement);
             XElement interfacesElement = new XElement(StringTable.Get(2465));
-            foreach (var LIST_BASEINTERFACE in this.boxes)
+            foreach (var box in this.boxes)
             {
-                interfacesElement.Add(LIST_BASEINTERFACE.genXML());
+                interfacesElement.Add(box.genXML());
             }
 
             projectElement.Add(interfacesElement);
-            foreach (extObject LIST_EXTOBJECT in this.extObjects)
+            foreach (extObject extObj in this.extObjects)
             {
-                projectElement.Add(LIST_EXTOBJECT.saveExtObject());
+                projectElement.Add(extObj.saveExtObject());
             }
 
             string filePath = projectDirectory + StringTable.Get(3621) + this.fileName;
