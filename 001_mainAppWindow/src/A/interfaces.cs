@@ -88,7 +88,7 @@ namespace A {
     JB = 33685760,
   }
   internal interface IBoxLayout {
-    void saveLayouts(string tab, pageDivBox divBox);
+    void saveLayouts(string pageName, pageDivBox divBox);
     void returnLayoutXML(XElement element);
   }
   [Flags]

@@ -87,8 +87,8 @@ namespace A
         private string _overlayWidth;   // should be [width, (prefix)percent, (suffix)%, empty(for auto)]
         private string _overlayMinHeight;   // shoud be [height, (prefix)percent, (suffix)%, empty(for auto)]
 
-        public abstract void saveLayouts(string layPath, pageDivBox owner);
-        public virtual void returnLayoutXML(XElement im) { }    // boxes that keep no layout XML of their own leave it
+        public abstract void saveLayouts(string pageName, pageDivBox divBox);
+        public virtual void returnLayoutXML(XElement element) { }    // boxes that keep no layout XML of their own leave it
 
         // fields that may appear on the views that relate to them
         public List<XML_ItemProperty> formViewProps = new List<XML_ItemProperty>();
@@ -113,7 +113,7 @@ namespace A
 
         public qsBox() { }
 
-        public qsBox(XElement im, dbTable blh)
+        public qsBox(XElement boxXml, dbTable table)
         {
 
             // if we get here something's gone horribly wrong!
@@ -121,59 +121,59 @@ namespace A
             theMsg.ShowDialog();
         }
 
-        public qsBox(XElement im, qsProject proj)
+        public qsBox(XElement boxXml, qsProject proj)
         {
             theProject = proj;
 
             // general properties
-            BoxType = (string)im.Attribute(PHPConstants.z_typeAttribute);
-            Name = (string)im.Element(PHPConstants.z_itemNameTag);
+            BoxType = (string)boxXml.Attribute(PHPConstants.z_typeAttribute);
+            Name = (string)boxXml.Element(PHPConstants.z_itemNameTag);
             localName = Name;      // table box local name pass through;
             tableWrapperDivID = (Name ?? "").Replace(" ", "_").ToLower();
-            GUID = (string)im.Element(PHPConstants.z_itemGUIDTag);
-            sourceGUID = (string)im.Element(PHPConstants.z_itemSourceTag);
+            GUID = (string)boxXml.Element(PHPConstants.z_itemGUIDTag);
+            sourceGUID = (string)boxXml.Element(PHPConstants.z_itemSourceTag);
 
-            existingTableLayout = (string)im.Element(PHPConstants.z_itemExistingTableLayoutTag);
-            newTableLayout = (string)im.Element(PHPConstants.z_itemNewTableLayoutTag);
-            existingCardLayout = (string)im.Element(PHPConstants.z_itemExistingCardLayoutTag);
-            newCardLayout = (string)im.Element(PHPConstants.z_itemNewCardLayoutTag);
-            tableCaption = (string)im.Element(PHPConstants.z_tabCaptionTag);
+            existingTableLayout = (string)boxXml.Element(PHPConstants.z_itemExistingTableLayoutTag);
+            newTableLayout = (string)boxXml.Element(PHPConstants.z_itemNewTableLayoutTag);
+            existingCardLayout = (string)boxXml.Element(PHPConstants.z_itemExistingCardLayoutTag);
+            newCardLayout = (string)boxXml.Element(PHPConstants.z_itemNewCardLayoutTag);
+            tableCaption = (string)boxXml.Element(PHPConstants.z_tabCaptionTag);
             tableName = tableCaption;
 
             // session :   should default to blank and level 0
-            securityBoxGUID = (string)im.Element(PHPConstants.z_sessionGUIDTag);
-            securityLevel = im.Element(PHPConstants.z_sessionLevelTag) == null ? 0 : (int)im.Element(PHPConstants.z_sessionLevelTag);
+            securityBoxGUID = (string)boxXml.Element(PHPConstants.z_sessionGUIDTag);
+            securityLevel = boxXml.Element(PHPConstants.z_sessionLevelTag) == null ? 0 : (int)boxXml.Element(PHPConstants.z_sessionLevelTag);
 
             // for form box
-            addBoxHorz = (im.Element(PHPConstants.z_itemAddBoxHorzTag) == null ? false : (bool)im.Element(PHPConstants.z_itemAddBoxHorzTag));
-            allowAddAsNew = im.Element(PHPConstants.z_allowAddAsNewTag) == null ? false : (bool)im.Element(PHPConstants.z_allowAddAsNewTag);
+            addBoxHorz = (boxXml.Element(PHPConstants.z_itemAddBoxHorzTag) == null ? false : (bool)boxXml.Element(PHPConstants.z_itemAddBoxHorzTag));
+            allowAddAsNew = boxXml.Element(PHPConstants.z_allowAddAsNewTag) == null ? false : (bool)boxXml.Element(PHPConstants.z_allowAddAsNewTag);
 
             // for overlays
-            overlayWidth = (im.Element(PHPConstants.z_itemOverlayWidthTag) == null ? "" : (string)im.Element(PHPConstants.z_itemOverlayWidthTag));
-            overlayMinHeight = (im.Element(PHPConstants.z_itemOverlayMinHeightTag) == null ? "" : (string)im.Element(PHPConstants.z_itemOverlayMinHeightTag));
+            overlayWidth = (boxXml.Element(PHPConstants.z_itemOverlayWidthTag) == null ? "" : (string)boxXml.Element(PHPConstants.z_itemOverlayWidthTag));
+            overlayMinHeight = (boxXml.Element(PHPConstants.z_itemOverlayMinHeightTag) == null ? "" : (string)boxXml.Element(PHPConstants.z_itemOverlayMinHeightTag));
 
             if (BoxType == PHPConstants.z_formViewBoxType || BoxType == PHPConstants.z_dataViewBoxType)
             {
-                pagerPlacement = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerPlacementTag);
-                pagerAlignment = ((string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerAlignmentTag) == null ? PHPConstants.z_defaultPagerAlignment : (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerAlignmentTag));
-                pagerStyleName = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerStyleTag);
+                pagerPlacement = (string)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerPlacementTag);
+                pagerAlignment = ((string)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerAlignmentTag) == null ? PHPConstants.z_defaultPagerAlignment : (string)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerAlignmentTag));
+                pagerStyleName = (string)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerStyleTag);
                 if (string.IsNullOrEmpty(pagerStyleName))
                 {
                     pagerStyleName = PHPConstants.z_defaultPagerStyle;
                 }
                 newPagerStyleName = pagerStyleName;
-                pagerMidRange = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerMidRangeTag);
-                pagerDisplayItemsPerPage = (bool)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerItemsPerPageTag);
-                pagerDisplayJumpMenu = (bool)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerJumpMenuTag);
-                pagerAllowShowAll = (bool)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerShowAllTag);
-                pagerItemsPerPageSet = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerValuesTag);
-                pagerDefaultItemsPerPage = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerDefaultTag);
+                pagerMidRange = (string)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerMidRangeTag);
+                pagerDisplayItemsPerPage = (bool)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerItemsPerPageTag);
+                pagerDisplayJumpMenu = (bool)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerJumpMenuTag);
+                pagerAllowShowAll = (bool)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerShowAllTag);
+                pagerItemsPerPageSet = (string)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerValuesTag);
+                pagerDefaultItemsPerPage = (string)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerDefaultTag);
 
             }
-            readViews(im);
+            readViews(boxXml);
         }
 
-        public qsBox(XElement im, string sGUID, qsProject proj)
+        public qsBox(XElement boxXml, string sGUID, qsProject proj)
         {
             theProject = proj;
             dbTable localTable;
@@ -181,39 +181,39 @@ namespace A
 
             sourceGUID = sGUID;
             // read the keyItemGUID from the table maker manifast - we will ignore it for our own manifiest as it needs to be re-calculated
-            keyItemGUID = (string)im.Element(PHPConstants.z_itemKeyGUIDTag);
+            keyItemGUID = (string)boxXml.Element(PHPConstants.z_itemKeyGUIDTag);
 
 
 
 
             // general properties
-            BoxType = (string)im.Attribute(PHPConstants.z_typeAttribute);
-            Name = (string)im.Element(PHPConstants.z_itemNameTag);
+            BoxType = (string)boxXml.Attribute(PHPConstants.z_typeAttribute);
+            Name = (string)boxXml.Element(PHPConstants.z_itemNameTag);
             localName = Name;      // table box local name pass through;
-            GUID = (string)im.Element(PHPConstants.z_itemGUIDTag);
-            sourceGUID = (string)im.Element(PHPConstants.z_itemSourceTag);
+            GUID = (string)boxXml.Element(PHPConstants.z_itemGUIDTag);
+            sourceGUID = (string)boxXml.Element(PHPConstants.z_itemSourceTag);
 
-            existingTableLayout = (string)im.Element(PHPConstants.z_itemExistingTableLayoutTag);
-            newTableLayout = (string)im.Element(PHPConstants.z_itemNewTableLayoutTag);
-            existingCardLayout = (string)im.Element(PHPConstants.z_itemExistingCardLayoutTag);
-            newCardLayout = (string)im.Element(PHPConstants.z_itemNewCardLayoutTag);
-            tableCaption = (string)im.Element(PHPConstants.z_tabCaptionTag);
+            existingTableLayout = (string)boxXml.Element(PHPConstants.z_itemExistingTableLayoutTag);
+            newTableLayout = (string)boxXml.Element(PHPConstants.z_itemNewTableLayoutTag);
+            existingCardLayout = (string)boxXml.Element(PHPConstants.z_itemExistingCardLayoutTag);
+            newCardLayout = (string)boxXml.Element(PHPConstants.z_itemNewCardLayoutTag);
+            tableCaption = (string)boxXml.Element(PHPConstants.z_tabCaptionTag);
 
 
             // session :   should default to blank and level 0
-            securityBoxGUID = (string)im.Element(PHPConstants.z_sessionGUIDTag);
-            securityLevel = im.Element(PHPConstants.z_sessionLevelTag) == null ? 0 : (int)im.Element(PHPConstants.z_sessionLevelTag);
+            securityBoxGUID = (string)boxXml.Element(PHPConstants.z_sessionGUIDTag);
+            securityLevel = boxXml.Element(PHPConstants.z_sessionLevelTag) == null ? 0 : (int)boxXml.Element(PHPConstants.z_sessionLevelTag);
 
             // for form box
-            addBoxHorz = (im.Element(PHPConstants.z_itemAddBoxHorzTag) == null ? false : (bool)im.Element(PHPConstants.z_itemAddBoxHorzTag));
-            allowAddAsNew = im.Element(PHPConstants.z_allowAddAsNewTag) == null ? false : (bool)im.Element(PHPConstants.z_allowAddAsNewTag);
-            childHeight = (im.Element(PHPConstants.z_itemChildHeightTag) == null ? PHPConstants.z_defaultChildHeight : (string)im.Element(PHPConstants.z_itemChildHeightTag));
+            addBoxHorz = (boxXml.Element(PHPConstants.z_itemAddBoxHorzTag) == null ? false : (bool)boxXml.Element(PHPConstants.z_itemAddBoxHorzTag));
+            allowAddAsNew = boxXml.Element(PHPConstants.z_allowAddAsNewTag) == null ? false : (bool)boxXml.Element(PHPConstants.z_allowAddAsNewTag);
+            childHeight = (boxXml.Element(PHPConstants.z_itemChildHeightTag) == null ? PHPConstants.z_defaultChildHeight : (string)boxXml.Element(PHPConstants.z_itemChildHeightTag));
             // for overlays
-            overlayWidth = (im.Element(PHPConstants.z_itemOverlayWidthTag) == null ? "" : (string)im.Element(PHPConstants.z_itemOverlayWidthTag));
-            overlayMinHeight = (im.Element(PHPConstants.z_itemOverlayMinHeightTag) == null ? "" : (string)im.Element(PHPConstants.z_itemOverlayMinHeightTag));
+            overlayWidth = (boxXml.Element(PHPConstants.z_itemOverlayWidthTag) == null ? "" : (string)boxXml.Element(PHPConstants.z_itemOverlayWidthTag));
+            overlayMinHeight = (boxXml.Element(PHPConstants.z_itemOverlayMinHeightTag) == null ? "" : (string)boxXml.Element(PHPConstants.z_itemOverlayMinHeightTag));
 
             // OK, now some things set up with a dbTable in mind
-            localTable = theProject.dbTables.Find(delegate (dbTable T) { return T.GUID == sourceGUID; });
+            localTable = theProject.dbTables.Find(delegate (dbTable table) { return table.GUID == sourceGUID; });
             tableName = localTable.Name;
 
             // names etc
@@ -225,24 +225,24 @@ namespace A
             // pager details for items view
             if (BoxType == PHPConstants.z_itemsBoxType)
             {
-                pagerPlacement = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerPlacementTag);
-                pagerAlignment = ((string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerAlignmentTag) == null ? PHPConstants.z_defaultPagerAlignment : (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerAlignmentTag));
-                pagerStyleName = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerStyleTag);
+                pagerPlacement = (string)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerPlacementTag);
+                pagerAlignment = ((string)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerAlignmentTag) == null ? PHPConstants.z_defaultPagerAlignment : (string)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerAlignmentTag));
+                pagerStyleName = (string)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerStyleTag);
                 if (string.IsNullOrEmpty(pagerStyleName))
                 {
                     pagerStyleName = PHPConstants.z_defaultPagerStyle;
                 }
                 newPagerStyleName = pagerStyleName;
-                pagerMidRange = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerMidRangeTag);
-                pagerDisplayItemsPerPage = (bool)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerItemsPerPageTag);
-                pagerDisplayJumpMenu = (bool)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerJumpMenuTag);
-                pagerAllowShowAll = (bool)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerShowAllTag);
-                pagerItemsPerPageSet = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerValuesTag);
-                pagerDefaultItemsPerPage = (string)im.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerDefaultTag);
+                pagerMidRange = (string)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerMidRangeTag);
+                pagerDisplayItemsPerPage = (bool)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerItemsPerPageTag);
+                pagerDisplayJumpMenu = (bool)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerJumpMenuTag);
+                pagerAllowShowAll = (bool)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerShowAllTag);
+                pagerItemsPerPageSet = (string)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerValuesTag);
+                pagerDefaultItemsPerPage = (string)boxXml.Element(PHPConstants.z_viewPagerTag).Element(PHPConstants.z_pagerDefaultTag);
 
 
             }
-            readViews(im);
+            readViews(boxXml);
         }
 
         // general properties
@@ -361,7 +361,7 @@ namespace A
                 case PHPConstants.z_formViewBoxType:
                 case PHPConstants.z_dataViewBoxType:
 
-                    htmlBox.Add(fAviewGen());    // the Pager Part
+                    htmlBox.Add(pagerViewGen());    // the Pager Part
                     htmlBox.Add(formViewGen());    // the fields for display when in view mode
 
                     break;
@@ -378,7 +378,7 @@ namespace A
                     break;
                 case PHPConstants.z_queryViewBoxType:
                     htmlBox.Add(new XElement(PHPConstants.z_tabEditCaptionTag, new XCData(tableEditCaption)));
-                    htmlBox.Add(fTquerygen());
+                    htmlBox.Add(queryViewGen());
 
                     break;
                 default:
@@ -388,11 +388,11 @@ namespace A
             // for each item we use generated header and WriteXML 
             XElement htmlItems = new XElement(PHPConstants.z_itemsTag);
 
-            var orderedAC = items.OrderBy(A => A.Index);
-            foreach (qsItem tmpAC in orderedAC)
+            var orderedItems = items.OrderBy(item => item.Index);
+            foreach (qsItem item in orderedItems)
             {
 
-                htmlItems.Add(new XComment("Start of Component " + tmpAC.Name + " Setup"));
+                htmlItems.Add(new XComment("Start of Component " + item.Name + " Setup"));
                 switch (BoxType)
                 {
                     case PHPConstants.z_itemsBoxType:
@@ -400,10 +400,10 @@ namespace A
                     case PHPConstants.z_queryViewBoxType:
                     case PHPConstants.z_deleteViewBoxType:
                     case PHPConstants.z_detailViewBoxType:
-                        htmlItems.Add(tmpAC.getItemXMLForCSV());
+                        htmlItems.Add(item.getItemXMLForCSV());
                         break;
                     default:
-                        htmlItems.Add(tmpAC.getItemXML());
+                        htmlItems.Add(item.getItemXML());
                         break;
 
 
@@ -414,7 +414,7 @@ namespace A
             return htmlBox;
         }
 
-        private XElement fAviewGen()
+        private XElement pagerViewGen()
         {
             XElement htmlPagerProps = new XElement(PHPConstants.z_viewPagerTag, new object[]{
                     new XElement(PHPConstants.z_pagerPlacementTag, pagerPlacement),
@@ -505,7 +505,7 @@ namespace A
             return htmlLoginViewOptTag;
         }
 
-        private XElement fTquerygen()
+        private XElement queryViewGen()
         {
             XElement htmlQueryViewOptTag = new XElement(PHPConstants.z_queryViewOptTag);
             htmlQueryViewOptTag.Add(queryViewProps.Where(p => p.newValue != p.defaultValue).Select(p => new XElement(PHPConstants.z_optTag, new object[]{
@@ -536,16 +536,16 @@ namespace A
         }
 
         // what genXML writes beyond the general properties and the pager: read back so that a saved box loads with nothing lost
-        private void readViews(XElement im)
+        private void readViews(XElement boxXml)
         {
-            queryDetailsBoxName = (string)im.Element(PHPConstants.z_queryDetailTag);
-            if (im.Element(PHPConstants.z_itemChildHeightTag) != null)
+            queryDetailsBoxName = (string)boxXml.Element(PHPConstants.z_queryDetailTag);
+            if (boxXml.Element(PHPConstants.z_itemChildHeightTag) != null)
             {
-                childHeight = (string)im.Element(PHPConstants.z_itemChildHeightTag);
+                childHeight = (string)boxXml.Element(PHPConstants.z_itemChildHeightTag);
             }
             tableCaption = tableCaption ?? "";
-            tableEditCaption = (string)im.Element(PHPConstants.z_tabEditCaptionTag) ?? "";
-            XElement pager = im.Element(PHPConstants.z_viewPagerTag);
+            tableEditCaption = (string)boxXml.Element(PHPConstants.z_tabEditCaptionTag) ?? "";
+            XElement pager = boxXml.Element(PHPConstants.z_viewPagerTag);
             if (pager != null)
             {
                 pagerNextTxt = (string)pager.Element(PHPConstants.z_pagerNextTxtTag);
@@ -553,11 +553,11 @@ namespace A
                 pagerPageTxt = (string)pager.Element(PHPConstants.z_pagerPageTxtTag);
                 pagerJumpTxt = (string)pager.Element(PHPConstants.z_pagerJumpTxtTag);
             }
-            readOptions(im.Element(PHPConstants.z_itemOptTag), formViewProps, formViewValues);
-            readOptions(im.Element(PHPConstants.z_signUpOptTag), formViewProps, formViewValues);
-            readOptions(im.Element(PHPConstants.z_queryViewOptTag), queryViewProps, queryViewValues);
+            readOptions(boxXml.Element(PHPConstants.z_itemOptTag), formViewProps, formViewValues);
+            readOptions(boxXml.Element(PHPConstants.z_signUpOptTag), formViewProps, formViewValues);
+            readOptions(boxXml.Element(PHPConstants.z_queryViewOptTag), queryViewProps, queryViewValues);
 
-            XElement nav = im.Element(PHPConstants.z_itemsNavTag);
+            XElement nav = boxXml.Element(PHPConstants.z_itemsNavTag);
             if (nav != null)
             {
                 foreach (XElement navElement in nav.Elements(PHPConstants.z_navTag))
@@ -570,9 +570,9 @@ namespace A
                 }
                 readOptions(nav, navViewProps, navViewValues);
             }
-            menuOrientation = (string)im.Element(PHPConstants.z_menuOrientationTag);
+            menuOrientation = (string)boxXml.Element(PHPConstants.z_menuOrientationTag);
 
-            XElement login = im.Element(PHPConstants.z_itemLoginTag);
+            XElement login = boxXml.Element(PHPConstants.z_itemLoginTag);
             if (login != null)
             {
                 signinTable = (string)login.Element(PHPConstants.z_loginUserFileTag);
@@ -633,9 +633,9 @@ namespace A
         }
 
         // items of a box element (element name and item loading as DeleteBox does); with columns every column item must match a column of the table
-        protected void loadItems(XElement im, List<DBClassLibrary.dataBaseColumn> columns)
+        protected void loadItems(XElement boxXml, List<DBClassLibrary.dataBaseColumn> columns)
         {
-            foreach (XElement itemElement in im.Descendants(PHPConstants.z_itemsTag).Descendants(StringTable.Get(578)))
+            foreach (XElement itemElement in boxXml.Descendants(PHPConstants.z_itemsTag).Descendants(StringTable.Get(578)))
             {
                 qsItem item = new qsItem(itemElement, this);
                 if (columns != null && item.dbColType && !item.isUserItem)    // a user item (newUserItem) names no column
