@@ -63,71 +63,71 @@ namespace A
             
             this.queryStr = Regex.Replace(queryStr, StringTable.Get(19964), StringTable.Get(8317));
 
-            string whereStr = this.queryStr.getStrBetweenTagsNoCase(StringTable.Get(54027), StringTable.Get(54042), false);
-            char[] ca = whereStr.ToCharArray();
+            string columnsStr = this.queryStr.getStrBetweenTagsNoCase(StringTable.Get(54027), StringTable.Get(54042), false);
+            char[] chars = columnsStr.ToCharArray();
 
-            var tempList = new List<string>();
-            bool isOther = false;
-            string tempStr = "";
-            string selStr = "";
-            string returnStr = "";
-            int inten = 0;
+            var columns = new List<string>();
+            bool isExpression = false;
+            string column = "";
+            string alias = "";
+            string joinedColumns = "";
+            int depth = 0;
             int i = 0;
 
 
 
-            foreach (char c in ca) {
-                bool newStr = false;
+            foreach (char c in chars) {
+                bool isComma = false;
                 switch (c) {
                     case '(':
-                        inten++;
-                        isOther = true;
+                        depth++;
+                        isExpression = true;
                         break;
                     case ')':
-                        inten--;
+                        depth--;
                         break;
                     case ',':
-                        newStr = true;
+                        isComma = true;
                         break;
                     case '.':
-                        isOther = true;
+                        isExpression = true;
                         break;
                 }
 
-                if (newStr && inten == 0) {
-                    tempStr = Regex.Replace(tempStr, StringTable.Get(19964), StringTable.Get(8317)).Trim();
-                    selStr = "";
+                if (isComma && depth == 0) {
+                    column = Regex.Replace(column, StringTable.Get(19964), StringTable.Get(8317)).Trim();
+                    alias = "";
 
-                    if (isOther) {
-                        if (!tempStr.Contains(StringTable.Get(27669),StringComparison.OrdinalIgnoreCase)) {
-                            selStr = StringTable.Get(54055) + i.ToString() + StringTable.Get(27678);
+                    if (isExpression) {
+                        if (!column.Contains(StringTable.Get(27669),StringComparison.OrdinalIgnoreCase)) {
+                            alias = StringTable.Get(54055) + i.ToString() + StringTable.Get(27678);
                             i++;
                         }
                     }
-                    tempList.Add(tempStr + selStr);
-                    returnStr += tempList.Last() + StringTable.Get(5791);
-                    tempStr = "";
-                    isOther = false;
+                    columns.Add(column + alias);
+                    joinedColumns += columns.Last() + StringTable.Get(5791);
+                    column = "";
+                    isExpression = false;
                     continue;
                 }
-                tempStr = tempStr + c;
+                column = column + c;
             }
 
-            selStr = "";
-            if (isOther) {
-                if (!tempStr.Contains(StringTable.Get(27669), StringComparison.OrdinalIgnoreCase)) {
-                    selStr = StringTable.Get(54055) + i.ToString() + StringTable.Get(27678);
+            alias = "";
+            if (isExpression) {
+                if (!column.Contains(StringTable.Get(27669), StringComparison.OrdinalIgnoreCase)) {
+                    alias = StringTable.Get(54055) + i.ToString() + StringTable.Get(27678);
                 }
             }
-            tempList.Add(Regex.Replace(tempStr, StringTable.Get(19964), StringTable.Get(8317)).Trim() + selStr);
+            columns.Add(Regex.Replace(column, StringTable.Get(19964), StringTable.Get(8317)).Trim() + alias);
 
-            this.queryStr = this.queryStr.Replace(whereStr, StringTable.Get(8317) + returnStr + tempList.Last() + StringTable.Get(8317));
+            this.queryStr = this.queryStr.Replace(columnsStr, StringTable.Get(8317) + joinedColumns + columns.Last() + StringTable.Get(8317));
             this.queryStr = this.queryStr.Replace(StringTable.Get(6195), StringTable.Get(29150));
 
-            TreeViewItem retItem = new TreeViewItem();
+            TreeViewItem treeNode = new TreeViewItem();
 
             if (type == StringTable.Get(2649)) {
-                var queryBoxElement = createProject.createBox(tempList, StringTable.Get(2649), Name, GUID);
+                var queryBoxElement = createProject.createBox(columns, StringTable.Get(2649), Name, GUID);
                 var itemDefaultElement = new XElement(createProject.createBoxItem(StringTable.Get(2528), false, false));
                 itemDefaultElement.Element(StringTable.Get(718)).Value = StringTable.Get(23598);
                 queryBoxElement.Element(StringTable.Get(7055)).Add(itemDefaultElement);
@@ -139,53 +139,53 @@ namespace A
 
                 var queryBoxHeader = new mainAppWindow.treeItemQueryBox(project, actions);
                 queryBoxHeader.DataContext = queryBox;
-                retItem.Header = queryBoxHeader;
+                treeNode.Header = queryBoxHeader;
 
-                retItem.Tag = queryBox.GUID;
-                queryBox.boxNode = retItem;
+                treeNode.Tag = queryBox.GUID;
+                queryBox.boxNode = treeNode;
                 
-                retItem.Selected += actions.trvBox_Selected;
+                treeNode.Selected += actions.trvBox_Selected;
                 
                 foreach (qsItem item in queryBox.items) {
                     
-                    var itemHeaderS = new treeItemItem();
-                    itemHeaderS.DataContext = item;
-                    var newItemS = new TreeViewItem();
-                    newItemS.Header = itemHeaderS;
-                    TreeViewItem treeNodeS = newItemS;
+                    var itemHeader = new treeItemItem();
+                    itemHeader.DataContext = item;
+                    var itemNode = new TreeViewItem();
+                    itemNode.Header = itemHeader;
+                    TreeViewItem treeNodeS = itemNode;
                     treeNodeS.Selected += actions.trvItem_Selected;
-                    int index = retItem.Items.Add(treeNodeS);
+                    int index = treeNode.Items.Add(treeNodeS);
                 }
             }
 
             else {
-                var queryBoxElement = mainAppWindow.createProject.createBox(tempList, StringTable.Get(2660), Name, GUID);
+                var queryBoxElement = mainAppWindow.createProject.createBox(columns, StringTable.Get(2660), Name, GUID);
                 var queryBox = new QueryDetailBox(queryBoxElement, project);
                 boxGUID = queryBox.GUID;
 
                 project.dbQueries.Add(this);
                 project.boxes.Add(queryBox);
 
-                var dQueryBoxHeader = new mainAppWindow.treeItemQueryDetailBox(project, actions);
-                dQueryBoxHeader.DataContext = queryBox;
-                retItem.Header = dQueryBoxHeader;
+                var queryDetailBoxHeader = new mainAppWindow.treeItemQueryDetailBox(project, actions);
+                queryDetailBoxHeader.DataContext = queryBox;
+                treeNode.Header = queryDetailBoxHeader;
  
-                retItem.Tag = queryBox.GUID;
-                queryBox.boxNode = retItem;
+                treeNode.Tag = queryBox.GUID;
+                queryBox.boxNode = treeNode;
 
-                retItem.Selected += actions.trvBox_Selected;
+                treeNode.Selected += actions.trvBox_Selected;
 
                 foreach (qsItem item in queryBox.items) {
-                    var itemHeaderD = new treeItemItem();
-                    itemHeaderD.DataContext = item;
-                    var newItemD = new TreeViewItem();
-                    newItemD.Header = itemHeaderD;
-                    TreeViewItem treeNodeD = newItemD;
+                    var itemHeader = new treeItemItem();
+                    itemHeader.DataContext = item;
+                    var itemNode = new TreeViewItem();
+                    itemNode.Header = itemHeader;
+                    TreeViewItem treeNodeD = itemNode;
                     treeNodeD.Selected += actions.trvItem_Selected;
-                    int index = retItem.Items.Add(treeNodeD);
+                    int index = treeNode.Items.Add(treeNodeD);
                 }
             }
-            return retItem;
+            return treeNode;
         }
     }
 }
