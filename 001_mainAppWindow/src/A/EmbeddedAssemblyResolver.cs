@@ -38,21 +38,21 @@ namespace A
                     {
                         try
                         {
-                            Assembly ab = Assembly.GetExecutingAssembly();
-                            string fileMid = Path.Combine(Path.GetDirectoryName(ab.Location), myResources[j]);
-                            if (!File.Exists(fileMid))
+                            Assembly assembly = Assembly.GetExecutingAssembly();
+                            string filePath = Path.Combine(Path.GetDirectoryName(assembly.Location), myResources[j]);
+                            if (!File.Exists(filePath))
                             {
-                                foreach (string strName in ab.GetManifestResourceNames())
+                                foreach (string manifestName in assembly.GetManifestResourceNames())
                                 {
-                                    if (strName == myResources[j+1])
+                                    if (manifestName == myResources[j+1])
                                     {
-                                        using (Stream myStream = ab.GetManifestResourceStream(strName))
+                                        using (Stream stream = assembly.GetManifestResourceStream(manifestName))
                                         {
-                                            byte[] buffer = StreamHelper.ReadAll(myStream);
+                                            byte[] buffer = StreamHelper.ReadAll(stream);
 
-                                            using (FileStream fsOut = new FileStream(fileMid, FileMode.Create, FileAccess.Write))
+                                            using (FileStream output = new FileStream(filePath, FileMode.Create, FileAccess.Write))
                                             {
-                                                fsOut.Write(buffer, 0, buffer.Length);
+                                                output.Write(buffer, 0, buffer.Length);
                                             }
                                         }
                                     }
@@ -67,60 +67,60 @@ namespace A
                     }
                     else
                     {
-                        Secure00[myResources[j]] = myResources[j+1];
+                        assemblyResources[myResources[j]] = myResources[j+1];
                     }
                 }
                 
             }
 
-			AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(SecureEventHandler);
+			AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(ResolveAssembly);
         }
 
-		static private Assembly SecureEventHandler(Object sender, ResolveEventArgs args) {
-			lock (Secure01) {
-				Assembly assObj = null;
-				String AssName = args.Name;
-				string strAssName = string.Empty;
+		static private Assembly ResolveAssembly(Object sender, ResolveEventArgs args) {
+			lock (loadedAssemblies) {
+				Assembly assembly = null;
+				String assemblyName = args.Name;
+				string resourceName = string.Empty;
 
-				foreach(String strKey in Secure00.Keys) {
-					if(strKey.StartsWith(AssName)) {
-						assObj = Secure01[strKey] as Assembly;
-						if(assObj != null) {
-							return assObj;
+				foreach(String key in assemblyResources.Keys) {
+					if(key.StartsWith(assemblyName)) {
+						assembly = loadedAssemblies[key] as Assembly;
+						if(assembly != null) {
+							return assembly;
 						}
 						else {
-							strAssName = Secure00[strKey] as string;
-							AssName = strKey;    // the assembly is kept under the key it is looked up by
+							resourceName = assemblyResources[key] as string;
+							assemblyName = key;    // the assembly is kept under the key it is looked up by
 							break;
 						}
 					}
 				}
-				if(strAssName.Length == 0) {
+				if(resourceName.Length == 0) {
 					return null;
 				}
 
-				Assembly a = System.Reflection.Assembly.GetExecutingAssembly();
+				Assembly executingAssembly = System.Reflection.Assembly.GetExecutingAssembly();
 
-				foreach (string strName in a.GetManifestResourceNames())
+				foreach (string manifestName in executingAssembly.GetManifestResourceNames())
 				{
-					if (strName == strAssName)
+					if (manifestName == resourceName)
 					{
 						byte[] buffer;
-						using (Stream myStream = a.GetManifestResourceStream(strName)) {
-							buffer = StreamHelper.ReadAll(myStream);
+						using (Stream stream = executingAssembly.GetManifestResourceStream(manifestName)) {
+							buffer = StreamHelper.ReadAll(stream);
 						}
 
-                        byte[] buffer2 = null;
+                        byte[] symbolBuffer = null;
                         try
                         {
-                            String secName = strAssName + StringTable.Get(34443);
-                            foreach (string strName2 in a.GetManifestResourceNames())
+                            String symbolResourceName = resourceName + StringTable.Get(34443);
+                            foreach (string symbolManifestName in executingAssembly.GetManifestResourceNames())
                             {
-                                if (strName2 == secName)
+                                if (symbolManifestName == symbolResourceName)
                                 {
-                                    using (Stream myStream2 = a.GetManifestResourceStream(strName2))
+                                    using (Stream symbolStream = executingAssembly.GetManifestResourceStream(symbolManifestName))
                                     {
-                                        buffer2 = StreamHelper.ReadAll(myStream2);
+                                        symbolBuffer = StreamHelper.ReadAll(symbolStream);
                                     }
                                 }
                             }
@@ -129,29 +129,29 @@ namespace A
                         {
                         }
 
-						if(buffer2 == null) {
-							assObj = System.Reflection.Assembly.Load(buffer);
+						if(symbolBuffer == null) {
+							assembly = System.Reflection.Assembly.Load(buffer);
 						}
 						else {
                             try
                             {
-                                assObj = System.Reflection.Assembly.Load(buffer, buffer2);
+                                assembly = System.Reflection.Assembly.Load(buffer, symbolBuffer);
                             }
                             catch (Exception)
                             {
-                                assObj = System.Reflection.Assembly.Load(buffer);
+                                assembly = System.Reflection.Assembly.Load(buffer);
                             }
 						}
-						Secure01[AssName] = assObj;
-						return assObj;
+						loadedAssemblies[assemblyName] = assembly;
+						return assembly;
 					}
 				}
 				return null;
 			}
 		}
 
-		readonly private static Hashtable Secure01 = new Hashtable();
-		readonly private static Hashtable Secure00 = new Hashtable();
+		readonly private static Hashtable loadedAssemblies = new Hashtable();
+		readonly private static Hashtable assemblyResources = new Hashtable();
         #endregion
     }
 }
