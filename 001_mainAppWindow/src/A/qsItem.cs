@@ -143,12 +143,12 @@ namespace A
         {
      
         }
-        public qsItem(XElement theXML, qsBox theM)
+        public qsItem(XElement theXML, qsBox parentBox)
         {
             this.userExpression = "";
-            this.Parent = theM;
+            this.Parent = parentBox;
             loadItemFromXML(theXML);
-            if ((theM.BoxType == StringTable.Get(2503)) || (theM.BoxType == StringTable.Get(2649)) || (theM.BoxType == StringTable.Get(2660)) || (theM.BoxType == StringTable.Get(2528)) || (theM.BoxType == StringTable.Get(2541)))
+            if ((parentBox.BoxType == StringTable.Get(2503)) || (parentBox.BoxType == StringTable.Get(2649)) || (parentBox.BoxType == StringTable.Get(2660)) || (parentBox.BoxType == StringTable.Get(2528)) || (parentBox.BoxType == StringTable.Get(2541)))
             {
                 loadProductOptionItemFromXML(theXML);
             }
@@ -1739,52 +1739,52 @@ namespace A
             }
         }
         
-        private void loadItemFromXML(XElement theItem)
+        private void loadItemFromXML(XElement itemXml)
         {
-            this.GUID = (theItem.Element(StringTable.Get(605)) != null ? (string)theItem.Element(StringTable.Get(605)) : StringTable.Get(34615)
+            this.GUID = (itemXml.Element(StringTable.Get(605)) != null ? (string)itemXml.Element(StringTable.Get(605)) : StringTable.Get(34615)
                                                                                                         + Guid.NewGuid().ToString());
-            this.itemType = (string)theItem.Attribute(StringTable.Get(587));
-            this.Name = (string)theItem.Element(StringTable.Get(596));
-            this.displayName = (string)theItem.Element(StringTable.Get(614));
-            this.VarName = (string)theItem.Element(StringTable.Get(637));
+            this.itemType = (string)itemXml.Attribute(StringTable.Get(587));
+            this.Name = (string)itemXml.Element(StringTable.Get(596));
+            this.displayName = (string)itemXml.Element(StringTable.Get(614));
+            this.VarName = (string)itemXml.Element(StringTable.Get(637));
             this.handleNamesWithSquareBrackets();
-            this.Index = (int)theItem.Element(StringTable.Get(652));
-            this.dbColType = (bool)theItem.Element(StringTable.Get(663));
-            this.isUserItem = (bool)theItem.Element(StringTable.Get(682));
-            this.userExpression = theItem.Element(StringTable.Get(549)) == null ? "" : (string)theItem.Element(StringTable.Get(549));
-            XElement itemSecurity = theItem.Element(StringTable.Get(928));
+            this.Index = (int)itemXml.Element(StringTable.Get(652));
+            this.dbColType = (bool)itemXml.Element(StringTable.Get(663));
+            this.isUserItem = (bool)itemXml.Element(StringTable.Get(682));
+            this.userExpression = itemXml.Element(StringTable.Get(549)) == null ? "" : (string)itemXml.Element(StringTable.Get(549));
+            XElement itemSecurity = itemXml.Element(StringTable.Get(928));
             this.securityBoxGUID = (string)itemSecurity.Element(StringTable.Get(6835));
             this.securityLevel = (int)itemSecurity.Element(StringTable.Get(945));
-            this.sortByColumn = (bool)theItem.Element(StringTable.Get(750));
-            this.filterByColumn = (bool)theItem.Element(StringTable.Get(775));
-            this.cardLayoutMapping = (string)theItem.Element(StringTable.Get(804));
-            this.isUsed = (bool)theItem.Element(StringTable.Get(718));
+            this.sortByColumn = (bool)itemXml.Element(StringTable.Get(750));
+            this.filterByColumn = (bool)itemXml.Element(StringTable.Get(775));
+            this.cardLayoutMapping = (string)itemXml.Element(StringTable.Get(804));
+            this.isUsed = (bool)itemXml.Element(StringTable.Get(718));
         }
-        private void loadProductOptionItemFromXML(XElement theItem)
+        private void loadProductOptionItemFromXML(XElement itemXml)
         {
-            this.filterByText = (theItem.Element(StringTable.Get(34626)) == null ? true : (bool)theItem.Element(StringTable.Get(34626)));
-            this.startsWithFilter = theItem.Element(StringTable.Get(34651)) != null && (bool)theItem.Element(StringTable.Get(34651));
+            this.filterByText = (itemXml.Element(StringTable.Get(34626)) == null ? true : (bool)itemXml.Element(StringTable.Get(34626)));
+            this.startsWithFilter = itemXml.Element(StringTable.Get(34651)) != null && (bool)itemXml.Element(StringTable.Get(34651));
 
-            this.columnWidth = theItem.Element(StringTable.Get(34684)) == null ? "" : (string)theItem.Element(StringTable.Get(34684));
-            this.columnWidthScale = theItem.Element(StringTable.Get(35738)) == null ? StringTable.Get(12766) : (string)theItem.Element(StringTable.Get(35738));
-            this.columnFontWeight = (theItem.Element(StringTable.Get(34707)) == null ? "" : (string)theItem.Element(StringTable.Get(34707)));
-            this.columnFontStyle = (theItem.Element(StringTable.Get(34740)) == null ? "" : (string)theItem.Element(StringTable.Get(34740)));
-            this.columnFontVariant = (theItem.Element(StringTable.Get(34771)) == null ? "" : (string)theItem.Element(StringTable.Get(34771)));
-            this.columnBackGColour = (theItem.Element(StringTable.Get(34806)) == null ? "" : (string)theItem.Element(StringTable.Get(34806)));
-            this.columnForeGColour = (theItem.Element(StringTable.Get(34841)) == null ? "" : (string)theItem.Element(StringTable.Get(34841)));
-            this.columnTextAlign = (theItem.Element(StringTable.Get(34876)) == null ? "" : (string)theItem.Element(StringTable.Get(34876)));
-            this.columnTextTransform = (theItem.Element(StringTable.Get(34907)) == null ? "" : (string)theItem.Element(StringTable.Get(34907)));
-            this.columnTextDecoration = (theItem.Element(StringTable.Get(34946)) == null ? "" : (string)theItem.Element(StringTable.Get(34946)));
-            this.columnAdditionalCSS = (theItem.Element(StringTable.Get(34987)) == null ? "" : (string)theItem.Element(StringTable.Get(34987)));
+            this.columnWidth = itemXml.Element(StringTable.Get(34684)) == null ? "" : (string)itemXml.Element(StringTable.Get(34684));
+            this.columnWidthScale = itemXml.Element(StringTable.Get(35738)) == null ? StringTable.Get(12766) : (string)itemXml.Element(StringTable.Get(35738));
+            this.columnFontWeight = (itemXml.Element(StringTable.Get(34707)) == null ? "" : (string)itemXml.Element(StringTable.Get(34707)));
+            this.columnFontStyle = (itemXml.Element(StringTable.Get(34740)) == null ? "" : (string)itemXml.Element(StringTable.Get(34740)));
+            this.columnFontVariant = (itemXml.Element(StringTable.Get(34771)) == null ? "" : (string)itemXml.Element(StringTable.Get(34771)));
+            this.columnBackGColour = (itemXml.Element(StringTable.Get(34806)) == null ? "" : (string)itemXml.Element(StringTable.Get(34806)));
+            this.columnForeGColour = (itemXml.Element(StringTable.Get(34841)) == null ? "" : (string)itemXml.Element(StringTable.Get(34841)));
+            this.columnTextAlign = (itemXml.Element(StringTable.Get(34876)) == null ? "" : (string)itemXml.Element(StringTable.Get(34876)));
+            this.columnTextTransform = (itemXml.Element(StringTable.Get(34907)) == null ? "" : (string)itemXml.Element(StringTable.Get(34907)));
+            this.columnTextDecoration = (itemXml.Element(StringTable.Get(34946)) == null ? "" : (string)itemXml.Element(StringTable.Get(34946)));
+            this.columnAdditionalCSS = (itemXml.Element(StringTable.Get(34987)) == null ? "" : (string)itemXml.Element(StringTable.Get(34987)));
 
-            this.imagePath = (theItem.Element(StringTable.Get(27035)) == null ? StringTable.Get(11633) : (string)theItem.Element(StringTable.Get(27035)));
-            this.imageAlt = (theItem.Element(StringTable.Get(35026)) == null ? "" : (string)theItem.Element(StringTable.Get(35026)));
-            this.imageTitle = (theItem.Element(StringTable.Get(35043)) == null ? "" : (string)theItem.Element(StringTable.Get(35043)));
-            this.imageTitleField = (theItem.Element(StringTable.Get(35064)) == null ? StringTable.Get(11963) : (string)theItem.Element(StringTable.Get(35064)));
-            this.forceImageWidth = (theItem.Element(StringTable.Get(35095)) == null ? "" : (string)theItem.Element(StringTable.Get(35095)));
-            this.forceImageHeight = (theItem.Element(StringTable.Get(35126)) == null ? "" : (string)theItem.Element(StringTable.Get(35126)));
+            this.imagePath = (itemXml.Element(StringTable.Get(27035)) == null ? StringTable.Get(11633) : (string)itemXml.Element(StringTable.Get(27035)));
+            this.imageAlt = (itemXml.Element(StringTable.Get(35026)) == null ? "" : (string)itemXml.Element(StringTable.Get(35026)));
+            this.imageTitle = (itemXml.Element(StringTable.Get(35043)) == null ? "" : (string)itemXml.Element(StringTable.Get(35043)));
+            this.imageTitleField = (itemXml.Element(StringTable.Get(35064)) == null ? StringTable.Get(11963) : (string)itemXml.Element(StringTable.Get(35064)));
+            this.forceImageWidth = (itemXml.Element(StringTable.Get(35095)) == null ? "" : (string)itemXml.Element(StringTable.Get(35095)));
+            this.forceImageHeight = (itemXml.Element(StringTable.Get(35126)) == null ? "" : (string)itemXml.Element(StringTable.Get(35126)));
 
-            if (theItem.Element(StringTable.Get(35159)) == null)
+            if (itemXml.Element(StringTable.Get(35159)) == null)
             {
                 //Must be the old item with no javascripts so set defaults
                 this.useConditionalFormatting = false;
@@ -1794,41 +1794,41 @@ namespace A
             }
             else
             {
-                XElement jsEditors = (XElement)theItem.Element(StringTable.Get(35159));
+                XElement jsEditors = (XElement)itemXml.Element(StringTable.Get(35159));
                 this.useConditionalFormatting = (bool)jsEditors.Element(StringTable.Get(35182));
                 this.conditionType = (string)jsEditors.Element(StringTable.Get(35231));
                 this.conditionTest = (string)jsEditors.Element(StringTable.Get(35258));
                 this.conditionClass = (string)jsEditors.Element(StringTable.Get(35285));
             }
-            this.castAsDecimal = (theItem.Element(StringTable.Get(35314)) != null) && (bool)theItem.Element(StringTable.Get(35314));
-            this.inputSize = (theItem.Element(StringTable.Get(35341)) == null ? StringTable.Get(35360) : (string)theItem.Element(StringTable.Get(35341)));
-            this.required = theItem.Element("required") != null && (bool)theItem.Element("required");
+            this.castAsDecimal = (itemXml.Element(StringTable.Get(35314)) != null) && (bool)itemXml.Element(StringTable.Get(35314));
+            this.inputSize = (itemXml.Element(StringTable.Get(35341)) == null ? StringTable.Get(35360) : (string)itemXml.Element(StringTable.Get(35341)));
+            this.required = itemXml.Element("required") != null && (bool)itemXml.Element("required");
 
-            this.listListType = (theItem.Element(StringTable.Get(35365)) == null || (bool)theItem.Element(StringTable.Get(35365)));
-            this.listSelectedTable = (theItem.Element(StringTable.Get(35390)) == null ? StringTable.Get(9807) : (string)theItem.Element(StringTable.Get(35390)));
-            this.listSelectedColumn = (theItem.Element(StringTable.Get(35425)) == null ? StringTable.Get(9836) : (string)theItem.Element(StringTable.Get(35425)));
-            this.listDisplayColumn = (theItem.Element(StringTable.Get(35462)) == null ? StringTable.Get(9836) : (string)theItem.Element(StringTable.Get(35462)));
-            this.listOrderbyColumn = (theItem.Element(StringTable.Get(35497)) == null ? StringTable.Get(9836) : (string)theItem.Element(StringTable.Get(35497)));
-            this.listIsUnique = (theItem.Element(StringTable.Get(35532)) != null) && (bool)theItem.Element(StringTable.Get(35532));
-            this.listDescending = (theItem.Element(StringTable.Get(35557)) != null) && (bool)theItem.Element(StringTable.Get(35557));
-            this.listWhereClause = (theItem.Element(StringTable.Get(35586)) == null ? "" : (string)theItem.Element(StringTable.Get(35586)));
-            this.cascadeItemName = (theItem.Element(StringTable.Get(35617)) == null ? StringTable.Get(12036) : (string)theItem.Element(StringTable.Get(35617)));
-            this.listList = (theItem.Element(StringTable.Get(35648)) == null ? "" : (string)theItem.Element(StringTable.Get(35648)));
-            this.optionsBelowCartButton = (theItem.Element(StringTable.Get(35665)) != null) && (bool)theItem.Element(StringTable.Get(35665));
+            this.listListType = (itemXml.Element(StringTable.Get(35365)) == null || (bool)itemXml.Element(StringTable.Get(35365)));
+            this.listSelectedTable = (itemXml.Element(StringTable.Get(35390)) == null ? StringTable.Get(9807) : (string)itemXml.Element(StringTable.Get(35390)));
+            this.listSelectedColumn = (itemXml.Element(StringTable.Get(35425)) == null ? StringTable.Get(9836) : (string)itemXml.Element(StringTable.Get(35425)));
+            this.listDisplayColumn = (itemXml.Element(StringTable.Get(35462)) == null ? StringTable.Get(9836) : (string)itemXml.Element(StringTable.Get(35462)));
+            this.listOrderbyColumn = (itemXml.Element(StringTable.Get(35497)) == null ? StringTable.Get(9836) : (string)itemXml.Element(StringTable.Get(35497)));
+            this.listIsUnique = (itemXml.Element(StringTable.Get(35532)) != null) && (bool)itemXml.Element(StringTable.Get(35532));
+            this.listDescending = (itemXml.Element(StringTable.Get(35557)) != null) && (bool)itemXml.Element(StringTable.Get(35557));
+            this.listWhereClause = (itemXml.Element(StringTable.Get(35586)) == null ? "" : (string)itemXml.Element(StringTable.Get(35586)));
+            this.cascadeItemName = (itemXml.Element(StringTable.Get(35617)) == null ? StringTable.Get(12036) : (string)itemXml.Element(StringTable.Get(35617)));
+            this.listList = (itemXml.Element(StringTable.Get(35648)) == null ? "" : (string)itemXml.Element(StringTable.Get(35648)));
+            this.optionsBelowCartButton = (itemXml.Element(StringTable.Get(35665)) != null) && (bool)itemXml.Element(StringTable.Get(35665));
 
-            this.paypalCurrency = (theItem.Element(StringTable.Get(382)) == null ? StringTable.Get(35710) : (string)theItem.Element(StringTable.Get(382)));
-            this.paypalName = (theItem.Element(StringTable.Get(411)) == null ? "" : (string)theItem.Element(StringTable.Get(411)));
-            this.paypalAmount = (theItem.Element(StringTable.Get(432)) == null ? "" : (string)theItem.Element(StringTable.Get(432)));
-            this.paypalUnits = (theItem.Element(StringTable.Get(457)) == null ? StringTable.Get(6198) : (string)theItem.Element(StringTable.Get(457)));
+            this.paypalCurrency = (itemXml.Element(StringTable.Get(382)) == null ? StringTable.Get(35710) : (string)itemXml.Element(StringTable.Get(382)));
+            this.paypalName = (itemXml.Element(StringTable.Get(411)) == null ? "" : (string)itemXml.Element(StringTable.Get(411)));
+            this.paypalAmount = (itemXml.Element(StringTable.Get(432)) == null ? "" : (string)itemXml.Element(StringTable.Get(432)));
+            this.paypalUnits = (itemXml.Element(StringTable.Get(457)) == null ? StringTable.Get(6198) : (string)itemXml.Element(StringTable.Get(457)));
 
             //'googleNames
-            this.googleName = (theItem.Element(StringTable.Get(480)) == null ? "" : (string)theItem.Element(StringTable.Get(480)));
-            this.googleAmount = (theItem.Element(StringTable.Get(524)) == null ? "" : (string)theItem.Element(StringTable.Get(524)));
-            this.googleImage = (theItem.Element(StringTable.Get(501)) == null ? "" : (string)theItem.Element(StringTable.Get(501)));
+            this.googleName = (itemXml.Element(StringTable.Get(480)) == null ? "" : (string)itemXml.Element(StringTable.Get(480)));
+            this.googleAmount = (itemXml.Element(StringTable.Get(524)) == null ? "" : (string)itemXml.Element(StringTable.Get(524)));
+            this.googleImage = (itemXml.Element(StringTable.Get(501)) == null ? "" : (string)itemXml.Element(StringTable.Get(501)));
 
-            foreach (XElement prdOpt in theItem.Descendants(StringTable.Get(35717)))
+            foreach (XElement optionXml in itemXml.Descendants(StringTable.Get(35717)))
             {
-                this.cartOptions.Add(new CartOption(prdOpt));
+                this.cartOptions.Add(new CartOption(optionXml));
             }
 
         }
@@ -2062,9 +2062,9 @@ namespace A
 
                 );
 
-            foreach (CartOption prdOpt in this.cartOptions)
+            foreach (CartOption option in this.cartOptions)
             {
-                item.Add(prdOpt.optionToXML());
+                item.Add(option.optionToXML());
             }
 
             return item;
@@ -2262,7 +2262,7 @@ namespace A
             return cell;
         }
 
-        public string getQueryHeader(qsQuery theTable, string successPage, string detailFile)
+        public string getQueryHeader(qsQuery theQuery, string successPage, string detailFile)
         {
             string result = "";
             string theNestSQ = StringTable.Get(38041);
@@ -2395,15 +2395,15 @@ namespace A
                 {
                     if ((this.cascadeItemName != StringTable.Get(12036)))  //' cascades off depTable
                     {
-                        var depTable = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
-                        if (depTable != null)
+                        var depItem = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
+                        if (depItem != null)
                         {
                             string theDepFilter = StringTable.Get(40024)
-                                                                            + theTable.Name + StringTable.Get(1347) + depTable.VarName
-                                                                            + StringTable.Get(40053) + theTable.Name + StringTable.Get(1347) + depTable.VarName
+                                                                            + theTable.Name + StringTable.Get(1347) + depItem.VarName
+                                                                            + StringTable.Get(40053) + theTable.Name + StringTable.Get(1347) + depItem.VarName
                                                                             + StringTable.Get(40082) + fBy + StringTable.Get(40111)
-                                                                            + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(40154)
-                                                                            + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(40181);
+                                                                            + theTable.Name + StringTable.Get(1347) + depItem.VarName + StringTable.Get(40154)
+                                                                            + theTable.Name + StringTable.Get(1347) + depItem.VarName + StringTable.Get(40181);
                             mainAppWindow.sitePage.cascadeFilter = mainAppWindow.sitePage.cascadeFilter + theDepFilter;
                         }
                     }// 'cascades off depTable
@@ -2478,22 +2478,22 @@ namespace A
             }
             if ((this.cascadeItemName != StringTable.Get(12036)))                          // ' cascades off depTable
             {
-                var depTable = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
-                if (depTable != null)
+                var depItem = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
+                if (depItem != null)
                 {
-                    if (depTable.filterByColumn)
+                    if (depItem.filterByColumn)
                     {
                         if (String.IsNullOrEmpty(this.listWhereClause))
                         {
                             result = result + StringTable.Get(40902)
-                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(40931) + depTable.dbColumn.Name + StringTable.Get(40994)
-                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41025);
+                                                                      + theTable.Name + StringTable.Get(1347) + depItem.VarName + StringTable.Get(40931) + depItem.dbColumn.Name + StringTable.Get(40994)
+                                                                      + theTable.Name + StringTable.Get(1347) + depItem.VarName + StringTable.Get(41025);
                         }
                         else
                         {
                             result = result + StringTable.Get(40902)
-                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41070) + depTable.dbColumn.Name + StringTable.Get(40994)
-                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41025);
+                                                                      + theTable.Name + StringTable.Get(1347) + depItem.VarName + StringTable.Get(41070) + depItem.dbColumn.Name + StringTable.Get(40994)
+                                                                      + theTable.Name + StringTable.Get(1347) + depItem.VarName + StringTable.Get(41025);
                         }
                     }
                 }
@@ -2506,12 +2506,12 @@ namespace A
             {
 
                 result = result + StringTable.Get(41152) + this.listOrderbyColumn + StringTable.Get(27678);
-                string rejuice = StringTable.Get(41175);
+                string sortOrder = StringTable.Get(41175);
                 if (this.listDescending == true)
                 {
-                    rejuice = StringTable.Get(41186);
+                    sortOrder = StringTable.Get(41186);
                 }
-                result = result + rejuice;
+                result = result + sortOrder;
             }
             result = result + StringTable.Get(41199);
             string theSQ = result;
@@ -2522,7 +2522,7 @@ namespace A
             result = result + StringTable.Get(41757);
             return result;
         }
-        public string createJSfilterFromListTable(qsQuery theTable, string detailPage, string successPageFileName)
+        public string createJSfilterFromListTable(qsQuery theQuery, string detailPage, string successPageFileName)
         {
             string result = StringTable.Get(39134) + this.Name + StringTable.Get(17110); //' initialize form objects
             if (this.listDisplayColumn == StringTable.Get(9836))    // ' displayColumn not set use the selectedColumn
@@ -2530,9 +2530,9 @@ namespace A
                 this.listDisplayColumn = this.listSelectedColumn;
             }
 
-            string s = result + StringTable.Get(40598) + theTable.Name + StringTable.Get(1347) + this.Name
-                                                                      + StringTable.Get(40627) + theTable.Name + StringTable.Get(1347) + this.Name
-                                                                      + StringTable.Get(40644) + theTable.Name + StringTable.Get(1347) + this.Name
+            string s = result + StringTable.Get(40598) + theQuery.Name + StringTable.Get(1347) + this.Name
+                                                                      + StringTable.Get(40627) + theQuery.Name + StringTable.Get(1347) + this.Name
+                                                                      + StringTable.Get(40644) + theQuery.Name + StringTable.Get(1347) + this.Name
                                                                       + StringTable.Get(39308) + detailPage + StringTable.Get(1347) + this.Parent.tableWrapperDivID
                                                                       + StringTable.Get(39321) + this.Parent.tableWrapperDivID
                                                                       + StringTable.Get(39354) + successPageFileName + StringTable.Get(40707);
@@ -2550,22 +2550,22 @@ namespace A
             }
             if ((this.cascadeItemName != StringTable.Get(12036)))                          // ' cascades off depTable
             {
-                var depTable = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
-                if (depTable != null)
+                var depItem = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
+                if (depItem != null)
                 {
-                    if (depTable.filterByColumn)
+                    if (depItem.filterByColumn)
                     {
                         if (String.IsNullOrEmpty(this.listWhereClause))
                         {
                             result = result + StringTable.Get(40902)
-                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(40931) + depTable.dbColumn.Name + StringTable.Get(40994)
-                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41025);
+                                                                      + theQuery.Name + StringTable.Get(1347) + depItem.VarName + StringTable.Get(40931) + depItem.dbColumn.Name + StringTable.Get(40994)
+                                                                      + theQuery.Name + StringTable.Get(1347) + depItem.VarName + StringTable.Get(41025);
                         }
                         else
                         {
                             result = result + StringTable.Get(40902)
-                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41070) + depTable.dbColumn.Name + StringTable.Get(40994)
-                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41025);
+                                                                      + theQuery.Name + StringTable.Get(1347) + depItem.VarName + StringTable.Get(41070) + depItem.dbColumn.Name + StringTable.Get(40994)
+                                                                      + theQuery.Name + StringTable.Get(1347) + depItem.VarName + StringTable.Get(41025);
                         }
                     }
                 }
@@ -2578,17 +2578,17 @@ namespace A
             {
 
                 result = result + StringTable.Get(41152) + this.listOrderbyColumn + StringTable.Get(27678);
-                string rejuice = StringTable.Get(41175);
+                string sortOrder = StringTable.Get(41175);
                 if (this.listDescending == true)
                 {
-                    rejuice = StringTable.Get(41186);
+                    sortOrder = StringTable.Get(41186);
                 }
-                result = result + rejuice;
+                result = result + sortOrder;
             }
             result = result + StringTable.Get(41199);
             string theSQ = result;
             string s2 = theSQ + StringTable.Get(41393) + this.listSelectedColumn + StringTable.Get(41492)
-                + theTable.Name + StringTable.Get(1347) + this.Name + StringTable.Get(41517)
+                + theQuery.Name + StringTable.Get(1347) + this.Name + StringTable.Get(41517)
                 + this.listSelectedColumn + StringTable.Get(41673) + this.listDisplayColumn + StringTable.Get(41726);
             result = s2;
             result = result + StringTable.Get(41757);
@@ -2623,22 +2623,22 @@ namespace A
             }
             if ((this.cascadeItemName != StringTable.Get(12036)))                          // 'cascades off depTable
             {
-                var depTable = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
-                if (depTable != null)
+                var depItem = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
+                if (depItem != null)
                 {
-                    if (depTable.filterByColumn)
+                    if (depItem.filterByColumn)
                     {
                         if (String.IsNullOrEmpty(this.listWhereClause))
                         {
                             result = result + StringTable.Get(40902)
-                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(40931) + depTable.dbColumn.Name + StringTable.Get(40994)
-                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41025);
+                                                                      + theTable.Name + StringTable.Get(1347) + depItem.VarName + StringTable.Get(40931) + depItem.dbColumn.Name + StringTable.Get(40994)
+                                                                      + theTable.Name + StringTable.Get(1347) + depItem.VarName + StringTable.Get(41025);
                         }
                         else
                         {
                             result = result + StringTable.Get(40902)
-                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41070) + depTable.dbColumn.Name + StringTable.Get(40994)
-                                                                      + theTable.Name + StringTable.Get(1347) + depTable.VarName + StringTable.Get(41025);
+                                                                      + theTable.Name + StringTable.Get(1347) + depItem.VarName + StringTable.Get(41070) + depItem.dbColumn.Name + StringTable.Get(40994)
+                                                                      + theTable.Name + StringTable.Get(1347) + depItem.VarName + StringTable.Get(41025);
                         }
                     }
                 }
@@ -2651,12 +2651,12 @@ namespace A
             {
 
                 result = result + StringTable.Get(41152) + this.listOrderbyColumn + StringTable.Get(27678);
-                string rejuice = StringTable.Get(41175);
+                string sortOrder = StringTable.Get(41175);
                 if (this.listDescending == true)
                 {
-                    rejuice = StringTable.Get(41186);
+                    sortOrder = StringTable.Get(41186);
                 }
-                result = result + rejuice;
+                result = result + sortOrder;
             }
             result = result + StringTable.Get(41891);
             string theSQ = result;
