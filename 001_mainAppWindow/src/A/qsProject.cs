@@ -443,9 +443,8 @@ namespace A
                 if (databaseTable != null)
                 {
                     table.genericDatasetList = databaseTable.dataBaseColumns;
-                    foreach (dataBaseColumn databaseColumn in table.genericDatasetList)
+                    foreach (dataBaseColumn column in table.genericDatasetList)
                     {
-                        dataBaseColumn column = databaseColumn;
                         XElement dataSetXml = tableXml.Elements(StringTable.Get(2407)).Elements(StringTable.Get(2424)).Where(dataSetElement => (string)dataSetElement.Element(StringTable.Get(24669)) == column.Name).FirstOrDefault();
                         if (dataSetXml != null)
                         {
@@ -477,9 +476,8 @@ namespace A
                     {
                         dbTable newTable = new dbTable(tableXml);
                         newTable.genericDatasetList = databaseTable.dataBaseColumns;
-                        foreach (dataBaseColumn databaseColumn in newTable.genericDatasetList)
+                        foreach (dataBaseColumn column in newTable.genericDatasetList)
                         {
-                            dataBaseColumn column = databaseColumn;
                             newTable.tableDataSetList.Add(new dataSetClass(column, newTable));
                         }
 
@@ -546,7 +544,7 @@ namespace A
                     }
                     else
                     {
-                        MessageBoxResult result = MessageBox.Show(StringTable.Get(2554) + interfaceType);
+                        MessageBox.Show(StringTable.Get(2554) + interfaceType);
                     }
                 }
                 else
@@ -667,7 +665,7 @@ namespace A
             if (!this.projectDb.haveConnection)
             {
                 wpfMessageBox connectionMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, StringTable.Get(4064));
-                bool? connectionResult = connectionMessage.ShowDialog();
+                connectionMessage.ShowDialog();
                 return false;
             }
 
@@ -680,7 +678,7 @@ namespace A
                 }
 
                 wpfMessageBox databaseMessage = new wpfMessageBox(StringTable.Get(218), wpfMessageBoxImage.Error, message);
-                bool? databaseResult = databaseMessage.ShowDialog();
+                databaseMessage.ShowDialog();
                 return false;
             }
 
