@@ -1,6 +1,5 @@
 using DBClassLibrary;
 using mainAppWindow;
-using System.Collections.Generic;
 using System.Xml.Linq;
 
 namespace A
@@ -153,11 +152,10 @@ namespace A
         public DeleteBox(XElement element, dbTable table, qsProject project) : base(element, table.GUID, project)
         {
             allowedToDrop = false;
-            List<CustomCode> customCodes = customCode;
             CustomCode code = new CustomCode();
             code.CodeType = StringTable.Get(8862);
             code.EventName = StringTable.Get(8875);
-            customCodes.Add(code);
+            customCode.Add(code);
             foreach (XElement columnElement in element.Descendants(StringTable.Get(7055)).Descendants(StringTable.Get(578)))
             {
                 qsItem item = new qsItem(columnElement, this);

@@ -152,9 +152,8 @@ namespace A
                     itemHeader.DataContext = item;
                     var itemNode = new TreeViewItem();
                     itemNode.Header = itemHeader;
-                    TreeViewItem treeNodeS = itemNode;
-                    treeNodeS.Selected += actions.trvItem_Selected;
-                    int index = treeNode.Items.Add(treeNodeS);
+                    itemNode.Selected += actions.trvItem_Selected;
+                    treeNode.Items.Add(itemNode);
                 }
             }
 
@@ -180,9 +179,8 @@ namespace A
                     itemHeader.DataContext = item;
                     var itemNode = new TreeViewItem();
                     itemNode.Header = itemHeader;
-                    TreeViewItem treeNodeD = itemNode;
-                    treeNodeD.Selected += actions.trvItem_Selected;
-                    int index = treeNode.Items.Add(treeNodeD);
+                    itemNode.Selected += actions.trvItem_Selected;
+                    treeNode.Items.Add(itemNode);
                 }
             }
             return treeNode;
