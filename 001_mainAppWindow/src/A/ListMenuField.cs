@@ -1,7 +1,6 @@
 using DBClassLibrary;
 using helpers_extensions;
 using mainAppWindow;
-using System.Linq;
 
 namespace A
 {
@@ -78,14 +77,12 @@ namespace A
 						{
 							html = string.Concat(html, StringTable.Get(73339));
 						}
-						string[] strArrays = new string[] { html, StringTable.Get(72949), theItem.listSelectedColumn, StringTable.Get(73454), theItem.listDisplayColumn, StringTable.Get(41726) };
-						html = string.Concat(strArrays);
+						html = html + StringTable.Get(72949) + theItem.listSelectedColumn + StringTable.Get(73454) + theItem.listDisplayColumn + StringTable.Get(41726);
 						html = html + StringTable.Get(73278);
 					}
 					else
 					{
-						string[] listSelectedColumn = new string[] { html, StringTable.Get(72949), theItem.listSelectedColumn, StringTable.Get(73087), StringTable.Get(73098), theItem.listSelectedColumn, StringTable.Get(73119), theItem.VarName, StringTable.Get(73144) };
-						html = string.Concat(listSelectedColumn);
+						html = html + StringTable.Get(72949) + theItem.listSelectedColumn + StringTable.Get(73087) + StringTable.Get(73098) + theItem.listSelectedColumn + StringTable.Get(73119) + theItem.VarName + StringTable.Get(73144);
 						html = string.Concat(html, StringTable.Get(73223), theItem.listDisplayColumn, StringTable.Get(41726));
 						html = html + StringTable.Get(73278);
 					}
@@ -116,7 +113,7 @@ namespace A
 							optionValue = optionText.getStrBetweenTags(StringTable.Get(42432), StringTable.Get(1963), false);
 							optionText = optionText.Replace(StringTable.Get(42432) + optionValue + StringTable.Get(1963), "");
 						}
-						html = string.Concat(new string[] { html, StringTable.Get(71148), optionValue.Trim(), StringTable.Get(14484), selected, StringTable.Get(72627), optionText, StringTable.Get(42683) });
+						html = html + StringTable.Get(71148) + optionValue.Trim() + StringTable.Get(14484) + selected + StringTable.Get(72627) + optionText + StringTable.Get(42683);
 					}
 					html = html + StringTable.Get(52791);
 				}
@@ -132,7 +129,7 @@ namespace A
 							optionValue = optionText.getStrBetweenTags(StringTable.Get(42432), StringTable.Get(1963), false);
 							optionText = optionText.Replace(StringTable.Get(42432) + optionValue + StringTable.Get(1963), "");
 						}
-						html = string.Concat(new string[] { html, StringTable.Get(72212), optionValue.Trim(), StringTable.Get(72275), theItem.Name, StringTable.Get(72306), optionValue.Trim(), StringTable.Get(72317), optionText, StringTable.Get(72436) });
+						html = html + StringTable.Get(72212) + optionValue.Trim() + StringTable.Get(72275) + theItem.Name + StringTable.Get(72306) + optionValue.Trim() + StringTable.Get(72317) + optionText + StringTable.Get(72436);
 					}
 					html = html + StringTable.Get(72459);
 				}
@@ -147,8 +144,7 @@ namespace A
 
 		public override string getPostVar()
 		{
-			string str = string.Concat(new string[] { StringTable.Get(6413), theItem.Name, StringTable.Get(6491), theItem.Name, StringTable.Get(6558) });
-			return str;
+			return StringTable.Get(6413) + theItem.Name + StringTable.Get(6491) + theItem.Name + StringTable.Get(6558);
 		}
 	} 
 }

@@ -72,8 +72,7 @@ namespace A
 
 		public override string getPostVar()
 		{
-			string str = string.Concat(new string[] { StringTable.Get(6413), theItem.Name, StringTable.Get(6491), theItem.Name, StringTable.Get(6558) });
-			return str;
+			return StringTable.Get(6413) + theItem.Name + StringTable.Get(6491) + theItem.Name + StringTable.Get(6558);
 		}
 	}
 }
