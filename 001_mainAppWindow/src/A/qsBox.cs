@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using System.Windows.Controls;
 using mainAppWindow;
 using DBClassLibrary;
 

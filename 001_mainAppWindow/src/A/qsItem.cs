@@ -4,7 +4,6 @@ using System.Linq;
 using helpers_extensions;
 using mainAppWindow;
 using System.Xml.Linq;
-using System.Windows.Markup;
 using System.Windows;
 using DBClassLibrary;
 
@@ -180,7 +179,7 @@ namespace A
                     this.imageTitle = (string)theXML.Element(StringTable.Get(35043));
                     this.forceImageWidth = (string)theXML.Element(StringTable.Get(35095));
                     this.forceImageHeight = (string)theXML.Element(StringTable.Get(35126));
-                    XElement jsEditors = (XElement)theXML.Element(StringTable.Get(35159));
+                    XElement jsEditors = theXML.Element(StringTable.Get(35159));
                     this.useConditionalFormatting = (bool)jsEditors.Element(StringTable.Get(35182));
                     this.conditionType = (string)jsEditors.Element(StringTable.Get(35231));
                     this.conditionTest = (string)jsEditors.Element(StringTable.Get(35258));
@@ -337,9 +336,7 @@ namespace A
                     this.dateFormat = StringTable.Get(43922);
                     this.dateSelectors = true;
                     this.dateMin = "";
-                    DateTime theToday = DateTime.Now;
-                    DateTime theDateMax = theToday.AddYears(1);
-                    this.dateMax = theDateMax.ToString(StringTable.Get(43961));
+                    this.dateMax = DateTime.Now.AddYears(1).ToString(StringTable.Get(43961));
                     this.dateSelectedValue = "";
                     this.dateOffsetItem = StringTable.Get(8320);
                     this.yearRangeStart = StringTable.Get(6410);
@@ -1794,7 +1791,7 @@ namespace A
             }
             else
             {
-                XElement jsEditors = (XElement)itemXml.Element(StringTable.Get(35159));
+                XElement jsEditors = itemXml.Element(StringTable.Get(35159));
                 this.useConditionalFormatting = (bool)jsEditors.Element(StringTable.Get(35182));
                 this.conditionType = (string)jsEditors.Element(StringTable.Get(35231));
                 this.conditionTest = (string)jsEditors.Element(StringTable.Get(35258));
@@ -2159,9 +2156,8 @@ namespace A
             var membershipBox = Parent.theProject.boxes.FirstOrDefault(x => x.GUID == this.securityBoxGUID);
             if (membershipBox != null)
             {
-                string s = StringTable.Get(18738) + membershipBox.Name + StringTable.Get(29716) + membershipBox.Name + StringTable.Get(15926) + membershipBox.signinSecureCol
+                result = StringTable.Get(18738) + membershipBox.Name + StringTable.Get(29716) + membershipBox.Name + StringTable.Get(15926) + membershipBox.signinSecureCol
                                 + StringTable.Get(29763) + this.securityLevel;
-                result = s;
                 foundTheBox = true;
             }
             if (foundTheBox == false)
@@ -2188,16 +2184,14 @@ namespace A
             string result = "";
             if (this.securityLevel > 0)
             {
-                string s = StringTable.Get(37856) + this.calculateMembershipSecurityString()
+                result = StringTable.Get(37856) + this.calculateMembershipSecurityString()
                                             + StringTable.Get(37883) + this.Name
                                             + StringTable.Get(37950);
-                result = s;
             }
             else
             {
-                string s = StringTable.Get(38007) + this.Name
+                result = StringTable.Get(38007) + this.Name
                                         + StringTable.Get(38032);
-                result = s;
             }
             return result;
         }
@@ -2226,7 +2220,7 @@ namespace A
                                                                + StringTable.Get(38207)
                                                                + this.Parent.tableWrapperDivID
                                                                + StringTable.Get(38248);
-                string theString = StringTable.Get(38313)
+                result = StringTable.Get(38313)
                                                         + this.VarName + StringTable.Get(38342) + this.VarName + StringTable.Get(38437)
                                                         + selectItem
                                                         + StringTable.Get(38506) + detailFile + StringTable.Get(1347) + this.Parent.tableWrapperDivID
@@ -2237,7 +2231,6 @@ namespace A
                                                         + StringTable.Get(38789) + detailFile + StringTable.Get(1347) + this.Parent.tableWrapperDivID
                                                         + StringTable.Get(38589) + successPage + StringTable.Get(38620)
                                                         + this.Parent.tableWrapperDivID + StringTable.Get(38651) + this.displayName + StringTable.Get(38854);
-                result = theString;
             }
             else if (!this.dbColType)   //'nonDB column
             {
@@ -2245,8 +2238,7 @@ namespace A
             }
             else
             {
-                string s = StringTable.Get(38879) + this.VarName + StringTable.Get(17110) + this.displayName + StringTable.Get(38981);
-                result = s;
+                result = StringTable.Get(38879) + this.VarName + StringTable.Get(17110) + this.displayName + StringTable.Get(38981);
             }
             theNestSQ = theNestSQ.Replace(StringTable.Get(38041), result);
             return theNestSQ;
@@ -2268,13 +2260,11 @@ namespace A
             string theNestSQ = StringTable.Get(38041);
             if (this.securityLevel > 0) //' membership only
             {
-                string s = this.calculateMembershipSecurityString();
-                theNestSQ = StringTable.Get(38066) + s
+                theNestSQ = StringTable.Get(38066) + this.calculateMembershipSecurityString()
                                             + StringTable.Get(38085);
             }//' end membership only
             
-            string s1 = StringTable.Get(38879) + this.VarName + StringTable.Get(17110) + this.displayName + StringTable.Get(38981);
-            result = s1;
+            result = StringTable.Get(38879) + this.VarName + StringTable.Get(17110) + this.displayName + StringTable.Get(38981);
 
 
             theNestSQ = theNestSQ.Replace(StringTable.Get(38041), result);
@@ -2287,8 +2277,7 @@ namespace A
             string theNestSQ = StringTable.Get(38041);
             if (this.securityLevel > 0) //' membership only
             {
-                string s = this.calculateMembershipSecurityString();
-                theNestSQ = StringTable.Get(39000) + s
+                theNestSQ = StringTable.Get(39000) + this.calculateMembershipSecurityString()
                                             + StringTable.Get(38085);
             }//' end membership only
             if (this.filterByColumn) //' must filterByColumn
@@ -2387,13 +2376,12 @@ namespace A
                         theAlt = StringTable.Get(8768) + theAlt;
                     }   //'startsWithFilter
                     {
-                        string theInner = theSQ2 + StringTable.Get(39912) + fBy + StringTable.Get(39935) + this.VarName + StringTable.Get(39992) + theAlt + StringTable.Get(40007);
-                        theSQ2 = theInner;
+                        theSQ2 = theSQ2 + StringTable.Get(39912) + fBy + StringTable.Get(39935) + this.VarName + StringTable.Get(39992) + theAlt + StringTable.Get(40007);
                     }
                 }
                 else//' Must be dropdown type
                 {
-                    if ((this.cascadeItemName != StringTable.Get(12036)))  //' cascades off depTable
+                    if ((this.cascadeItemName != StringTable.Get(12036)))  //' cascades off depItem
                     {
                         var depItem = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
                         if (depItem != null)
@@ -2406,18 +2394,16 @@ namespace A
                                                                             + theTable.Name + StringTable.Get(1347) + depItem.VarName + StringTable.Get(40181);
                             mainAppWindow.sitePage.cascadeFilter = mainAppWindow.sitePage.cascadeFilter + theDepFilter;
                         }
-                    }// 'cascades off depTable
+                    }// 'cascades off depItem
                     if (this.listListType)   //' JS SQL
                     {
-                        string theInner = theSQ2 + StringTable.Get(39912) + fBy + StringTable.Get(40188) + fBy
+                        theSQ2 = theSQ2 + StringTable.Get(39912) + fBy + StringTable.Get(40188) + fBy
                                                                    + StringTable.Get(40277) + this.VarName + StringTable.Get(40390);
-                        theSQ2 = theInner;
                     }
                     else//' Option type
                     {
-                        string theInner = theSQ2 + StringTable.Get(39912) + fBy + StringTable.Get(39935) + this.VarName
+                        theSQ2 = theSQ2 + StringTable.Get(39912) + fBy + StringTable.Get(39935) + this.VarName
                             + StringTable.Get(40517) + fBy + StringTable.Get(40548);
-                        theSQ2 = theInner;
                     }
                 }
             }
@@ -2458,13 +2444,12 @@ namespace A
                 this.listDisplayColumn = this.listSelectedColumn;
             }
 
-            string s = result + StringTable.Get(40598) + theTable.Name + StringTable.Get(1347) + this.Name
+            result = result + StringTable.Get(40598) + theTable.Name + StringTable.Get(1347) + this.Name
                                                                       + StringTable.Get(40627) + theTable.Name + StringTable.Get(1347) + this.Name
                                                                       + StringTable.Get(40644) + theTable.Name + StringTable.Get(1347) + this.Name
                                                                       + StringTable.Get(39308) + detailPage + StringTable.Get(1347) + this.Parent.tableWrapperDivID
                                                                       + StringTable.Get(39321) + this.Parent.tableWrapperDivID
                                                                       + StringTable.Get(39354) + successPageFileName + StringTable.Get(40707);
-            result = s;
             result += StringTable.Get(40826)
                                     + this.listSelectedColumn + StringTable.Get(27678);                                     //' add to the select Column
             if ((this.listSelectedColumn != this.listDisplayColumn))        //' not the same as selectedColumn
@@ -2476,7 +2461,7 @@ namespace A
             {
                 result = result + StringTable.Get(40885) + this.listWhereClause;
             }
-            if ((this.cascadeItemName != StringTable.Get(12036)))                          // ' cascades off depTable
+            if ((this.cascadeItemName != StringTable.Get(12036)))                          // ' cascades off depItem
             {
                 var depItem = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
                 if (depItem != null)
@@ -2514,11 +2499,9 @@ namespace A
                 result = result + sortOrder;
             }
             result = result + StringTable.Get(41199);
-            string theSQ = result;
-            string s2 = theSQ + StringTable.Get(41393) + this.listSelectedColumn + StringTable.Get(41492)
+            result = result + StringTable.Get(41393) + this.listSelectedColumn + StringTable.Get(41492)
                 + theTable.Name + StringTable.Get(1347) + this.Name + StringTable.Get(41517)
                 + this.listSelectedColumn + StringTable.Get(41673) + this.listDisplayColumn + StringTable.Get(41726);
-            result = s2;
             result = result + StringTable.Get(41757);
             return result;
         }
@@ -2530,13 +2513,12 @@ namespace A
                 this.listDisplayColumn = this.listSelectedColumn;
             }
 
-            string s = result + StringTable.Get(40598) + theQuery.Name + StringTable.Get(1347) + this.Name
+            result = result + StringTable.Get(40598) + theQuery.Name + StringTable.Get(1347) + this.Name
                                                                       + StringTable.Get(40627) + theQuery.Name + StringTable.Get(1347) + this.Name
                                                                       + StringTable.Get(40644) + theQuery.Name + StringTable.Get(1347) + this.Name
                                                                       + StringTable.Get(39308) + detailPage + StringTable.Get(1347) + this.Parent.tableWrapperDivID
                                                                       + StringTable.Get(39321) + this.Parent.tableWrapperDivID
                                                                       + StringTable.Get(39354) + successPageFileName + StringTable.Get(40707);
-            result = s;
             result += StringTable.Get(40826)
                                     + this.listSelectedColumn + StringTable.Get(27678);                                     //' add to the select Column
             if ((this.listSelectedColumn != this.listDisplayColumn))        //' not the same as selectedColumn
@@ -2548,7 +2530,7 @@ namespace A
             {
                 result = result + StringTable.Get(40885) + this.listWhereClause;
             }
-            if ((this.cascadeItemName != StringTable.Get(12036)))                          // ' cascades off depTable
+            if ((this.cascadeItemName != StringTable.Get(12036)))                          // ' cascades off depItem
             {
                 var depItem = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
                 if (depItem != null)
@@ -2586,11 +2568,9 @@ namespace A
                 result = result + sortOrder;
             }
             result = result + StringTable.Get(41199);
-            string theSQ = result;
-            string s2 = theSQ + StringTable.Get(41393) + this.listSelectedColumn + StringTable.Get(41492)
+            result = result + StringTable.Get(41393) + this.listSelectedColumn + StringTable.Get(41492)
                 + theQuery.Name + StringTable.Get(1347) + this.Name + StringTable.Get(41517)
                 + this.listSelectedColumn + StringTable.Get(41673) + this.listDisplayColumn + StringTable.Get(41726);
-            result = s2;
             result = result + StringTable.Get(41757);
             return result;
         }
@@ -2603,13 +2583,12 @@ namespace A
                 this.listDisplayColumn = this.listSelectedColumn;
             }
 
-            string s = result + StringTable.Get(41845) + theTable.Name + StringTable.Get(1347) + this.Name
+            result = result + StringTable.Get(41845) + theTable.Name + StringTable.Get(1347) + this.Name
                                                                           + StringTable.Get(40627) + theTable.Name + StringTable.Get(1347) + this.Name
                                                                           + StringTable.Get(40644) + theTable.Name + StringTable.Get(1347) + this.Name
                                                                           + StringTable.Get(39308) + detailPage + StringTable.Get(1347) + this.Parent.tableWrapperDivID
                                                                           + StringTable.Get(39321) + this.Parent.tableWrapperDivID
                                                                           + StringTable.Get(39354) + successPageFileName + StringTable.Get(40707);
-            result = s;
             result = result + StringTable.Get(40826)
                                     + this.listSelectedColumn + StringTable.Get(27678);                                     //' add to the select Column
             if ((this.listSelectedColumn != this.listDisplayColumn))        // not the same as selectedColumn
@@ -2621,7 +2600,7 @@ namespace A
             {
                 result = result + StringTable.Get(41876) + this.listWhereClause;
             }
-            if ((this.cascadeItemName != StringTable.Get(12036)))                          // 'cascades off depTable
+            if ((this.cascadeItemName != StringTable.Get(12036)))                          // 'cascades off depItem
             {
                 var depItem = Parent.items.Where(item => item.Name == this.cascadeItemName).FirstOrDefault();
                 if (depItem != null)
@@ -2659,11 +2638,9 @@ namespace A
                 result = result + sortOrder;
             }
             result = result + StringTable.Get(41891);
-            string theSQ = result;
-            string s2 = theSQ + StringTable.Get(41393) + this.listSelectedColumn + StringTable.Get(41492)
+            result = result + StringTable.Get(41393) + this.listSelectedColumn + StringTable.Get(41492)
                 + theTable.Name + StringTable.Get(1347) + this.Name + StringTable.Get(42085)
                 + this.listSelectedColumn + StringTable.Get(41673) + this.listDisplayColumn + StringTable.Get(41726);
-            result = s2;
             result = result + StringTable.Get(42229);
             return result;
         }
@@ -2675,13 +2652,12 @@ namespace A
                 string[] theOptions = this.listList.Split(new char[]{'\r','\n'},StringSplitOptions.RemoveEmptyEntries);
 
                 //' 'create Select List
-                string s = result + StringTable.Get(41845) + theTable.Name + StringTable.Get(1347) + this.Name
+                result = result + StringTable.Get(41845) + theTable.Name + StringTable.Get(1347) + this.Name
                                                            + StringTable.Get(40627) + theTable.Name + StringTable.Get(1347) + this.Name
                                                            + StringTable.Get(40644) + theTable.Name + StringTable.Get(1347) + this.Name
                                                            + StringTable.Get(39308) + detailPage + StringTable.Get(1347) + this.Parent.tableWrapperDivID
                                                            + StringTable.Get(39321) + this.Parent.tableWrapperDivID
                                                            + StringTable.Get(39354) + successPageFileName + StringTable.Get(42292);
-                result = s;
                 foreach (string option in theOptions)
                 {
                     string optionDisplay = option;
@@ -2715,22 +2691,20 @@ namespace A
                         optionDisplay = optionDisplay.Replace(StringTable.Get(42432) + optionValue + StringTable.Get(1963), "");
                     }
 
-                    string s2 = result + StringTable.Get(42449) + optionPrefix + optionValue.Trim() + StringTable.Get(42502)
+                    result = result + StringTable.Get(42449) + optionPrefix + optionValue.Trim() + StringTable.Get(42502)
                                         + theTable.Name + StringTable.Get(1347) + this.Name + StringTable.Get(42529)
                                         + optionPrefix + optionValue.Trim() + StringTable.Get(42654) + optionDisplay + StringTable.Get(42683);
-                    result = s2;
                 }
                 result = result + StringTable.Get(42702);
                 //' close the select
             }
             else
             {
-                string s2 = result + StringTable.Get(42735)
+                result = result + StringTable.Get(42735)
                                                 + theTable.Name
                                                 + StringTable.Get(42820)
                                                 + this.Name
                                                 + StringTable.Get(42861);
-                result = s2;
             }
             return result;
         }
@@ -2745,13 +2719,12 @@ namespace A
 
                 // open the select, required or not
                 {
-                    string s2 = result + StringTable.Get(41845) + theTable.Name + StringTable.Get(1347) + this.Name
+                    result = result + StringTable.Get(41845) + theTable.Name + StringTable.Get(1347) + this.Name
                                                                     + StringTable.Get(40627) + theTable.Name + StringTable.Get(1347) + this.Name
                                                                     + StringTable.Get(40644) + theTable.Name + StringTable.Get(1347) + this.Name
                                                                     + StringTable.Get(39308) + detailPage + StringTable.Get(1347) + this.Parent.tableWrapperDivID
                                                                     + StringTable.Get(39321) + this.Parent.tableWrapperDivID
                                                                     + StringTable.Get(39354) + successPageFileName + StringTable.Get(42292);
-                    result = s2;
                 }
                 foreach (string option in theOptions)
                 {
@@ -2761,22 +2734,20 @@ namespace A
                     {
                         optionDisplay = ExtesionMethods.getStrBetweenTags(optionValue, StringTable.Get(42432), StringTable.Get(1963), false);
                     }
-                    string s2 = result + StringTable.Get(42449) + optionDisplay.Trim() + StringTable.Get(42502)
+                    result = result + StringTable.Get(42449) + optionDisplay.Trim() + StringTable.Get(42502)
                                                     + theTable.Name + StringTable.Get(1347) + this.Name + StringTable.Get(42876)
                                                     + optionDisplay.Trim() + StringTable.Get(42654) + optionValue.Replace(StringTable.Get(42432) + optionDisplay + StringTable.Get(1963), "").Trim() + StringTable.Get(42683);
-                    result = s2;
                 }
                 result = result + StringTable.Get(42989);
                 //'close the select
             }
             else
             {
-                string s2 = result + StringTable.Get(42735)
+                result = result + StringTable.Get(42735)
                                                 + theTable.Name
                                                 + StringTable.Get(42820)
                                                 + this.Name
                                                 + StringTable.Get(42861);
-                result = s2;
             }
             return result;
         }
@@ -2789,8 +2760,7 @@ namespace A
                 {
                     this.columnWidthScale = StringTable.Get(12766);
                 }
-                string s = result + StringTable.Get(43022) + this.columnWidth + this.columnWidthScale + StringTable.Get(43037);
-                result = s;
+                result = result + StringTable.Get(43022) + this.columnWidth + this.columnWidthScale + StringTable.Get(43037);
             }
             if (!String.IsNullOrEmpty(this.columnFontWeight))
             {
@@ -2854,29 +2824,26 @@ namespace A
                     if (theNumberPlaces != null)
                     {
                         {
-                            string theInnerSQ = StringTable.Get(6413) + VarName + StringTable.Get(43548) + SortClause
+                            result = StringTable.Get(6413) + VarName + StringTable.Get(43548) + SortClause
                                                                    + StringTable.Get(19949) + VarName
                                                                    + StringTable.Get(43585) + theDataSet.decimalPlaces
                                                                    + StringTable.Get(43588) + (string)theNumberPlaces.Element(StringTable.Get(43593))
                                                                    + StringTable.Get(43628) + (string)theNumberPlaces.Element(StringTable.Get(43635))
                                                                    + StringTable.Get(43672);
-                            result = theInnerSQ;
                         }
                     }
                     else
                     {
                         {
-                            string theInnerSQ = StringTable.Get(6413) + VarName + StringTable.Get(43548) + SortClause
+                            result = StringTable.Get(6413) + VarName + StringTable.Get(43548) + SortClause
                                                                   + StringTable.Get(19949) + VarName + StringTable.Get(43585)
                                                                   + theDataSet.decimalPlaces + StringTable.Get(43685);
-                            result = theInnerSQ;
                         }
                     }
                     if (theDataSet.negativeNumberFormat == StringTable.Get(43696))
                     {
-                        string theInnerSQ = result + StringTable.Get(43707)
+                        result = result + StringTable.Get(43707)
                                                                + VarName + StringTable.Get(43730) + VarName + StringTable.Get(43763) + VarName + StringTable.Get(43812);
-                        result = theInnerSQ;
                     }
                 }
                 else if (theDataType == StringTable.Get(43411) || theDataType == StringTable.Get(43438))
@@ -2888,42 +2855,38 @@ namespace A
                     if (theNumberPlaces != null)
                     {
                         {
-                            string theInnerSQ = StringTable.Get(6413) + VarName + StringTable.Get(43548) + SortClause
+                            result = StringTable.Get(6413) + VarName + StringTable.Get(43548) + SortClause
                                                                    + StringTable.Get(19949) + VarName
                                     + StringTable.Get(43585) + theDataSet.decimalPlaces + StringTable.Get(43588) 
                                     + (string)theNumberPlaces.Element(StringTable.Get(43593))
                                                                    + StringTable.Get(43628) 
                                                                    + (string)theNumberPlaces.Element(StringTable.Get(43635))
                                                                    + StringTable.Get(43672);
-                            result = theInnerSQ;
                         }
                     }
                     else
                     {
                         {
-                            string theInnerSQ = StringTable.Get(6413) + VarName + StringTable.Get(43548) + SortClause
+                            result = StringTable.Get(6413) + VarName + StringTable.Get(43548) + SortClause
                                                                    + StringTable.Get(19949) + VarName + StringTable.Get(43585)
                                                                    + theDataSet.decimalPlaces + StringTable.Get(43685);
-                            result = theInnerSQ;
                         }
                     }
                     if ((theDataSet.negativeNumberFormat == StringTable.Get(43696)))
                     {
-                        string theInnerSQ = result + StringTable.Get(43707)
+                        result = result + StringTable.Get(43707)
                                                                + VarName + StringTable.Get(43730) + VarName
                                                                + StringTable.Get(43763) + VarName + StringTable.Get(43812);
-                        result = theInnerSQ;
                     }
                 }
                 else if (theDataType == StringTable.Get(43465))
                 {
-                    string theInnerSQ = StringTable.Get(6413) + VarName + StringTable.Get(43833)
+                    result = StringTable.Get(6413) + VarName + StringTable.Get(43833)
                                                            + theDataSet.dateTimeFormat
                                                            + StringTable.Get(43852)
                                                            + SortClause + StringTable.Get(19949)
                                                            + VarName +
                                                            StringTable.Get(30884);
-                    result = theInnerSQ;
                 }
             }
             return result;
