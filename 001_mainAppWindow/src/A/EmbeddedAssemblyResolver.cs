@@ -29,22 +29,21 @@ namespace A
             }
             resourceData = new string(resourceDataChars);
             string[] resources = resourceData.Split(new string[] {StringTable.Get(105786)}, StringSplitOptions.RemoveEmptyEntries);
-            string[] myResources = resources;
-            if (myResources != null)
+            if (resources != null)
             {
-                for(int j = 0; j < myResources.Length; j+=2)
+                for(int j = 0; j < resources.Length; j+=2)
                 {
-                    if(myResources[j+1].StartsWith(StringTable.Get(105791)))
+                    if(resources[j+1].StartsWith(StringTable.Get(105791)))
                     {
                         try
                         {
                             Assembly assembly = Assembly.GetExecutingAssembly();
-                            string filePath = Path.Combine(Path.GetDirectoryName(assembly.Location), myResources[j]);
+                            string filePath = Path.Combine(Path.GetDirectoryName(assembly.Location), resources[j]);
                             if (!File.Exists(filePath))
                             {
                                 foreach (string manifestName in assembly.GetManifestResourceNames())
                                 {
-                                    if (manifestName == myResources[j+1])
+                                    if (manifestName == resources[j+1])
                                     {
                                         using (Stream stream = assembly.GetManifestResourceStream(manifestName))
                                         {
@@ -62,12 +61,12 @@ namespace A
                         }
                         catch (Exception ex)
                         {
-                            mainAppWindow.logger.logError(myResources[j] + ": " + ex.Message);
+                            mainAppWindow.logger.logError(resources[j] + ": " + ex.Message);
                         }
                     }
                     else
                     {
-                        assemblyResources[myResources[j]] = myResources[j+1];
+                        assemblyResources[resources[j]] = resources[j+1];
                     }
                 }
                 
