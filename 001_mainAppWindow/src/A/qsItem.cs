@@ -2678,10 +2678,10 @@ namespace A
 
                     if (optionDisplay.Contains(StringTable.Get(42391)))
                     {
-                        string lib = ExtesionMethods.getStrBetweenTags(optionDisplay, StringTable.Get(42391), StringTable.Get(1963), false);
-                        optionDisplay = optionDisplay.Replace(StringTable.Get(42391) + lib + StringTable.Get(1963), "");
-                        optionValue = StringTable.Get(42406) + ExtesionMethods.getStrBetweenTags(lib, StringTable.Get(42411), StringTable.Get(42418), false).Trim()
-                                    + StringTable.Get(42425) + ExtesionMethods.getStrBetweenTags(lib, StringTable.Get(42418), "", false).Trim();
+                        string listTag = ExtesionMethods.getStrBetweenTags(optionDisplay, StringTable.Get(42391), StringTable.Get(1963), false);
+                        optionDisplay = optionDisplay.Replace(StringTable.Get(42391) + listTag + StringTable.Get(1963), "");
+                        optionValue = StringTable.Get(42406) + ExtesionMethods.getStrBetweenTags(listTag, StringTable.Get(42411), StringTable.Get(42418), false).Trim()
+                                    + StringTable.Get(42425) + ExtesionMethods.getStrBetweenTags(listTag, StringTable.Get(42418), "", false).Trim();
                         optionPrefix = "";
                     }
 
@@ -2935,7 +2935,7 @@ namespace A
 }
 namespace mainAppWindow
 {
-    // an option of a v12 multiple-input item
+    // an option of an item that offers several values (qsItem.options)
     public class ItemOption
     {
         public int displayOrder { get; set; }
